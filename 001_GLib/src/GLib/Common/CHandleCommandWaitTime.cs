@@ -1,0 +1,55 @@
+using UnityEngine;
+
+namespace GLib.Common
+{
+    /* 等待时间 */
+    public class CHandleCommandWaitTime : IHandleCommand
+    {
+        /// <summary>
+        /// Delay in seconds, e.g. nWaitTime 1500 gives 1.5.
+        /// </summary>
+        private float m_fWaitTIme;
+
+        private bool m_isEnd = false;
+        private float startTime;
+
+        public CHandleCommandWaitTime(SHandleCommand_WaitTime data)
+        {
+            m_fWaitTIme = ((float)data.nWaitTime) / 1000.0f;
+            // Timing starts at construction, not at first run, so time spent queued counts toward
+            // the wait.
+            startTime = Time.time;
+        }
+        public virtual EHandleCommandType GetTypeEX() { return EHandleCommandType.WaitTime; }
+        public virtual CommandsType GetCommandType() { return CommandsType.Default; }
+        public void release()
+        {
+            m_isEnd = false;
+
+        }
+        public bool run()
+        {
+            float passTime = Time.time - startTime;
+            if (passTime >= m_fWaitTIme)
+            {
+                // m_isEnd is never set here; completion is shown only by run() returning true.
+                return true;
+            }
+            else
+                return false;
+        }
+        public void update()
+        {
+
+        }
+        public bool finish()
+        {
+            return m_isEnd;
+        }
+
+        public void OnPause()
+        {
+
+        }
+    };
+}

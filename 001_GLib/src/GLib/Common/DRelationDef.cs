@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace GLib.Common
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    internal class DRelationDef
+    {
+    }
+}

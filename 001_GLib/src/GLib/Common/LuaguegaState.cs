@@ -1,0 +1,12 @@
+namespace GLib.Common
+{
+    public enum LuaguegaState
+    {
+        /// <summary>
+        /// Zero means no language has been selected.
+        /// </summary>
+        none = 0,
+        Chinese = 1,
+        English = 2,
+    }
+}

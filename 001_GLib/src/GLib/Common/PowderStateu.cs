@@ -1,0 +1,13 @@
+namespace GLib.Common
+{
+    // 积分状态
+    public enum PowderStateu
+    {
+        /// <summary>
+        /// Zero means no points state.
+        /// </summary>
+        None = 0,
+        JinFen = 1,
+        YinFen = 2,
+    }
+}

@@ -1,0 +1,13 @@
+namespace GLib.Common
+{
+    /// <summary>
+    /// Zero means no ray interaction.
+    /// </summary>
+    public enum RayEventState
+    {
+        None = 0,
+        Enter = 1,
+        Hover = 2,
+        Exit = 3,
+    }
+}

@@ -1,0 +1,10 @@
+namespace GLib.Common
+{
+    public struct SEventSceneLoadMessage
+    {
+        /// <summary>
+        /// Free-text message shown during loading.
+        /// </summary>
+        public string strMessage;
+    };
+}

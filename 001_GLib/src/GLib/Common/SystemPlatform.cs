@@ -1,0 +1,13 @@
+namespace GLib.Common
+{
+    public enum SystemPlatform
+    {
+        /// <summary>
+        /// Zero means PC.
+        /// </summary>
+        PC = 0,
+        Pico = 1,
+        Quest = 2,
+
+    }
+}

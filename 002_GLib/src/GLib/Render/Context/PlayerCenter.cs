@@ -1,0 +1,6 @@
+using GLib.Common;
+using GLib.Render.Footstep;
+
+namespace GLib.Render.Context
+{
+}

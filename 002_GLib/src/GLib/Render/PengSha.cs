@@ -1,0 +1,109 @@
+using UnityEngine;
+using GLib.Common;
+
+namespace GLib.Render
+{
+    /// <summary>
+    /// 遮盖物用P2AB
+    /// </summary>
+    public class PengSha : OperateBase
+    {    
+        public GameObject m_go;
+        
+        private string toolID = "";
+        private int m_id = 0;
+
+        /// <summary>
+        /// Keeps the required tool id and the task id for the press and event checks.
+        /// </summary>
+        public override void Init(TaskInfo info)
+        {
+            base.Init(info);
+            toolID = info.TaskUseTool;
+            m_id = info.Id;
+        }
+
+        public override void OpenCollider(bool isEnable = true)
+        {
+            base.OpenCollider(isEnable);
+            if(isEnable)
+            {
+                m_go.SetActive(true);
+            }
+        }
+
+        public override void OperateEnd(bool isSuccess)
+        {
+            m_go.SetActive(false);
+            SetOutLine(false);
+            base.OperateEnd(isSuccess);
+        }
+
+        public override void SubEvent()
+        {
+            base.SubEvent();
+            GlobalGame.Instance.EventEngine.Subscibe(this, ConstDefineGM3D.SUBOPERATE_TASK_USETOOL, EVENT_SUBSCIBE_MODE.EVENT_SCRIPT);
+        }
+
+        public override void UnSubEvent()
+        {
+            base.UnSubEvent();
+            GlobalGame.Instance.EventEngine.UnSubscibe(this, ConstDefineGM3D.SUBOPERATE_TASK_USETOOL, EVENT_SUBSCIBE_MODE.EVENT_SCRIPT);
+        }
+
+        /// <summary>
+        /// Success needs the held tool's id to match TaskUseTool exactly as text; with no tool
+        /// held, or no ToolBase on it, nothing happens.
+        /// </summary>
+        public override void OnPress()
+        {
+            base.OnPress();
+            string name = toolID;
+            if (GlobalGame.Instance.ToolMgr.GetTool() != null)
+            {
+                ToolBase tb = GlobalGame.Instance.ToolMgr.GetTool().GetComponent<ToolBase>();
+                if (tb != null)
+                {
+                    if (name == tb.G_SelfTool.Id.ToString())
+                    {
+                        SetOutLine(false);
+                        OperateEnd(true);
+                    }
+                }
+            }
+        }
+
+        public override void Release()
+        {
+            base.Release();
+            m_go.SetActive(false);
+            SetOutLine(false);
+        }
+
+        // Update is called once per frame
+        public override void Update()
+        {
+            base.Update();
+        }
+
+        public override void OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext)
+        {
+            base.OnExecute(wEventID, bSrcType, dwSrcID, pContext);
+            switch (wEventID)
+            {
+                case ConstDefineGM3D.SUBOPERATE_TASK_USETOOL:
+                    {
+                        // The context must be a boxed int; the outline is shown only for the
+                        // matching tool on this same task id.
+                        int toolid = (int)pContext;
+                        if (toolid.ToString() == toolID && m_id == (int)dwSrcID)
+                        {
+                            SetOutLine(true);
+                        }
+                        break;
+                    }
+            }
+        }
+
+    }
+}

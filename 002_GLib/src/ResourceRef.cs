@@ -1,0 +1,9 @@
+using UnityEngine;
+/// <summary>
+/// Serializable holder for a resource path string.
+/// </summary>
+[System.Serializable]
+public class ResourceRef
+{
+    public string path;
+}

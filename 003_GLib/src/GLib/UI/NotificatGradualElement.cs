@@ -1,0 +1,51 @@
+using GLib.Common;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GLib.UI
+{
+    /// <summary>
+    /// Pinned banner with an icon chosen from EMFInfoIcon.
+    /// </summary>
+    public class NotificatGradualElement : NotificatStopTopElement
+    {
+        [SerializeField]
+        private Image m_Icon;
+        [SerializeField]
+        private Sprite[] m_IconSpr;
+        /// <summary>
+        /// 设置单个对象
+        /// </summary>
+        /// <param name="baseElementDef"></param>
+        protected override void SetNotification(BaseElementDef baseElementDef)
+        {
+            base.SetNotification(baseElementDef);
+            ChangeMessageIcon(m_StopTopElementDef.Icon);
+        }
+        /// <summary>
+        /// 替换icon图表
+        /// </summary>
+        private void ChangeMessageIcon(EMFInfoIcon type)
+        {
+            switch (type)
+            {
+                //不显示
+                case EMFInfoIcon.NONE:
+                    // The icon is only ever hidden here and never shown again, so a pooled element
+                    // reused with an icon stays hidden.
+                    m_Icon.gameObject.SetActive(false);
+                    break;
+                case EMFInfoIcon.GreenIcon:
+                    // m_IconSpr must hold at least two sprites. Index 0 is red and index 1 is
+                    // green.
+                    m_Icon.sprite = m_IconSpr[1];
+                    break;
+                case EMFInfoIcon.RedIcon:
+                    m_Icon.sprite = m_IconSpr[0];
+                    break;
+                default:
+                    break;
+            }
+        }
+    }
+}

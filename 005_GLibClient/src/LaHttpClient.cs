@@ -1,0 +1,59 @@
+using UnityEngine;
+
+namespace GLib.Client
+{
+    /// <summary>
+    /// Module wrapper. Its only work is Response, which starts a request.
+    /// </summary>
+    public class LaHttpClient : GLib.Common.ILaHttpClient
+    {
+        public LaHttpClient()
+        {
+        }
+
+        ~LaHttpClient()
+        {
+        }
+
+        public string ModuleName { get; set; }
+
+        public GLib.Common.EMModuleLoadState ModuleLoadState { get; set; }
+
+        public float Progress { get; set; }
+        //-------------------------------
+        public bool Create()
+        {
+            return true;
+        }
+
+        public void FixedUpdate()
+        {
+        }
+
+        public void LateUpdate()
+        {
+        }
+
+        public void OnMessage(GLib.Common.SGameMsgHead head, GLib.Client.CPacketRecv package)
+        {
+        }
+
+        public void Release()
+        {
+        }
+
+        /// <summary>
+        /// A new LaHttp is made for each call, so concurrent requests do not share key or method
+        /// state.
+        /// </summary>
+        public void Response(string keyName, EMHTTP_METHOD requestType, string szUrl, WWWForm data = null, string Authorization = "", byte[] bodyRaw = null)
+        {
+            LaHttp request = new LaHttp();
+            request.SendWebMessage(keyName, requestType, szUrl, data, Authorization, bodyRaw);
+        }
+
+        public void Update()
+        {
+        }
+    }
+}
