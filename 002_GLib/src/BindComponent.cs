@@ -46,6 +46,7 @@ public enum FlyType
 {
     TargetObject = 0,
     TargetPosition = 1,
+    NONE_TYPE = 2,
 }
 
 public interface IEffectPlayer

@@ -525,8 +525,8 @@ public abstract class CreatureDisplayInfo : MonoBehaviour
             // manager together with the other titles.
             if (!string.IsNullOrEmpty(m_EntityView.EntityName))
             {
-                SetTitle(GLib.Common.TitleIndexType.name, GLib.Common.GHelp.setCreatureTextWithDefaultStyle(m_EntityView.EntityName, m_EntityView.createinfo.nameColor));
-                SetTitleVisable(GLib.Common.TitleIndexType.name, true);
+                SetTitle(GLib.Common.TitleIndexType.TitleIndexType_Name, GLib.Common.GHelp.setCreatureTextWithDefaultStyle(m_EntityView.EntityName, m_EntityView.createinfo.nameColor));
+                SetTitleVisable(GLib.Common.TitleIndexType.TitleIndexType_Name, true);
             }
 
             m_TitleViewRequest = GSpawnPool.Instance.GetItemAsyncToParent(m_View.titleEffectPrefab.path, m_View.transform);
@@ -563,7 +563,7 @@ public abstract class CreatureDisplayInfo : MonoBehaviour
             // Monsters use the monster prefab, while the player and other players use the player
             // one. The path is stored so Recycle returns the object to the cache it came from.
             m_BloodPrefabPath = m_View.bloodMonsterEffectPrefab.path;
-            if (m_EntityView.Type == GLib.Common.EMEntityType.EMENTTYPE_Player || m_EntityView.Type == GLib.Common.EMEntityType.EMENTTYPE_OtherPlayer)
+            if (m_EntityView.Type == GLib.Common.EMEntityType.typeHero || m_EntityView.Type == GLib.Common.EMEntityType.typeActor)
                 m_BloodPrefabPath = m_View.bloodEffectPrefab.path;
             m_BloodViewRequest = GSpawnPool.Instance.GetItemAsyncToParent(m_BloodPrefabPath, m_View.transform);
             if (!m_BloodViewRequest.isDone)

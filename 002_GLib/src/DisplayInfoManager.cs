@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using GLib.Render;
 using System;
-using SPELL;
-using Common;
 using GLib;
 using GLib.UI;
 

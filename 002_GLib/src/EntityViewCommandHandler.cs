@@ -53,34 +53,34 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
             isHeadInfoCommand = true,
             onlyCacheLastCommand = false,
         };
-        RegHandler((ushort)EntityLogicDef.EntityLogic_MovePos, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_MovePos));
-        RegHandler((ushort)EntityLogicDef.EntityLogic_MoveEnd, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_MoveEnd));
+        RegHandler((ushort)EntityLogicDef.ENTITY_TOVIEW_MOVE_POS, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_MovePos));
+        RegHandler((ushort)EntityLogicDef.ENTITY_MOVE_END, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_MoveEnd));
         // The trailing 2 is the max object cache amount passed to the base for this payload type.
-        RegHandler<cmd_creature_rigidbody_sync>((ushort)EntityLogicDef.EntityLogic_PositionSync, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_PositionSync), 2);
-        RegHandler<cmd_creature_MoveTo>((ushort)EntityLogicDef.EntityLogic_MoveTo, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_MoveTo), 2);
-        RegHandler<cmd_creature_Visible>((ushort)EntityLogicDef.EntityLogic_Visible, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_Visible), 2);
-        RegHandler<cmd_creature_Visible>((ushort)EntityLogicDef.EntityLogic_GetGameObject, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_GetGameObject), 2);
-        RegHandler<cmd_EntityView>((ushort)EntityLogicDef.EntityLogic_ShowNPCSymbol, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_ShowNPCSymbol), 0, entityviewExtraInfo);
-        RegHandler<cmd_EntityView>((ushort)EntityLogicDef.EntityLogic_HideNPCSymbol, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_HideNPCSymbol), 0, entityviewExtraInfo);
-        RegHandler((ushort)EntityLogicDef.EntityLogic_SetTitleFormat, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_SetTitleFormat), 0, entityviewExtraInfo);
-        RegHandler((ushort)EntityLogicDef.EntityLogic_SetTitleFormatList, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_SetTitleFormatList), 0, entityviewExtraInfo);
-        RegHandler((ushort)EntityLogicDef.EntityLogic_SetTitleVisiable, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_SetTitleVisiable), 0, entityviewExtraInfo);
-        RegHandler<cmd_creature_mainsystem_currency>((ushort)EntityLogicDef.EntityLogic_TweenPlayer_Stop, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_TweenPlayer_Stop), 2);
-        RegHandler<cmd_entity_TitleChatText>((ushort)EntityLogicDef.EntityLogic_ShowChat, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_ShowChat), 0, entityviewExtraInfo);
-        RegHandler<cmd_EntityView>((ushort)EntityLogicDef.EntityLogic_HideChat, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_HideChat), 0, entityviewExtraInfo);
+        RegHandler<cmd_creature_rigidbody_sync>((ushort)EntityLogicDef.ENTITY_TOVIEW_SYNC_POS, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_PositionSync), 2);
+        RegHandler<cmd_creature_MoveTo>((ushort)EntityLogicDef.ENTITY_TOVIEW_MOVETO, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_MoveTo), 2);
+        RegHandler<cmd_creature_Visible>((ushort)EntityLogicDef.ENTITY_TOVIEW_VISABLE, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_Visible), 2);
+        RegHandler<cmd_creature_Visible>((ushort)EntityLogicDef.ENEITY_GAME, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_GetGameObject), 2);
+        RegHandler<cmd_EntityView>((ushort)EntityLogicDef.ENTITY_TOVIEW_SHOWNPCSYMBOL, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_ShowNPCSymbol), 0, entityviewExtraInfo);
+        RegHandler<cmd_EntityView>((ushort)EntityLogicDef.ENTITY_TOVIEW_HIDENPCSYMBOL, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_HideNPCSymbol), 0, entityviewExtraInfo);
+        RegHandler((ushort)EntityLogicDef.ENTITY_TOVIEW_TITLEPART_FORMAT, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_SetTitleFormat), 0, entityviewExtraInfo);
+        RegHandler((ushort)EntityLogicDef.ENTITY_TOVIEW_TITLEPART_FORMAT_LIST, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_SetTitleFormatList), 0, entityviewExtraInfo);
+        RegHandler((ushort)EntityLogicDef.ENTITY_TOVIEW_TITLEPART_VISIABLE, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_SetTitleVisiable), 0, entityviewExtraInfo);
+        RegHandler<cmd_creature_mainsystem_currency>((ushort)EntityLogicDef.ENTITY_TWEENPLAYER_STOP, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_TweenPlayer_Stop), 2);
+        RegHandler<cmd_entity_TitleChatText>((ushort)EntityLogicDef.ENTITY_TOVIEW_SHOW_CHAT, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_ShowChat), 0, entityviewExtraInfo);
+        RegHandler<cmd_EntityView>((ushort)EntityLogicDef.ENTITY_TOVIEW_HIDE_CHAT, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_HideChat), 0, entityviewExtraInfo);
         // Registered without extra info, so the default applies: not head info, and queued rather
         // than collapsed.
-        RegHandler<ChangePartContextEx>((ushort)EntityLogicDef.EntityLogic_ChangeSkin, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommond_ChangeSkin));
-        RegHandler<cmd_EntityView>((ushort)EntityLogicDef.EntityLogic_RemoveLighting, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_RemoveLighting), 2);
-        RegHandler<cmd_EntityView>((ushort)EntityLogicDef.EntityLogic_Dead, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommond_EntityDead), 2);
-        RegHandler<EnterTankContext>((ushort)EntityLogicDef.EntityLogic_EnterTank, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommond_EnterTank), 2);
-        RegHandler<cmd_entity_TopInfoChange>((ushort)EntityLogicDef.EntityLogic_TopInfoChange, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_TopInfoChange), 0, entityviewExtraInfo);
-        RegHandler<cmd_RotateAngle>((ushort)EntityLogicDef.EntityLogic_Rotate, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommond_EntityRotation), 2);
-        RegHandler<cmd_RotateAngle>((ushort)EntityLogicDef.EntityLogic_RotateByOne, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommond_EntityRotationByOne), 2);
-        RegHandler<cmd_creature_turn_to_direction>((ushort)EntityLogicDef.EntityLogic_TurnToDirection, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_TurnToDirection), 2);
-        RegHandler<cmd_EntityView>((ushort)EntityLogicDef.EntityLogic_SetCameraFollow, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_SetCameraFollow), 2);
-        RegHandler<cmd_Stevedorings_install>((ushort)EntityLogicDef.ClientSimulateLog_Stevedorings_install, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_Stevedorings_install));
-        RegHandler<cmd_Stevedorings_remove>((ushort)EntityLogicDef.ClientSimulateLog_Stevedorings_remove, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_Stevedorings_remove));
+        RegHandler<ChangePartContextEx>((ushort)EntityLogicDef.ENTITY_TOVIEW_CHANGE_SKIN, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommond_ChangeSkin));
+        RegHandler<cmd_EntityView>((ushort)EntityLogicDef.ENTITY_TOVIEW_REMOVE_LIGHTING, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_RemoveLighting), 2);
+        RegHandler<cmd_EntityView>((ushort)EntityLogicDef.ENTITY_TOVIEW_ENTITY_DEAD, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommond_EntityDead), 2);
+        RegHandler<EnterTankContext>((ushort)EntityLogicDef.ENTITY_TOVIEW_ENTER_TANK, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommond_EnterTank), 2);
+        RegHandler<cmd_entity_TopInfoChange>((ushort)EntityLogicDef.ENTITY_TOPINFO_CHANGE, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_TopInfoChange), 0, entityviewExtraInfo);
+        RegHandler<cmd_RotateAngle>((ushort)EntityLogicDef.ENTITY_ROTATION, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommond_EntityRotation), 2);
+        RegHandler<cmd_RotateAngle>((ushort)EntityLogicDef.ENTITY_ROTATION_BY_ONE, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommond_EntityRotationByOne), 2);
+        RegHandler<cmd_creature_turn_to_direction>((ushort)EntityLogicDef.ENTITY_TOVIEW_TURN_TO_DIRECTION, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_TurnToDirection), 2);
+        RegHandler<cmd_EntityView>((ushort)EntityLogicDef.ENTITY_SET_CAMERA_FOLLOW, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_SetCameraFollow), 2);
+        RegHandler<cmd_Stevedorings_install>((ushort)EntityLogicDef.ENTITY_STEVEDOINGS_INSTALL, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_Stevedorings_install));
+        RegHandler<cmd_Stevedorings_remove>((ushort)EntityLogicDef.ENTITY_STEVEDOINGS_REMOVE, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_Stevedorings_remove));
     }
 
     private void RegOnlyCacheLastCMD()
@@ -101,8 +101,8 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
         // GetLightEffectCMDHashCode returns 0 for every call, so all AddLighting commands waiting
         // on one unloaded model share a single cache slot, and only the most recent one is
         // replayed.
-        RegHandler<SkillEffectContext>((ushort)EntityLogicDef.EntityLogic_AddLighting, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_AddLighting), 2, onlyCacheLastCmdExtraInfo);
-        RegHandler<PlayAnimationContext >((ushort)EntityLogicDef.EntityLogic_PlayAnimation, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_PlayAnimation), 2, onlyCacheLastExtraInfo);
+        RegHandler<SkillEffectContext>((ushort)EntityLogicDef.ENTITY_TOVIEW_ADD_LIGHTING, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_AddLighting), 2, onlyCacheLastCmdExtraInfo);
+        RegHandler<PlayAnimationContext >((ushort)EntityLogicDef.ENTITY_TOVIEW_PLAY_ANIMATION, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_PlayAnimation), 2, onlyCacheLastExtraInfo);
     }
 
     public int GetLightEffectCMDHashCode(int cmdID, int nParam, string strParam, object ptrParam)
@@ -239,7 +239,7 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
     {
         if (!ev.IsModleLoad)
         {
-            if (cmd_id == (int)EntityLogicDef.EntityLogic_PositionSync)
+            if (cmd_id == (int)EntityLogicDef.ENTITY_TOVIEW_SYNC_POS)
             {
                 cmd_creature_rigidbody_sync data = (cmd_creature_rigidbody_sync)ptrParam;
                 ev.Parent = data.nParent;
@@ -248,7 +248,7 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
                 EntityFactory.Instance.entry_syncEntry(id, (cmd_creature_rigidbody_sync)ptrParam);
                 return false;
             }
-            if (cmd_id == (int)EntityLogicDef.EntityLogic_MoveTo)
+            if (cmd_id == (int)EntityLogicDef.ENTITY_TOVIEW_MOVETO)
             {
                 cmd_creature_MoveTo data = (cmd_creature_MoveTo)ptrParam;
                 ev.movePart.MoveTo(data);
@@ -314,7 +314,7 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
         CreatureController controller = entity.creature.controller;
         if (controller != null)
         {
-            if (entity.creature.stateMachine.GetState() == EntityState.Riding)
+            if (entity.creature.stateMachine.GetState() == EntityState.Rider)
             {
                 Creature Tank = CreatureFactory.Instance.GetCreature(controller.m_TankCreatureID);
                 controller = Tank.controller;
@@ -352,7 +352,7 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
             return false;
         if (controller.m_Parent != null)
         {
-            if (entity.creature.stateMachine.GetState() == EntityState.Riding)
+            if (entity.creature.stateMachine.GetState() == EntityState.Rider)
             {
                 // The rider's own path is cleared so it does not keep moving apart from the tank
                 // it is mounted on.
@@ -377,7 +377,7 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
         CreatureController controller = entity.creature.controller;
         if (controller.m_Parent != null)
         {
-            if (entity.creature.stateMachine.GetState() == EntityState.Riding)
+            if (entity.creature.stateMachine.GetState() == EntityState.Rider)
             {
                 Creature Tank = CreatureFactory.Instance.GetCreature(controller.m_TankCreatureID);
                 controller = Tank.controller;
@@ -402,7 +402,7 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
         CreatureController controller = entity.creature.controller;
         if (controller.m_Parent != null)
         {
-            if (entity.creature.stateMachine.GetState() == EntityState.Riding)
+            if (entity.creature.stateMachine.GetState() == EntityState.Rider)
             {
                 controller.ClearPath();
                 Creature Tank = CreatureFactory.Instance.GetCreature(controller.m_TankCreatureID);
@@ -825,7 +825,7 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
         CreatureController control = entity.creature.controller;
         if (control.m_Parent != null)
         {
-            if (entity.creature.stateMachine.GetState() == EntityState.Riding)
+            if (entity.creature.stateMachine.GetState() == EntityState.Rider)
             {
                 control.ClearPath();
                 Creature Tank = CreatureFactory.Instance.GetCreature(control.m_TankCreatureID);

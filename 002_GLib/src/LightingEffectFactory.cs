@@ -10,7 +10,6 @@ using GLib.Common;
 using UnityEditor;
 #endif
 
-using Core.Data;
 /// <summary>
 /// 特效加载器
 /// 1.负责特效缓存管理
@@ -146,7 +145,7 @@ public class LightingEffectFactory : Singleton<LightingEffectFactory>
         }
     }
 
-    public IEnumerator CreateEffectAsyn(int nID, Action<LightingEffect> callBack, LightingEffectRefType refType, RunnablePriority priority = RunnablePriority.Normal)
+    public IEnumerator CreateEffectAsyn(int nID, Action<LightingEffect> callBack, LightingEffectRefType refType, RunnablePriority priority = RunnablePriority.Default)
     {
         if (m_UsedEffects.ContainsKey(nID))
         {
@@ -243,7 +242,7 @@ public class LightingEffectFactory : Singleton<LightingEffectFactory>
     /// <returns></returns>
     IEnumerator LoadLightingEffectDataAsync()
     {
-        GAssetRequest<UnityEngine.Object> req = GResources.LoadAsync<UnityEngine.Object>(RecordFilePath, RunnablePriority.Normal, true);
+        GAssetRequest<UnityEngine.Object> req = GResources.LoadAsync<UnityEngine.Object>(RecordFilePath, RunnablePriority.Default, true);
         yield return req;
 
         AssetRecordsData data = req.asset as AssetRecordsData;

@@ -3,12 +3,17 @@ using System.Collections.Generic;
 using System.Collections;
 using GLib;
 
-using Core;
-using Core.Data;
-using Core.Common;
 
 public class LightingEffectManager : MonoBehaviour 
 {
+    /// <summary>
+    /// Bits of LightEffectParam.nEffectFlag.
+    /// </summary>
+    public enum EEffectFlag
+    {
+        EF_NOT_ADDITION = 0x1,
+    }
+
     static public GameObject sContainer;
 
     public const int LevlUpEffectID = 99999;

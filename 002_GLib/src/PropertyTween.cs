@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using GLib;
-using Common;
 using Effect;
 
 /// <summary>

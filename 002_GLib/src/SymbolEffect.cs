@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Common;
 using GLib;
 using GLib.Render;
 using GLib.UI;
@@ -56,7 +55,7 @@ public class SymbolEffect : MonoBehaviour
 
 	IEnumerator SetIconAsync(string iconName)
 	{
-		var iconRequest = MonoBehaviourEX<ResourceCaches>.Instance.GetAtlasSpriteFromCacheAsync(string.Format(m_SymbolIconDirFormat,iconName), (RunnablePriority)GAME.level_score_config.title_symbol_icon_load_priority);
+		var iconRequest = MonoBehaviourEX<ResourceCaches>.Instance.GetResourceAsync<Sprite>(string.Format(m_SymbolIconDirFormat,iconName));
 		if(!iconRequest.isDone)
 		{
 			yield return iconRequest;

@@ -1,4 +1,3 @@
-using Common;
 using GLib;
 using System;
 using System.Collections.Generic;

@@ -503,7 +503,7 @@ internal class CAsyncWinCreateRoutine
         // A parentModel other than enInitialing places the sub window under a node of another
         // window, found by parentPath; if that node or path is missing, the sub window is left
         // unparented.
-        if (pSubWindowConfig.parentModel != WindowModel.enInitialing)
+        if (pSubWindowConfig.parentModel != WindowModel.None)
         {
             m_pUIMgr.GetNodeByModel<Component>(pSubWindowConfig.parentModel, (Component w) =>
             {
@@ -593,7 +593,7 @@ internal class CAsyncWinCreateRoutine
         Dictionary<WindowModel, GAssetRequest<GameObject>> mapRequest = new Dictionary<WindowModel, GAssetRequest<GameObject>>();
 
         // 进行其他加载
-        WindowModel enAlreadyCreateWin = WindowModel.enInitialing;
+        WindowModel enAlreadyCreateWin = WindowModel.None;
         if (m_pSubWinConfig != null)
         {
             enAlreadyCreateWin = m_pSubWinConfig.winModel;

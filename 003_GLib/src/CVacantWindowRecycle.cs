@@ -142,7 +142,7 @@ internal class CVacantWindowRecycle
             {
                 var subModel = pSubModelConfig.subNode[nSubIdx].winModel;
                 // Sub nodes with model enInitialing are skipped.
-                if (subModel != WindowModel.enInitialing)
+                if (subModel != WindowModel.None)
                 {
                     WindowViewItem pSubItem = null;
                     m_diWindowsTab.TryGetValue(subModel, out pSubItem);

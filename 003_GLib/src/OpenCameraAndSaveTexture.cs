@@ -74,7 +74,7 @@ public class OpenCameraAndSaveTexture : UIWindow, IEventExecuteSink, ICaptureScr
     /// </summary>
     private void  ScreenSet()
     {
-        if (GHelp.GetLayoutModel() == LayoutModel.LANDSCAPE)
+        if (GHelp.GetLayoutModel() == LayoutModel.AcrossModel)
         {
             // In landscape the button sits centred on the right edge, 50 px inward. In portrait it
             // sits at bottom centre, 150 px up.
@@ -173,7 +173,7 @@ public class OpenCameraAndSaveTexture : UIWindow, IEventExecuteSink, ICaptureScr
         int  height = Screen.height;
         float sw = 1;
         float sh = 1;
-        if (GHelp.GetLayoutModel() == LayoutModel.LANDSCAPE)
+        if (GHelp.GetLayoutModel() == LayoutModel.AcrossModel)
         {
             if (width < 1920)
             {
@@ -370,7 +370,7 @@ public class OpenCameraAndSaveTexture : UIWindow, IEventExecuteSink, ICaptureScr
         }
         else
         {
-            GHelp.addSystemTipsWithIcon(Api.NTR("图片保存成功"), EMFInfoIcon.eMFInfoIconWarning);
+            GHelp.addSystemTipsWithIcon(Api.NTR("图片保存成功"), EMFInfoIcon.Icon_False);
             string path = GHelp.SaveTexture2D(texture);
             TRACE.TraceLn("===截图文件夹："+ path);
             PluginPlatform.Instance.Plugin().addImageToGallery(path);

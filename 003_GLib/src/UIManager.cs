@@ -50,7 +50,7 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
         public WindowModel winModel;
         public ResourceRef prefab;
         public string parentPath;
-        public WindowModel parentModel = WindowModel.WIN_MODELNULL;
+        public WindowModel parentModel = WindowModel.None;
     }
 
     [Serializable]
@@ -148,7 +148,7 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
             for (int i = 0; i < commondata.WindowsModelConfig.Count; i++)
             {
                 WindowModelConfig config = commondata.WindowsModelConfig[i];
-                if (config.winModel != WindowModel.WIN_MODELNULL)
+                if (config.winModel != WindowModel.None)
                 {
                     // The duplicate is logged, and Add then throws on the same key, so a repeated
                     // model stops the rest of the config from loading.
@@ -164,7 +164,7 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
                 for (int j = 0; j < config.subNode.Count; j++)
                 {
                     WindowModel model = config.subNode[j].winModel;
-                    if (model != WindowModel.WIN_MODELNULL)
+                    if (model != WindowModel.None)
                     {
                         if (m_ModelConfig.ContainsKey(model))
                         {
@@ -759,7 +759,7 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
         
         Destroy(win);
 
-        if (uiWindow.gCurrentModel != WindowModel.WIN_MODELNULL)
+        if (uiWindow.gCurrentModel != WindowModel.None)
         {
             WindowModelConfig tempWindow = null;
             tempWindow = GetWindowModelConfig(uiWindow.gCurrentModel);
@@ -880,7 +880,7 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
     /// </summary>
     public WindowModel HideVisableWindowsEx(WindowModel notHideWindow, bool destory=false)
     {
-        var model = WindowModel.WIN_MODELNULL;
+        var model = WindowModel.None;
 
         m_tmpHideWindowList.Clear();
         foreach (var item in visableWindows)
@@ -1150,7 +1150,7 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
         {
             if(m_RollbackWindow == toModel )
             {
-                m_RollbackWindow = GLib.Common.WindowModel.WIN_MODELNULL;
+                m_RollbackWindow = GLib.Common.WindowModel.None;
             } 
         }
     }
@@ -1161,7 +1161,7 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
     /// </summary>
     public void StartRoolback()
     {
-        if (WindowModel.WIN_MODELNULL != m_RollbackWindow)
+        if (WindowModel.None != m_RollbackWindow)
         {
             WindowModelConfig pMainWndCfg = null;
             bool bFind = m_ModelConfig.TryGetValue(m_RollbackWindow, out pMainWndCfg);
@@ -1184,10 +1184,10 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
                 (paretnObj as GameObject).GetComponent<UIWindow>().Show();
             });
             
-            m_RollbackWindow = WindowModel.WIN_MODELNULL;
+            m_RollbackWindow = WindowModel.None;
         }
         else
-            m_LastRollbackWindow = WindowModel.WIN_MODELNULL;
+            m_LastRollbackWindow = WindowModel.None;
     }
 
     public WindowModel GetLastRollbackWindow()
@@ -1198,8 +1198,8 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
     #endregion
 
     #region 主窗口窗口切换回退
-    private WindowModel m_RollbackWindow = WindowModel.WIN_MODELNULL;
-    private WindowModel m_LastRollbackWindow = WindowModel.WIN_MODELNULL;
+    private WindowModel m_RollbackWindow = WindowModel.None;
+    private WindowModel m_LastRollbackWindow = WindowModel.None;
     private List<WindowModel> m_NotRollbackWindow = new List<WindowModel>();
 
     #endregion

@@ -23,7 +23,7 @@ public class UIWindow : MonoBehaviour
     [NonSerialized]
     public Transform g3DParentNode = null;		// 3D窗口的父节点
     [NonSerialized]
-    public Window_Sorting gWindowSorting = Window_Sorting.window_middle;
+    public Window_Sorting gWindowSorting = Window_Sorting.Window;
     
     [NonSerialized]
     public bool gChangeSceneHide = true;//切换场景是否隐藏窗口	
@@ -254,7 +254,7 @@ public class UIWindow : MonoBehaviour
     public void ResetCanvasSorting(int idx)
     {
         // Only middle-layer windows are restacked by index.
-        if (gWindowSorting != Window_Sorting.window_middle) return;
+        if (gWindowSorting != Window_Sorting.Window) return;
 
         if (m_Canvas == null)
         {
@@ -267,7 +267,7 @@ public class UIWindow : MonoBehaviour
         {
             // Order is window_middle * (idx + 1), so each stacked window gets its own band; idx 2
             // gives three times window_middle. Only canvases with overrideSorting are moved.
-            m_Canvas.sortingOrder = (int)Window_Sorting.window_middle + (int)Window_Sorting.window_middle * idx;
+            m_Canvas.sortingOrder = (int)Window_Sorting.Window + (int)Window_Sorting.Window * idx;
         }
 
         if (m_oldSortingOrder != m_Canvas.sortingOrder)

@@ -12,9 +12,7 @@ using game.common;
 using Game.Entity;
 using SimpleJSON;
 using GLib.Render;
-using UnityEngine.Video;
 using Google.Protobuf;
-using GLib.Res;
 
 public static class CLaHelp
 {
@@ -477,7 +475,7 @@ public static class CLaHelp
     // 检测登录是否成功
     public static bool CheckLoginSuccess()
     {
-        return (GlobalGame.Instance.LoginManager.GetNowLoginState() == LoginState.ENTERGAME);
+        return (GlobalGame.Instance.LoginManager.GetNowLoginState() == LoginState.LoginFinish);
     }
 		
     // 获取视图ID通过实体名字
@@ -504,7 +502,7 @@ public static class CLaHelp
     public static uint GetEntityViewIDByGuid(string EntityGuid)
     {
         // Returns 0 when no entity has this GUID.
-        int entityID = Api.GuidCInt(EntityGuid);
+        uint entityID = Api.GuidCInt(EntityGuid);
         IEntity entity = GlobalGame.Instance.EntityClient.Get(entityID);
         if(entity != null)
         {
@@ -549,7 +547,7 @@ public static class CLaHelp
 
 	public static bool CheckEntityCreateFinishByUID(string uid)
 	{
-		int entityID = Api.GuidCInt (uid);
+		uint entityID = Api.GuidCInt (uid);
 		IEntity entity = GlobalGame.Instance.EntityClient.Get (entityID);
 		if (entity != null) {
 			// False when the entity does not exist yet, as well as when its creation is
@@ -584,7 +582,7 @@ public static class CLaHelp
                 }
             }
             // 存储送人门
-            if(entity.GetEntityType() == EMEntityType.ENTITY_TYPE_PORTAL)
+            if(entity.GetEntityType() == EMEntityType.typePortal)
             {
                 allPortalList.Add(entity);
             }
@@ -823,7 +821,7 @@ public class CToLa : MonoBehaviourEX<CToLa>
         base.Awake();
         // Scripts use the ".bytes" suffix only in RESOURCE load mode; every other mode uses
         // ".lua".
-        if(MonoBehaviourEX<GLib.Boot.LoadBootManager>.Instance.m_LoadMode != LoadMode.RESOURCE)
+        if(MonoBehaviourEX<GLib.Boot.LoadBootManager>.Instance.m_LoadMode != LoadMode.ModeAssetBundle)
         {
             gLaSuffix = ".lua";
         }

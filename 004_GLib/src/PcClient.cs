@@ -83,8 +83,8 @@ public class PcClient : MonoBehaviour, IEventExecuteSink, IDragHandler
             obj_down.Detaly = Vector3.zero;
             for (int i = 0; i < _currentIEventCallback.Length; ++i)
             {
-                _currentIEventCallback[i].OnRayEventMessage(RayEventType.HandMouseDown, obj_down);
-                _currentIEventCallback[i].OnRayEventMessage(RayEventType.HandMouseDragDown, obj_down);
+                _currentIEventCallback[i].OnRayEventMessage(RayEventType.EventPress, obj_down);
+                _currentIEventCallback[i].OnRayEventMessage(RayEventType.EventDragStart, obj_down);
             }
             GHelp.RecycleObjectItemEx(obj_down);
         }
@@ -98,8 +98,8 @@ public class PcClient : MonoBehaviour, IEventExecuteSink, IDragHandler
             obj_up.Detaly = Vector3.zero;
             for (int i = 0; i < _lastIEventCallback.Length; ++i)
             {
-                _lastIEventCallback[i].OnRayEventMessage(RayEventType.HandMouseUp, obj_up);
-                _lastIEventCallback[i].OnRayEventMessage(RayEventType.HandMouseDragUp, obj_up);
+                _lastIEventCallback[i].OnRayEventMessage(RayEventType.EventRelease, obj_up);
+                _lastIEventCallback[i].OnRayEventMessage(RayEventType.EventDragEnd, obj_up);
             }
             GHelp.RecycleObjectItemEx(obj_up);
         }
@@ -116,7 +116,7 @@ public class PcClient : MonoBehaviour, IEventExecuteSink, IDragHandler
             obj.Detaly = CalculationDetaly(_lastHitPoint, _currentHitPoint);
             for (int i = 0; i < _currentIEventCallback.Length; ++i)
             {
-                _currentIEventCallback[i].OnRayEventMessage(RayEventType.HandMouseDrag, obj);
+                _currentIEventCallback[i].OnRayEventMessage(RayEventType.EventDrag, obj);
             }
             GHelp.RecycleObjectItemEx(obj);
         }
@@ -133,7 +133,7 @@ public class PcClient : MonoBehaviour, IEventExecuteSink, IDragHandler
                 obj.Detaly = Vector3.zero;
                 for (int i = 0; i < _currentIEventCallback.Length; ++i)
                 {
-                    _currentIEventCallback[i].OnRayEventMessage(RayEventType.HandMouseEnter, obj);
+                    _currentIEventCallback[i].OnRayEventMessage(RayEventType.EventEnter, obj);
                 }
                 GHelp.RecycleObjectItemEx(obj);
             }
@@ -151,7 +151,7 @@ public class PcClient : MonoBehaviour, IEventExecuteSink, IDragHandler
                 obj.Detaly = Vector3.zero;
                 for (int i = 0; i < _lastIEventCallback.Length; ++i)
                 {
-                    _lastIEventCallback[i].OnRayEventMessage(RayEventType.HandMouseExit, obj);
+                    _lastIEventCallback[i].OnRayEventMessage(RayEventType.EventExit, obj);
                 }
                 GHelp.RecycleObjectItemEx(obj);
             }
@@ -166,7 +166,7 @@ public class PcClient : MonoBehaviour, IEventExecuteSink, IDragHandler
                 obj.Detaly = CalculationDetaly(_lastHitPoint, _currentHitPoint);
                 for (int i = 0; i < _currentIEventCallback.Length; ++i)
                 {
-                    _currentIEventCallback[i].OnRayEventMessage(RayEventType.HandMouseDrag, obj);
+                    _currentIEventCallback[i].OnRayEventMessage(RayEventType.EventDrag, obj);
                 }
                 GHelp.RecycleObjectItemEx(obj);
             }

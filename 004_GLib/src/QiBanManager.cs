@@ -100,7 +100,7 @@ public class QiBanManager : MonoBehaviour, IEventExecuteSink
             texture = asset;
             m_PaintableTextures[curTaskID].GetComponent<P3dPaintableTexture>().Texture = texture;
             m_PaintableTextures[curTaskID].GetComponent<P3dPaintableTexture>().Clear();
-        }, RunnablePriority.SignalHigh, true);
+        }, RunnablePriority.Important, true);
     }
     public void Clear()
     {

@@ -1,4 +1,3 @@
-using ApplicationBase;
 
 using GLib.Common;
 
@@ -148,7 +147,7 @@ namespace GLib.Client
                 m_listFlashID.Add((uint)pBuffEffectInfo.SpecialEffect);
 
                 // 创建
-                IEffect pEffect = pEffectClient.Build(dwEffectID, null);
+                IEffect pEffect = pEffectClient.Build(dwEffectID, null, 0);
                 if (pEffect != null)
                 {
                     m_listEffect.Add(pEffect);

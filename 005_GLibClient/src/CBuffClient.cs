@@ -1,5 +1,4 @@
 using System;
-using ApplicationBase;
 using GLib.Common;
 
 namespace GLib.Client

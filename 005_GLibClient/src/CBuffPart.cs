@@ -1,4 +1,3 @@
-using ApplicationBase;
 using GLib.Common;
 
 using System.Collections.Generic;

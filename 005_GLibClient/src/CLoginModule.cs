@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using GLib;
 using GLib.Common;
+using GLib.Scripts;
 namespace GLib.Client
 {
 	/// <summary>
@@ -63,8 +64,8 @@ namespace GLib.Client
 		private EMGameLoginType m_loginType = default(EMGameLoginType);
 		private bool m_bStartConnect = false;
 		private bool m_bIsSDKLogining = false;
-		private GameState m_oldGameState = GameState.Start;
-		private GameState m_newGameState = GameState.Start;
+		private GameState m_oldGameState = GameState.None;
+		private GameState m_newGameState = GameState.None;
 		private	bool	m_nSDKLogin = false;
 		private	bool	m_bNeedReConnect = false;
         private	bool	m_bHandShakeOk = false;
@@ -135,7 +136,7 @@ namespace GLib.Client
 				return ;
 			}			
 			
-			m_loginType = EMGameLoginType.SMS;
+			m_loginType = EMGameLoginType.SMS_LOGIN;
 			
 			m_phoneNumber = phoneNumber;
 			m_smsCodeToken = token;
@@ -164,7 +165,7 @@ namespace GLib.Client
 			// The value is read but nothing in this method uses it.
 			EMGameSDKType emGameSDKType = GHelp.GetConfigGameSDK();
 			
-			m_loginType = EMGameLoginType.Normal;
+			m_loginType = EMGameLoginType.PASSWORD_LOGIN;
 			
 			m_strUserName = strUserName;
 			m_strPassword = strPassword;
@@ -187,7 +188,7 @@ namespace GLib.Client
 				TRACE.WarningLn("LoginModule::StartLogin m_loginState != LoginState.WaitLogin curState=" + m_loginState.ToString() );
 				return;
 			}
-			m_loginType = EMGameLoginType.Auto;
+			m_loginType = EMGameLoginType.AUTO_LOGIN;
 			
 			SetLoginState(LoginState.SDKLogin);
 			//启动连接网关
@@ -206,7 +207,7 @@ namespace GLib.Client
 				return ;
 			}			
 			
-			m_loginType = EMGameLoginType.OneClick;
+			m_loginType = EMGameLoginType.ONE_CLICK;
 			// Stored in PlayerPrefs rather than a field, so it outlives this session.
 			PlayerPrefs.SetString("OneClickToken", token);
 			
@@ -331,7 +332,7 @@ namespace GLib.Client
 					m_bStartConnect = true;
 					break;
 				case LoginState.VerifySucc:
-					GlobalGame.Instance.EventEngine.FireExecute(Common.EVENTID.UI_EVENT_HIDEWAIT, Common.EventEngine.ENGINE_EXECUTE_IMMEDIATE_SENDER, 0, null);
+					GlobalGame.Instance.EventEngine.FireExecute(EVENTID.UI_EVENT_HIDEWAIT, Common.EventEngine.ENGINE_EXECUTE_IMMEDIATE_SENDER, 0, null);
 					m_bIsLogining = false;
 
 					GlobalGame.Instance.EventEngine.FireExecute(EVENTID.UI_EVENT_LOAD_FINISH, EventEngine.ENGINE_EXECUTE_AFTER_FRAME_SENDER, 0, null);
@@ -341,7 +342,7 @@ namespace GLib.Client
 				case LoginState.SceneServerReadyErr:
 					break;
 				case LoginState.SceneServerReadySucc:
-					GlobalGame.Instance.EventEngine.FireExecute(Common.EVENTID.UI_EVENT_HIDEWAIT, Common.EventEngine.ENGINE_EXECUTE_IMMEDIATE_SENDER, 0, null);
+					GlobalGame.Instance.EventEngine.FireExecute(EVENTID.UI_EVENT_HIDEWAIT, Common.EventEngine.ENGINE_EXECUTE_IMMEDIATE_SENDER, 0, null);
 					m_bIsLogining = false;
 					GHelp.HideWait();
 					break;
@@ -463,11 +464,11 @@ namespace GLib.Client
 				{
 					TRACE.WarningLn("LoginModule::OnLoginStateUpdate 平台账号登录超时" );
 				}
-				else if(GlobalGame.Instance.GameSDK.GetResult() == EMGameSDKResult.Err)
+				else if(GlobalGame.Instance.GameSDK.GetResult() == EMGameSDKResult.Failed)
 				{
 					SetLoginState(LoginState.WaitLogin);
 				}
-				else if(GlobalGame.Instance.GameSDK.GetResult() == EMGameSDKResult.Succ)
+				else if(GlobalGame.Instance.GameSDK.GetResult() == EMGameSDKResult.Succee)
 				{
 					GlobalGame.Instance.EventEngine.FireExecute(EVENTID.UI_EVENT_CLOSE_DIALOG, EventEngine.ENGINE_EXECUTE_IMMEDIATE_SENDER, 0, null);
 					
@@ -489,14 +490,14 @@ namespace GLib.Client
 					}
 					// The error tip is shown and m_bStartConnect cleared, so the connect block
 					// below is skipped this frame.
-					if(m_bStartConnect&&GlobalGame.Instance.GameSDK.GetResult() == EMGameSDKResult.Err)
+					if(m_bStartConnect&&GlobalGame.Instance.GameSDK.GetResult() == EMGameSDKResult.Failed)
 					{
 						m_bIsLogining = false;
 						m_bStartConnect = false;
 
 						GHelp.HideWait();
 						TRACE.ErrorLn("LoginModule::SDK登录失败，游戏登录被中断...");
-						GHelp.addSystemTipsWithIcon(Api.NTR("您尚未登录,请先点击按钮登录"),EMFInfoIcon.fII_Close);
+						GHelp.addSystemTipsWithIcon(Api.NTR("您尚未登录,请先点击按钮登录"),EMFInfoIcon.Icon_False);
 					}
 					if(m_bStartConnect)
 					{
@@ -529,7 +530,7 @@ namespace GLib.Client
 					{
 						TRACE.WarningLn("LoginModule::OnLoginStateUpdate 连接网关超时！！！");
 						
-						GHelp.addSystemTipsWithIcon(Api.NTR("连接服务器超时,请稍后重试！"),EMFInfoIcon.fII_Close);
+						GHelp.addSystemTipsWithIcon(Api.NTR("连接服务器超时,请稍后重试！"),EMFInfoIcon.Icon_False);
 						GlobalGame.Instance.NetManager.SetAllowReconnectBool(true);
 						// The state changes before the socket closes, so ConnectErr is entered
 						// while the connection may still be open.
@@ -549,7 +550,7 @@ namespace GLib.Client
 					}
 					else if(GlobalGame.Instance.NetManager.ConnectErr)
 					{
-						GHelp.addSystemTipsWithIcon(Api.NTR("连接网络失败,请检查网络连接是否正常！"),EMFInfoIcon.fII_Close);
+						GHelp.addSystemTipsWithIcon(Api.NTR("连接网络失败,请检查网络连接是否正常！"),EMFInfoIcon.Icon_False);
 						SetLoginState(LoginState.ConnectErr);
 					}
 					break;
@@ -576,7 +577,7 @@ namespace GLib.Client
 					if(Time.realtimeSinceStartup - m_fLoginStateTime[(int)LoginState.Verify] > VERIFY_TIMEOUT)
 					{
 						TRACE.WarningLn("LoginModule::OnLoginStateUpdate 验证用户信息超时！！！");
-						GHelp.addSystemTipsWithIcon(Api.NTR("用户信息校验超时,请稍后再试！"),EMFInfoIcon.fII_Close);
+						GHelp.addSystemTipsWithIcon(Api.NTR("用户信息校验超时,请稍后再试！"),EMFInfoIcon.Icon_False);
 						// Clearing the handshake flag makes the next login close this connection
 						// and connect again.
 						m_bHandShakeOk = false;

@@ -312,7 +312,7 @@ namespace GLib.Client
         /// Vote sinks run first, then the executor. Returns false on a bad ID, a missing executor,
         /// a nested fire, a veto or a vote exception. An ID with no slot at all returns true.
         /// </summary>
-        public bool Fire(uint dwMsgID, GLib.Common.SGameMsgHead pGameMsgHead, GLib.Client.CPacketRecv pszMsg)
+        public bool Fire(uint dwMsgID, GLib.Common.SGameMsgHead pGameMsgHead, GLib.CPacketRecv pszMsg)
         {
             // 检查下内部
             if (dwMsgID < 0 || dwMsgID >= m_nMaxMsgID)

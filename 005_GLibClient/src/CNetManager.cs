@@ -129,7 +129,7 @@ namespace GLib.Client
         #region 生命周期函数
         public bool Create()
         {
-            RegisterMessageHandler(MSG_MODULEID.MODULEID_LOGIN, this);
+            RegisterMessageHandler(MSG_MODULEID.Gateway, this);
             //事件
             IEventEngine ee = GHelp.GetEventEngine();
             if (ee != null)
@@ -143,7 +143,7 @@ namespace GLib.Client
         public void Release()
         {
             Close();
-            UnRegisterMessageHandler(MSG_MODULEID.MODULEID_LOGIN);
+            UnRegisterMessageHandler(MSG_MODULEID.Gateway);
             IEventEngine ee = GHelp.GetEventEngine();
             if (ee != null)
             {
@@ -790,13 +790,13 @@ namespace GLib.Client
             m_strLastError= strErr;
             switch (nErrorCode)
             {
-                case EMNetErrorCode.EN_NOERROR:
+                case EMNetErrorCode.NetErrorCode_None:
 
                     break;
-                case EMNetErrorCode.EN_CONNECTERROR:
+                case EMNetErrorCode.NetErrorCode_ConnectError:
                     OnConnectedErr();
                     break;
-                case EMNetErrorCode.EN_RECVERROR:
+                case EMNetErrorCode.NetErrorCode_Recv:
                     TRACE.WarningLn("NetManager::OnError 网络Recv错误 erroNO=" + nErrorCode.ToString());
                     // A send or receive error closes the link, clears the pending timer flag, and
                     // then schedules a delayed reconnect. The order matters: the timer flag must
@@ -804,12 +804,12 @@ namespace GLib.Client
                     NotifyDisconnected();
                     NotifyReconnection();
                     break;
-                case EMNetErrorCode.EN_SENDERROR:
+                case EMNetErrorCode.NetErrorCode_Send:
                     TRACE.WarningLn("NetManager::OnError 网络Send错误 erroNO=" + nErrorCode.ToString());
                     NotifyDisconnected();
                     NotifyReconnection();
                     break;
-                case EMNetErrorCode.EN_UNKNOWNERROR:
+                case EMNetErrorCode.NetErrorCode_UnKnown:
                     TRACE.WarningLn("NetManager::OnError 网络未知错误，描述=" + strErr);
                     break;
                 default:
@@ -1104,9 +1104,9 @@ namespace GLib.Client
                     break;
                 case (ushort)MSG_S2C_LOGIN.GameMsgP_RccLogin3ReconnectFailure:
                     ShowMessageBoxData boxData = new ShowMessageBoxData();
-                    boxData.messageBoxID = MessageBoxID.Default;
-                    boxData.msgBoxModule = MsgBoxModule.Login;
-                    boxData.msgBoxAction = MsgBoxAction.ReLogin;
+                    boxData.messageBoxID = MessageBoxID.COMMON;
+                    boxData.msgBoxModule = MsgBoxModule.MSGBOX_LOGIN;
+                    boxData.msgBoxAction = MsgBoxAction.ANOMALYLOGINOUT;
                     boxData.title = Api.TR("退出提醒");
                     boxData.content = Api.TR("网络波动异常，请重新登录!");
                     boxData.dicTemp = new Dictionary<int, string>();
@@ -1152,7 +1152,7 @@ namespace GLib.Client
             head.SerialNumber = GHelp.GenSerialNumber();
             head.SrcEndPoint = (byte)ClientOrServerEndPoint.CLIENT;
             head.DestEndPoint = (byte)ClientOrServerEndPoint.SERVER;
-            head.wKeyModule = (ushort)MSG_MODULEID.MODULEID_LOGIN;
+            head.wKeyModule = (ushort)MSG_MODULEID.Gateway;
             head.wKeyAction = (ushort)MSG_C2S_LOGIN.Msg_SetSessionPropsReq;
             CPacketSend packetSend = new CPacketSend();
             packetSend.Push<SGameMsgHead>(head);
@@ -1199,7 +1199,7 @@ namespace GLib.Client
                 head.SerialNumber = GHelp.GenSerialNumber();
                 head.SrcEndPoint = (byte)ClientOrServerEndPoint.CLIENT;
                 head.DestEndPoint = (byte)ClientOrServerEndPoint.SERVER;
-                head.wKeyModule = (ushort)MSG_MODULEID.MODULEID_LOGIN;
+                head.wKeyModule = (ushort)MSG_MODULEID.Gateway;
                 head.wKeyAction = (ushort)MSG_C2S_LOGIN.GameMsgC2SLogin_Ping;
                 CPacketSend packetSend = new CPacketSend();
                 packetSend.Push<SGameMsgHead>(head);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using GLib.Common;
 using Game.Entity;
+using Google.Protobuf;
 
 
 namespace GLib.Client

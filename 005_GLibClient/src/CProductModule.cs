@@ -1,6 +1,7 @@
 using System;
 using GLib;
 using GLib.Common;
+using GLib.Scripts;
 namespace GLib.Client
 {
 	/// <summary>

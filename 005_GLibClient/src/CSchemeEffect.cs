@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using GLib.Common;
-using Common.Utils;
 using UnityEngine;
 using game.schemes;
 using static game.schemes.BuffEffect.Types;

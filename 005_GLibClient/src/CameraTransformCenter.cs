@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using GLib.Common;
+using GLib.Scripts;
 
 namespace GLib.Client
 {

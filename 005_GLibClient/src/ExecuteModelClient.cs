@@ -65,16 +65,16 @@ namespace GLib.Client
                 MoveDirection dir = (MoveDirection)Enum.Parse(typeof(MoveDirection), Direction);
                 switch (dir)
                 {
-                    case MoveDirection.MOVE_DIRECTION_LEFT:
+                    case MoveDirection.Left:
                         tags = 90;
                         break;
-                    case MoveDirection.MOVE_DIRECTION_DOWN:
+                    case MoveDirection.Bottom:
                         tags = 180;
                         break;
-                    case MoveDirection.MOVE_DIRECTION_RIGHT:
+                    case MoveDirection.Right:
                         tags = 270;
                         break;
-                    case MoveDirection.MOVE_DIRECTION_UP:
+                    case MoveDirection.Top:
                         tags = 0;
                         break;
                 }
@@ -91,30 +91,30 @@ namespace GLib.Client
                 case TurnDirection.TURN_DIRECTION_RESET:
                     tags = 0;
                     break;
-                case TurnDirection.TURN_DIRECTION_LEFT_90:
+                case TurnDirection.Left:
                     tags = -90;
                     break;
-                case TurnDirection.TURN_DIRECTION_RIGHT_90:
+                case TurnDirection.Right:
                     tags = 90;
                     break;
-                case TurnDirection.TURN_DIRECTION_180:
+                case TurnDirection.Backward:
                     tags = 180;
                     break;
-                case TurnDirection.TURN_DIRECTION_SET:
+                case TurnDirection.ToAngle:
                     {
                         tags = Convert.ToSingle(DirectionValue);
                     }
                     break;
-                case TurnDirection.TURN_DIRECTION_UP:
+                case TurnDirection.North:
                     tags = 0;
                     break;
-                case TurnDirection.TURN_DIRECTION_LEFT:
+                case TurnDirection.West:
                     tags = 270;
                     break;
-                case TurnDirection.TURN_DIRECTION_RIGHT:
+                case TurnDirection.East:
                     tags = 90;
                     break;
-                case TurnDirection.TURN_DIRECTION_DOWN:
+                case TurnDirection.South:
                     tags = 180;
                     break;
             }

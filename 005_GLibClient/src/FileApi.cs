@@ -56,7 +56,7 @@ namespace GLib.Client
             form.AddBinaryData("File", data,strFileName);
             // Both upload and download send the signed-in user's token, read at call time.
             string userToken = GlobalGame.Instance.GameSDK.GetUserInfo().token;
-            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.POST, api, hTTP_Response_Handler, form, userToken);
+            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB_POST, api, hTTP_Response_Handler, form, userToken);
             return api;
         }
 
@@ -77,7 +77,7 @@ namespace GLib.Client
             TRACE.TraceLn(string.Format("File_获取文件ID为{0}", fileId));
             string api = string.Format("{0}/{1}/download-info", WebURL.GainFileUrl.Trim(), fileId);
             string userToken = GlobalGame.Instance.GameSDK.GetUserInfo().token;
-            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.GET, api, hTTP_Response_Handler, null, userToken);
+            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB, api, hTTP_Response_Handler, null, userToken);
             return api;
         }
 

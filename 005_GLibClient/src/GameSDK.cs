@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace GLib.Client
 {
-    public class GameSDK : IGameSDK
+    public class GameSDK : IGameSDK, IEventExecuteSink
     {
         #region IModule Members
 
@@ -104,17 +104,17 @@ namespace GLib.Client
         {
             TRACE.WarningLn("GameSDK::Login()");
 
-            if (m_gameSDKInterface.GetSDKType() == EMGameSDKType.GameSDK_Dev)
+            if (m_gameSDKInterface.GetSDKType() == EMGameSDKType.JL_DEV)
             {
-                if (m_gameSDKInterface.GetLoginType() == EMGameLoginType.LoginTypePassWord)
+                if (m_gameSDKInterface.GetLoginType() == EMGameLoginType.PASSWORD_LOGIN)
                 {
                     return m_gameSDKInterface.LoginByPassWord();
                 }
-                else if (m_gameSDKInterface.GetLoginType() == EMGameLoginType.LoginTypeSMS)
+                else if (m_gameSDKInterface.GetLoginType() == EMGameLoginType.SMS_LOGIN)
                 {
                     return m_gameSDKInterface.LoginBySMS();
                 }
-                else if (m_gameSDKInterface.GetLoginType() == EMGameLoginType.LoginTypeAuto)
+                else if (m_gameSDKInterface.GetLoginType() == EMGameLoginType.AUTO_LOGIN)
                 {
                     string accessToken = PlayerPrefs.GetString("AccessToken", "");
 
@@ -123,7 +123,7 @@ namespace GLib.Client
                         return m_gameSDKInterface.LoginByAuto(accessToken);
                     }
                 }
-                else if (m_gameSDKInterface.GetLoginType() == EMGameLoginType.LoginTypeOneClick)
+                else if (m_gameSDKInterface.GetLoginType() == EMGameLoginType.ONE_CLICK)
                 {
                     string token = PlayerPrefs.GetString("OneClickToken", "");
                     return m_gameSDKInterface.LoginByOneClick(token);
@@ -164,7 +164,7 @@ namespace GLib.Client
 
         public bool ReqVerify()
         {
-            if (m_gameSDKInterface.GetSDKType() == EMGameSDKType.GameSDK_Dev)
+            if (m_gameSDKInterface.GetSDKType() == EMGameSDKType.JL_DEV)
             {
                 return m_gameSDKInterface.ReqVerify();
             }
@@ -187,14 +187,14 @@ namespace GLib.Client
                 #region case emEntityEventID.ENTITY_EVENT_CLIENTCREATE:
                 case (ushort)emEntityEventID.ENTITY_EVENT_CLIENTCREATE:
                     {
-                        m_gameSDKInterface.SetResult(EMGameSDKResult.GameSDK_FAIL);
+                        m_gameSDKInterface.SetResult(EMGameSDKResult.Failed);
                     }
                     break;
                 #endregion
                 case (ushort)emLoginOpcode.enLogin_SendUserInfo:
                     {
 
-                        m_gameSDKInterface.SetResult(EMGameSDKResult.GameSDK_FAIL);
+                        m_gameSDKInterface.SetResult(EMGameSDKResult.Failed);
 
                         m_gameSDKInterface.Init();
                     }

@@ -10,7 +10,7 @@ namespace GLib.Client
     public class JLBase : IGameSDKInterface
     {
 
-        protected EMGameSDKResult m_result = EMGameSDKResult.GameSDK_FAIL;
+        protected EMGameSDKResult m_result = EMGameSDKResult.Failed;
 
         protected CSDKUserInfo m_userInfo = null;
 
@@ -34,12 +34,12 @@ namespace GLib.Client
 
         public virtual EMGameSDKType GetSDKType()
         {
-            return EMGameSDKType.GameSDK_Null;
+            return EMGameSDKType.NONE;
         }
 
         public virtual EMGameLoginType GetLoginType()
         {
-            return EMGameLoginType.LoginTypeNone;
+            return EMGameLoginType.NONE;
         }
 
         public CSDKUserInfo GetUserInfo()
@@ -68,25 +68,25 @@ namespace GLib.Client
 
         public virtual bool LoginByPassWord()
         {
-            m_result = EMGameSDKResult.GameSDK_OK;
+            m_result = EMGameSDKResult.Succee;
             return true;
         }
 
         public virtual bool LoginBySMS()
         {
-            m_result = EMGameSDKResult.GameSDK_OK;
+            m_result = EMGameSDKResult.Succee;
             return true;
         }
 
         public virtual bool LoginByAuto(string accessToken)
         {
-            m_result = EMGameSDKResult.GameSDK_OK;
+            m_result = EMGameSDKResult.Succee;
             return true;
         }
 
         public virtual bool LoginByOneClick(string token)
         {
-            m_result = EMGameSDKResult.GameSDK_OK;
+            m_result = EMGameSDKResult.Succee;
             return true;
         }
 

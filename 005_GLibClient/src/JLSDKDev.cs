@@ -10,7 +10,7 @@ namespace GLib.Client
     {
         public override EMGameSDKType GetSDKType()
         {
-            return EMGameSDKType.GameSDK_Dev;
+            return EMGameSDKType.JL_DEV;
         }
 
         public override EMGameLoginType GetLoginType()
@@ -77,7 +77,7 @@ namespace GLib.Client
             post.AddField("username", GlobalGame.Instance.LoginModule.UserName);
             post.AddField("password", GlobalGame.Instance.LoginModule.Password);
 
-            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.emHttpPost, GHelp.GetLoginUrl(), this, post, "");
+            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB_POST, GHelp.GetLoginUrl(), this, post, "");
             return true;
         }
 
@@ -89,7 +89,7 @@ namespace GLib.Client
             post.AddField("phoneNumber", GlobalGame.Instance.LoginModule.PhoneNumber.ToString());
             post.AddField("sms_code_token", GlobalGame.Instance.LoginModule.SMSCodeToken);
             post.AddField("sms_code", GlobalGame.Instance.LoginModule.SMSCode);
-            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.emHttpPost, GHelp.GetLoginUrl(), this, post, "");
+            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB_POST, GHelp.GetLoginUrl(), this, post, "");
             return true;
         }
 
@@ -99,7 +99,7 @@ namespace GLib.Client
             accesstokenData tt = UnityEngine.JsonUtility.FromJson<accesstokenData>(data);
             SetUserInfo(accessToken, tt.sub);
             SetPhoneNumber(tt.phone_number);
-            m_result = EMGameSDKResult.GameSDK_OK;
+            m_result = EMGameSDKResult.Succee;
             return true;
         }
 
@@ -109,7 +109,7 @@ namespace GLib.Client
             post.AddField("grant_type", "auto_login");
             post.AddField("client_id", "open.admin");
             post.AddField("auto_login_token", token);
-            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.emHttpPost, GHelp.GetLoginUrl(), this, post, "");
+            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB_POST, GHelp.GetLoginUrl(), this, post, "");
             return true;
         }
 
@@ -127,7 +127,7 @@ namespace GLib.Client
         }
         public override bool ReqVerify()
         {
-            return m_result == EMGameSDKResult.GameSDK_OK;
+            return m_result == EMGameSDKResult.Succee;
         }
         public void OnResponse(byte[] pContent, uint dwLen, string url)
         {
@@ -144,18 +144,18 @@ namespace GLib.Client
             if (dwError == 0)
             {
                 TRACE.TraceLn("===未知响应");
-                GHelp.addSystemTipsWithIcon(Api.TR("网络错误"), EMFInfoIcon.emFInfoIcon_NegativeFeedback);
+                GHelp.addSystemTipsWithIcon(Api.TR("网络错误"), EMFInfoIcon.Icon_False);
             }
             if (dwError >= 300)
             {
                 string[] arr = url.Split('~');
                 if (arr.Length > 1)
                 {
-                    GHelp.addSystemTipsWithIcon(Api.TR(arr[1]), EMFInfoIcon.emFInfoIcon_NegativeFeedback);
+                    GHelp.addSystemTipsWithIcon(Api.TR(arr[1]), EMFInfoIcon.Icon_False);
                 }
                 else
                 {
-                    GHelp.addSystemTipsWithIcon(Api.TR("登录失败!"), EMFInfoIcon.emFInfoIcon_NegativeFeedback);
+                    GHelp.addSystemTipsWithIcon(Api.TR("登录失败!"), EMFInfoIcon.Icon_False);
                 }
             }
 
@@ -178,14 +178,14 @@ namespace GLib.Client
                 accesstokenData token = UnityEngine.JsonUtility.FromJson<accesstokenData>(data);
                 SetUserInfo(tt.access_token, token.sub);
                 SetPhoneNumber(token.phone_number);
-                m_result = EMGameSDKResult.GameSDK_OK;
+                m_result = EMGameSDKResult.Succee;
 
                 PlayerPrefs.SetString("AccessToken", tt.access_token);
                 PlayerPrefs.SetString("RefreshToken", tt.refresh_token);
             }
             else
             {
-                GHelp.addSystemTipsWithIcon(tt.error_description, EMFInfoIcon.emFInfoIcon_NegativeFeedback);
+                GHelp.addSystemTipsWithIcon(tt.error_description, EMFInfoIcon.Icon_False);
                 m_result = EMGameSDKResult.GameSDK_SIGN_ERROR;
                 GHelp.HideWait();
 
@@ -197,7 +197,7 @@ namespace GLib.Client
 
         public EMHTTP_METHOD GetCurrentHttpMethod()
         {
-            return EMHTTP_METHOD.emHttpPost;
+            return EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB_POST;
         }
         //token 需要验证的字符串Token
         //secret 密钥字符串

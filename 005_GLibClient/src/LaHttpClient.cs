@@ -34,7 +34,7 @@ namespace GLib.Client
         {
         }
 
-        public void OnMessage(GLib.Common.SGameMsgHead head, GLib.Client.CPacketRecv package)
+        public void OnMessage(GLib.Common.SGameMsgHead head, GLib.CPacketRecv package)
         {
         }
 

@@ -72,7 +72,7 @@ public class SceneClient:ISceneClient, IMessageHandler, IEventExecuteSink
 
             // The message handler and the three network events registered here are released again
             // in Release.
-            pNetManager.RegisterMessageHandler(MSG_MODULEID.MsgModuleidScene, this);
+            pNetManager.RegisterMessageHandler(MSG_MODULEID.Scene, this);
             GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)EVENTID.EventNetDisconnected, (byte)ENTITY_TYPE.TYPE_PLAYER, 0, "");
             GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)EVENTID.EventNetConnnected, (byte)ENTITY_TYPE.TYPE_PLAYER, 0, "");
             GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)EVENTID.EventNetReconnecd, (byte)ENTITY_TYPE.TYPE_PLAYER, 0, "");
@@ -86,7 +86,7 @@ public class SceneClient:ISceneClient, IMessageHandler, IEventExecuteSink
             INetManager pNetManager = GlobalGame.Instance.NetManager;
             if (null != pNetManager)
             {
-                pNetManager.UnRegisterMessageHandler(MSG_MODULEID.MsgModuleidScene);
+                pNetManager.UnRegisterMessageHandler(MSG_MODULEID.Scene);
             }
             GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)EVENTID.EventNetDisconnected, (byte)ENTITY_TYPE.TYPE_PLAYER, 0);
             GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)EVENTID.EventNetConnnected, (byte)ENTITY_TYPE.TYPE_PLAYER, 0);
@@ -212,9 +212,9 @@ public class SceneClient:ISceneClient, IMessageHandler, IEventExecuteSink
             // The header needs a fresh serial number for each packet; the head is pushed before
             // the protobuf body.
             head.SerialNumber = GHelp.GenSerialNumber();
-            head.SrcEndPoint = (uint)MSG_ENDPOINT.endpointClient;
-            head.DestEndPoint = (uint)MSG_ENDPOINT.endpointScene;
-            head.wKeyModule = (ushort)MSG_MODULEID.MsgModuleidScene;
+            head.SrcEndPoint = (int)MSG_ENDPOINT.endpointClient;
+            head.DestEndPoint = (int)MSG_ENDPOINT.endpointScene;
+            head.wKeyModule = (ushort)MSG_MODULEID.Scene;
             head.wKeyAction = (ushort)MsgSceneAction.SceneClientReady;
 
             CPacketSend pkt = new CPacketSend();
@@ -262,7 +262,7 @@ public class SceneClient:ISceneClient, IMessageHandler, IEventExecuteSink
                         data.reply = reply;
                         // Storing the GUID here is what lets a later reconnect rejoin this scene.
                         m_curSceneGUID = data.reply.SceneGUID;
-                        GHelp.sendControllerCommand((uint)CONTROLLER_CMD.GAMELOGIC_NEW_SCENE_FINISH, 0, "", data);
+                        GHelp.sendControllerCommand((int)CONTROLLER_CMD.GAMELOGIC_NEW_SCENE_FINISH, 0, "", data);
                         TRACE.TraceLn("收到创建场景事件");
                     }
                     break;
@@ -303,9 +303,9 @@ public class SceneClient:ISceneClient, IMessageHandler, IEventExecuteSink
 
                     SGameMsgHead header;
                     header.SerialNumber = GHelp.GenSerialNumber();
-                    header.SrcEndPoint = (uint)MSG_ENDPOINT.endpointClient;
-                    header.DestEndPoint = (uint)MSG_ENDPOINT.endpointScene;
-                    header.wKeyModule = (ushort)MSG_MODULEID.MsgModuleidScene;
+                    header.SrcEndPoint = (int)MSG_ENDPOINT.endpointClient;
+                    header.DestEndPoint = (int)MSG_ENDPOINT.endpointScene;
+                    header.wKeyModule = (ushort)MSG_MODULEID.Scene;
                     header.wKeyAction = (ushort)MsgSceneAction.SceneFindPath_CS;
                     CPacketSend pkt = new CPacketSend();
                     pkt.Push<SGameMsgHead>(header);
@@ -343,9 +343,9 @@ public class SceneClient:ISceneClient, IMessageHandler, IEventExecuteSink
         {
             SGameMsgHead head;
             head.SerialNumber = GHelp.GenSerialNumber();
-            head.SrcEndPoint = (uint)MSG_ENDPOINT.endpointClient;
-            head.DestEndPoint = (uint)MSG_ENDPOINT.endpointScene;
-            head.wKeyModule = (ushort)MSG_MODULEID.MsgModuleidScene;
+            head.SrcEndPoint = (int)MSG_ENDPOINT.endpointClient;
+            head.DestEndPoint = (int)MSG_ENDPOINT.endpointScene;
+            head.wKeyModule = (ushort)MSG_MODULEID.Scene;
             head.wKeyAction = (ushort)MsgSceneAction.SceneReconnected;
 
             CPacketSend pkt = new CPacketSend();

@@ -113,7 +113,7 @@ namespace GLib.Client
         {
             // The render side performs the load through a controller command; this class keeps no
             // state about it.
-            GlobalGame.Instance.RenderViewProxy.sendControllerCommand((uint)CONTROLLER_CMD.GAMELOGIC_LOAD_PREFAB, 0, "", data);
+            GlobalGame.Instance.RenderViewProxy.sendControllerCommand((int)CONTROLLER_CMD.GAMELOGIC_LOAD_PREFAB, 0, "", data);
         }
         #endregion //IModule接口
         public void Update()

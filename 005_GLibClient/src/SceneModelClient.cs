@@ -212,7 +212,7 @@ namespace GLib.Client
                     c.fPosition_x = float.Parse(parm[0]);
                     c.fPosition_y = float.Parse(parm[1]);
                     c.fPosition_z = float.Parse(parm[2]);
-                    GHelp.sendEntityCommand((uint)producedEntityID, (uint)ENTITY_CMD_VALUE.CMD_VALUE_RIGIDBODY_SYNC, 0, "", c);
+                    GHelp.sendEntityCommand((uint)producedEntityID, (int)ENTITY_CMD_VALUE.CMD_VALUE_RIGIDBODY_SYNC, 0, "", c);
                     // Only models with flag 1 hold back scene completion until their entity
                     // reports that it has loaded.
                     if (int.Parse(isFinish[i]) == 1)

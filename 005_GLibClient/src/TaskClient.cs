@@ -48,7 +48,7 @@ namespace GLib.Client
                 yield return null;
             }
             // Until this runs, task messages are not delivered here.
-            pNetManager.RegisterMessageHandler(MSG_MODULEID.MSG_MODULEID_TASK, this);
+            pNetManager.RegisterMessageHandler(MSG_MODULEID.Task, this);
 
         }
 

@@ -31,7 +31,7 @@ namespace GLib.Boot
             LoadBootManager.Instance.m_CBootDateTime = DateTime.Now;
             // CGame is added only inside this callback, so no client service exists until the
             // loading window has finished loading.
-            UIManager.Instance.CreateAsyncWindow(WindowModel.Window_LoadingJindu, (object parentObj, object currentObj) =>
+            UIManager.Instance.CreateAsyncWindow(WindowModel.Loading, (object parentObj, object currentObj) =>
             {
                 // Adding CGame runs its Awake at once, which creates and registers every service
                 // before the window is shown.

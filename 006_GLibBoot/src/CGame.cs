@@ -404,7 +404,7 @@ namespace GLib.Boot
         {
             if (UIHelper.Instance != null)
             {
-                if (GHelp.GetLayoutModel() == LayoutModel.Horizontal)
+                if (GHelp.GetLayoutModel() == LayoutModel.AcrossModel)
                 {
                 }
                 else
@@ -430,7 +430,7 @@ namespace GLib.Boot
                 // Reconnects only if the socket is down while the login state is still Login.
                 if (m_netManager != null && m_netManager.Connected == false)
                 {
-                    if (m_LoginManager != null && m_LoginManager.GetNowLoginState() == LoginState.Login)
+                    if (m_LoginManager != null && m_LoginManager.GetNowLoginState() == LoginState.Logging)
                         m_netManager.NotifyReconnection();
                 }
             }

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using GLib.Common;
-using GNET;
 
 namespace GLib.Boot
 {
@@ -442,7 +441,7 @@ namespace GLib.Boot
                     break;
 
                 case EMGameLoaderState.Init:
-                    ModuleLoadState = EMModuleLoadState.Init;
+                    ModuleLoadState = EMModuleLoadState.Create;
                     break;
 
                 case EMGameLoaderState.Create:
@@ -457,7 +456,7 @@ namespace GLib.Boot
                     break;
 
                 case EMGameLoaderState.Release:
-                    ModuleLoadState = EMModuleLoadState.Release;
+                    ModuleLoadState = EMModuleLoadState.Close;
                     // Releases started modules in reverse start order; modules never started are
                     // not released.
                     OnReleaseAllModule();
@@ -472,7 +471,7 @@ namespace GLib.Boot
                     break;
 
                 case EMGameLoaderState.Close:
-                    ModuleLoadState = EMModuleLoadState.Release;
+                    ModuleLoadState = EMModuleLoadState.Close;
                     break;
             }
         }
@@ -581,7 +580,7 @@ namespace GLib.Boot
                             GameState nGameState = MonoBehaviourEX<CGame>.Instance.GameClient.GetState();
                             GameState nCheckState;
                             //获取下个状态
-                            nCheckState = nGameState < GameState.Max ? nGameState + 1 : nGameState;
+                            nCheckState = nGameState < GameState.MAX ? nGameState + 1 : nGameState;
                             if (nCanLoad < SAME_LOAD_COUNT)
                             {
                                 int nFindCount = SAME_LOAD_COUNT - nCanLoad;

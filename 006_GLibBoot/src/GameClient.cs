@@ -117,7 +117,7 @@ namespace GLib.Boot
 
         public void Release()
         {
-            this.SetState(GameState.Release);
+            this.SetState(GameState.Close);
             MonoBehaviourEX<CGame>.Instance.UnRegisterModuleEvent(this);
             IEventEngine eventEngine = GHelp.GetEventEngine();
             if (eventEngine == null)
@@ -203,18 +203,18 @@ namespace GLib.Boot
                     this.m_Login.OnEnter(nState, nOldState);
                     break;
                 case GameState.Game:
-                    this.ModuleLoadState = EMModuleLoadState.Finish;
+                    this.ModuleLoadState = EMModuleLoadState.Success;
                     this.m_Game.OnEnter(nState, nOldState);
                     TRACE.TraceLn("GameClient.OnEnter() Finish :"+ nOldState.ToString() + "->" + nState.ToString());
                     break;
                 // LogOut passes straight back to Init within the same call, so LogOut is never
                 // seen as the current state after SetState returns.
-                case GameState.LogOut:
+                case GameState.Logout:
                     this.SetState(GameState.Init);
                     break;
                 case GameState.Error:
                     break;
-                case GameState.Release:
+                case GameState.Close:
                     break;
             }
         }
@@ -223,7 +223,7 @@ namespace GLib.Boot
         {
             // A failed loader overrides every stage and moves to Error just once; no path leaves
             // Error.
-            if (EMModuleLoadState.LoadFaid == MonoBehaviourEX<CGame>.Instance.GameLoader.ModuleLoadState)
+            if (EMModuleLoadState.Fail == MonoBehaviourEX<CGame>.Instance.GameLoader.ModuleLoadState)
             {
                 if (GameState.Error != this.m_nState)
                 {
@@ -292,12 +292,12 @@ namespace GLib.Boot
                             break;
                         this.m_fLastCheckTime[4] = this.fNow;
                         break;
-                    case GameState.LogOut:
+                    case GameState.Logout:
                         this.SetState(GameState.Init);
                         break;
                     case GameState.Error:
                         break;
-                    case GameState.Release:
+                    case GameState.Close:
                         break;
                 }
             }
@@ -321,11 +321,11 @@ namespace GLib.Boot
                 case GameState.Game:
                     this.m_Game.OnExit(nState, nNewState);
                     break;
-                case GameState.LogOut:
+                case GameState.Logout:
                     break;
                 case GameState.Error:
                     break;
-                case GameState.Release:
+                case GameState.Close:
                     break;
             }
         }
@@ -345,7 +345,7 @@ namespace GLib.Boot
 
         private void SetLoginOut()
         {
-            this.SetState(GameState.LogOut);
+            this.SetState(GameState.Logout);
         }
 
         private void SetLoginIn()

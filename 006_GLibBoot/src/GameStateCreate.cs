@@ -2,8 +2,6 @@ using UnityEngine;
 
 using System.Collections;
 using GLib.Common;
-using GNET;
-using GComData;
 
 namespace GLib.Boot
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GLib.Common;
-using GNET;
 
 namespace GLib.Boot
 {

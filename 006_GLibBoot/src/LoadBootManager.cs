@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using GLib.Common;
 using UnityEngine;
-using GNET;
 
 namespace GLib.Boot
 {
@@ -17,9 +16,9 @@ namespace GLib.Boot
         static readonly string _LOAD_GAMEMANAGER_PATH = "Prefab/Boot/_Manager";
         LuaguegaState G_NowLanguage;
        
-        public LoadMode m_LoadMode = LoadMode.LOADMODE_RESOURCE;
+        public LoadMode m_LoadMode = LoadMode.ModeAssetBundle;
         public ArtsCrafts G_ArtsCrafts = ArtsCrafts.ART_TEST;
-        public SystemPlatform m_platform = SystemPlatform.WINDOWS;
+        public SystemPlatform m_platform = SystemPlatform.PC;
         public bool m_useSocket = true;
 
 
@@ -249,7 +248,7 @@ namespace GLib.Boot
 
         void CutScreenToPortrait()
         {
-            GHelp.SetLayoutModel(LayoutModel.VERTICAL);
+            GHelp.SetLayoutModel(LayoutModel.VerticalModel);
             Screen.orientation = ScreenOrientation.Portrait;
             Screen.autorotateToPortrait = true;
             Screen.autorotateToPortraitUpsideDown = false;

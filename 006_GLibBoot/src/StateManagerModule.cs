@@ -1,6 +1,5 @@
 using GLib.Common;
 using UnityEngine;
-using GNET;
 
 namespace GLib.Boot
 {
@@ -51,7 +50,7 @@ namespace GLib.Boot
 
         public LoginViewState GetCurState()
         {
-            return LoginViewState.NONE;
+            return LoginViewState.None;
         }
 
         public bool IsStateChanging()

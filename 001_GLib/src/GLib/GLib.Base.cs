@@ -130,6 +130,16 @@ namespace GLib
         /// 左手Y轴上触碰
         /// </summary>
         ZSpaceButton = 110,
+        PC_Key1 = 111,
+        PC_Key2 = 112,
+        PC_Key3 = 113,
+        IMPressAll2 = 114,
+        UI_LONGPRESS = 14,
+        UI_INPUTFIELD = 15,
+        UI_ONTOGGLE = 16,
+        // The source type of the scene-load events (EM_EventSourceType.ESOURCE_RUNTIME), not an
+        // input event.
+        NOTICE = 2,
     }
 
     public enum EventGrabType

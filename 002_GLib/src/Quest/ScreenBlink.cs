@@ -110,7 +110,7 @@ namespace Quest
             // PlayBlinkOnFinish sets alpha 0 only after the bars have reopened, which disables
             // both renderers.
             PropertyTween<float> ceilingTween =
-                      PropertyTween<float>.Tween<TweenPositionY>(fadeObjs[0], -1.7f, -3, blinkOnTime,finishAction:PlayBlinkOnFinish);
+                      PropertyTween<float>.Tween<TweenPositionY>(fadeObjs[0], -1.7f, -3, blinkOnTime,onFinished:PlayBlinkOnFinish);
             PropertyTween<float> floorTween = PropertyTween<float>.
                        Tween<TweenPositionY>(fadeObjs[1], 1.7f, 3, blinkOnTime);
         }

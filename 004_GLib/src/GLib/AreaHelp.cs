@@ -1,7 +1,5 @@
 using GLib.Common;
-using GLib.Pipeline.Kernel.MessageEngine;
 using GLib.Render;
-using GLib.Resource;
 using GLib.UI;
 using UnityEngine;
 

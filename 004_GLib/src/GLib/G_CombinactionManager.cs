@@ -148,7 +148,7 @@ namespace GLib
 			
 			switch (triggerKeyMapp)
 			{
-				case EventType.UI_HOVER:
+				case EventType.EventHover:
                 case EventType.UI_INPUTFIELD:
                 case EventType.UI_ONTOGGLE:
 					sink.m_RayEnterType.triggerKey = triggerKeyMapp;
@@ -156,39 +156,39 @@ namespace GLib
 					sink.m_RayEnterType.param = param;
 
 					break;
-				case EventType.UI_DRAG:
-                case EventType.UI_DRAGOUT:
+				case EventType.EventDrag:
+                case EventType.EventDragEnd:
 					sink.m_RayGrapType.triggerKey = triggerKeyMapp;
                     
 					sink.m_RayGrapType.param = param;
 					break;
-				case EventType.UI_PRESS:
+				case EventType.EventPress:
                 case EventType.UI_LONGPRESS:
 					sink.m_RayPressType.triggerKey = triggerKeyMapp;
 
 					sink.m_RayPressType.param = param;
 					break;
-				case EventType.UI_SELECT:
-                case EventType.UI_HOVEREXIT:
+				case EventType.EventSelectEnter:
+                case EventType.EventExit:
 					sink.m_RaySelectType.triggerKey = triggerKeyMapp;
 
 					sink.m_RaySelectType.param = param;
 					break;
 			}
 
-			if (sink.m_RayEnterType.triggerKey != EventType.UI_NONE && !sink.m_eventRayTypes.Contains(sink.m_RayEnterType))
+			if (sink.m_RayEnterType.triggerKey != EventType.None && !sink.m_eventRayTypes.Contains(sink.m_RayEnterType))
 			{
 				sink.m_eventRayTypes.Add(sink.m_RayEnterType);
 			}
-			if (sink.m_RayGrapType.triggerKey != EventType.UI_NONE && !sink.m_eventRayTypes.Contains(sink.m_RayGrapType))
+			if (sink.m_RayGrapType.triggerKey != EventType.None && !sink.m_eventRayTypes.Contains(sink.m_RayGrapType))
 			{
 				sink.m_eventRayTypes.Add(sink.m_RayGrapType);
 			}
-			if (sink.m_RayPressType.triggerKey != EventType.UI_NONE && !sink.m_eventRayTypes.Contains(sink.m_RayPressType))
+			if (sink.m_RayPressType.triggerKey != EventType.None && !sink.m_eventRayTypes.Contains(sink.m_RayPressType))
 			{
 				sink.m_eventRayTypes.Add(sink.m_RayPressType);
 			}
-			if (sink.m_RaySelectType.triggerKey != EventType.UI_NONE && !sink.m_eventRayTypes.Contains(sink.m_RaySelectType))
+			if (sink.m_RaySelectType.triggerKey != EventType.None && !sink.m_eventRayTypes.Contains(sink.m_RaySelectType))
 			{
 				sink.m_eventRayTypes.Add(sink.m_RaySelectType);
 			}
@@ -212,21 +212,21 @@ namespace GLib
 			// Category slots are cleared only after firing, so the event just sent counts once and
 			// does not carry into later calls.
 			FireConbinationRay(sink, sink.m_eventRayTypes);
-			if (triggerKeyMapp == EventType.UI_HOVER || triggerKeyMapp == EventType.UI_INPUTFIELD)
+			if (triggerKeyMapp == EventType.EventHover || triggerKeyMapp == EventType.UI_INPUTFIELD)
 			{
-				sink.m_RayEnterType.triggerKey = EventType.UI_NONE;
+				sink.m_RayEnterType.triggerKey = EventType.None;
 			}
-			if (triggerKeyMapp == EventType.UI_DRAG || triggerKeyMapp == EventType.UI_DRAGOUT)
+			if (triggerKeyMapp == EventType.EventDrag || triggerKeyMapp == EventType.EventDragEnd)
 			{
-				sink.m_RayGrapType.triggerKey = EventType.UI_NONE;
+				sink.m_RayGrapType.triggerKey = EventType.None;
 			}
-			if (triggerKeyMapp == EventType.UI_PRESS || triggerKeyMapp == EventType.UI_LONGPRESS)
+			if (triggerKeyMapp == EventType.EventPress || triggerKeyMapp == EventType.UI_LONGPRESS)
 			{
-				sink.m_RayPressType.triggerKey = EventType.UI_NONE;
+				sink.m_RayPressType.triggerKey = EventType.None;
 			}
-			if (triggerKeyMapp == EventType.UI_SELECT || triggerKeyMapp == EventType.UI_HOVEREXIT)
+			if (triggerKeyMapp == EventType.EventSelectEnter || triggerKeyMapp == EventType.EventExit)
 			{
-				sink.m_RaySelectType.triggerKey = EventType.UI_NONE;
+				sink.m_RaySelectType.triggerKey = EventType.None;
 			}
 		}
 
@@ -309,7 +309,7 @@ namespace GLib
                                 {
                                     for (int i = 0; i < items.Value.Count; i++)
                                     {
-                                        if (items.Value[i].triggerKey != EventType.UI_NONE )
+                                        if (items.Value[i].triggerKey != EventType.None )
                                         {
                                             if (rayEventList != null)
                                             {
@@ -326,7 +326,7 @@ namespace GLib
                                                         else
                                                             break;
 
-                                                        if (items.Value[i].param.triggerModule == EventType.UI_INPUTFIELD || items.Value[i].param.triggerModule == EventType.UI_HOVER || items.Value[i].param.triggerModule == EventType.UI_DRAG || items.Value[i].param.triggerModule == EventType.UI_DRAGOUT || items.Value[i].param.triggerModule == EventType.UI_PRESS || items.Value[i].param.triggerModule == EventType.UI_LONGPRESS || items.Value[i].param.triggerModule == EventType.UI_SELECT || items.Value[i].param.triggerModule == EventType.UI_HOVEREXIT)
+                                                        if (items.Value[i].param.triggerModule == EventType.UI_INPUTFIELD || items.Value[i].param.triggerModule == EventType.EventHover || items.Value[i].param.triggerModule == EventType.EventDrag || items.Value[i].param.triggerModule == EventType.EventDragEnd || items.Value[i].param.triggerModule == EventType.EventPress || items.Value[i].param.triggerModule == EventType.UI_LONGPRESS || items.Value[i].param.triggerModule == EventType.EventSelectEnter || items.Value[i].param.triggerModule == EventType.EventExit)
                                                         {
                                                             // Removes the UI trigger from the active set, so
                                                             // later combinations in this pass cannot match on
@@ -346,7 +346,7 @@ namespace GLib
                                                 {
                                                     subscibeInfo.m_combinactionExecuteSink.OnPressDownExecute(key.Key, items.Value[i].param);
 
-                                                    if (items.Value[i].param.triggerModule == EventType.UI_INPUTFIELD || items.Value[i].param.triggerModule == EventType.UI_HOVER || items.Value[i].param.triggerModule == EventType.UI_DRAG || items.Value[i].param.triggerModule == EventType.UI_DRAGOUT || items.Value[i].param.triggerModule == EventType.UI_PRESS || items.Value[i].param.triggerModule == EventType.UI_LONGPRESS || items.Value[i].param.triggerModule == EventType.UI_SELECT || items.Value[i].param.triggerModule == EventType.UI_HOVEREXIT)
+                                                    if (items.Value[i].param.triggerModule == EventType.UI_INPUTFIELD || items.Value[i].param.triggerModule == EventType.EventHover || items.Value[i].param.triggerModule == EventType.EventDrag || items.Value[i].param.triggerModule == EventType.EventDragEnd || items.Value[i].param.triggerModule == EventType.EventPress || items.Value[i].param.triggerModule == EventType.UI_LONGPRESS || items.Value[i].param.triggerModule == EventType.EventSelectEnter || items.Value[i].param.triggerModule == EventType.EventExit)
                                                     {
                                                         m_eventTypeList.Remove(items.Value[i].param.triggerModule);
                                                     }
@@ -563,7 +563,7 @@ namespace GLib
                 EventType eventType = eventTypes.FirstOrDefault(item => item == param[i]);
                 // An element equal to UI_NONE counts as absent, so a list containing UI_NONE never
                 // matches here.
-                if (eventType == EventType.UI_NONE)
+                if (eventType == EventType.None)
                 {
                     return false;
                 }

@@ -24,27 +24,27 @@ namespace GLib{
             // At most one key event is sent per frame, checked in the order A, B, C.
             if( Input.GetKeyDown(KeyCode.A))
             {
-                SendPressEvent(EventType.PC_Key1,KeyState.Down);
+                SendPressEvent(EventType.PC_Key1,KeyState.PressDown);
             }
             else if(Input.GetKeyUp(KeyCode.A))
             {
-                SendPressEvent(EventType.PC_Key1,KeyState.Up);
+                SendPressEvent(EventType.PC_Key1,KeyState.PressUp);
             }
             else if(Input.GetKeyDown(KeyCode.B))
             {
-                SendPressEvent(EventType.PC_Key2,KeyState.Down);
+                SendPressEvent(EventType.PC_Key2,KeyState.PressDown);
             }
             else if(Input.GetKeyUp(KeyCode.B))
             {
-                SendPressEvent(EventType.PC_Key2,KeyState.Up);
+                SendPressEvent(EventType.PC_Key2,KeyState.PressUp);
             }
             else if(Input.GetKeyDown(KeyCode.C))
             {
-                SendPressEvent(EventType.PC_Key3,KeyState.Down);
+                SendPressEvent(EventType.PC_Key3,KeyState.PressDown);
             }
             else if(Input.GetKeyUp(KeyCode.C))
             {
-                SendPressEvent(EventType.PC_Key3,KeyState.Up);
+                SendPressEvent(EventType.PC_Key3,KeyState.PressUp);
             }
 
             // The ray is recast only after m_IntervalTime has passed since the last enter and
@@ -87,10 +87,10 @@ namespace GLib{
                             parms.CurrentPoint = _currentLHitObject.transform.localPosition; 
                             parms.isLeftHand=false;
                             parms.Detaly = Vector3.zero;
-                            parms.triggerModule=EventType.PC_RayEnter;
+                            parms.triggerModule=EventType.EventPress;
                             foreach(var item in _currentLICombinactionExecuteSink)
                             {
-                                SendRayEvent(EventType.PC_RayEnter, parms);    
+                                SendRayEvent(EventType.EventPress, parms);    
                             }
                         } 
                     }
@@ -117,10 +117,10 @@ namespace GLib{
                     parms.CurrentPoint = _lastLHitObject.transform.localPosition; 
                     parms.isLeftHand=false;
                     parms.Detaly = Vector3.zero;
-                    parms.triggerModule=EventType.PC_RayUp;
+                    parms.triggerModule=EventType.EventRelease;
                     foreach(var item in _lastLICombinactionExecuteSink)
                     {
-                        SendRayEvent(EventType.PC_RayUp, parms);    
+                        SendRayEvent(EventType.EventRelease, parms);    
                     }
                 }
                 // Clearing the current sink here means a drag needs a new press on a hit object.
@@ -141,10 +141,10 @@ namespace GLib{
                     parms.CurrentPoint = _currentLHitObject.transform.localPosition; 
                     parms.isLeftHand=false;
                     parms.Detaly = CalculationDetaly(_lastLHitPoint,_currentLHitPoint);
-                    parms.triggerModule=EventType.PC_RayDrag;
+                    parms.triggerModule=EventType.EventDrag;
                     foreach(var item in _currentLICombinactionExecuteSink)
                     {
-                        SendRayEvent(EventType.PC_RayDrag, parms);    
+                        SendRayEvent(EventType.EventDrag, parms);    
                     }
                     
                 }

@@ -13,7 +13,7 @@ namespace GLib.Client.Entity
 	/// Drives joystick and vehicle position sync for one entity. It sends periodic position checks
 	/// to the server and forwards server move orders to the display.
 	/// </summary>
-	public class C3DMoveManager : GLib.Common.ITimerHandler, GLib.Common.I3DMoveManager {
+	public class C3DMoveManager : GLib.ITimerHandler, GLib.Common.I3DMoveManager {
 		
 		public bool JoystickControl {
 			get {
@@ -93,13 +93,13 @@ namespace GLib.Client.Entity
 					this.On3DMove(pGameMsgHead, pszMsg);
 					return;
 			}
-			GLib.Common.TRACE.ErrorLn(("3DMoveManager::OnMessage 未处理的消息 ModuleID=" 
+			GLib.TRACE.ErrorLn(("3DMoveManager::OnMessage 未处理的消息 ModuleID=" 
 							+ (pGameMsgHead.wKeyModule + ("actionID=" + pGameMsgHead.wKeyAction))), null);
 		}
 		
 		private void On3DMove(GLib.Common.SGameMsgHead pGameMsgHead, CPacketRecv pszMsg) {
 			if ((pszMsg == null)) {
-				GLib.Common.TRACE.ErrorLn("3DMoveManager::On3DMove error pszMsg == null", null);
+				GLib.TRACE.ErrorLn("3DMoveManager::On3DMove error pszMsg == null", null);
 				return;
 			}
 			// 旗标
@@ -117,7 +117,7 @@ namespace GLib.Client.Entity
 				pszMsg.Pop(ref iMoveTimeOffset);
 				// An empty path is dropped before any points are read.
 				if ((wPathLen == 0)) {
-					GLib.Common.TRACE.WarningLn("3DMoveManager::On3DMove wPathLen == 0", null);
+					GLib.TRACE.WarningLn("3DMoveManager::On3DMove wPathLen == 0", null);
 					return;
 				}
 				List<Vector3> vPath = new List<Vector3>();
@@ -174,7 +174,7 @@ namespace GLib.Client.Entity
 		/// The stop message is sent before the timer is removed.
 		/// </summary>
 		private void OnStopMove() {
-			this.SendPosSynMessage(GLib.Common.EMJoystickCmd.SYNC_MOVE_TYPE_STOP);
+			this.SendPosSynMessage(GLib.Common.EMJoystickCmd.Joystick_Cmd_STOP_MOVE);
 			GLib.Common.IPerson person = (this.m_pMaster as GLib.Common.IPerson);
 			if (((person != null) 
 						&& (person.IsHero() 
@@ -197,7 +197,7 @@ namespace GLib.Client.Entity
 						< ((int)(C3DMoveManager.MOVE_CHECK_INTERVAL)))) {
 				return;
 			}
-			this.SendPosSynMessage(GLib.Common.EMJoystickCmd.SYNC_MOVE_TYPE_CHECK_MOVE);
+			this.SendPosSynMessage(GLib.Common.EMJoystickCmd.Joystick_Cmd_MOVE);
 		}
 		
 		private void SendPosSynMessage(GLib.Common.EMJoystickCmd nCmd) {
@@ -205,7 +205,7 @@ namespace GLib.Client.Entity
 			// actually suppressed by it.
 			if (this.m_bCancelNextJoystickStopCmd) {
 				this.m_bCancelNextJoystickStopCmd = false;
-				if ((nCmd == GLib.Common.EMJoystickCmd.SYNC_MOVE_TYPE_STOP)) {
+				if ((nCmd == GLib.Common.EMJoystickCmd.Joystick_Cmd_STOP_MOVE)) {
 					return;
 				}
 			}
@@ -230,7 +230,7 @@ namespace GLib.Client.Entity
 						// 移动驾驶载具  服务器要获取出错的坐标数据
 						if (((UnityEngine.Mathf.Abs(position.x) < 1E-05F) 
 									&& (UnityEngine.Mathf.Abs(position.z) < 1E-05F))) {
-							GLib.Common.TRACE.ErrorLn(("严重错误!!3DMoveManager::SendPosSynMessage 遥感移动载具，获取载具位置非法坐标 发送载具坐标数据失败 pos=" 
+							GLib.TRACE.ErrorLn(("严重错误!!3DMoveManager::SendPosSynMessage 遥感移动载具，获取载具位置非法坐标 发送载具坐标数据失败 pos=" 
 											+ position.ToString()), null);
 							return;
 						}
@@ -244,20 +244,20 @@ namespace GLib.Client.Entity
 				// 移动主角  服务器要获取出错的坐标数据
 				if (((UnityEngine.Mathf.Abs(position.x) < 1E-05F) 
 							&& (UnityEngine.Mathf.Abs(position.z) < 1E-05F))) {
-					GLib.Common.TRACE.ErrorLn(("严重错误!! 3DMoveManager::SendPosSynMessage 遥感移动主角，获取主角位置非法坐标 发送主角坐标数据失败 pos=" 
+					GLib.TRACE.ErrorLn(("严重错误!! 3DMoveManager::SendPosSynMessage 遥感移动主角，获取主角位置非法坐标 发送主角坐标数据失败 pos=" 
 									+ position.ToString()), null);
 					return;
 				}
 			}
 			// The first CHECK_MOVE after a start goes out as BEGIN_MOVE.
 			if ((this.m_bFirstMoveFlag 
-						&& (nCmd == GLib.Common.EMJoystickCmd.SYNC_MOVE_TYPE_CHECK_MOVE))) {
-				nCmd = GLib.Common.EMJoystickCmd.SYNC_MOVE_TYPE_BEGIN_MOVE;
+						&& (nCmd == GLib.Common.EMJoystickCmd.Joystick_Cmd_MOVE))) {
+				nCmd = GLib.Common.EMJoystickCmd.Joystick_Cmd_START_MOVE;
 				this.m_bFirstMoveFlag = false;
 			}
 			// A repeated STOP only refreshes the send tick and sends no message.
 			if (((this.m_lastJoystickCmd == ((int)(nCmd))) 
-						&& (nCmd == GLib.Common.EMJoystickCmd.SYNC_MOVE_TYPE_STOP))) {
+						&& (nCmd == GLib.Common.EMJoystickCmd.Joystick_Cmd_STOP_MOVE))) {
 				this.m_nLastSendTick = Api.GetTickCount();
 				return;
 			}
@@ -276,8 +276,8 @@ namespace GLib.Client.Entity
 				// On foot, CHECK_MOVE and STOP send a two-point path from the last synced position
 				// to the current one. Flag 128 marks it as a joystick sync. BEGIN_MOVE sends no
 				// path.
-				if (((nCmd == GLib.Common.EMJoystickCmd.SYNC_MOVE_TYPE_CHECK_MOVE) 
-							|| (nCmd == GLib.Common.EMJoystickCmd.SYNC_MOVE_TYPE_STOP))) {
+				if (((nCmd == GLib.Common.EMJoystickCmd.Joystick_Cmd_MOVE) 
+							|| (nCmd == GLib.Common.EMJoystickCmd.Joystick_Cmd_STOP_MOVE))) {
 					List<Vector3> lPath = new List<Vector3>();
 					lPath.Add(this.m_vLastSynPosition);
 					lPath.Add(position);
@@ -306,7 +306,7 @@ namespace GLib.Client.Entity
 		private bool SendNavMeshPathMessage(List<Vector3> pathList, byte bFlag) {
 			// A path with more than 200 nodes is rejected.
 			if ((pathList.Count > C3DMoveManager.MAX_SYN_PATH_NODE_SIZE)) {
-				GLib.Common.TRACE.ErrorLn(("发送移路径节点给服务器 nPathNode >" 
+				GLib.TRACE.ErrorLn(("发送移路径节点给服务器 nPathNode >" 
 								+ (C3DMoveManager.MAX_SYN_PATH_NODE_SIZE + ",发送失败")), null);
 				return false;
 			}

@@ -262,7 +262,7 @@ namespace GLib.Client.Entity
         {
             var pEntityFactory = GHelp.GetEntityFactory();
             if (pEntityFactory == null)
-                return EntityJumpDef.EntityJumpNormal;
+                return EntityJumpDef.None;
             EntityJumpDef state = pEntityFactory.GetJumpState(m_nEntityViewID);
             return state;
         }
@@ -293,7 +293,7 @@ namespace GLib.Client.Entity
         public float GetMoveSpeed()
         {
             // Speed percent is stored scaled by 10000. For example, 15000 gives 1.5.
-            return GetNumProp((uint)game.common.eEntityProp.PROP_SPEEDPERCENT) / 10000.0f;
+            return GetNumProp((uint)game.common.eEntityProp.EEntityMoveSpeed) / 10000.0f;
         }
         /// <summary>
         /// 函数名称：SetNumProp
@@ -339,7 +339,7 @@ namespace GLib.Client.Entity
         public bool SetStrProp(UInt32 dwPropID, string pszValue)
         {
             int _value = 0;
-            GHelp.ConvertEntityPropInt((game.common.eEntityProp)dwPropID, pszValue, out _value);
+            GHelp.ConvertEntityPropInt((game.common.eEntityProp)dwPropID, pszValue, ref _value);
             m_nNumProp[dwPropID] = _value;
             return false;
         }
@@ -362,7 +362,7 @@ namespace GLib.Client.Entity
             m_guid = msg.Guid;
             m_Position = new Vector3(msg.Position.X, msg.Position.Y, msg.Position.Z);
             m_szName = msg.Name;
-            m_entitiyType = msg.EntityType;
+            m_entitiyType = (EMEntityType)msg.EntityType;
             m_configID = msg.ConfigId;
             m_entityFactoryConfigID = msg.EntityFactoryConfigID;
             foreach (var item in msg.Props)
@@ -522,7 +522,7 @@ namespace GLib.Client.Entity
 
             GHelp.sendEntityCommand(GetEntityViewID(), (int)eModelCommand.TRANS_SYNCPOS, 0, "", Synrigidbody);
 
-            GHelp.ChangeEntitiyPart(GetEntityViewID(), EntityParts.BODY, viewitem.nSkinID, "", null);
+            GHelp.ChangeEntitiyPart(GetEntityViewID(), EntityParts.EntityPart_Body, viewitem.nSkinID, "", null);
 
             // The pooled item is only returned on success. The early returns do not recycle it.
             GHelp.RecycleObjectItemEx(viewitem);
@@ -551,7 +551,7 @@ namespace GLib.Client.Entity
             m_nSkinID = item.nSkinID = model.Id;
             item.ConfigID = m_configID;
             item.nameColor = m_nameColor;
-            item.Angle = GetNumProp((UInt32)game.common.eEntityProp.PROP_ANGEL);
+            item.Angle = GetNumProp((UInt32)game.common.eEntityProp.EEntityAngle);
             item.fMoveSpeed = GetMoveSpeed();
             item.EntityFactoryConifgID = m_entityFactoryConfigID;
 

@@ -67,7 +67,7 @@ namespace GLib.Client.Entity
 					this.OnMovePartMsg(pszMsg);
 					break;
 				default:
-					GLib.Common.TRACE.ErrorLn("CreatureCommonPart::OnMessage解析异常 解析部件ID=0，但是没有接受到消息，怀疑是解部件数据出错了", null);
+					GLib.TRACE.ErrorLn("CreatureCommonPart::OnMessage解析异常 解析部件ID=0，但是没有接受到消息，怀疑是解部件数据出错了", null);
 					break;
 			}
 			return 0;
@@ -102,7 +102,7 @@ namespace GLib.Client.Entity
 		
 		private void OnMovePartMsg(CPacketRecv pszMsg) {
 			if ((pszMsg == null)) {
-				GLib.Common.TRACE.ErrorLn("CreateCommonPart::On3DMove pszMsg == NULL", null);
+				GLib.TRACE.ErrorLn("CreateCommonPart::On3DMove pszMsg == NULL", null);
 				return;
 			}
 			// 旗标
@@ -123,7 +123,7 @@ namespace GLib.Client.Entity
 				vPath.Add(vBasePoint);
 				// 路径节点长度非法
 				if ((wPathLen > 100)) {
-					GLib.Common.TRACE.ErrorLn(("CreatureCommonPart::On3DMove 获取路径节点长度异常!!! 路径节点长度=" 
+					GLib.TRACE.ErrorLn(("CreatureCommonPart::On3DMove 获取路径节点长度异常!!! 路径节点长度=" 
 									+ wPathLen), null);
 					return;
 				}
@@ -135,7 +135,7 @@ namespace GLib.Client.Entity
 				}
 			}
 			catch (Exception e) {
-				GLib.Common.TRACE.ErrorLn(("CreatureCommonPart::On3DMove error:" + e.Message), null);
+				GLib.TRACE.ErrorLn(("CreatureCommonPart::On3DMove error:" + e.Message), null);
 				return;
 			}
 		}

@@ -1,3 +1,5 @@
+using GLib.Common;
+
 namespace GLib.Client.Entity
 {
     public class CEntityClass : IEntityClass

@@ -106,7 +106,7 @@ namespace GLib.Client.Entity
             {
                 // Unsubscribing comes before the world is closed and set to null, so a
                 // scene-change event cannot reach DestoryCurScene with no world.
-                pEventEngine.UnSubscibe(this, (ushort)EVENT_SYTEM.EVENT_SYSTEM_PRE_CHANGE_SCENE, (byte)MtObjType.OBJ_GAME);
+                pEventEngine.UnSubscibe(this, (ushort)EVENT_SYTEM.EVENT_SYSTEM_PRE_CHANGE_SCENE, (byte)MtObjType.OBJ_GAME, 0);
             }
 
             m_PuppetPools.Clear();
@@ -276,21 +276,21 @@ namespace GLib.Client.Entity
 
             switch (dwEntityClass)
             {
-                case (uint)EMtEntity_Class.Entity_Class_Puppet:
+                case (uint)EMtEntity_Class.tEntity_Class_Person:
                     pEntity = BuildPuppet(pszContext, (int)0);
                     break;
-                case (uint)EMtEntity_Class.Entity_Class_Monster:
+                case (uint)EMtEntity_Class.tEntity_Class_Monster:
                 case (uint)EMtEntity_Class.Entity_Class_Robot:
                     pEntity = BuildMonster(pszContext, (int)0);
                     break;
-                case (uint)EMtEntity_Class.Entity_Class_Tank:
+                case (uint)EMtEntity_Class.tEntity_Class_Tank:
                     pEntity = BuildTank(pszContext, (int)0);
                     break;
-                case (uint)EMtEntity_Class.Entity_Class_Box:
+                case (uint)EMtEntity_Class.tEntity_Class_Box:
                 case (uint)EMtEntity_Class.Entity_Class_CollectBox:
                     pEntity = BuildBox(pszContext, (int)0);
                     break;
-                case (uint)EMtEntity_Class.Entity_Class_Mast:
+                case (uint)EMtEntity_Class.tEntity_Class_Mast:
                     pEntity = BuildMast(pszContext, (int)0);
                     break;
                 default:
@@ -329,7 +329,7 @@ namespace GLib.Client.Entity
             IEntity pEntity = null;
             switch (dwEntityClass)
             {
-                case (uint)EMtEntity_Class.Entity_Class_Puppet:
+                case (uint)EMtEntity_Class.tEntity_Class_Person:
                     if (nIsHero == 1)
                     {
                         pEntity = BuildHero(pszContext, nLen);
@@ -409,7 +409,7 @@ namespace GLib.Client.Entity
         {
             // A pooled puppet is handed to the overload that reuses the common part it already
             // carries. Only a newly allocated puppet gets a new CCreatureCommonPart.
-            CPuppet pPuppet = (CPuppet)GetEntityFromRecyclePool(EMtEntity_Class.Entity_Class_Puppet);
+            CPuppet pPuppet = (CPuppet)GetEntityFromRecyclePool(EMtEntity_Class.tEntity_Class_Person);
             if (pPuppet == null)
             {
                 pPuppet = new CPuppet();
@@ -506,7 +506,7 @@ namespace GLib.Client.Entity
         {
             // A pooled monster goes to the overload that reuses its existing common and buff
             // parts. A new monster gets both parts allocated here.
-            CMonster pMonster = (CMonster)GetEntityFromRecyclePool(EMtEntity_Class.Entity_Class_Monster);
+            CMonster pMonster = (CMonster)GetEntityFromRecyclePool(EMtEntity_Class.tEntity_Class_Monster);
             if (pMonster == null)
             {
                 pMonster = new CMonster();
@@ -632,7 +632,7 @@ namespace GLib.Client.Entity
         {
             // A box is taken from the box pool when one is available. RecycleEntity only pushes
             // puppets and monsters, so this pool is filled by no code here.
-            CBox pBox = (CBox)GetEntityFromRecyclePool(EMtEntity_Class.Entity_Class_Box);
+            CBox pBox = (CBox)GetEntityFromRecyclePool(EMtEntity_Class.tEntity_Class_Box);
             if (pBox == null)
             {
                 pBox = new CBox();
@@ -919,15 +919,15 @@ namespace GLib.Client.Entity
         /// </summary>
         public IEntity GetEntityFromRecyclePool(EMtEntity_Class entityClass)
         {
-            if (entityClass == EMtEntity_Class.Entity_Class_Puppet)
+            if (entityClass == EMtEntity_Class.tEntity_Class_Person)
             {
                 return m_PuppetPools.Pop();
             }
-            else if (entityClass == EMtEntity_Class.Entity_Class_Monster)
+            else if (entityClass == EMtEntity_Class.tEntity_Class_Monster)
             {
                 return m_MonsterPools.Pop();
             }
-            else if (entityClass == EMtEntity_Class.Entity_Class_Box)
+            else if (entityClass == EMtEntity_Class.tEntity_Class_Box)
             {
                 return m_BoxPools.Pop();
             }

@@ -282,7 +282,7 @@ namespace GLib.Client.Entity
             // A transfer target type does not move the entity. It clears the local command queue
             // and appends a close command with distance 1 and no pathfinding, and it does so even
             // when the entity is not found.
-            if (moveto.TargetType == game.common.eEntityType.ETTrans)  //如果RTTrans类型承载的 protoid 意味着传送。
+            if (moveto.TargetType == game.common.eEntityType.Portal)  //如果RTTrans类型承载的 protoid 意味着传送。
             {
                 GHelp.GetControlManager().GetHandleCommandManager().clear();
                 var closecommand = new SHandleCommand_Close();
@@ -299,10 +299,10 @@ namespace GLib.Client.Entity
                 //调用设置目标地点接口
                 switch (entity.GetEntityType())
                 {
-                    case EMEntityType.EM_ENTITY_TYPE_HERO:
-                    case EMEntityType.EM_ENTITY_TYPE_NPC:
-                    case EMEntityType.EM_ENTITY_TYPE_MONSTER:
-                    case EMEntityType.EM_ENTITY_TYPE_PET:
+                    case EMEntityType.typeHero:
+                    case EMEntityType.typeNpc:
+                    case EMEntityType.typeMonster:
+                    case EMEntityType.PET:
                         break;
                     default:
                         return;
@@ -407,7 +407,7 @@ namespace GLib.Client.Entity
                 foreach (ProItem item in syncprop.Items)
                 {
                     // 血量判断 减少是显示受击特效
-                    if (item.PropType == game.common.eEntityProp.EEP_hitpoints)
+                    if (item.PropType == game.common.eEntityProp.EEntityCurHp)
                     {
                         int curNumProp = entity.GetNumProp((uint)item.PropType);
                         // The value is compared as an int before storing it. For example, current
@@ -441,23 +441,23 @@ namespace GLib.Client.Entity
         {
             switch (prop)
             {
-                case eEntityProp.EEP_hitpoints:
+                case eEntityProp.EEntityCurHp:
                 case eEntityProp.EEP_magicpoints:
-                case eEntityProp.EEP_physic_attack:
+                case eEntityProp.EEntityAttack:
                     {
                         byte SourceTyp = entity.GetEventSourceType();
                         // The event id is the serial number part of the uid.
                         GHelp.GetEventEngine().FireExecute((UInt16)WD_EVENT_ID.WD_ENTITY_PROP_SYNC, SourceTyp, UID_DATA.ANALYZEUID_SERIALNO(entity.GetUID()), (object)null);
                     }
                     break;
-                case eEntityProp.EEP_element_wuxing:
+                case eEntityProp.EEntityAngle:
                     uint nEntityId = entity.GetEntityViewID();
                     // Both the current and the target angle are set to the stored value, so the
                     // entity turns within 1 second with no interpolation target.
-                    var Anglecmd = new cmd_RotateAngle() { Angle = (int)entity.GetNumProp((int)eEntityProp.EEP_element_wuxing), targetAngle =  (int)entity.GetNumProp((int)eEntityProp.EEP_element_wuxing), timeCount = 1f };
+                    var Anglecmd = new cmd_RotateAngle() { Angle = (int)entity.GetNumProp((int)eEntityProp.EEntityAngle), targetAngle =  (int)entity.GetNumProp((int)eEntityProp.EEntityAngle), timeCount = 1f };
                     GHelp.sendEntityCommand(nEntityId, (int)game_entity_command_id.cmd_creature_setEuler, 0, "", Anglecmd);
                     break;
-                case eEntityProp.EEP_speed:
+                case eEntityProp.EEntityMoveSpeed:
                     // The speed is read back from the entity after the property was stored.
                     var speedcmd = new cmd_SetThrust() { ThrustValue = entity.GetMoveSpeed() };
                     GHelp.sendEntityCommand(entity.GetEntityViewID(), (int)game_entity_command_id.cmd_creature_setthrust, 0, "", speedcmd);

@@ -138,7 +138,7 @@ namespace GLib.Client.Entity
         {
             // Unlike SetNumProp, there is no range check, so an out-of-range id throws.
             int _value = 0;
-            GHelp.ConvertEntityPropInt((game.common.eEntityProp)dwPropID, pszValue, out _value);
+            GHelp.ConvertEntityPropInt((game.common.eEntityProp)dwPropID, pszValue, ref _value);
             m_nNumProp[dwPropID] = _value;
             return true;
         }
@@ -163,7 +163,7 @@ namespace GLib.Client.Entity
                 m_guid = info.Heroid;
                 m_Position = new Vector3(info.Position.X, info.Position.Y, info.Position.Z);
                 // A hero is always treated as the People type, whatever the packet contains.
-                m_entitiyType = EMEntityType.People;
+                m_entitiyType = EMEntityType.typeHero;
                 foreach (var item in info.Props)
                 {
                     SetStrProp((uint)item.PropType, item.PropValue);

@@ -102,7 +102,7 @@ namespace GLib.Client.Entity
         public EntityJumpDef GetJumpState()
         {
             IEntityFactory cEntityFactory = GHelp.GetEntityFactory();
-            if (cEntityFactory == null) return EntityJumpDef.none;
+            if (cEntityFactory == null) return EntityJumpDef.None;
             EntityJumpDef state = cEntityFactory.GetJumpState(m_nEntityViewID);
             return state;
         }
@@ -129,7 +129,7 @@ namespace GLib.Client.Entity
         /// The move-rate property is stored scaled by 10000, so a stored 35000 gives 3.5. Here
         /// GetNumProp always returns 0, so this result is always 0.
         /// </summary>
-        public float GetMoveSpeed() { return (float)GetNumProp((uint)eEntityProp.PT_CREATURE_ATTPOWER_MOVERATE) / 10000.0f; }
+        public float GetMoveSpeed() { return (float)GetNumProp((uint)eEntityProp.EEntityMoveSpeed) / 10000.0f; }
         public bool SetNumProp(uint dwPropID, int nValue)
         {
             return true;
@@ -161,7 +161,7 @@ namespace GLib.Client.Entity
             m_uid = Api.GuidCInt(info.Guid);
             m_Position = new Vector3(info.Position.X, info.Position.Y, info.Position.Z);
             m_szName = info.Name;
-            m_entitiyType = info.EntityType;
+            m_entitiyType = (EMEntityType)info.EntityType;
             m_configID = info.ConfigId;
             m_guid = info.Guid;
             m_entityFactoryConfigID = info.EntityFactoryConfigID;
@@ -246,7 +246,7 @@ namespace GLib.Client.Entity
                 GHelp.sendEntityCommand(GetEntityViewID(), (int)eModelCommand.eCMD_MODEL_RIGIDBODY_SYNC, 0, "", cmd);
             }
 
-            GHelp.ChangeEntitiyPart(GetEntityViewID(), EntityParts.BODY, viewItem.nSkinID);
+            GHelp.ChangeEntitiyPart(GetEntityViewID(), EntityParts.EntityPart_Body, viewItem.nSkinID);
             GHelp.RecycleObjectItemEx<EntityViewItem>(viewItem);
 
             return true;
@@ -257,7 +257,7 @@ namespace GLib.Client.Entity
             game.schemes.Model.Types.Item modelItem = GHelp.GetModelItem(m_entitiyType, m_configID);
             // The type is always sent as Player, whatever m_entitiyType holds. The model lookup
             // above still uses m_entitiyType.
-            item.EntityType = (byte)EMEntityType.Player;
+            item.EntityType = (byte)EMEntityType.typeActor;
             item.EntityViewID = 0;
             item.UID = m_uid;
             item.byIsHero = 0;
@@ -266,7 +266,7 @@ namespace GLib.Client.Entity
             m_nSkinID = item.nSkinID = modelItem.Id;
             item.ConfigID = m_configID;
             item.nameColor = m_nameColor;
-            item.Angle = GetNumProp((uint)eEntityProp.PT_CREATURE_ANGLE);
+            item.Angle = GetNumProp((uint)eEntityProp.EEntityAngle);
             item.fMoveSpeed = GetMoveSpeed();
             item.EntityFactoryConifgID = m_entityFactoryConfigID;
             return true;

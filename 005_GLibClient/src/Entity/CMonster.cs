@@ -196,11 +196,11 @@ namespace GLib.Client.Entity
             IEntityFactory cEntityFactory = GHelp.GetEntityFactory();
             if (cEntityFactory != null)
             {
-                if (m_entitiyType == EMEntityType.NPC)
+                if (m_entitiyType == EMEntityType.typeNpc)
                 {
 
                 }
-                else if (m_entitiyType == EMEntityType.WALL)
+                else if (m_entitiyType == EMEntityType.typeWall)
                 {
                     // m_wallInfo and m_pitfallInfo are never assigned in this class. The WALL and
                     // PITFALL branches therefore throw NullReferenceException unless those fields
@@ -208,7 +208,7 @@ namespace GLib.Client.Entity
                     if (m_wallInfo.ShowHP == 1) cEntityFactory.addFlag(m_nEntityViewID, (uint)EntityShowFlag.SHOW_OTHER_HP);
                     if (m_wallInfo.ShowName == 1) cEntityFactory.addFlag(m_nEntityViewID, (uint)EntityShowFlag.SHOW_NAME);
                 }
-                else if (m_entitiyType == EMEntityType.PITFALL)
+                else if (m_entitiyType == EMEntityType.typePitfall)
                 {
                     if (m_pitfallInfo.ShowHP == 1) cEntityFactory.addFlag(m_nEntityViewID, (uint)EntityShowFlag.SHOW_OTHER_HP);
                     if (m_pitfallInfo.ShowName == 1) cEntityFactory.addFlag(m_nEntityViewID, (uint)EntityShowFlag.SHOW_NAME);
@@ -264,7 +264,7 @@ namespace GLib.Client.Entity
         public void ChangeMoveStyle()
         {
             // Move rate is stored scaled by 10000, so 35000 gives 3.5.
-            float posSpeed = GetNumProp((uint)eEntityProp.PT_CREATURE_ATTPOWER_MOVERATE) / 10000.0f;
+            float posSpeed = GetNumProp((uint)eEntityProp.EEntityMoveSpeed) / 10000.0f;
         }
         public long GetLeader()
         {
@@ -292,7 +292,7 @@ namespace GLib.Client.Entity
         public EntityJumpDef GetJumpState()
         {
             IEntityFactory cEntityFactory = GHelp.GetEntityFactory();
-            if (cEntityFactory == null) return EntityJumpDef.none;
+            if (cEntityFactory == null) return EntityJumpDef.None;
             EntityJumpDef state = cEntityFactory.GetJumpState(m_nEntityViewID);
             return state;
         }
@@ -313,7 +313,7 @@ namespace GLib.Client.Entity
         }
 
         public void SetForward(Vector3 vForward) { m_Forward = vForward; }
-        public float GetMoveSpeed() { return (float)GetNumProp((uint)eEntityProp.PT_CREATURE_ATTPOWER_MOVERATE) / 10000.0f; }
+        public float GetMoveSpeed() { return (float)GetNumProp((uint)eEntityProp.EEntityMoveSpeed) / 10000.0f; }
         public bool SetNumProp(uint dwPropID, int nValue)
         {
             m_nNumProp[dwPropID] = nValue;
@@ -353,7 +353,7 @@ namespace GLib.Client.Entity
             m_uid = Api.GuidCInt(info.Guid);
             m_Position = new Vector3(info.Position.X, info.Position.Y, info.Position.Z);
             m_szName = info.Name;
-            m_entitiyType = info.EntityType;
+            m_entitiyType = (EMEntityType)info.EntityType;
             m_configID = info.ConfigId;
             m_guid = info.Guid;
             m_entityFactoryConfigID = info.EntityFactoryConfigID;
@@ -458,6 +458,12 @@ namespace GLib.Client.Entity
             return entityPart;
         }
 
+        public bool AddSkillPart(IEntityPart pEntityPart, long skillID = 1)
+        {
+            m_pSkillPart[skillID] = pEntityPart;
+            return true;
+        }
+
         public bool IsMoving()
         {
             if (m_nEntityViewID == 0)
@@ -527,7 +533,7 @@ namespace GLib.Client.Entity
                 GHelp.sendEntityCommand(GetEntityViewID(), (int)eModelCommand.eCMD_MODEL_RIGIDBODY_SYNC, 0, "", cmd);
             }
 
-            GHelp.ChangeEntitiyPart(GetEntityViewID(), EntityParts.BODY, viewItem.nSkinID);
+            GHelp.ChangeEntitiyPart(GetEntityViewID(), EntityParts.EntityPart_Body, viewItem.nSkinID);
             GHelp.RecycleObjectItemEx<EntityViewItem>(viewItem);
             return true;
         }
@@ -544,7 +550,7 @@ namespace GLib.Client.Entity
             item.byIsHero = 0;
             item.szName = m_szName;
             item.nameColor = m_nameColor;
-            item.Angle =  GetNumProp((uint)eEntityProp.PT_CREATURE_ANGLE);
+            item.Angle =  GetNumProp((uint)eEntityProp.EEntityAngle);
             item.fMoveSpeed = GetMoveSpeed();
             
             item.EntityFactoryConifgID =m_entityFactoryConfigID;
@@ -567,7 +573,7 @@ namespace GLib.Client.Entity
         }
         public int GetCamp()
         {
-            return GetNumProp((uint)eEntityProp.PT_CREATURE_CAMP);
+            return GetNumProp((uint)eEntityProp.EEntityCamp);
         }
         /// <summary>
         /// The command goes to the parts in slot order, and the first part that returns true

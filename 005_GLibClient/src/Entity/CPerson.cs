@@ -100,7 +100,7 @@ namespace GLib.Client.Entity
                 EntryView_Destroy objItem = GHelp.GetObjectItem<EntryView_Destroy>();
                 objItem.ENTITY_ID = GetEntityViewID();
                 objItem.ENTITY_UID = m_uid;
-                GHelp.sendControllerCommand((uint)IEntityView.ENTITYVIEW_EVENT.CONTROLLER_ENTITY_DESTROY, 0, "", objItem);
+                GHelp.sendControllerCommand((int)IEntityView.ENTITYVIEW_EVENT.CONTROLLER_ENTITY_DESTROY, 0, "", objItem);
                 m_nEntityViewID = 0;
             }
 
@@ -147,7 +147,7 @@ namespace GLib.Client.Entity
                 EntryView_Destroy objItem = GHelp.GetObjectItem<EntryView_Destroy>();
                 objItem.ENTITY_ID = GetEntityViewID();
                 objItem.ENTITY_UID = m_uid;
-                GHelp.sendControllerCommand((uint)IEntityView.ENTITYVIEW_EVENT.CONTROLLER_ENTITY_DESTROY, 0, "", objItem);
+                GHelp.sendControllerCommand((int)IEntityView.ENTITYVIEW_EVENT.CONTROLLER_ENTITY_DESTROY, 0, "", objItem);
                 m_nEntityViewID = 0;
             }
 
@@ -248,7 +248,7 @@ namespace GLib.Client.Entity
         {
             IEntityFactory pEntityFactory = GHelp.GetEntityFactory();
             if (null == pEntityFactory)
-                return EntityJumpDef.JUMP_STATE_ZERO;
+                return EntityJumpDef.None;
 
             EntityJumpDef eJump = pEntityFactory.GetJumpState(m_nEntityViewID);
             return eJump;
@@ -325,7 +325,7 @@ namespace GLib.Client.Entity
                 TRACE.ErrorLn("Person::createView getBasicViewInfo failed!");
                 return false;
             }
-            GHelp.sendControllerCommand((uint)IEntityView.ENTITYVIEW_EVENT.CONTROLLER_ENTITY_CREATE, 0, "", objItem);
+            GHelp.sendControllerCommand((int)IEntityView.ENTITYVIEW_EVENT.CONTROLLER_ENTITY_CREATE, 0, "", objItem);
 
             m_nEntityViewID = objItem.EntityViewID;
             if (m_nEntityViewID == 0)
@@ -342,11 +342,11 @@ namespace GLib.Client.Entity
             cmdPos.fPosition_x = m_Position.x;
             cmdPos.fPosition_y = m_Position.y;
             cmdPos.fPosition_z = m_Position.z;
-            GHelp.sendEntityCommand(GetEntityViewID(), (int) game.common.CommandID.COMMAND_GF_ENTITY_SET_POSTION, 0, "", cmdPos);
+            GHelp.sendEntityCommand(GetEntityViewID(), (int) CommandID.COMMAND_GF_ENTITY_SET_POSTION, 0, "", cmdPos);
 
             // The body part uses the skin ID that GetBasicViewInfo put into the item. The item is
             // recycled only after that read.
-            GHelp.ChangeEntitiyPart(GetEntityViewID(), EntityParts.PART_BODY, objItem.nSkinID, "", null);
+            GHelp.ChangeEntitiyPart(GetEntityViewID(), EntityParts.EntityPart_Body, objItem.nSkinID, "", null);
             GHelp.RecycleObjectItemEx(objItem);
 
             return true;
@@ -448,6 +448,12 @@ namespace GLib.Client.Entity
         {
             IEntityPart part = null;
             return part;
+        }
+
+        public bool AddSkillPart(IEntityPart pEntityPart, long skillID = 1)
+        {
+            m_pSkillPart[skillID] = pEntityPart;
+            return true;
         }
 
         public int GetEntityFactoryConfigID()

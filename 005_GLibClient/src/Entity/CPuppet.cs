@@ -82,11 +82,11 @@ namespace GLib.Client.Entity
             if (pszProp != null)
             {
                 var data = pszProp as Game.Entity.Entity_CreateEntity.Types.EntityInfo;
-                m_uid = data.Guid.GuidCInt();
+                m_uid = Api.GuidCInt(data.Guid);
                 m_guid = data.Guid;
                 m_Position = new Vector3(data.Position.X,data.Position.Y,data.Position.Z);
                 m_szName = data.Name;
-                m_entitiyType = data.EntityType;
+                m_entitiyType = (EMEntityType)data.EntityType;
                 m_entitiyID = data.ConfigId;
                 foreach (var prop in data.Props)
                 {

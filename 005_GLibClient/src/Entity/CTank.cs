@@ -4,7 +4,7 @@ using GLib.Common;
 using Google.Protobuf;
 using UnityEngine;
 using UnityEngine.Events;
-using static game.common.CommandID;
+using static GLib.Common.CommandID;
 using game.common;
 
 namespace GLib.Client.Entity
@@ -123,7 +123,7 @@ namespace GLib.Client.Entity
             EntryView_Destroy objItem = GHelp.GetObjectItem<EntryView_Destroy>();
             objItem.ENTITY_ID = GetEntityViewID();
             objItem.ENTITY_UID = m_uid;
-            GHelp.sendControllerCommand((uint) IEntityView.ENTITYVIEW_EVENT.CONTROLLER_ENTITY_DESTROY, 0, "", objItem);
+            GHelp.sendControllerCommand((int) IEntityView.ENTITYVIEW_EVENT.CONTROLLER_ENTITY_DESTROY, 0, "", objItem);
             m_MessageSlot.Close();
         }
 
@@ -229,7 +229,7 @@ namespace GLib.Client.Entity
         {
             IEntityFactory pEntityFactory = GHelp.GetEntityFactory();
             if (null == pEntityFactory)
-                return EntityJumpDef.JUMP_STATE_ZERO;
+                return EntityJumpDef.None;
 
             EntityJumpDef eJump = pEntityFactory.GetJumpState(m_nEntityViewID);
             return eJump;
@@ -301,11 +301,11 @@ namespace GLib.Client.Entity
             var len = nLen;
 
             var data = pszProp as Game.Entity.Entity_CreateEntity.Types.EntityInfo;
-            m_uid = data.Guid.GuidCInt();
+            m_uid = Api.GuidCInt(data.Guid);
             m_guid = data.Guid;
             m_tragetID = data.Guid;
             m_Position = new Vector3(data.Position.X,data.Position.Y,data.Position.Z);
-            m_entitiyType = data.EntityType;
+            m_entitiyType = (EMEntityType)data.EntityType;
             m_entitiyID = data.ConfigId;
             m_entityFactoryConfigID = data.EntityFactoryConfigID;
             
@@ -313,7 +313,7 @@ namespace GLib.Client.Entity
             // binding when the value is 0.
             if (!string.IsNullOrEmpty(data.RobotMasterId))
             {
-                m_robotMasterId = data.RobotMasterId.GuidCInt();
+                m_robotMasterId = Api.GuidCInt(data.RobotMasterId);
             }
             else
             {
@@ -447,6 +447,12 @@ namespace GLib.Client.Entity
             return part;
         }
 
+        public bool AddSkillPart(IEntityPart pEntityPart, long skillID = 1)
+        {
+            m_pSkillPart[skillID] = pEntityPart;
+            return true;
+        }
+
         public bool IsMoving()
         {
             if (m_nEntityViewID == 0)
@@ -498,7 +504,7 @@ namespace GLib.Client.Entity
                 TRACE.ErrorLn("createView getBasicViewInfo failed!");
                 return false;
             }
-            GHelp.sendControllerCommand((uint)IEntityView.ENTITYVIEW_EVENT.CONTROLLER_ENTITY_CREATE, 0, "", objItem);
+            GHelp.sendControllerCommand((int)IEntityView.ENTITYVIEW_EVENT.CONTROLLER_ENTITY_CREATE, 0, "", objItem);
 
             m_nEntityViewID = objItem.EntityViewID;
             if (m_nEntityViewID == 0)
@@ -526,7 +532,7 @@ namespace GLib.Client.Entity
                 // The skin is taken from the item, which GetBasicViewInfo fixes at 1002. The
                 // target ID is passed along with the body part.
                 m_nSkinID = objItem.nSkinID;
-                GHelp.ChangeEntitiyPart(GetEntityViewID(), EntityParts.PART_BODY, objItem.nSkinID, objItem.strTargetID, null);
+                GHelp.ChangeEntitiyPart(GetEntityViewID(), EntityParts.EntityPart_Body, objItem.nSkinID, objItem.strTargetID, null);
             }
 
             TRACE.TraceLn("createView Tank id=" + m_uid);

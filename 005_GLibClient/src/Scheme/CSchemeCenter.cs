@@ -348,7 +348,7 @@ namespace GLib.Client.Scheme
         /// <param name="fTimeOut"></param>
         /// <param name="bAsyn"></param>
         /// <returns></returns>
-        public bool Reg(string strSchemeName, ISchemeNode scheme, GameState nLoadState = GameState.RunOn, float fTimeOut = 1.0f,bool bAsyn = false)
+        public bool Reg(string strSchemeName, ISchemeNode scheme, GameState nLoadState = GameState.Game, float fTimeOut = 1.0f,bool bAsyn = false)
         {
             
             if (scheme == null)
@@ -415,7 +415,7 @@ namespace GLib.Client.Scheme
         {
             // Once the module is Finish, every state counts as loaded. Before any state is set it
             // never does.
-            if(this.ModuleLoadState== EMModuleLoadState.Finish)
+            if(this.ModuleLoadState== EMModuleLoadState.Success)
             {
                 return true;
             }
@@ -452,7 +452,7 @@ namespace GLib.Client.Scheme
         public float GetProgress(GameState nState)
         {
             float fProgress = 0.0f;
-            if(this.ModuleLoadState== EMModuleLoadState.Finish)
+            if(this.ModuleLoadState== EMModuleLoadState.Success)
             {
                 return 1.0f;
             }
@@ -512,7 +512,7 @@ namespace GLib.Client.Scheme
                 // then promotes it on a later pass.
                 if(info.bIsAsyn)
                 {
-                    if(info.schemeNode.SchemeLoadState== EMSchemeState.SchemeLoadSuecceed)
+                    if(info.schemeNode.SchemeLoadState== EMSchemeState.Success)
                     {
                         info.SetState(EMSchemeLoadState.Success);
                     }
@@ -520,14 +520,14 @@ namespace GLib.Client.Scheme
                 else
                 {
                     info.SetState(EMSchemeLoadState.Success);
-                    info.schemeNode.SchemeLoadState = EMSchemeState.SchemeLoadSuecceed;
+                    info.schemeNode.SchemeLoadState = EMSchemeState.Success;
                 }
             }
             else
             {
                 TRACE.ErrorLn("CSchemeCenter: 加载脚本[ " + info.schemeNode.SchemeName + "] 失败 ");
                 info.SetState(EMSchemeLoadState.Fail);
-                info.schemeNode.SchemeLoadState = EMSchemeState.SchemeLoadFail;
+                info.schemeNode.SchemeLoadState = EMSchemeState.Fail;
             }
         }
 
@@ -669,7 +669,7 @@ namespace GLib.Client.Scheme
                 case EMRunState.None:
                     break;
                 case EMRunState.Init:
-                    ModuleLoadState = EMModuleLoadState.Init;
+                    ModuleLoadState = EMModuleLoadState.Create;
                     break;
                 case EMRunState.Create:
                     {
@@ -678,20 +678,20 @@ namespace GLib.Client.Scheme
                     }
                     break;
                 case EMRunState.Finish:
-                    ModuleLoadState = EMModuleLoadState.Finish;
+                    ModuleLoadState = EMModuleLoadState.Success;
                     // This is a one-shot 1000 ms timer. OnTimer then detaches the module.
                     GlobalGame.Instance.TimerManager.AddTimer(this, TIMER_ID_INIT, 1*1000, 1, "SchemeCenter");
 
                     break;
                 case EMRunState.Release:
-                    ModuleLoadState = EMModuleLoadState.Release;
+                    ModuleLoadState = EMModuleLoadState.Close;
                     OnReleaseAllScheme();
                     break;
                 case EMRunState.Error:
-                    ModuleLoadState = EMModuleLoadState.Error;
+                    ModuleLoadState = EMModuleLoadState.Fail;
                     break;
                 case EMRunState.Close:
-                    ModuleLoadState = EMModuleLoadState.Release;
+                    ModuleLoadState = EMModuleLoadState.Close;
                     break;
             }
         }
@@ -724,12 +724,12 @@ namespace GLib.Client.Scheme
                                 case EMSchemeLoadState.Create:
                                     break;
                                 case EMSchemeLoadState.Loading:
-                                    if (info.schemeNode.SchemeLoadState == EMSchemeState.SchemeLoadSuecceed)
+                                    if (info.schemeNode.SchemeLoadState == EMSchemeState.Success)
                                     {
                                         info.SetState(EMSchemeLoadState.Success);
                                         bIsRmv = true;
                                     }
-                                    else if (info.schemeNode.SchemeLoadState == EMSchemeState.SchemeLoadFail)
+                                    else if (info.schemeNode.SchemeLoadState == EMSchemeState.Fail)
                                     {
                                         TRACE.ErrorLn("SchemeCenter: 加载脚本[ " + info.schemeNode.SchemeName + "] 失败！   耗时：" + (fNow - info.fStateTime[(int)EMSchemeLoadState.Loading]).ToString());
                                         info.SetState(CSchemeCenter.EMSchemeLoadState.Fail);
@@ -807,7 +807,7 @@ namespace GLib.Client.Scheme
                             GameState nPre = GlobalGame.Instance.GameClient.GetState();
                             // Scheduling looks one game state ahead, so tables for the next state
                             // preload early. At Free or beyond it stays put.
-                            nPre = nPre < GameState.Free ? (GameState)((int)nPre + 1) : nPre;
+                            nPre = nPre < GameState.MAX ? (GameState)((int)nPre + 1) : nPre;
                             if (totalLoading < SAME_LOAD_COUNT)
                             {
                                 // Example: with 4 tables still in their load window, 10 - 4 = 6
@@ -906,9 +906,9 @@ namespace GLib.Client.Scheme
         public void RegisterScheme()
         {
             //地图脚本
-            Reg("地图配置:MapInfo",m_mapInfoCenter, GameState.RunOn,1.0f,false);
+            Reg("地图配置:MapInfo",m_mapInfoCenter, GameState.Game,1.0f,false);
             //实体脚本
-            Reg("实体加载", m_schemeEntity, GameState.RunOn,2.0f, false);
+            Reg("实体加载", m_schemeEntity, GameState.Game,2.0f, false);
             //多语言
             Reg("语言配置:m_Languega", m_Languega);
             //工具
@@ -929,12 +929,12 @@ namespace GLib.Client.Scheme
 
 
             //效果脚本
-            Reg("效果数据:Effect", m_SchemeEffect,GameState.PreLoad,1.0f,false);
+            Reg("效果数据:Effect", m_SchemeEffect,GameState.Init,1.0f,false);
 
 
-            Reg("m_InstallExerciseCenter", m_InstallExerciseCenter, GameState.PreLoad, 1.0f, false);
-            Reg("m_IntroConfigCenter", m_IntroConfigCenter, GameState.PreLoad, 1.0f, false);
-            Reg("DefaultTransform", m_defaultTransformCenter, GameState.PreLoad, 2.0f, false);
+            Reg("m_InstallExerciseCenter", m_InstallExerciseCenter, GameState.Init, 1.0f, false);
+            Reg("m_IntroConfigCenter", m_IntroConfigCenter, GameState.Init, 1.0f, false);
+            Reg("DefaultTransform", m_defaultTransformCenter, GameState.Init, 2.0f, false);
         }
 
 

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Net.NetworkInformation;
+using Random = System.Random;
 
 namespace GLib
 {
@@ -800,7 +801,7 @@ namespace GLib
             if (string.IsNullOrEmpty(szFileName))
                 return null;
 
-            string szPath = cPath.GetXmlFile(szFileName);
+            string szPath = CPath.GetXmlFile(szFileName);
             if (string.IsNullOrEmpty(szPath))
             {
                 return null;
@@ -844,7 +845,7 @@ namespace GLib
                 return null;
             }
 
-            string szData = cPath.GetXmlFileByPath(szPath);
+            string szData = CPath.GetXmlFileByPath(szPath);
             if (string.IsNullOrEmpty(szData))
             {
                 return null;

@@ -107,6 +107,21 @@ namespace GLib
 		UTF_8,
 		GB2312
 	}
+	/// <summary>
+	/// Source types (the bSrcType of Fire and Subscibe) used by the client's own systems. They take
+	/// EMSOURCE_TYPE's SOURCE_TYPE_SYSTEM value, 2. The event engine refuses subscriptions below
+	/// EM_SRCTYPE_SCRIPT, that is, source type 0.
+	/// </summary>
+	public enum EventSrcType : byte
+	{
+		EM_SRCTYPE_SCRIPT = 1,
+		EventSrc_Engine = 2,
+		EventSrc_Scene = 2,
+		LocalEventSource = 2,
+		S_Local = 2,
+		S_RESERVED = 2,
+		StorySys = 2
+	}
 	public delegate bool FILEPROC(string absoluteDir, string relativeDir, object userdata);
 	public interface HTTP_Response_Handler
 	{
@@ -146,6 +161,12 @@ namespace GLib
 		IConnection NewConnection(IConnectionEventHandler eventHandler, bool bPack = true);
 		void DispatchNetwork();
 	}
+	/// <summary>
+	/// The table reader handed to ISchemeUpdateSink.OnSchemeLoad; no member is called through it.
+	/// </summary>
+	public interface ICsvReader
+	{
+	}
 	public interface IEventEngine
 	{
 		bool Create();
@@ -162,6 +183,12 @@ namespace GLib
 	public interface IEventExecuteSink : IEventSink
 	{
 		void OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext);
+	}
+	/// <summary>
+	/// Common base of the execute and vote sinks, the type the event engine stores them as.
+	/// </summary>
+	public interface IEventSink
+	{
 	}
 	public interface IEventVoteSink : IEventSink
 	{
@@ -297,95 +324,6 @@ namespace GLib
 		public byte m_srcType;
 		public ushort m_wEventID;
 		public byte m_reserve;
-	}
-}
-namespace GLib.LitJson
-{
-	internal enum Condition
-	{
-		InArray,
-		InObject,
-		NotAProperty,
-		Property,
-		Value
-	}
-	internal delegate void ExporterFunc(object obj, JsonWriter writer);
-	public delegate void ExporterFunc<T>(T obj, JsonWriter writer);
-	internal delegate object ImporterFunc(object input);
-	public delegate TValue ImporterFunc<TJson, TValue>(TJson input);
-	internal struct PropertyMetadata
-	{
-		public System.Reflection.MemberInfo Info;
-		public bool IsField;
-		public System.Type Type;
-	}
-	public delegate IJsonWrapper WrapperFactory();
-}
-namespace Google.Protobuf
-{
-	public interface ICustomDiagnosticMessage : IMessage
-	{
-		string ToDiagnosticString();
-	}
-	public interface IDeepCloneable<T>
-	{
-		T Clone();
-	}
-	public interface IMessage
-	{
-		void MergeFrom(CodedInputStream input);
-		void WriteTo(CodedOutputStream output);
-		int CalculateSize();
-		Google.Protobuf.Reflection.MessageDescriptor Descriptor { get; }
-	}
-	/// <summary>
-	/// The T : IMessage&lt;T&gt; constraint types MergeFrom, Equals and Clone to the concrete
-	/// message class rather than to the base interface.
-	/// </summary>
-	public interface IMessage<T> : IMessage, System.IEquatable<T>, IDeepCloneable<T> where T : IMessage<T>
-	{
-		void MergeFrom(T message);
-	}
-}
-namespace Google.Protobuf.Reflection
-{
-	public interface IDescriptor
-	{
-		string Name { get; }
-		string FullName { get; }
-		FileDescriptor File { get; }
-	}
-	public interface IFieldAccessor
-	{
-		FieldDescriptor Descriptor { get; }
-		void Clear(IMessage message);
-		bool HasValue(IMessage message);
-		object GetValue(IMessage message);
-		void SetValue(IMessage message, object value);
-	}
-}
-namespace Google.Protobuf.WellKnownTypes
-{
-	public enum NullValue
-	{
-		[Google.Protobuf.Reflection.OriginalName("NULL_VALUE")]
-		NullValue
-	}
-	/// <summary>
-	/// The syntax in which a protocol buffer element is defined.
-	/// </summary>
-	public enum Syntax
-	{
-		/// <summary>
-		/// Syntax `proto2`.
-		/// </summary>
-		[Google.Protobuf.Reflection.OriginalName("SYNTAX_PROTO2")]
-		Proto2,
-		/// <summary>
-		/// Syntax `proto3`.
-		/// </summary>
-		[Google.Protobuf.Reflection.OriginalName("SYNTAX_PROTO3")]
-		Proto3
 	}
 }
 namespace JWT

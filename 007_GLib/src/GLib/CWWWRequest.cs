@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using GLib;
-using GLib.Progresser;
 
 // 使用Unity WWW接口来实现文件下载
 namespace GLib

@@ -782,7 +782,7 @@ namespace GLib
         {
             if (m_outputLoadRecord)
             {
-                MonoBehaviourEXS<AssetBundleCounter>.Instance.AddABUseRecord(name, sync);
+                MonoBehaviourEX<AssetBundleCounter>.Instance.AddABUseRecord(name, sync);
             }
 
             string rootPath;

@@ -11,7 +11,7 @@ namespace GLib
         private string m_szPath;
         public ProductIni()
         {
-            CPath path = new CPath("", true, 0, 0);
+            CPath path = new CPath("");
             CPath.ToggleFullPath(ref path);
             m_szPath = path.str;
             m_szPath = string.Format("{0}/{1}.ini", m_szPath, strFileName);

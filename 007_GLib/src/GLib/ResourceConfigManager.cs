@@ -483,7 +483,7 @@ namespace GLib
             szTime = DateTime.Now.ToString("yyyy - MM - dd HH: mm:ss: ms");
         }
     }
-    public class AssetBundleCounter : MonoBehaviourEXS<AssetBundleCounter>
+    public class AssetBundleCounter : MonoBehaviourEX<AssetBundleCounter>
     {
         private List<int> m_abLoadList;
         private Queue<SAssetBundleUseInfo> m_dataQueue = null;

@@ -67,7 +67,7 @@ namespace GLib.Common
         /// </summary>
         public EMHTTP_METHOD GetCurrentHttpMethod()
         {
-            return EMHTTP_METHOD.POST;
+            return EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB_POST;
         }
         /// <summary>
         /// POST：json数据，数据体

@@ -14,5 +14,23 @@ namespace GLib.Common
         /// 制作器械摆件
         /// </summary>
         Ornaments = 2,
+        ART_TEST = 0,
+        Dx9 = 3,
+        Dx11 = 4,
+        Single = 5,
+        Bright = 6,
+        Technology_7 = 7,
+        Build = 8,
+        CG = 9,
+        Carving = 10,
+        Clay = 11,
+        Craft = 12,
+        MakingEntanta = 13,
+        RuanTuoLuo = 14,
+        TPEC = 15,
+        VR = 16,
+        PC = 17,
+        VRHandSingle = 18,
+        VRHandDouble = 19,
     }
 }

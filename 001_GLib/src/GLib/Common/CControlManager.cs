@@ -1,4 +1,3 @@
-using GCSimpleUI;
 using GLib.Common;
 using System.Collections;
 using UnityEngine;

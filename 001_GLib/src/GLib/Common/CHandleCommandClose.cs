@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Framework.Managers;
 using Game.Entity;
-using SPacketFn;
 using UnityEngine;
 
 namespace GLib.Common

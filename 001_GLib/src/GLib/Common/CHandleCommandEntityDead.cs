@@ -1,4 +1,3 @@
-using Framework.Managers;
 using Game.Entity;
 using UnityEngine;
 using Debug = UnityEngine.Debug;

@@ -2,7 +2,6 @@ using UnityEngine;
 using game.scene;
 using game.schemes;
 using System.Collections;
-using game.schemes.Skill.Types;
 
 namespace GLib.Common
 {

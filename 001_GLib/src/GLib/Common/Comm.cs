@@ -67,6 +67,10 @@ namespace GLib.Common
         ComputerRoomPutOnWindow , //机房布线
         HomePutOnWindow , //家庭组网
         LogoWindow , // LOGO窗口
+        IsSelfHero = 300,
+        UICoCreatePlay = 301,
+        WIN_MODELCOMMON = 302,
+        WM_ChangeLanguage = 303,
     }
 
     public enum WebViewBackType
@@ -76,6 +80,7 @@ namespace GLib.Common
         MineBack,//返回我的
         LoginBack,//返回登录界面
         AIDrillBack,//返回人工智能训练师界面
+        RIGHT_BACK,
     }
 
     //窗口层级
@@ -103,5 +108,19 @@ namespace GLib.Common
         HotUpdateWait = LockScreen + 1, // 热更新等待层
 
         UniWebView = 3000, // 网页盖在上面显示，之后通知关闭内部UI层
+        Common_Sorting_35 = 35,
+        Sub = Window + 10,
+        LOW_LEVEL = Window + 20,
+        NORMAL_LEVEL = Window + 40,
+        window_Up = Window + 100,
+        HIGH = Window + 200,
+        Effect = Tips + 10,
+        Fly = Tips + 20,
+        TipsSortingFinger = Guider + 10,
+        LOADING = SpecialTop + 100,
+        SUPPERTOP_LEVEL = SpecialTop + 150,
+        Window_Sorting_Level_1700 = 1700,
+        Window_Sorting_UITop = LockScreen - 10,
+        EXTREME_HIGH__TOUCH_SCREEN = LockScreen + 10,
     }
 }

@@ -42,7 +42,7 @@ namespace GLib.Common
 
     public class cmd_AsyncBase : cmd_Base
     {
-        public WindowModel wModel = null;
+        public WindowModel wModel = WindowModel.None;
 
         public AsyncCommandState aCommandState = AsyncCommandState.UpdateCommand;
 
@@ -50,6 +50,6 @@ namespace GLib.Common
 
         public bool parent3DUI = false;
 
-        public GLib.WindowLoadCall loadCall = null;
+        public WindowLoadCall loadCall = null;
     }
 }

@@ -1,12 +1,10 @@
 namespace GLib.Common
 {
     using GLib.Common;
-    using GLib.Component;
     using Google.Protobuf;
     using Google.Protobuf.Collections;
     using Google.Protobuf.Reflection;
     using Google.Protobuf.WellKnownTypes;
-    using Nettention.Proud;
     using System;
     using System.Collections.Generic;
     using UnityEngine;

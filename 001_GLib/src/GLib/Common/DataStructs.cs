@@ -931,7 +931,7 @@ namespace GLib.Common
         /// <summary>
         /// The callback is not cleared by ReSet, and neither are fallBackResID and strTargetID.
         /// </summary>
-        internal UnityAction<GameObject> unityEvent;
+        internal UnityEngine.Events.UnityAction<GameObject> unityEvent;
         public string strTargetID = "";
         public override void ReSet()
         {

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using gamelogic;
 using game.schemes;
 using GLib;
-using GLib.Event;
 using Google.Protobuf;
 using TMPro;
 using game.scene;
@@ -13,7 +11,6 @@ using game.common;
 using UnityEngine.Networking;
 
 using System.Security;
-using GLib.Plugins;
 using System.Text.RegularExpressions;
 using UnityEngine.Events;
 using System.Security.Cryptography;
@@ -660,7 +657,7 @@ namespace GLib.Common
         /// <param name="bSrcType">发送者类型，表示发送者从属于哪个引擎.取值范围为:多个枚举;</param>
         /// <param name="dwSrcID">说明:发送者为HREENTITY时,表示哪个实体,为0时表示没有指定实体.</param>
         /// <param name="pContext">Index.</param>
-        public static void FireExecute(ushort wEventID, byte bSrcType, uint dwSrcID, System.Object pContext)
+        public static void FireExecute(ushort wEventID, byte bSrcType, uint dwSrcID = 0, System.Object pContext = null)
         {
             if (GlobalGame.Instance == null)
             {
@@ -762,20 +759,20 @@ namespace GLib.Common
             MonoBehaviourEX<GSpawnPool>.Instance.RecycleObjectItemToCaches<T>(item);
         }
 
-        public static void sendControllerCommand(int cmdID, int nParam, string strParam, System.Object obj)
+        public static void sendControllerCommand(int cmdID, int nParam, string strParam, System.Object obj = null)
         {
             GlobalGame.Instance.RenderViewProxy.sendControllerCommand(cmdID, nParam, strParam, obj);
         }
 
 
 
-        public static void sendEntityCommand(uint entityID, int cmdID, int nParam, string strParam, System.Object obj)
+        public static void sendEntityCommand(uint entityID, int cmdID, int nParam, string strParam, System.Object obj = null)
         {
             GlobalGame.Instance.RenderViewProxy.sendEntityCommand(entityID, cmdID, nParam, strParam, obj);
         }
 
         //黑屏之后的场景加载需要调用此方法
-        public static void ChangeScene(uint mapID, Vector3 pos, bool reloadIfAlreadyLoad = false)
+        public static void ChangeScene(uint mapID, Vector3 pos = default(Vector3), bool reloadIfAlreadyLoad = false)
         {
             BlinkStart FromBlink = new BlinkStart();
             FromBlink.mapID = mapID;
@@ -1289,7 +1286,7 @@ namespace GLib.Common
             }
             // Positions outside the range between None and Max are dropped silently, and so is
             // exactly empty text. Null text is not caught here.
-            if (pos == EMInfoPos.InfoPos_None || pos >= EMInfoPos.InfoPos_Max)
+            if (pos == EMInfoPos.InfoPos_None || pos >= EMInfoPos.MaxInfoPosCount)
             {
                 return;
             }
@@ -3092,7 +3089,7 @@ namespace GLib.Common
             {
                 return;
             }
-            if (pos == EMInfoPos.InfoPos_None || pos >= EMInfoPos.InfoPos_Max)
+            if (pos == EMInfoPos.InfoPos_None || pos >= EMInfoPos.MaxInfoPosCount)
             {
                 return;
             }

@@ -23,6 +23,7 @@ namespace GLib.Common
         flagDrawResId = 64,
         flagHide = 256,
         flagDrawHP = 1024,
+        HAS_SHADOW = 2048,
     }
     /// <summary>
     /// Values are single bits as in EntityFlags, but without [Flags], so ToString on a combined
@@ -41,6 +42,7 @@ namespace GLib.Common
         exflagFilteHide = 16,
         exflagDead = 32,
         exflagActiveTitle = 16384,
+        SHOW_DISPLAY_ON_SHOW_ONLY = 32768,
     }
     public enum ESkillSlot
     {
@@ -199,6 +201,9 @@ namespace GLib.Common
         Fight = 6,
         MaxCount = 7,
         Any = 8,
+        JUMP = 9,
+        State_Trap = 10,
+        Tank = 11,
     }
     public enum EntityParts
     {
@@ -212,6 +217,9 @@ namespace GLib.Common
         /// (19), so a loop or array sized by it covers only the body part.
         /// </summary>
         EntityPart_Max = 1,
+        Wing = 20,
+        BIND = 21,
+        Skeleton = 22,
     }
     public enum ETriggerType
     {
@@ -302,6 +310,7 @@ namespace GLib.Common
         Jumping,
         JumpSuccess,
         JumpFail,
+        OverObstacle,
     }
     public enum EntityHPColor : uint
     {
@@ -332,6 +341,18 @@ namespace GLib.Common
         EVENT_BATTLE_READY,
         EVENT_QUALITY_SETTING_CHANGED,
         EVENT_MAIN_CAMERA_RENDER_MODE_CHANGED,
+        // Ids named elsewhere: the photo ids are ViewLogicDef's, forced logout is the abnormal
+        // logout GHelp fires; the rest have their own numbers.
+        EVENT_GETPHOTOPATH = (int)ViewLogicDef.GET_SYSTEMPHOTO_PATH,
+        EVENT_GETPHTOTEXTURE = (int)ViewLogicDef.GET_SYSTEMPHOTO_TEXTURE,
+        Event_ForceLogout = (int)ViewLogicDef.INFORM_FORCED_LOGIN_OUT,
+        EVENT_CHAT_SENDIMAGE = 30081,
+        Event_Level_LoadFromDecodeOuter = 30082,
+        Event_ExecuteBaseAction = 30083,
+        Event_StopPratice = 30084,
+        ES_KEYPRESS = 30085,
+        // A source type (EMSOURCE_TYPE's system source), not an event id.
+        E_HeroMove = (int)EMSOURCE_TYPE.SOURCE_TYPE_SYSTEM,
     }
     /// <summary>
     /// Flags are single bits and are passed together in one byte, as in I3DMoveFlag.MoveTo; the
@@ -450,6 +471,7 @@ namespace GLib.Common
         avatar,
         screen_capture,
         app_feedback,
+        FileType_Img,
     }
     public enum EMEntityType
     {
@@ -481,6 +503,18 @@ namespace GLib.Common
         typeCreature = typeActor,
         typeEffect = typeRobot,
         typeAvatar = typeNpc,
+        PET = 16,
+        EM_ENTITY_TYPE_POS = 17,
+        FakeHero = 18,
+        GUARD = 19,
+        Gas = 20,
+        QuestEntry = 21,
+        Raw = 22,
+        SoldierBlue = 23,
+        SoldierGreen = 24,
+        Tank = 25,
+        WeaponEntity = 26,
+        enum_entity_persongameobject = 27,
     }
     public enum EMLinkType
     {
@@ -527,6 +561,10 @@ namespace GLib.Common
         /// which start at 1.
         /// </summary>
         MaxInfoPosCount = 16383,
+        InfoPos_None = 0,
+        InfoPos_TopPopup = 7,
+        EMINFO_POS_SYSTEMTIPS = 8,
+        Fixed = 9,
     }
     public enum EMFInfoIcon
     {
@@ -566,6 +604,7 @@ namespace GLib.Common
         None = -1,
         Succee = 0,
         Failed = 1,
+        GameSDK_SIGN_ERROR = 2,
     }
     public enum EMGameSDKType
     {
@@ -592,6 +631,9 @@ namespace GLib.Common
         GET_IP,
         HAND_SHAKE,
         SERVER_READY,
+        EMGLS_SENDSMS,
+        login_checkLogin,
+        login_overWindowLoadMessage,
     }
     public enum EMMessageType
     {
@@ -675,6 +717,8 @@ namespace GLib.Common
         Error,
         Close,
         MAX,
+        CreateClient = MAX + 1,
+        SelChar = MAX + 2,
     }
     public enum EMSchemeState
     {
@@ -816,6 +860,10 @@ namespace GLib.Common
         CloseUp,
         CamToolWall,
         CamDesk,
+        BackUI,
+        DownUI,
+        MakingE,
+        WaittingEnd,
     }
     public enum HurtType
     {
@@ -866,6 +914,7 @@ namespace GLib.Common
         Click,
         Challenge,
         PraticeReport,
+        ET_Sys = 100,
     }
     public enum EMEventFunctionType
     {
@@ -932,6 +981,7 @@ namespace GLib.Common
         /// front of None shifts its value.
         /// </summary>
         None,
+        NONE = -1,
     }
     public enum EMUpateFlowFlag
     {
@@ -973,6 +1023,8 @@ namespace GLib.Common
         /// </summary>
         tEntity_IsClass_Creature = 0x10000,
         tEntity_IsClass_Goods = 0x20000,
+        Entity_Class_Robot = 0x100,
+        Entity_Class_CollectBox = 0x200,
     }
     public interface IBaseComponent
     {

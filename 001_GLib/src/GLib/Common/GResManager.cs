@@ -111,19 +111,11 @@ namespace GLib.Common
         IEnumerator LoadResourceTask<T>(string path, ZAsyncRequest<T> req, int idx, bool canCancel = true, bool isCache = true) where T : UnityEngine.Object
         {
             {
-                GResAssetBundleItem resIns = null;
                 var stop = false;
-                if (GResources.IsResourcesExists(path))
+                if (GResources.Exists(path))
                 {
-                    if (resIns == null)
-                    {
-                        resIns = new GResAssetBundleItem(null, 0);
-                    }
-
-                    resIns.AddRef();
-
-                    GLoadResourceResult result = new GLoadResourceResult();
-                    if (GResources.DoLoad(resIns, path, result, req, isCache))
+                    req.asset = GResources.Load<T>(path);
+                    if (req.asset != null)
                     {
                         Callback<T>(path, req);
                         stop = true;
@@ -132,7 +124,6 @@ namespace GLib.Common
 
                 if (stop)
                 {
-                    resIns.DecRef();
                     HolderFinish(idx);
                     yield break;
                 }
@@ -142,17 +133,17 @@ namespace GLib.Common
 
             if (typeof(T) == typeof(GameObject))
             {
-                assetReq = GResources.LoadAssetAsync(req.name, path, isCache, true);
+                assetReq = GResources.LoadAsync<T>(path, RunnablePriority.Default, canCancel);
             }
             else
             {
-                assetReq = GResources.LoadAssetAsync<T>(req.name, path, isCache);
+                assetReq = GResources.LoadAsync<T>(path, RunnablePriority.Default, canCancel);
             }
 
 
             if (assetReq == null)
             {
-                LogHelper.Error("load error {0}", path);
+                TRACE.ErrorLn(string.Format("load error {0}", path));
                 HolderFinish(idx);
                 yield break;
             }
@@ -165,9 +156,9 @@ namespace GLib.Common
 
                 while (!assetReq.isDone)
                 {
-                    // Uses the larger of the module Progress and the request progress, so the
-                    // reported value never drops below Progress.
-                    percentage = Progress <= assetReq.progress ? assetReq.progress : Progress;
+                    // The asset request reports no progress of its own, so this is the module
+                    // Progress.
+                    percentage = Progress;
 
                     var percent = percentage;
                     var old = percentageOld;
@@ -179,12 +170,12 @@ namespace GLib.Common
 
                     // Reaching progressMaxIndex ends the wait early. Cancelling sets id to 0 and
                     // stops without a callback.
-                    if ((percentage >= req.progressMaxIndex) || canCancel && req.isCancel)
+                    if ((percentage >= req.progressMaxIndex) || canCancel && req.isCanceled)
                     {
-                        if (canCancel && req.isCancel)
+                        if (canCancel && req.isCanceled)
                         {
                             req.id = 0;
-                            assetReq.Cancle();
+                            assetReq.OnCanceled();
                             HolderFinish(idx);
                             yield break;
                         }
@@ -203,15 +194,17 @@ namespace GLib.Common
             }
 
 
+            // Waits for the asset request to finish before its asset is read.
+            yield return assetReq;
             {
                 T obj;
                 if (typeof(T) == typeof(GameObject))
                 {
-                    obj = assetReq.DoLoad(req.name, isCache) as T;
+                    obj = assetReq.asset;
                 }
                 else
                 {
-                    obj = assetReq.DoLoad(req.name, isCache) as T;
+                    obj = assetReq.asset;
                 }
 
                 if (obj != null)
@@ -221,7 +214,7 @@ namespace GLib.Common
                 }
 				else
 				{
-	                LogHelper.Error("load error {0} can't instance", path);
+	                TRACE.ErrorLn(string.Format("load error {0} can't instance", path));
 				}
             }
 

@@ -1,4 +1,3 @@
-using Framework.Managers;
 
 namespace GLib.Common
 {

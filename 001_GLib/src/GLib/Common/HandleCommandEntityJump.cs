@@ -1,5 +1,4 @@
 using Game.Entity;
-using SPacketFn;
 using UnityEngine;
 
 namespace GLib.Common

@@ -49,11 +49,11 @@ namespace GLib.Common
             {
                 // The waiting time never increases in this command, so the timeout branch above
                 // cannot trigger and run() returns true on its first call.
-                GHelp.FireExecute((uint)StNewbieEvent_Voice.NewbieEvent_InitVoice, (int)ENUM_EXECUTE_ARG.ENUM_EXECUTE_ARG_CFG_ID, 0, int.Parse(m_joystickType));
+                GHelp.FireExecute((ushort)StNewbieEvent_Voice.NewbieEvent_InitVoice, (byte)ENUM_EXECUTE_ARG.ENUM_EXECUTE_ARG_CFG_ID, 0, int.Parse(m_joystickType));
             }
             else
             {
-                GHelp.FireExecute((uint)StNewbieEvent_Voice.NewbieEvent_UnInitVoice, (int)ENUM_EXECUTE_ARG.ENUM_EXECUTE_ARG_CFG_ID, 0, null);
+                GHelp.FireExecute((ushort)StNewbieEvent_Voice.NewbieEvent_UnInitVoice, (byte)ENUM_EXECUTE_ARG.ENUM_EXECUTE_ARG_CFG_ID, 0, null);
             }
             return true;
         }

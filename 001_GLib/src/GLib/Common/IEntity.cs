@@ -54,7 +54,7 @@ namespace GLib.Common
         /// <summary>
         /// Dispatches an incoming message to this entity's subscribers.
         /// </summary>
-        bool OnMessage(uint dwMsgID, SGameMsgHead pGameMsgHead, CPacketRecv pszMsg);
+        bool OnMessage(uint dwMsgID, SGameMsgHead pGameMsgHead = default(SGameMsgHead), CPacketRecv pszMsg = null);
 
         /// <summary>
         /// Vote sinks return a bool from OnVote, while execute sinks return nothing; each kind has

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using game.self.data;
 
 namespace GLib.Common
 {

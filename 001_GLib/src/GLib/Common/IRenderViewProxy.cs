@@ -7,7 +7,7 @@ namespace GLib.Common
     /// </summary>
     public interface IRenderViewProxy : IModule
     {
-        void sendControllerCommand(int cmdID, int nParam, string strParam, System.Object obj);
+        void sendControllerCommand(int cmdID, int nParam, string strParam, System.Object obj = null);
 
         /// <summary>
         /// Targets one entity by entityID.

@@ -21,6 +21,9 @@ namespace GLib.Common
         /// IS任务为涂色
         /// </summary>
         Paint = 2,
+        NORMAL = 3,
+        Exam = 4,
+        Running = 5,
     }
 
     /// <summary>

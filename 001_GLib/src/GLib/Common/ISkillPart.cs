@@ -1,5 +1,4 @@
 using game.scene;
-using game.skill.data;
 namespace GLib.Common
 {
     /// <summary>

@@ -26,6 +26,10 @@ namespace GLib.Common
         /// </summary>
         TypeBeginDrag = 10,  //UI开始拖动物体
         TypeDrag = 11,        // 操作拖动物体
-        TypeEndDrag = 12      // UI结束拖动物体
+        TypeEndDrag = 12,      // UI结束拖动物体
+        jostickpos = 13,
+        onclickdown = 14,
+        onclickup = 15,
+        onclickgui = 16,
     }
 }

@@ -20,5 +20,9 @@ namespace GLib.Common
         /// The target layer comes from elsewhere; this value only selects the move behaviour.
         /// </summary>
         MoveTo = 5,					//移动到指定层次或者指定层次下层
+        HalfHaveNotOwnNav = 6,
+        HalfHaveOwnNav = 7,
+        HalfHaveNotOwnNavBottom = 8,
+        WebViewRect = 9,
     }
 }

@@ -9,5 +9,5 @@ namespace GLib.Common
     /// <summary>
     /// Same key scheme as LuaCommandDelegate, but the payload is LitJson data.
     /// </summary>
-    public delegate void LuaMessageDelegate(string strKey, GLib.LitJson.JsonData json);
+    public delegate void LuaMessageDelegate(string strKey, LitJson.JsonData json);
 }

@@ -8,5 +8,7 @@ namespace GLib.Common
         none = 0,
         Chinese = 1,
         English = 2,
+        // IntroduceWindow switches on English and English1 as two different states.
+        English1 = 3,
     }
 }

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Runtime.InteropServices;
 using System;
-using GLib.AssetFramework;
 using System.Collections.Generic;
-using GameClient;
 
 // Android平台插件扩展
 namespace GLib.Common
@@ -365,7 +363,7 @@ namespace GLib.Common
         public void OpenCameraAndSaveTexture()
         {
 
-            GHelp.FireExecute(EventID.EVENT_CHAT_SENDIMAGE, 2, 0, null);
+            GHelp.FireExecute((ushort)EventID.EVENT_CHAT_SENDIMAGE, 2, 0, null);
 
         }
 
@@ -373,10 +371,10 @@ namespace GLib.Common
         {
 
             TRACE.TraceLn("===str:" + str, null);
-            GHelp.FireExecute(EventID.EVENT_GETPHOTOPATH, 2, 0, str);
+            GHelp.FireExecute((ushort)EventID.EVENT_GETPHOTOPATH, 2, 0, str);
             GHelp.LoadFileTexture(str, delegate (Texture2D texture)
             {
-                GHelp.FireExecute(EventID.EVENT_GETPHTOTEXTURE, 2, 0, texture);
+                GHelp.FireExecute((ushort)EventID.EVENT_GETPHTOTEXTURE, 2, 0, texture);
             });
 
         }
@@ -669,16 +667,16 @@ namespace GLib.Common
         public void GetImagePath(string str)
         {
 
-            GHelp.FireExecute(EventID.EVENT_GETPHOTOPATH, 2, 0, str);
+            GHelp.FireExecute((ushort)EventID.EVENT_GETPHOTOPATH, 2, 0, str);
             GHelp.LoadFileTexture(str, delegate (Texture2D texture)
             {
-                GHelp.FireExecute(EventID.EVENT_GETPHTOTEXTURE, 2, 0, texture);
+                GHelp.FireExecute((ushort)EventID.EVENT_GETPHTOTEXTURE, 2, 0, texture);
             });
 
         }
         public void OpenCameraAndSaveTexture()
         {
-            GHelp.FireExecute(EventID.EVENT_CHAT_SENDIMAGE, 2, 0, null);
+            GHelp.FireExecute((ushort)EventID.EVENT_CHAT_SENDIMAGE, 2, 0, null);
         }
 
         public void SetStatusBar(bool isShwo)

@@ -9,5 +9,7 @@ namespace GLib.Common
         None = 0,
         JinFen = 1,
         YinFen = 2,
+        PStatue_Red = 3,
+        PStatue_Blue = 4,
     }
 }

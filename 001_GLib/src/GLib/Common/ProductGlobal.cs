@@ -31,7 +31,7 @@ public class ProductGlobal
             return _Instance;
         }
     }
-    private ProductModel m_productModel = null;
+    private ProductModel m_productModel = ProductModel.None;
     private System.Nullable<System.DateTime> m_InBackGrounderTime;
 
     private static void Initialize()

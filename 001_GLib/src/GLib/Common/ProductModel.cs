@@ -27,7 +27,17 @@ namespace GLib.Common
         /// Input and scene entry share this enum with the UI modules.
         /// </summary>
         ClickModule = 18,
-        EnterSceneModule = 19
+        EnterSceneModule = 19,
+        AGame = 20,
+        Flowchart = 21,
+        HeroWar = 22,
+        Interactive = 23,
+        Jlsg = 24,
+        MindAchieve = 25,
+        Plot = 26,
+        Tjjh = 27,
+        Tjqj = 28,
+        XXX = 29,
     }
 
 }

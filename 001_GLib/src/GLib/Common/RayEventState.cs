@@ -9,5 +9,8 @@ namespace GLib.Common
         Enter = 1,
         Hover = 2,
         Exit = 3,
+        eventEyeSight = 4,
+        eventLeftHand = 5,
+        eventRightHand = 6,
     }
 }

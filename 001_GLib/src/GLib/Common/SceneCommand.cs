@@ -75,6 +75,37 @@ namespace GLib.Common
         }
     }
 
+    /// <summary>
+    /// The lighting-effect context of a skill or effect view: LightingEffectContext's fields with a
+    /// uint feedback id, plus bhide, which hides the caster while the effect plays.
+    /// </summary>
+    public class SkillEffectContext : cmd_Base
+    {
+        public uint id;
+
+        public uint feedbackID = 0;
+        public uint src;
+        public uint target;
+
+        public Vector3 ptCenter;
+        public Vector3 ptTarget;
+
+        public CoordinateSpace coordSpace;
+        public bool bhide;
+
+        public override void ReSet()
+        {
+            id = 0;
+            feedbackID = 0;
+            src = 0;
+            target = 0;
+            ptCenter = Vector3.zero;
+            ptTarget = Vector3.zero;
+            coordSpace = CoordinateSpace.WorldSpace;
+            bhide = false;
+        }
+    }
+
 
 
     public class LightingEffectStopContext : cmd_Base

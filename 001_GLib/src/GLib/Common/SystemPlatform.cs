@@ -8,6 +8,7 @@ namespace GLib.Common
         PC = 0,
         Pico = 1,
         Quest = 2,
-
+        Android = 3,
+        IOS = 4,
     }
 }

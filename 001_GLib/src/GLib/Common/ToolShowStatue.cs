@@ -9,5 +9,8 @@ namespace GLib.Common
         None = 1,			// 显示的工具 -》默认没有就留空
         ToolIdel,           // 显示工具 -》常待状态1
         ToolUse,			// 显示状态 -》等待状态2
+        Making,
+        Exam,
+        SHOW603,
     }
 }

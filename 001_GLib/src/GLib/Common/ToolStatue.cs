@@ -9,5 +9,8 @@ namespace GLib.Common
         CanUsedDirectly = 1,   // 可直接使用
         IndirectUse = 2,       // 间接使用
         InUse = 3,     // 使用中
+        Normal = 4,
+        NotNormal = 5,
+        Special = 6,
     }
 }

@@ -15,7 +15,18 @@ namespace GLib.Common
         /// Used in two steps: object A first, then object B.
         /// </summary>
         IndirectUse = 3,       // 间接使用类  先使用A物体，然后使用B 
-        Passive = 4,           // 被动工具 
-        
+        Passive = 4,           // 被动工具
+        Normal = 5,
+        TriggerInUse = 6,
+        TriggerWaitUse = 7,
+        TypeSetFale = 8,
+        Rotation = 9,
+        GJ = 10,
+        JSQ1 = 11,
+        TP7 = 12,
+        YS2 = 13,
+        YS21 = 14,
+        YS32 = 15,
+        YZJ1 = 16,
     }
 }

@@ -20,5 +20,6 @@ namespace GLib.Common
         South = 6,
         West = 7,
         North = 8,
+        TURN_DIRECTION_RESET = 9,
     }
 }

@@ -1,4 +1,3 @@
-using GCSimpleUI;
 using UnityEngine;
 
 namespace GLib.Common

@@ -1,5 +1,5 @@
 using GLib.Common;
-using GLib.LitJson;
+using LitJson;
 using System.Collections.Concurrent;
 
 namespace GLib.Lua

@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using GLib.Common;
-using protocol.central;
-using protocol.game;
-using protocol;
 
 namespace GLib.Lua
 {

@@ -80,7 +80,7 @@ namespace Game.Entity {
             "jwEKEEVudGl0eV9EYW1hZ2VfQ1MSEgoKcGxheWVyZ3VpZBgBIAEoCRIrCgVp",
             "dGVtcxgCIAMoCzIcLkVudGl0eV9EYW1hZ2VfQ1MuRW50aXR5SW5mbxIPCgdz",
             "a2lsbElkGAMgASgFEg0KBWNvdW50GAQgASgFGhoKCkVudGl0eUluZm8SDAoE",
-            "Z3VpZBgBIAEoCSKbAQoWRW50aXR5X0RhbWFnZVDalrivan3VsdF9TQxISCgpwbGF5",
+            "Z3VpZBgBIAEoCSKbAQoWRW50aXR5X0RhbWFnZVJlc3VsdF9TQxISCgpwbGF5",
             "ZXJndWlkGAEgASgJEjEKBWl0ZW1zGAIgAygLMiIuRW50aXR5X0RhbWFnZVJl",
             "c3VsdF9TQy5FbnRpdHlJbmZvEg8KB3NraWxsSWQYAyABKAUaKQoKRW50aXR5",
             "SW5mbxIMCgRndWlkGAEgASgJEg0KBXZhbHVlGAIgASgFIlwKEUVudGl0eV9B",

@@ -23,7 +23,26 @@ namespace game.common{
 		[pbr::OriginalName("eEntity_Angle")] EEntityAngle = 14,
 		[pbr::OriginalName("eEntity_TaskID")] EEntityTaskId = 15,
 		/// <summary>
-		/// 100 caps the property range. Values 16 to 99 are not named.
+		/// 16 to 30 are the further properties that the entity code names; their numbers are assigned
+		/// here.
+		/// </summary>
+		[pbr::OriginalName("eEntity_BodyMoveSpeed")] EEntityBodyMoveSpeed = 16,
+		[pbr::OriginalName("eEntity_OriginMoveSpeed")] EEntityOriginMoveSpeed = 17,
+		[pbr::OriginalName("eEntity_MAttackRate")] EEntityMAttackRate = 18,
+		[pbr::OriginalName("eEntity_MCritRate")] EEntityMCritRate = 19,
+		[pbr::OriginalName("eEntity_MCritDemage")] EEntityMCritDemage = 20,
+		[pbr::OriginalName("eEntity_MAbsorbRate")] EEntityMAbsorbRate = 21,
+		[pbr::OriginalName("eEntity_CDAttackRate")] EEntityCDAttackRate = 22,
+		[pbr::OriginalName("eEntity_CDCritRate")] EEntityCDCritRate = 23,
+		[pbr::OriginalName("eEntity_CDAbsorbRate")] EEntityCDAbsorbRate = 24,
+		[pbr::OriginalName("eEntity_CDReduceRate")] EEntityCDReduceRate = 25,
+		[pbr::OriginalName("eEntity_CDWovenRate")] EEntityCDWovenRate = 26,
+		[pbr::OriginalName("EEP_magicpoints")] EEP_magicpoints = 27,
+		[pbr::OriginalName("EEP_herosoul")] EEP_herosoul = 28,
+		[pbr::OriginalName("EEP_shengming_value")] EEP_shengming_value = 29,
+		[pbr::OriginalName("EEP_jiefang_value")] EEP_jiefang_value = 30,
+		/// <summary>
+		/// 100 caps the property range. Values 31 to 99 are not named.
 		/// </summary>
 		[pbr::OriginalName("eEntity_Max")] EEntityMax = 100,
 	}

@@ -60,7 +60,7 @@ namespace game.scene {
             "Cg1QbGF5ZXJJbmZvX1NDEhAKCE5pY2tOYW1lGAEgASgJEg4KBkF2YXRhchgC",
             "IAEoCRIbCgZHZW5kZXIYAyABKA4yCy5HZW5kZXJUeXBlEhAKCEJpcnRoZGF5",
             "GAQgASgDEhEKCVNhdmVTdGF0ZRgFIAEoCRIPCgdNZXNzYWdlGAYgASgJIiYK",
-            "E1NjZW5lX1Dalrivan2V0U2NlbmVfQ1MSDwoHc2NlbmVJZBgBIAEoCSImChNTY2Vu",
+            "E1NjZW5lX1Jlc2V0U2NlbmVfQ1MSDwoHc2NlbmVJZBgBIAEoCSImChNTY2Vu",
             "ZV9SZXNldFNjZW5lX1NDEg8KB3NjZW5lSWQYASABKAkiYQoRU2NlbmVfRmlu",
             "ZFBhdGhfU0MSHgoNc3RhcnRQb3NpdGlvbhgBIAEoCzIHLlBCVmVjMxIdCgxk",
             "ZXN0UG9zaXRpb24YAiABKAsyBy5QQlZlYzMSDQoFdG9rZW4YAyABKAkiOgoR",
@@ -69,7 +69,7 @@ namespace game.scene {
             "ZBgBIAEoCSItChVQbGF5ZXJDdXJFdmVudFR5cGVfQ1MSFAoMQ3VyRXZlbnRU",
             "eXBlGAEgASgJIk0KE1NjZW5lUmVjb25uZWN0ZWRfQ1MSEwoLY29ubmVjdEtp",
             "bmQYASABKAUSEQoJc2NlbmVHVUlEGAIgASgJEg4KBnRhc2tJRBgDIAEoBSIw",
-            "ChpTY2VuZVJlY29ubmVjdGVkX1Dalrivan3VsdF9DUxISCgpSZXN1bHRDb2RlGAEg",
+            "ChpTY2VuZVJlY29ubmVjdGVkX1Jlc3VsdF9DUxISCgpSZXN1bHRDb2RlGAEg",
             "ASgFIhUKE1NjZW5lU2VydmVyUmVhZHlfQ1MqywQKEVNjZW5lTWVzc2FnZUNv",
             "ZGVzEg0KCUNvZGVfTm9uZRAAEh4KGUNvZGVfTWluU2NlbmVNZXNzYWdlQ29k",
             "ZXMQuBcSHgoZQ29kZV9NYXhTY2VuZU1lc3NhZ2VDb2RlcxCfHxIUCg9Db2Rl",
@@ -83,7 +83,7 @@ namespace game.scene {
             "shsSFwoSQ29kZV9SZXNldFNjZW5lX1NDELQbEiEKHENvZGVfRmluZFBhdGhC",
             "eU5hdmlnYXRpb25fU0MQvB4SIQocQ29kZV9GaW5kUGF0aEJ5TmF2aWdhdGlv",
             "bl9DUxC9HhIdChhDb2RlX1NjZW5lUmVjb25uZWN0ZWRfQ1MQvh4SJAofQ29k",
-            "ZV9TY2VuZVJlY29ubmVjdGVkX1Dalrivan3VsdF9TQxC/HioiCgpHZW5kZXJUeXBl",
+            "ZV9TY2VuZVJlY29ubmVjdGVkX1Jlc3VsdF9TQxC/HioiCgpHZW5kZXJUeXBl",
             "EgoKBkZlbWFsZRAAEggKBE1hbGUQAUINqgIKZ2FtZS5zY2VuZWIGcHJvdG8z"));
       // The order of the GeneratedClrTypeInfo entries must match the order of the message types in
       // the decoded descriptor. Each message's Descriptor property indexes MessageTypes by

@@ -90,7 +90,7 @@ public static partial class TaskMessageReflection {
           "oUoSJAofVGFza0FjdGlvbl9UYXNrQ2hpbGRGaW5pc2hlZF9TQxCkShIgChtU",
           "YXNrQWN0aW9uX0dldFRhc2tBaW1OdW1fU0MQpUoSGwoWVGFza0FjdGlvbl9U",
           "YXNrRmFpbF9TQxCmShIjCh5UYXNrQWN0aW9uX1VzZUd1aWRhbmNlQ291bnRf",
-          "U0MQp0oSEwoOVGFza0FjdGlvbl9NYXgQj04qYAoKVGFza1Dalrivan3VsdBILCgdT",
+          "U0MQp0oSEwoOVGFza0FjdGlvbl9NYXgQj04qYAoKVGFza1Jlc3VsdBILCgdT",
           "dWNjZXNzEAASEgoFRXJyb3IQ////////////ARIZCgxWTVJ1blRpbWVvdXQQ",
           "/v//////////ARIWCglDb2xsaXNpb24Q/f//////////AUINqgIKZ2FtZS5z",
           "Y2VuZWIGcHJvdG8z"));

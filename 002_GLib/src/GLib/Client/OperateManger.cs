@@ -11,7 +11,7 @@ namespace GLib.Client
     /// IsOrder, and records every distinct set of parts seen, so the previous task's parts can be
     /// found.
     /// </summary>
-    public class OperateManger : IOperateManger
+    public class OperateManger : IOperateManger, IEventExecuteSink
     {
         #region members
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using game.schemes.Tool.Types;
 using UnityEngine;
 using GLib.Render;
 
@@ -10,7 +9,7 @@ namespace GLib.Common
     /// Loads every configured tool under a parent, tracks the single tool the learner is holding,
     /// and shows, hides, highlights or resets loaded tools by id or step.
     /// </summary>
-    public class ToolManager : IToolMgr
+    public class ToolManager : IToolMgr, IEventExecuteSink
     {
         public List<int> m_currentUseToolIds { get; set; }
         public string ModuleName { get; set; }

@@ -28,8 +28,8 @@ namespace GLib.Render
             // The music pref key feeds soundSwitch and the sound key feeds musicSwitch; the two
             // assignments below cross them back, so musicEnabled ends up read from the music key
             // and soundEnabled from the sound key. Changing either pair alone swaps the settings.
-            bool soundSwitch = (PlayerPrefs.GetInt(ConfigControlDef.ConfigOptionBool.ConfigOptionBool_IsMusicEnabled.ToString(), 1) > 0);
-            bool musicSwitch = (PlayerPrefs.GetInt(ConfigControlDef.ConfigOptionBool.ConfigOptionBool_IsSoundEnabled.ToString(), 1) > 0);
+            bool soundSwitch = (PlayerPrefs.GetInt(ConfigControlDef.ConfigOptionBool.MusicOn.ToString(), 1) > 0);
+            bool musicSwitch = (PlayerPrefs.GetInt(ConfigControlDef.ConfigOptionBool.SoundOn.ToString(), 1) > 0);
             AudioPlayerPrefs.soundEnabled = musicSwitch;
             AudioPlayerPrefs.musicEnabled = soundSwitch;
             GlobalGame.Instance.StartCoroutineEx(LoadAudioADAsync());
@@ -39,7 +39,7 @@ namespace GLib.Render
             // Cleared before the async load so a second LoadAudioAD does not make Add throw on ids
             // already present.
             m_AudioAssetMap.Clear();
-            var req = GResources.LoadAsync<Object>(RecordFilePath, RunnablePriority.Camera, true);
+            var req = GResources.LoadAsync<Object>(RecordFilePath, RunnablePriority.Important, true);
             yield return req;
 
             AssetRecordsData data = req.asset as AssetRecordsData;

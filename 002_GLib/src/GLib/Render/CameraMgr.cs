@@ -95,9 +95,9 @@ namespace GLib.Render
             }
             while (pEventEngine == null);
 
-            pEventEngine.Subscibe(this, (uint)EEventType.ET_SceneStart, (byte)EEventSrcType.ESES_Server, 0U, "CameraMgr::InitDataAsync");
-            pEventEngine.Subscibe(this, (uint)EEventType.ET_StageStart, (byte)EEventSrcType.ESES_Server, 0U, "CameraManager::InitDataAsync");
-            pEventEngine.Subscibe(this, (uint)EEventType.ET_StageEnd, (byte)EEventSrcType.ESES_Server, 0U, "CameraManager::InitDataAsync");
+            pEventEngine.Subscibe(this, (ushort)EEventType.ET_SceneStart, (byte)EEventSrcType.ESES_Server, 0U, "CameraMgr::InitDataAsync");
+            pEventEngine.Subscibe(this, (ushort)EEventType.ET_StageStart, (byte)EEventSrcType.ESES_Server, 0U, "CameraManager::InitDataAsync");
+            pEventEngine.Subscibe(this, (ushort)EEventType.ET_StageEnd, (byte)EEventSrcType.ESES_Server, 0U, "CameraManager::InitDataAsync");
         }
 
         /// <summary>

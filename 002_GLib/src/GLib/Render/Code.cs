@@ -1,16 +1,14 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Common;
 using GLib.Common;
+using EventEngineTypes = GLib.Common.GameEngine.EventEngineTypes;
 using UnityEngine;
 using GLib.Common;
-using EventPackage;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Button = UnityEngine.UI.Button;
 using Image = UnityEngine.UI.Image;
-using RegisterEvent;
 namespace GLib.Render {
 public class YinFang : OperateBase
 {
@@ -123,8 +121,8 @@ public class YinFang : OperateBase
         // The black screen opens 0.5 s after the press.
         yield return new WaitForSeconds(.5f);
         cmd_BlackScreenWindow cmd_Help = new cmd_BlackScreenWindow();
-        cmd_Help.wModel = WindowModel.XianQi;
-        cmd_Help.aCommandState = AsyncCommandState.Start; //开始状态
+        cmd_Help.wModel = WindowModel.BlackScreenWindow;
+        cmd_Help.aCommandState = AsyncCommandState.CreateCommmand; //开始状态
         GHelp.FireExecute((ushort)GameEvent.UI_Window_Command, (byte)EventEngineTypes.SrcType_User, 0, cmd_Help);
     }
 
@@ -490,7 +488,7 @@ public class Task
 
 
 
-public class TaskManager : ITaskMgr
+public class TaskManager : ITaskMgr, IEventExecuteSink
 {
     private Dictionary<int, TaskInfo> m_AllTask = null;
     private bool m_IsTaskBegin = false;

@@ -90,7 +90,7 @@ namespace GLib.Render
         /// </summary>
         public void Cast(Creature org, Creature target, GameObject collider, Vector3 colliderPos)
         {
-            if (target!=null&&target.creatureType == GLib.Common.EMEntityType.PortalActorEntity)
+            if (target!=null&&target.creatureType == GLib.Common.EMEntityType.typePortal)
             {
                 //传送关口
                 GLib.Common.CommonApi.TriggerPortal(GHelp.GetEntityByUID(target.Entity.UID).GetStrGUID());

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using GLib.Common;
 using UnityEngine.AI;
-using TNet;
 
 namespace GLib.Render
 {
@@ -317,7 +316,7 @@ namespace GLib.Render
             if (owner == null)
                 return;
             m_curCollision = collision.gameObject;
-            if (owner.creatureType == EMEntityType.SoldierGreen || owner.creatureType == EMEntityType.SoldierBlue || owner.creatureType == EMEntityType.Monster)
+            if (owner.creatureType == EMEntityType.SoldierGreen || owner.creatureType == EMEntityType.SoldierBlue || owner.creatureType == EMEntityType.typeMonster)
             {
                 CreatureCast creCast = collision.gameObject.GetComponent<CreatureCast>();
                 if (creCast != null)
@@ -355,7 +354,7 @@ namespace GLib.Render
             {
                 ccMovePart.JumpBack();
             }
-            else if (owner.creatureType == EMEntityType.Monster && collision.gameObject.layer == LayerMask.NameToLayer("Monster"))
+            else if (owner.creatureType == EMEntityType.typeMonster && collision.gameObject.layer == LayerMask.NameToLayer("Monster"))
             {
                 CreatureCast creCast = collision.gameObject.GetComponent<CreatureCast>();
                 if (creCast != null)

@@ -56,7 +56,7 @@ namespace GLib.Render
         private void Awake()
         {
             controller = GetComponent<CharacterController>();
-            m_curState = EntityState.Idle;
+            m_curState = EntityState.Stand;
             m_isMoving = false;
             curAction = "";
 
@@ -81,7 +81,7 @@ namespace GLib.Render
             m_AnimatorCtrl = owner.animCtrl;
             if (null != m_CurStateHandler)
             {
-                if (m_curState != EntityState.Idle)
+                if (m_curState != EntityState.Stand)
                 {
                     m_CurStateHandler = CheckState(m_curState);
                     m_CurStateHandler.OnEnter();
@@ -117,7 +117,7 @@ namespace GLib.Render
         public override void Restore()
         {
             base.Restore();
-            m_curState = EntityState.Idle;
+            m_curState = EntityState.Stand;
             m_isMoving = false;
             m_isPlayFinish = false;
             curAction = "";
@@ -130,7 +130,7 @@ namespace GLib.Render
         public void ChangeStateByInitAnimator()
         {
             EntityState state = m_curState;
-            m_curState = EntityState.Idle;
+            m_curState = EntityState.Stand;
             ChangeState(state);
         }
 
@@ -158,7 +158,7 @@ namespace GLib.Render
                 return;
             float cf = 0.18f;
             // Idle and Run switch without a crossfade; every other state blends for 0.18 seconds.
-            if (state == EntityState.Idle || state == EntityState.Run)
+            if (state == EntityState.Stand || state == EntityState.Run)
             {
                 cf = 0;
             }
@@ -226,7 +226,7 @@ namespace GLib.Render
             }
             else if (name.EndsWith("beaten"))
             {
-                ChangeState(EntityState.SHURT, name);
+                ChangeState(EntityState.Hurt, name);
             }
             else if (name.Contains("attack") || name.Contains("skill"))
             {
@@ -234,7 +234,7 @@ namespace GLib.Render
             }
             else if (name.EndsWith("stand"))
             {
-                ChangeState(EntityState.Idle, name);
+                ChangeState(EntityState.Stand, name);
             }
             else
             {
@@ -251,9 +251,9 @@ namespace GLib.Render
             if (m_curState == EntityState.Dead)
                 return;
             // Dead is never interrupted. Idle, Run and None are left as they are.
-            if (m_curState != EntityState.Idle && m_curState != EntityState.Run && m_curState != EntityState.None)
+            if (m_curState != EntityState.Stand && m_curState != EntityState.Run && m_curState != EntityState.None)
             {
-                ChangeState(EntityState.Idle);
+                ChangeState(EntityState.Stand);
             }
         }
 
@@ -284,7 +284,7 @@ namespace GLib.Render
             }
             else if(mountState == MountCtrl.MountState.UnMount)
             {
-                ChangeState(EntityState.Idle);
+                ChangeState(EntityState.Stand);
             }
             else
             {
@@ -308,7 +308,7 @@ namespace GLib.Render
                     }
                     else
                     {
-                        ChangeState(EntityState.Idle);
+                        ChangeState(EntityState.Stand);
                     }
                 }
             }

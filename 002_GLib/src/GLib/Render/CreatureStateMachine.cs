@@ -173,7 +173,7 @@ namespace GLib.Render
 
         public virtual EntityState GetState()
         {
-            return EntityState.Idle;
+            return EntityState.Stand;
         }
         public virtual void PlayAnim(string name,EntityStateArgs args = null)
         {

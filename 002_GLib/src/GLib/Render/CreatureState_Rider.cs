@@ -63,9 +63,9 @@ namespace GLib.Render
 
                     // Only machines not already riding are switched, so re-entering does not
                     // restart their Ride state.
-                    if (riderMachine.GetState() != Common.EntityState.Ride) //通知骑着的人RIDE状态
+                    if (riderMachine.GetState() != Common.EntityState.Rider) //通知骑着的人RIDE状态
                     {
-                        riderMachine.ChangeState(Common.EntityState.Ride, action, args);
+                        riderMachine.ChangeState(Common.EntityState.Rider, action, args);
                     }
                 }
             }

@@ -228,8 +228,8 @@ namespace GLib.Render
             {
                 m_arrEntityList[(int)ENTITYLIST_TYPE.EntityList_Immediately].Add(item.EntityViewID);
             }
-            else if (item.EntityType == (byte)EMEntityType.MONSTER ||
-                    item.EntityType == (byte)EMEntityType.NPC ||
+            else if (item.EntityType == (byte)EMEntityType.typeMonster ||
+                    item.EntityType == (byte)EMEntityType.typeNpc ||
                     item.EntityType == (byte)EMEntityType.PET)
             {
                 // Monsters, NPCs and pets go to the front so the next scan queues them before
@@ -320,14 +320,14 @@ namespace GLib.Render
             if (cm != null)
             {
                 float destroyTime = 0;
-                if (ev.Type == EMEntityType.TYPE_ITEM)
+                if (ev.Type == EMEntityType.typeGoods)
                 {
                     // 物件不需要延迟
                 }
-                else if (cm.GetState() != (EntityState)EntityState.eTS_Dead)
+                else if (cm.GetState() != (EntityState)EntityState.Dead)
                 {
                 }
-                else if (ev.Type == EMEntityType.MONSTER || ev.Type == EMEntityType.MAINAVATAR || ev.Type == EMEntityType.GUARD)
+                else if (ev.Type == EMEntityType.typeMonster || ev.Type == EMEntityType.typeHero || ev.Type == EMEntityType.GUARD)
                     // 怪物和主角需要延迟以让消失动画播放完
                     destroyTime = 0.1f;
                 else
@@ -360,7 +360,7 @@ namespace GLib.Render
             EntityView pEntryView = getEntityViewByID(nViewID);
             if (pEntryView != null)
             { return pEntryView.movePart.m_isJumpPos; }
-            return EntityJumpDef.eEJ_NONE;
+            return EntityJumpDef.None;
         }
         //设置跳跃状态
         public bool SetJumpState(uint nViewID, EntityJumpDef state)
@@ -733,9 +733,9 @@ namespace GLib.Render
         }
         bool IsFirstLoadEntityType(EMEntityType type)
         {
-            return type == EMEntityType.MAINAVATAR
+            return type == EMEntityType.typeHero
                 || type == EMEntityType.PET
-            || type == EMEntityType.NPC;
+            || type == EMEntityType.typeNpc;
         }
         void Enqueue2LoadList(uint entityid, LOADLIST_TYPE type)
         {
@@ -813,7 +813,7 @@ namespace GLib.Render
                 // If the tank cannot be found, the hero's own position is kept.
                 if (mc.m_Parent != null)
                 {
-                    if (Singleton<DataProvider>.Instance.HeroCreature.stateMachine.GetState() == EntityState.eTS_OnTank)
+                    if (Singleton<DataProvider>.Instance.HeroCreature.stateMachine.GetState() == EntityState.Tank)
                     {
                         Creature extCreature = MonoBehaviourEX<CreatureFactory>.Instance.GetCreature(mc.m_TankCreatureID);
                         if (extCreature != null && extCreature.Entity != null)

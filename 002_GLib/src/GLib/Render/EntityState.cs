@@ -83,13 +83,13 @@ namespace GLib.Render
                     return CreateState<CreatureState_Stand>(machine);
                 case Common.EntityState.Run:
                     return CreateState<CreatureState_Run>(machine);
-                case Common.EntityState.Ride:
+                case Common.EntityState.Rider:
                     return CreateState<CreatureState_Rider>(machine);
                 case Common.EntityState.Dead:
                     return CreateState<CreatureState_Dead>(machine);
-				case Common.EntityState.BeHit:
+				case Common.EntityState.Hurt:
 					return CreateState<CreatureState_Hurt>(machine);
-				case Common.EntityState.Attack:
+				case Common.EntityState.Fight:
 					return CreateState<CreatureState_Fight>(machine);
                 case Common.EntityState.Any:
                     return CreateState<CreatureState_Any>(machine);

@@ -295,7 +295,7 @@ namespace GLib.Render
             m_MovePart.entityview = this;
             // New entities start visible with a shadow; m_LastFlags stays different, so the first
             // UpdateCreatureFlags pushes these to the creature.
-            m_Flags = (uint)(EntityFlags.IS_VISIBLE| EntityFlags.HAS_SHADOW);
+            m_Flags = (uint)(EntityFlags.flagVisible| EntityFlags.HAS_SHADOW);
 
 			return true;
 		}
@@ -472,7 +472,7 @@ namespace GLib.Render
             if(creature.controller != null)
             {
                 creature.controller.ccMovePart = m_MovePart;
-                creature.controller.InitMovePart(originPos, originRot, movespeed);
+                creature.controller.InitMovePart(originPos, originRot, movespeed, false);
             }
             else
             {

@@ -49,7 +49,7 @@ namespace GLib.Render
             // Cleared before loading so the Add calls below cannot meet an id already present from
             // an earlier load.
             m_EnvironmentAssetMap.Clear();
-            var req = GResources.LoadAsync<UnityEngine.Object>(RecordFilePath, RunnablePriority.Lowest, true);
+            var req = GResources.LoadAsync<UnityEngine.Object>(RecordFilePath, RunnablePriority.Low, true);
             yield return req;
             var data = req.asset as AssetRecordsData;
             req.Recycle();

@@ -85,7 +85,7 @@ namespace GLib.Render
             m_CurrentEnvironmentConfig = GetCurrentEnvironmentConfig();
             if (m_CurrentEnvironmentConfig != null && !string.IsNullOrEmpty(m_CurrentEnvironmentConfig.bakedDataPath))
             {
-                GResources.LoadAsync<LightingData>(m_CurrentEnvironmentConfig.bakedDataPath, OnLightingDatatLoaded, RunnablePriority.RP_MIDDLE, true);
+                GResources.LoadAsync<LightingData>(m_CurrentEnvironmentConfig.bakedDataPath, OnLightingDatatLoaded, RunnablePriority.Default, true);
             }
         }
 

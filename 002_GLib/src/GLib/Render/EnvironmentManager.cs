@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace GLib.Render
 {
-    public class EnvironmentManager : EnvironmentBase, ISink.IEventExecuteSink
+    public class EnvironmentManager : EnvironmentBase, IEventExecuteSink
     {
         public static EnvironmentManager Instance;
         public override void Awake()

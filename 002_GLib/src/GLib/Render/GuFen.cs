@@ -1,7 +1,5 @@
 using GLib.Common;
-using GLib.Engine;
 using Cinemachine;
-using GLib.DataPool;
 using UnityEngine;
 
 namespace GLib.Render

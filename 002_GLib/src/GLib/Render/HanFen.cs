@@ -1,6 +1,4 @@
-using Common;
 using GLib.Common;
-using GLib.DataPool;
 using UnityEngine;
 
 namespace GLib.Render

@@ -1,6 +1,4 @@
 using GLib.Common;
-using GLib.Engine;
-using GLib.UIFrame;
 using UnityEngine;
 
 namespace GLib.Render

@@ -4,8 +4,6 @@ using System;
 using UnityEngine.Events;
 using UnityEngine.AI;
 using GLib.Common;
-using Interfaces;
-using BW.Combat.Cctrl;
 
 namespace GLib.Render
 {

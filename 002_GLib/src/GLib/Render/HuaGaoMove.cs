@@ -1,4 +1,4 @@
-using Effect.Interpolate;
+using static GLib.Common.NTGlobal;
 using GLib.Common;
 using UnityEngine;
 using UnityEngine.Events;

@@ -140,12 +140,12 @@ namespace GLib.Render
             //2、没有触屏
             if (m_Touch.input.TouchCount() <= 0 )
             {
-                if (mHandlers.ContainsKey((int)InputEventType.joystick))
+                if (mHandlers.ContainsKey((int)InputEventType.TypeJoyStick))
                 {
                     JoyStickEvent param = s_joyStickEvent;
                     param.m_Reset = true;
-                    param.m_EventMode = InputEventType.joystick;
-                    mHandlers[(int)InputEventType.joystick].OnUpdate(param);
+                    param.m_EventMode = InputEventType.TypeJoyStick;
+                    mHandlers[(int)InputEventType.TypeJoyStick].OnUpdate(param);
                 }
 
                 m_IsTouchedOnUILayer = false;
@@ -159,31 +159,31 @@ namespace GLib.Render
 
                 if (IsTouchedBegin(0))
                 {
-                    if (mHandlers.ContainsKey((int)InputEventType.ontouch))
+                    if (mHandlers.ContainsKey((int)InputEventType.TypeBeginDrag))
                     {
                         TouchUIEvent param = s_touchUIEvent;
                         param.m_pos = CurlPos(0);
-                        param.m_EventMode = InputEventType.ontouch;
-                        mHandlers[(int)InputEventType.ontouch].OnUpdate(param);
+                        param.m_EventMode = InputEventType.TypeBeginDrag;
+                        mHandlers[(int)InputEventType.TypeBeginDrag].OnUpdate(param);
                     }
                 }
                 if (IsTouchedMove(0))
                 {
-                    if (mHandlers.ContainsKey((int)InputEventType.ontouchmove))
+                    if (mHandlers.ContainsKey((int)InputEventType.TypeDrag))
                     {
                         TouchUIEvent param = s_touchUIEvent;
                         param.m_pos = CurlPos(0);
-                        param.m_EventMode = InputEventType.ontouchmove;
-                        mHandlers[(int)InputEventType.ontouchmove].OnUpdate(param);
+                        param.m_EventMode = InputEventType.TypeDrag;
+                        mHandlers[(int)InputEventType.TypeDrag].OnUpdate(param);
                     }
                 }
                 if (IsTouchedEnd(0))
                 {
-                    if (mHandlers.ContainsKey((int)InputEventType.ontouchend))
+                    if (mHandlers.ContainsKey((int)InputEventType.TypeEndDrag))
                     {
                         TouchUIEvent param = s_touchUIEvent;
-                        param.m_EventMode = InputEventType.ontouchend;
-                        mHandlers[(int)InputEventType.ontouchend].OnUpdate(param);
+                        param.m_EventMode = InputEventType.TypeEndDrag;
+                        mHandlers[(int)InputEventType.TypeEndDrag].OnUpdate(param);
                     }
                 }
             }
@@ -232,12 +232,12 @@ namespace GLib.Render
         {
             if (m_IsTexInput)
                 return new Vector3(0.0f, 0.0f, 0.0f);
-            else if (mHandlers.ContainsKey((int)InputEventType.joystick))
+            else if (mHandlers.ContainsKey((int)InputEventType.TypeJoyStick))
             {
                 JoyStickEvent param = s_joyStickEvent;
                 param.m_Reset = false;
-                param.m_EventMode = InputEventType.joystick;
-                mHandlers[(int)InputEventType.joystick].OnUpdate(param);
+                param.m_EventMode = InputEventType.TypeJoyStick;
+                mHandlers[(int)InputEventType.TypeJoyStick].OnUpdate(param);
 
                 // When the stick is off centre, the same shared event is forwarded again as
                 // jostickpos, after the joystick handler has written its direction.
@@ -395,7 +395,7 @@ namespace GLib.Render
                         foreach (KeyValuePair<int, IInputEvent> kv1 in mHandlers)
                         {
                             IInputEvent handler = kv1.Value;
-                            if (kv1.Key == (int)InputEventType.onclickobject)
+                            if (kv1.Key == (int)InputEventType.TypeObject)
                             {
                                 ObjectEvent evt = new ObjectEvent();
                                 evt.m_Object = hits[i].collider.gameObject;
@@ -405,7 +405,7 @@ namespace GLib.Render
                                     break;
                                 }
                             }
-                            else if (kv1.Key == (int)InputEventType.onclickground || kv1.Key == (int)InputEventType.onclickdown || kv1.Key == (int)InputEventType.onclickup)
+                            else if (kv1.Key == (int)InputEventType.TypeTouchGround || kv1.Key == (int)InputEventType.onclickdown || kv1.Key == (int)InputEventType.onclickup)
                             {
                                 if (hits[i].collider.gameObject.layer == LayerMask.NameToLayer("ColliderGround"))
                                 {

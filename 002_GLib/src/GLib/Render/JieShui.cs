@@ -1,5 +1,3 @@
-using Effect.Interpolate;
-using GLib.Action;
 using GLib.Common;
 using System.Collections;
 using UnityEngine;

@@ -81,14 +81,14 @@ public class MainCamera : MonoBehaviour, IEventExecuteSink
         }
         while (pEventEngine == null);
 
-        pEventEngine.Subscibe(this, (uint)EEventType.ET_SceneLoading, (byte)EEventSrcType.ESES_Client, 0U, "GlobalQualitySetting::InitDataAsync");
+        pEventEngine.Subscibe(this, (ushort)EEventType.ET_SceneLoading, (byte)EEventSrcType.ESES_Client, 0U, "GlobalQualitySetting::InitDataAsync");
     }
 
     void OnDestroy()
     {
         IEventEngine pEventEngine = GHelp.GetEventEngine();
         if (pEventEngine != null)
-            pEventEngine.UnSubscibe(this, (uint)EEventType.ET_SceneLoading, (byte)EEventSrcType.ESES_Client, 0U);
+            pEventEngine.UnSubscibe(this, (ushort)EEventType.ET_SceneLoading, (byte)EEventSrcType.ESES_Client, 0U);
         
 		global::BroadEventDispatch.Instance.UnRegEventHandler (MainHeroCreatedEventID, OnMainHeroCreated);
     }

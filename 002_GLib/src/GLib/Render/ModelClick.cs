@@ -19,7 +19,7 @@ namespace GLib.Render
 
         public cmd_OneRayChange m_RaySelectType { get; set; }
 
-        protected RayEventState m_RayEventState = RayEventState.NONE;
+        protected RayEventState m_RayEventState = RayEventState.None;
 
         /// <summary>
         /// Only a combination equal to a single MOUSE_PRESS counts as a press; the other registered
@@ -27,7 +27,7 @@ namespace GLib.Render
         /// </summary>
         public void OnPressDownExecute(List<EventType> eventTypes, EventCallBackParameter param)
         {
-            if (GHelp.GetCombinactionManager().CompareListEquals(eventTypes, new EventType[] { EventType.MOUSE_PRESS }))
+            if (GHelp.GetCombinactionManager().CompareListEquals(eventTypes, new EventType[] { EventType.EventPress }))
             {
                 this.OnPress();
                 return;
@@ -43,10 +43,10 @@ namespace GLib.Render
         {
             // All four mouse events are registered against this GameObject, and OnDestroy must
             // remove the same four to stop callbacks on a destroyed object.
-            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.MOUSE_ENTER);
-            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.MOUSE_GRAP);
-            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.MOUSE_SELECT);
-            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.MOUSE_PRESS);
+            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.EventEnter);
+            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.EventGrap);
+            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.EventSelectEnter);
+            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.EventPress);
 
             GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GameSelect, (byte)MessageSrcType.UI, 0);
             // Starts with the outline off so a model never shows highlighted before any selection.
@@ -54,10 +54,10 @@ namespace GLib.Render
         }
         public void OnDestroy()
         {
-            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.MOUSE_ENTER);
-            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.MOUSE_GRAP);
-            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.MOUSE_SELECT);
-            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.MOUSE_PRESS);
+            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.EventEnter);
+            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.EventGrap);
+            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.EventSelectEnter);
+            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.EventPress);
 
             GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GameSelect, (byte)MessageSrcType.UI, 0);
 

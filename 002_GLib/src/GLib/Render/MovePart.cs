@@ -56,7 +56,7 @@ namespace GLib.Render {
 		bool m_jumpStag = false;//是否跳跃过
 		public bool m_canJumpPos = false;//是否可跳
 		public bool m_jumpInTarget = false;
-		public EntityJumpDef m_isJumpPos = EntityJumpDef.EJ_NULL;
+		public EntityJumpDef m_isJumpPos = EntityJumpDef.None;
 		Stack<Vector3> m_walkPos = new Stack<Vector3>();
 		float tempLastTime = 0f;
 		public EntityView entityview = null;
@@ -95,7 +95,7 @@ namespace GLib.Render {
 		{
 			if (m_pFSM == null)
 				return;
-			if (m_pFSM.GetState() == GLib.Common.EntityState.ES_DEAD || moveSpeed <= 0.001f)
+			if (m_pFSM.GetState() == GLib.Common.EntityState.Dead || moveSpeed <= 0.001f)
 			{
 				if(moveSpeed <= 0.001f)
 				{
@@ -151,7 +151,7 @@ namespace GLib.Render {
 							// landing height.
 							if (Mathf.Abs(soldierTransform.position.y - m_jumpGroundHeight) <= 0.1) {
 								m_bIsJump = false;
-								m_isJumpPos = EntityJumpDef.EJ_JUMPED;
+								m_isJumpPos = EntityJumpDef.JumpSuccess;
 							}
 						}
 					} else {
@@ -162,7 +162,7 @@ namespace GLib.Render {
 						if (m_walkPos.Count > 0) {
 						} else {
 							m_bIsJump = false;
-							m_isJumpPos = EntityJumpDef.EJ_JUMPED;
+							m_isJumpPos = EntityJumpDef.JumpSuccess;
 							if (m_rigidbody != null) {
 								m_rigidbody.useGravity = true;
 							}
@@ -194,7 +194,7 @@ namespace GLib.Render {
 								}
 							}
 							agent.Move(velocity * Time.deltaTime);
-							if (m_pFSM.GetState ()== GLib.Common.EntityState.ES_IDLE)
+							if (m_pFSM.GetState ()== GLib.Common.EntityState.Stand)
 							{
 							    UpdateState (true);
 							}
@@ -262,7 +262,7 @@ namespace GLib.Render {
 					{
 						if(soldierTransform != null)
 						{
-							if (m_pFSM.GetState() == GLib.Common.EntityState.ES_IDLE)
+							if (m_pFSM.GetState() == GLib.Common.EntityState.Stand)
 							{
 								UpdateState (true);
 							}
@@ -416,7 +416,7 @@ namespace GLib.Render {
 				{
 					if(hasTargetPosition == false)	// no target? change to idle
 					{
-						if (m_pFSM.GetState() == GLib.Common.EntityState.ES_RUN) UpdateState(false);
+						if (m_pFSM.GetState() == GLib.Common.EntityState.Run) UpdateState(false);
 					}
 				}
 			}
@@ -451,7 +451,7 @@ namespace GLib.Render {
 			     m_PathDist.Clear();
 			     hasTargetPosition = false;
 			}
-			if (m_pFSM == null || GLib.Common.EntityState.ES_DEAD == m_pFSM.GetState())
+			if (m_pFSM == null || GLib.Common.EntityState.Dead == m_pFSM.GetState())
 				return;
 			if (m_pFSM.isHero == false) {
 				hasTargetPosition = true;
@@ -725,15 +725,15 @@ namespace GLib.Render {
 			else
 			{
 				// A hurt state that cannot be broken ignores both run and idle requests.
-				if (m_pFSM.GetState () == GLib.Common.EntityState.ES_HURT)
+				if (m_pFSM.GetState () == GLib.Common.EntityState.Hurt)
 				{//受击状态不产生打断！
 					if (m_pFSM.CanBreak() == false) 
 						return;
 				}
 				if (run) {
 					GLib.Common.EntityState pre = m_pFSM.GetState ();
-					m_pFSM.ChangeState (GLib.Common.EntityState.ES_RUN);
-					if (pre != GLib.Common.EntityState.ES_RUN)	// start run? 
+					m_pFSM.ChangeState (GLib.Common.EntityState.Run);
+					if (pre != GLib.Common.EntityState.Run)	// start run? 
 					{
 						if (m_PathList != null && m_PathList.Count > 0) {
 							if (null != soldierTransform && null != m_pFSM && !m_pFSM.isHero) {
@@ -743,7 +743,7 @@ namespace GLib.Render {
 					}
 				}
 				else
-					m_pFSM.ChangeState (GLib.Common.EntityState.ES_IDLE);
+					m_pFSM.ChangeState (GLib.Common.EntityState.Stand);
 			}
 
 		}
@@ -774,7 +774,7 @@ namespace GLib.Render {
 				}
 				if(m_pFSM.isHero)
 					MainCamera.MainInstance.m_bTouchedGround = false;
-				if(m_pFSM.GetState() != GLib.Common.EntityState.ES_DEAD )
+				if(m_pFSM.GetState() != GLib.Common.EntityState.Dead )
 				    UpdateState(false);
 			}
 		}
@@ -877,7 +877,7 @@ namespace GLib.Render {
 			pos.y = getHeight (pos.x, pos.z, pos.y);//这里需要使用落地点
 			m_jumpGroundHeight = pos.y;
 			m_canJumpPos = true;
-			m_isJumpPos = EntityJumpDef.EJ_JUMPING;
+			m_isJumpPos = EntityJumpDef.Jumping;
 			m_jumpDuration = jumpDuration;
 			// The landing height is kept between the take-off height and take-off plus the jump
 			// height, with 0.05 of slack above.

@@ -1,6 +1,4 @@
-using Common;
 using GLib.Common;
-using GLib.Engine;
 using UnityEngine;
 using UnityEngine.Events;
 using System.Collections.Generic;

@@ -11,7 +11,7 @@ namespace GLib.Render
     /// </summary>
     public class OpenBookUI : MonoBehaviour,ICombinactionExecuteSink
     {
-        protected RayEventState m_RayEventState = RayEventState.eventNull;
+        protected RayEventState m_RayEventState = RayEventState.None;
         public List<cmd_OneRayChange> m_eventRayTypes { get; set; }
 
         public cmd_OneRayChange m_RayEnterType { get; set; }
@@ -47,8 +47,8 @@ namespace GLib.Render
             {
 
                 cmd_BookWindow bw = new cmd_BookWindow();
-                bw.wModel = (WindowModel)Enum.BookModel.BLACKBOOK;
-                bw.aCommandState = AsyncCommandState.async_cmd_open;
+                bw.wModel = WindowModel.BookWindow;
+                bw.aCommandState = AsyncCommandState.CreateCommmand;
                 bw.parent3DUI = true;
 
 

@@ -1,5 +1,4 @@
 using GLib.Common;
-using GLib.Net;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -44,7 +43,7 @@ namespace GLib.Render
         protected bool m_isRightHandTrigger = false;
         protected bool[] m_IsLeftButtonClicks;
         protected bool[] m_IsRightButtonClicks;
-        protected RayEventState m_RayEventState = RayEventState.eventNull;
+        protected RayEventState m_RayEventState = RayEventState.None;
 
         public bool m_operateEnable = false;
         public bool m_isFinish = false;
@@ -239,7 +238,7 @@ namespace GLib.Render
             G_operateInfo = info;
             m_operateEnable = true;
             m_isFinish = false;
-            m_RayEventState = RayEventState.eventNull;
+            m_RayEventState = RayEventState.None;
             m_isToolTrigger = false;
             m_isLeftHandTrigger = false;
             m_isRightHandTrigger = false;
@@ -437,7 +436,7 @@ namespace GLib.Render
         {
             TriggerOBJ = other.gameObject;
             ToolBase tool = other.gameObject.GetComponent<ToolBase>();
-            if (tool != null && tool.G_ToolStatue == ToolStatue.normal)
+            if (tool != null && tool.G_ToolStatue == ToolStatue.Normal)
             {
                 if (m_ToolIDs.Contains(tool.G_SelfTool.Id))
                 {
@@ -549,12 +548,12 @@ namespace GLib.Render
                     case OperateFinishEnum.ChangeScene:
                         GHelp.ChangeScene(uint.Parse(G_operateInfo.TaskFinishOperaDate));
                         break;
-                    case OperateFinishEnum.HeroMove:
+                    case OperateFinishEnum.ChangeHero:
                         // HeroMove data is two vectors joined by '_', which StringToVec3 parses.
                         string[] vec = G_operateInfo.TaskFinishOperaDate.Split('_');
                         GHelp.HeroMove(GHelp.StringToVec3(vec[0]), GHelp.StringToVec3(vec[1]));
                         break;
-                    case OperateFinishEnum.OpenGameobject:
+                    case OperateFinishEnum.OpenGame:
                         GlobalGame.Instance.OperateManger.OpenGameobject(G_operateInfo.TaskFinishOperaDate);
                         break;
                     default:
@@ -679,7 +678,7 @@ namespace GLib.Render
                 Texture2 = asset;
                 m_pixels = Texture2.GetPixels32();
                
-            }, RunnablePriority.Priority_Middle);
+            }, RunnablePriority.Default);
         }
         
        

@@ -1,4 +1,4 @@
-using GLib.Action;
+using static GLib.Common.NTGlobal;
 using GLib.Common;
 using UnityEngine;
 

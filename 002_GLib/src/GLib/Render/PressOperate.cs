@@ -1,4 +1,3 @@
-using Effect.Interpolate;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -1,9 +1,6 @@
-using Common;
 using GLib.Common;
-using GLib.Engine;
 using UnityEngine;
 using UnityEngine.Events;
-using GLib.DataPool;
 
 namespace GLib.Render
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using GLib.Common;
 using GLib.Render.Scene;
-using cs;
 namespace GLib.Render
 {
     /// <summary>

@@ -5,7 +5,6 @@ using UnityEngine;
 using GLib.Common;
 using GLib.Render.Scene;
 using System.Reflection;
-using cs;
 using System;
 
 namespace GLib.Render

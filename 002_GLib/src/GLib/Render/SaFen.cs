@@ -1,5 +1,4 @@
-using Effect.Interpolate;
-using GLib.Action;
+using static GLib.Common.NTGlobal;
 using GLib.Common;
 using UnityEngine;
 using UnityEngine.Events;

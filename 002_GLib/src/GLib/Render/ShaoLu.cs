@@ -71,8 +71,8 @@ namespace GLib.Render
             {
                 StartCoroutine(PalyEnd(2));
                 cmd_BlackScreenWindow cmd_Help = new cmd_BlackScreenWindow();
-                cmd_Help.wModel = WindowModel.focus;
-                cmd_Help.aCommandState = AsyncCommandState.Open;
+                cmd_Help.wModel = WindowModel.BlackScreenWindow;
+                cmd_Help.aCommandState = AsyncCommandState.CreateCommmand;
                 GHelp.FireExecute((ushort)GameEvent.GameHelpStatus, (byte)MessageSrcType.Tool, 0, cmd_Help);
             }
         }

@@ -135,7 +135,7 @@ public class SkinCtrl : MonoBehaviour
 		mountAction2 = null;
 
 		PartData data;
-		if (this.m_PartDatas.TryGetValue(EntityParts.Body, out data))
+		if (this.m_PartDatas.TryGetValue(EntityParts.EntityPart_Body, out data))
 		{
 			return MonoBehaviourEX<ZSkinManager>.Instance.TryGetMountAction(data.resID, out mountAction1, out mountAction2);			
 		}
@@ -263,15 +263,15 @@ public class SkinCtrl : MonoBehaviour
 		// The other parts are recycled before Body, since they hang on the body skeleton's bones.
 		foreach (var partData in m_PartDatas)
 		{
-			if (partData.Key != EntityParts.Body)
+			if (partData.Key != EntityParts.EntityPart_Body)
 			{
 				RecycleSkinPart(partData.Key, partData.Value, true);
 			}
 		}
 		PartData partbody;
-		if (m_PartDatas.TryGetValue(EntityParts.Body, out partbody))
+		if (m_PartDatas.TryGetValue(EntityParts.EntityPart_Body, out partbody))
 		{
-			RecycleSkinPart(EntityParts.Body, partbody, true);
+			RecycleSkinPart(EntityParts.EntityPart_Body, partbody, true);
 		}
 		this.m_PartDatas.Clear();
 
@@ -349,10 +349,10 @@ public class SkinCtrl : MonoBehaviour
 			{
 				switch (owner.creatureType)
 				{
-					case EMEntityType.MainPlayer:
+					case EMEntityType.typeHero:
 						GHelp.SetLayer(LayerMask.NameToLayer("Hero"), this.rootNode.gameObject);
 						break;
-					case EMEntityType.Monster:
+					case EMEntityType.typeMonster:
 						GHelp.SetLayer(LayerMask.NameToLayer("Monster"), this.rootNode.gameObject);
 						break;
 				}
@@ -939,9 +939,9 @@ public class SkinCtrl : MonoBehaviour
 		switch (part)
 		{
 			// Body is the skeleton itself and never gets a parent bone.
-			case EntityParts.Body:
+			case EntityParts.EntityPart_Body:
 			return null;
-			case EntityParts.WeaponLeft:
+			case EntityParts.EntityPart_SingleWeaponR:
 			// WeaponLeft is attached to the Bip_Prop1 bone. Each bone is looked up once by name
 			// and then cached until the skeleton changes.
 			if (m_BindBoneSingleWeaponR == null)
@@ -949,13 +949,13 @@ public class SkinCtrl : MonoBehaviour
 				m_BindBoneSingleWeaponR = this.rootNode.Find(kBindBoneNameSingleWeaponR);
 			}
 			return m_BindBoneSingleWeaponR;
-			case EntityParts.DoubleWeaponLeft:
+			case EntityParts.EntityPart_DoubleWeaponL:
 			if (m_BindBoneDoubleWeaponL == null)
 			{
 				m_BindBoneDoubleWeaponL = this.rootNode.Find(kBindBoneNameDoubleWeaponL);
 			}
 			return m_BindBoneDoubleWeaponL;
-			case EntityParts.DoubleWeaponRight:
+			case EntityParts.EntityPart_DoubleWeaponR:
 			if (m_BindBoneDoubleWeaponR == null)
 			{
 				m_BindBoneDoubleWeaponR = this.rootNode.Find(kBindBoneNameDoubleWeaponR);

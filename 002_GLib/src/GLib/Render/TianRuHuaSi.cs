@@ -1,6 +1,5 @@
 using UnityEngine;
 using GLib.Common;
-using GLib.Engine;
 
 namespace GLib.Render
 {

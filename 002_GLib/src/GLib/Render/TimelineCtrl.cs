@@ -1,5 +1,4 @@
 using Cinemachine;
-using Cinemachine.Utility;
 using GLib.Common;
 using System;
 using System.Collections.Generic;

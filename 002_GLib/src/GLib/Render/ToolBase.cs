@@ -56,7 +56,7 @@ namespace GLib.Render
         private bool HasChange;
 
         // 是否点击
-        protected RayEventState m_RayEventState = RayEventState.Invalid;
+        protected RayEventState m_RayEventState = RayEventState.None;
         /// <summary>
         /// 当前状态
         /// </summary>
@@ -93,15 +93,15 @@ namespace GLib.Render
         /// </summary>
         public virtual void OnPressDownExecute(List<EventType> eventTypes, EventCallBackParameter param)
         {
-            if (GHelp.GetCombinactionManager().CompareListEquals(eventTypes, EventType.PressDown))
+            if (GHelp.GetCombinactionManager().CompareListEquals(eventTypes, EventType.EventPress))
             {
                 OnRayEnter();
             }
-            if (GHelp.GetCombinactionManager().CompareListEquals(eventTypes, EventType.PressUp))
+            if (GHelp.GetCombinactionManager().CompareListEquals(eventTypes, EventType.EventRelease))
             {
                 OnRayExit();
             }
-            if (GHelp.GetCombinactionManager().CompareListEquals(eventTypes, EventType.PressContinue))
+            if (GHelp.GetCombinactionManager().CompareListEquals(eventTypes, EventType.EventDrag))
             {
                 OnRayHover();
             }
@@ -164,9 +164,9 @@ namespace GLib.Render
         public virtual void RegPress()
         {
             GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.IMPressAll2);
-            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.PressDown);
-            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.PressUp);
-            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.PressContinue);
+            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.EventPress);
+            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.EventRelease);
+            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.EventDrag);
         }
 
         /// <summary>
@@ -222,9 +222,9 @@ namespace GLib.Render
         public virtual void OnDestroy()
         {
             GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.IMPressAll2);
-            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.PressDown);
-            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.PressUp);
-            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.PressContinue);
+            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.EventPress);
+            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.EventRelease);
+            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.EventDrag);
 
             GHelp.GetEventEngine().UnSubscibe(this, (ushort)GameEvent.CloneTool, (byte)EventSrcType.LocalEventSource, 0);
             GHelp.GetEventEngine().UnSubscibe(this, (ushort)GameEvent.SetShow, (byte)EventSrcType.LocalEventSource, 0);
@@ -647,17 +647,17 @@ namespace GLib.Render
 
                             switch (Singleton<LuaguegaDate>.Instance.GetLuaguegaState())
                             {
-                                case LuaguegaState.Non:
+                                case LuaguegaState.none:
                                     {
                                         break;
                                     }
-                                case LuaguegaState.CHN:
+                                case LuaguegaState.Chinese:
                                     {
                                         m_ToolName.text = G_SelfTool.ToolName;
                                         m_ToolName.fontSize = m_StartSize;
                                         break;
                                     }
-                                case LuaguegaState.ENG:
+                                case LuaguegaState.English:
                                     {
                                         m_ToolName.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(G_SelfTool.ToolUIID).English;
                                         // English text is drawn at two thirds of the start size.
@@ -718,11 +718,11 @@ namespace GLib.Render
 
                             switch (Singleton<LuaguegaDate>.Instance.GetLuaguegaState())
                             {
-                                case LuaguegaState.Non:
+                                case LuaguegaState.none:
                                     {
                                         break;
                                     }
-                                case LuaguegaState.CHN:
+                                case LuaguegaState.Chinese:
                                     {
                                         m_ToolName.text = G_SelfTool.ToolName;
                                         // Fixed sizes are used here in place of m_StartSize.
@@ -737,7 +737,7 @@ namespace GLib.Render
                                         }
                                         break;
                                     }
-                                case LuaguegaState.ENG:
+                                case LuaguegaState.English:
                                     {
                                         m_ToolName.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(G_SelfTool.ToolUIID).English;
                                         m_ToolName.fontSize = 0.22f;

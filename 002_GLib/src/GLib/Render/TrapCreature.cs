@@ -34,7 +34,7 @@ namespace GLib.Render {
         void OnCollisionEnter(Collision collision) {
             // Collisions are handled only in TriggerOperationCollision mode. The other object must
             // carry a Creature, or GetComponent returns null and reading its state machine throws.
-            if (m_TriggerMode == TriggerMode.TriggerOperationCollision) {
+            if (m_TriggerMode == TriggerMode.Collision) {
                 if (collision != null) {
                     Creature creature = collision.gameObject.GetComponent<Creature>();
                     TriggerOperationEnter(creature.stateMachine.entityID);

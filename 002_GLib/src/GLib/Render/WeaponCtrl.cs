@@ -1,5 +1,4 @@
 using GLib.Common;
-using GLib.Net;
 using UnityEngine;
 
 namespace GLib.Render
@@ -15,7 +14,7 @@ namespace GLib.Render
         public Animator m_animator;
         public GameObject m_muzzle;
         
-        private WeaponAimState m_state = WeaponAimState.enNone;
+        private WeaponAimState m_state = WeaponAimState.WAS_Aim_None;
 
         private float moveSpeed = 11;
         private Vector3 m_vTargetPos = Vector3.zero;
@@ -67,7 +66,7 @@ namespace GLib.Render
                 }
             }
             m_vTargetPos = targetPos;
-            m_state = WeaponAimState.enAiming;
+            m_state = WeaponAimState.WAS_Aim_Start;
         }
 
         /// <summary>
@@ -76,7 +75,7 @@ namespace GLib.Render
         /// </summary>
         public void Update()
         {
-            if(m_state== WeaponAimState.enAiming)
+            if(m_state== WeaponAimState.WAS_Aim_Start)
             {
                 for (int i = 0; i < m_rotationPart.Length; ++i)
                 {
@@ -87,7 +86,7 @@ namespace GLib.Render
                     m_rotationPart[i].transform.rotation = Quaternion.Slerp(m_rotationPart[i].transform.rotation, direction, moveSpeed * Time.smoothDeltaTime);
                     if (Quaternion.Angle(direction, m_rotationPart[i].transform.rotation) < 0.1f)
                     {
-                        m_state = WeaponAimState.enAimed;
+                        m_state = WeaponAimState.WAS_Aim_End;
                     }
                 }
             }

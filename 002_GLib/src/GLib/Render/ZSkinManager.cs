@@ -114,7 +114,7 @@ namespace GLib.Render
                 {
                     m_SkinInfos.TryGetValue(skinInfo.fallBackResID, out skinInfo);
                 }
-                var prefabReq = MonoBehaviourEX<GSpawnPool>.Instance.GetItemAsync(skinInfo.prefabPath, RunnablePriority.High);
+                var prefabReq = MonoBehaviourEX<GSpawnPool>.Instance.GetItemAsync(skinInfo.prefabPath, RunnablePriority.Important);
                 // The prefab is retained before its load result is known. Each failure path below
                 // releases it again, so the count stays balanced.
                 RetainCacheUsedCount(skinInfo.prefabPath, skinInfo.needCache, false);
@@ -307,7 +307,7 @@ namespace GLib.Render
                 // fallBackResID of -1 means there is no fallback.
                 if (!skinReq.isCanceled && skinInfo.fallBackResID != -1 && m_SkinInfos.TryGetValue(skinInfo.fallBackResID, out var fallBackInfo))
                 {
-                    prefabReq = MonoBehaviourEX<GSpawnPool>.Instance.GetItemAsync(fallBackInfo.prefabPath, RunnablePriority.High);
+                    prefabReq = MonoBehaviourEX<GSpawnPool>.Instance.GetItemAsync(fallBackInfo.prefabPath, RunnablePriority.Important);
                     RetainCacheUsedCount(fallBackInfo.prefabPath, fallBackInfo.needCache, false);
                     if (!prefabReq.isDone)
                     {

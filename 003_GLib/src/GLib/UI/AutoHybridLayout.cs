@@ -79,10 +79,10 @@ namespace GLib.UI
         {
             switch (m_LayoutModel)
             {
-                case LayoutModel.Horizonal:
+                case LayoutModel.AcrossModel:
                     AcrossAutoLayoutChild();
                     break;
-                case LayoutModel.Vertial:
+                case LayoutModel.VerticalModel:
                     VerticalAutoLayoutChild();
                     break;
                 default:

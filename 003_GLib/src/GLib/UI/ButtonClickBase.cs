@@ -21,7 +21,7 @@ namespace GLib.UI
         protected bool m_isUp = true;
 
         [Header("按钮模块类型，注意！！！不在控制表中的模块不要配置其他值，不是9和33的另外一些值没有加进列表，用到的话要通知李改")]
-        public ModuleType m_ModuleType = ModuleType.E_DEFAULT;
+        public ModuleType m_ModuleType = ModuleType.None;
         [Header("按钮触发方式，注意！！不在控制表中的模块不要配置其他值")]
         public ButtonTriggerMode m_ButtonTriggerMode = ButtonTriggerMode.NONE;
 
@@ -29,7 +29,7 @@ namespace GLib.UI
         {
             // Registers with ButtonControl only when both module type and trigger mode are set.
             // OnDestroy removes it under the same test.
-            if (m_ModuleType != ModuleType.E_DEFAULT)
+            if (m_ModuleType != ModuleType.None)
             {
                 if (m_ButtonTriggerMode != ButtonTriggerMode.NONE)
                 {
@@ -114,7 +114,7 @@ namespace GLib.UI
 
         protected virtual void OnDestroy()
         {
-            if (m_ModuleType != ModuleType.E_DEFAULT)
+            if (m_ModuleType != ModuleType.None)
             {
                 if (m_ButtonTriggerMode != ButtonTriggerMode.NONE)
                 {

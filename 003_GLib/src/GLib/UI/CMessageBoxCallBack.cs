@@ -370,7 +370,7 @@ namespace GLib.UI
         /// </summary>
         static void HideMessageWindow()
         {
-            UIManager.Instance.GetNodeByModel<MessageBoxContainerWindow>(WindowModel.Window_Financial_Account_Register_Tip, (w) =>
+            UIManager.Instance.GetNodeByModel<MessageBoxContainerWindow>(WindowModel.MessageBoxWindow, (w) =>
             {
                 if (w != null)
                 {

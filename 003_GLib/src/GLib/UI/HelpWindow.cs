@@ -95,7 +95,7 @@ namespace GLib.UI
         {
             switch (LuaguegaDate.Instance.GetLuaguegaState())
             {
-                case LuaguegaState.NoLuaguega:
+                case LuaguegaState.none:
                     break;
                 case LuaguegaState.Chinese:
                     m_Help_C.SetActive(true);

@@ -169,7 +169,7 @@ namespace GLib.UI
 							rt.anchoredPosition3D = tagData.StartPosition;
 						}
 					}
-				}, 0,RunnablePriority.High);
+				}, 0,RunnablePriority.Important);
 			}
 		}
 

@@ -12,10 +12,10 @@ namespace GLib.UI
     //===登录管理器1登录web返回2登录完成返回
     public class LoginManager : ILoginManager, IModule, IEventExecuteSink, IEventSink, HTTP_Response_Handler, ITimerHandler
     {
-        private LoginState m_nowLoginState = LoginState.LoginOut; //===当前登录状态
+        private LoginState m_nowLoginState = LoginState.NoLogin; //===当前登录状态
 
         ///===当前请求类型
-        private EMGameLoginStage m_nowLoginType = EMGameLoginStage.login_none;
+        private EMGameLoginStage m_nowLoginType = EMGameLoginStage.NONE;
         private bool m_isRequest = false;
        
         private int m_maxLoadTime = 3;  //===最大重连3次
@@ -36,7 +36,7 @@ namespace GLib.UI
         //===初始化
         public void Init()
         {
-            m_nowLoginState = Common.LoginState.InitData;
+            m_nowLoginState = Common.LoginState.NoLogin;
 
             GHelp.FireExecute((ushort)SysEventType.LoginConnectSceneBefore, (byte)EventExecuteType.UI);
             //=== 初始化
@@ -63,7 +63,7 @@ namespace GLib.UI
         public void RequestLogout()
         {
             ExitLoginDot();//===退出登陆埋点
-            m_nowLoginState = Common.LoginState.InitData;
+            m_nowLoginState = Common.LoginState.NoLogin;
             TRACE.TraceLn("===关闭网络连接，手动把重联给关闭掉");
             GlobalGame.Instance.NetManager.SetAllowReconnectBool(false);
             GlobalGame.Instance.NetManager.Close();
@@ -101,7 +101,7 @@ namespace GLib.UI
             string token = PlayerPrefs.GetString("AccessToken", "");
             if (string.IsNullOrEmpty(token))
             {
-                m_nowLoginState = Common.LoginState.InitData;
+                m_nowLoginState = Common.LoginState.NoLogin;
             }
             else
             {
@@ -141,11 +141,11 @@ namespace GLib.UI
                 GHelp.HideWait();
             }
 
-            m_nowLoginState = LoginState.Enter;
+            m_nowLoginState = LoginState.LoginFinish;
             m_isRequest = false;
 
             GlobalGame.Instance.EventEngine.FireExecute((ushort)LoginEventType.LoginFinish, EventExecuteType.SelfPlayer, 0, m_infos); //发送登录完成 
-            ChangeRequestState(EMGameLoginStage.login_none);
+            ChangeRequestState(EMGameLoginStage.NONE);
         }
 
         public void OnTimer(TimerInfo ti)
@@ -200,13 +200,13 @@ namespace GLib.UI
             TRACE.TraceLn(m_requestUrl);
             if (!isLogin) token = null;
             //===请求具体服务器目录
-            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.HTTP_METHOD_GET, m_requestUrl, this, null, token);
+            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB, m_requestUrl, this, null, token);
 
             //===开启超时检查
             m_nowOverTime = Api.GetTickCount();
             m_isStartLogin = true;
 
-            m_nowLoginState = LoginState.Login;
+            m_nowLoginState = LoginState.Logging;
             m_breakLogin = false;
         }
 
@@ -238,7 +238,7 @@ namespace GLib.UI
             {
                 case (ushort)SocketEventType.LoginSuccess:
                     //===成功接收了信息包
-                    if (m_nowLoginState == Common.LoginState.Login)
+                    if (m_nowLoginState == Common.LoginState.Logging)
                     {
                         TRACE.TraceLn("===登录成功(非IP地址)");
                         PlayerPrefs.SetInt("LastLoginState", 1);
@@ -306,7 +306,7 @@ namespace GLib.UI
 
         public EMHTTP_METHOD GetCurrentHttpMethod()
         {
-            return EMHTTP_METHOD.HTTP_METHOD_GET;
+            return EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB;
         }
         public bool OnDataStream(byte[] pData, uint dwLen, float fProgress, string url)
         {
@@ -336,12 +336,12 @@ namespace GLib.UI
 
         public void OnError(uint dwError, string url)
         {
-            m_nowLoginState = Common.LoginState.InitData;
+            m_nowLoginState = Common.LoginState.NoLogin;
 
             if (m_isRequest)
             {
                 GHelp.HideWait();
-                GHelp.addSystemTipsWithIcon(Api.NTR("登录失败，请重新登录"), EMFInfoIcon.Cantclick);
+                GHelp.addSystemTipsWithIcon(Api.NTR("登录失败，请重新登录"), EMFInfoIcon.Icon_False);
                 InLoginWindow();
             }
         }
@@ -392,7 +392,7 @@ namespace GLib.UI
             m_breakLogin = true;
             if (GHelp.GetReleaseVer() != 1 )
             {
-                GHelp.addSystemTipsWithIcon(Api.TR(t), EMFInfoIcon.Cantclick);
+                GHelp.addSystemTipsWithIcon(Api.TR(t), EMFInfoIcon.Icon_False);
             }
             
             TRACE.TraceLn("===" + t);
@@ -401,7 +401,7 @@ namespace GLib.UI
         //===监听信息
         public void FixedUpdate()
         {
-            if (!m_breakLogin && m_isStartLogin && m_nowLoginState != LoginState.Enter)
+            if (!m_breakLogin && m_isStartLogin && m_nowLoginState != LoginState.LoginFinish)
             {
                 if (Api.GetTickCount() - m_nowOverTime >= m_overTime)
                 {
@@ -413,7 +413,7 @@ namespace GLib.UI
 
                     if (GHelp.GetReleaseVer() != 1)
                     {
-                        GHelp.addSystemTipsWithIcon(Api.NTR("自动登录超时，正在重新请求登录"), EMFInfoIcon.Cantclick);
+                        GHelp.addSystemTipsWithIcon(Api.NTR("自动登录超时，正在重新请求登录"), EMFInfoIcon.Icon_False);
                     }
                 }
             }

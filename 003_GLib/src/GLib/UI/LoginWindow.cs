@@ -81,11 +81,11 @@ namespace GLib.UI
         private int m_waitCode = 0;
         private bool m_bAllowAutoLogin = false;
         private bool m_dataLoadFinish = false;
-        private EMGameLoginType m_loginType = EMGameLoginType.EMGLT_NONE;
+        private EMGameLoginType m_loginType = EMGameLoginType.NONE;
         private bool m_isAutoLoginIng = false;
         private bool m_isCreateRole = false;
 
-        private EMGameLoginStage m_nowLoginStage = EMGameLoginStage.EMGLS_NONE; //当前的登录阶段  做什么检测用的
+        private EMGameLoginStage m_nowLoginStage = EMGameLoginStage.NONE; //当前的登录阶段  做什么检测用的
         private int m_maxLoadTime = 10;
         private bool m_CodeIsFocused = false;
         private bool m_hasCominOneClice = false; //是否进入过一键登录
@@ -94,7 +94,7 @@ namespace GLib.UI
 
         public void Awake()
         {
-            gWindowSorting = Window_Sorting.LOGO_PAGE;
+            gWindowSorting = Window_Sorting.LogoWindow;
             m_bAutoRecycle = false;
             GlobalGame.Instance.EventEngine.Subscibe(this, (ushort) 24,(byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_SYSTEM, 0, "RegisterSuccess");
             GlobalGame.Instance.EventEngine.Subscibe(this, (ushort) 25,(byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_SYSTEM, 0, "LoginSuccess");
@@ -110,7 +110,7 @@ namespace GLib.UI
             m_hasCominOneClice = false;
             GHelp.FireExecute((ushort)UIWindow.EGUIWndEvent.OnOpenLogin, (byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_GAME, 0, null); //打开登录界面
             PlayerPrefs.SetString("", m_loginType.ToString());
-            var temp = EMGameLoginType.EMGLT_NONE;
+            var temp = EMGameLoginType.NONE;
             try
             {
                 temp = (EMGameLoginType)Enum.Parse(typeof(EMGameLoginType), PlayerPrefs.GetString("LoginType", ""));
@@ -247,9 +247,9 @@ namespace GLib.UI
                 string.Format("&radid={0}", radid) + string.Format("&rsid={0}", rsid) +
                 string.Format("&ver={0}", ver) + string.Format("&platform={0}", platform)));
             TRACE.TraceLn(webUrl, null);
-            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.EMHTTP_GET, webUrl, this, null,
+            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB, webUrl, this, null,
                 GlobalGame.Instance.GameSDK.GetUserInfo().token);
-            m_nowLoginStage = EMGameLoginStage.EMGLS_GETINTERNETORINTRANETCONFIG;
+            m_nowLoginStage = EMGameLoginStage.GET_IP;
         }
 
         public bool OnDataStream(byte[] pData, uint dwLen, float fProgress, string url)
@@ -290,7 +290,7 @@ namespace GLib.UI
                         }
                         else
                         {
-                            GHelp.addSystemTipsWithIcon(Api.TR(msg.errorMessage),EMFInfoIcon.EMFII_Attention);
+                            GHelp.addSystemTipsWithIcon(Api.TR(msg.errorMessage),EMFInfoIcon.Icon_False);
                             return false;
                         }
                     }
@@ -301,7 +301,7 @@ namespace GLib.UI
 
                     break;
                 }
-                case EMGameLoginStage.EMGLS_GETINTERNETORINTRANETCONFIG:
+                case EMGameLoginStage.GET_IP:
                 {
                     break;
                 }
@@ -320,22 +320,22 @@ namespace GLib.UI
             string[] errorMes;
             if (dwError == 400)
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的号码"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的号码"),EMFInfoIcon.Icon_False);
             }
             else if (dwError == 500)
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("发送失败!请稍后再试"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("发送失败!请稍后再试"),EMFInfoIcon.Icon_False);
             }
             else if (dwError >= 300)
             {
                 errorMes = url.Split('~');
                 if (errorMes.Length > 1)
                 {
-                    GHelp.addSystemTipsWithIcon(Api.TR(errorMes[1]),EMFInfoIcon.EMFII_Attention);
+                    GHelp.addSystemTipsWithIcon(Api.TR(errorMes[1]),EMFInfoIcon.Icon_False);
                 }
                 else
                 {
-                    GHelp.addSystemTipsWithIcon(Api.TR("登录失败!"),EMFInfoIcon.EMFII_Attention);
+                    GHelp.addSystemTipsWithIcon(Api.TR("登录失败!"),EMFInfoIcon.Icon_False);
                 }
             }
 
@@ -354,7 +354,7 @@ namespace GLib.UI
                 case EMGameLoginStage.EMGLS_SENDSMS:
                 {
                     SetPhoneSubmitLoadState(false);
-                    GHelp.addSystemTipsWithIcon(Api.TR("验证码发送失败"),EMFInfoIcon.EMFII_Attention);
+                    GHelp.addSystemTipsWithIcon(Api.TR("验证码发送失败"),EMFInfoIcon.Icon_False);
                     GlobalGame.Instance.TimerManager.RemoveTimer(this, (int)ETimerEvent.SendSmsOutTime);
                     break;
                 }
@@ -367,7 +367,7 @@ namespace GLib.UI
 
         public EMHTTP_METHOD GetCurrentHttpMethod()
         {
-            return EMHTTP_METHOD.EMHTTP_GET;
+            return EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB;
         }
 
 
@@ -419,15 +419,15 @@ namespace GLib.UI
         {
             if (m_userIF.text.Length != 11)
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的手机号！"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的手机号！"),EMFInfoIcon.Icon_False);
             }
             else if (m_passwordIF.text.Equals(""))
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("请输入密码！"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("请输入密码！"),EMFInfoIcon.Icon_False);
             }
             else if (m_AffirmAgreementToggle != null && m_AffirmAgreementToggle.isOn == false)
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("请先确认登录协议以后在登录！"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("请先确认登录协议以后在登录！"),EMFInfoIcon.Icon_False);
             }
             else
             {
@@ -444,19 +444,19 @@ namespace GLib.UI
         {
             if (m_phoneIF.text.Length != 11)
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的手机号！"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的手机号！"),EMFInfoIcon.Icon_False);
             }
             else if (m_codeIF.text.Length != 6)
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的验证码！"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的验证码！"),EMFInfoIcon.Icon_False);
             }
             else if (m_codeToken == null)
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("验证码获取失败！"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("验证码获取失败！"),EMFInfoIcon.Icon_False);
             }
             else if (m_AffirmAgreementToggle != null && m_AffirmAgreementToggle.isOn == false)
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("请先确认登录协议以后在登录！"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("请先确认登录协议以后在登录！"),EMFInfoIcon.Icon_False);
             }
             else
             {
@@ -543,7 +543,7 @@ namespace GLib.UI
             if (ti.timerId == (int)ETimerEvent.SendSmsOutTime)
             {
                 SetPhoneSubmitLoadState(false);
-                GHelp.addSystemTipsWithIcon(Api.TR("发送超时"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("发送超时"),EMFInfoIcon.Icon_False);
                 GlobalGame.Instance.TimerManager.RemoveTimer(this, (int)ETimerEvent.SendSmsOutTime);
             }
         }
@@ -576,7 +576,7 @@ namespace GLib.UI
 
         public void OnCloseAccount()
         {
-            if (m_loginType == EMGameLoginType.EMGLT_PASSWORD)
+            if (m_loginType == EMGameLoginType.PASSWORD_LOGIN)
             {
                 m_userIF.text = "";
             }
@@ -590,7 +590,7 @@ namespace GLib.UI
 
         public void OnCheckAccountPassword()
         {
-            ChangeLoginType(EMGameLoginType.EMGLT_PASSWORD);
+            ChangeLoginType(EMGameLoginType.PASSWORD_LOGIN);
             m_autoLoginNode.SetActive(false);
             m_passWordLogin.SetActive(true);
             m_phoneLogin.SetActive(false);
@@ -658,7 +658,7 @@ namespace GLib.UI
                 phoneInfo = m_OtherPhoneIF.text;
             }
 
-            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.EMHTTP_GET,
+            Singleton<CHttp>.Instance.Request(EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB,
                 WebURL.LoginBySMS + "?PhoneNumber=" + phoneInfo, this);
             m_nowLoginStage = EMGameLoginStage.EMGLS_SENDSMS;
             string frontNum = phoneInfo.Substring(0, 3);
@@ -677,7 +677,7 @@ namespace GLib.UI
                 m_passwordIF.text = PlayerPrefs.GetString("LastPassWord", "");
             }
 
-            if (LoginType != EMGameLoginType.EMGLT_NONE)
+            if (LoginType != EMGameLoginType.NONE)
             {
                 m_loginType = LoginType;
             }
@@ -723,7 +723,7 @@ namespace GLib.UI
         private void CloseOneClickState()
         {
             SetOneClickLoadState(false);
-            GHelp.addSystemTipsWithIcon(Api.NTR("登陆失败，请稍后再试"),EMFInfoIcon.EMFII_Attention);
+            GHelp.addSystemTipsWithIcon(Api.NTR("登陆失败，请稍后再试"),EMFInfoIcon.Icon_False);
         }
 
         //返回按钮
@@ -751,7 +751,7 @@ namespace GLib.UI
         public void OnOtherPhoneLogin()
         {
             SetPhoneSubmitLoadState(false);
-            ChangeLoginType(EMGameLoginType.EMGLT_OTHERPHONE);
+            ChangeLoginType(EMGameLoginType.OTHER_PHONE_LOGIN);
             m_OtherPhoneLoginNode.SetActive(true);
             m_LoginTopText.transform.parent.gameObject.SetActive(false);
             OnInputOtherPhoneChangeValue();
@@ -863,7 +863,7 @@ namespace GLib.UI
             }
             else if (m_OtherPhoneIF.text.Length != 11)
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的手机号！"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的手机号！"),EMFInfoIcon.Icon_False);
             }
             else
             {
@@ -961,7 +961,7 @@ namespace GLib.UI
             }
             else
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的手机号！"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的手机号！"),EMFInfoIcon.Icon_False);
             }
         }
 
@@ -974,11 +974,11 @@ namespace GLib.UI
 
             if (m_OtherCodeIF.text.Length != 6)
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的验证码！"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("请输入正确的验证码！"),EMFInfoIcon.Icon_False);
             }
             else if (m_codeToken == null)
             {
-                GHelp.addSystemTipsWithIcon(Api.TR("验证码获取失败！"),EMFInfoIcon.EMFII_Attention);
+                GHelp.addSystemTipsWithIcon(Api.TR("验证码获取失败！"),EMFInfoIcon.Icon_False);
             }
             else
             {
@@ -1058,23 +1058,23 @@ namespace GLib.UI
                     }
                 case (ushort)EGUIEvent.Login:
                     {
-                        if (GlobalGame.Instance.LoginManager.GetNowLoginState() == LoginState.EHS_COMPLETE)
+                        if (GlobalGame.Instance.LoginManager.GetNowLoginState() == LoginState.LoginFinish)
                         {
                             break;
                         }
 
                         PlayerPrefs.SetString("LoginType", m_loginType.ToString());
-                        if (m_loginType == EMGameLoginType.EMGLT_PASSWORD)
+                        if (m_loginType == EMGameLoginType.PASSWORD_LOGIN)
                         {
                             PlayerPrefs.SetString("LastUserName", m_userIF.text);
                             PlayerPrefs.SetString("LastPassWord", m_passwordIF.text);
                         }
-                        else if (m_loginType == EMGameLoginType.EMGLT_PHONE)
+                        else if (m_loginType == EMGameLoginType.SMS_LOGIN)
                         {
                             PlayerPrefs.SetString("LastUserName", m_phoneIF.text);
                             PlayerPrefs.SetString("LastCodeToken", m_codeToken);
                         }
-                        else if (m_loginType == EMGameLoginType.EMGLT_OTHERPHONE)
+                        else if (m_loginType == EMGameLoginType.OTHER_PHONE_LOGIN)
                         {
                             PlayerPrefs.SetString("LastUserName", m_OtherPhoneIF.text);
                             PlayerPrefs.SetString("LastCodeToken", m_codeToken);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using GLib.Common;
-using Effect.Interpolate;
 using UnityEngine.UI;
 using System;
 

@@ -17,7 +17,7 @@ public class LuaTrigger : MonoBehaviour
     public void OnTriggerEnter2D(Collider2D collider)
     {
         TriggerTypeData triggerTypeData = new TriggerTypeData();
-        triggerTypeData.eMTriggerType = EMTriggerType.ON_TRIGGERENTER2D;
+        triggerTypeData.eMTriggerType = EMTriggerType.TriggerEnter2D;
         triggerTypeData.obj = gameObject;
         // Only collider2D is filled here. The collision and 3D messages fill collision2D, collider
         // or collision instead.
@@ -32,7 +32,7 @@ public class LuaTrigger : MonoBehaviour
     public void OnTriggerStay2D(Collider2D collider)
     {
         TriggerTypeData triggerTypeData = new TriggerTypeData();
-        triggerTypeData.eMTriggerType = EMTriggerType.ON_TRIGGERSTAY2D;
+        triggerTypeData.eMTriggerType = EMTriggerType.TriggerStay2D;
         triggerTypeData.obj = gameObject;
         triggerTypeData.collider2D = collider;
         GHelp.FireExecute(18115, 2, 0, triggerTypeData);
@@ -41,7 +41,7 @@ public class LuaTrigger : MonoBehaviour
     public void OnTriggerExit2D(Collider2D collider)
     {
         TriggerTypeData triggerTypeData = new TriggerTypeData();
-        triggerTypeData.eMTriggerType = EMTriggerType.ON_TRIGGEREXIT2D;
+        triggerTypeData.eMTriggerType = EMTriggerType.TriggerExit2D;
         triggerTypeData.obj = gameObject;
         triggerTypeData.collider2D = collider;
         GHelp.FireExecute(18115, 2, 0, triggerTypeData);
@@ -50,7 +50,7 @@ public class LuaTrigger : MonoBehaviour
     public void OnCollisionEnter2D(Collision2D collisionInfo)
     {
         TriggerTypeData triggerTypeData = new TriggerTypeData();
-        triggerTypeData.eMTriggerType = EMTriggerType.ON_COLLISIONENTER2D;
+        triggerTypeData.eMTriggerType = EMTriggerType.CollisionEnter2D;
         triggerTypeData.obj = gameObject;
         triggerTypeData.collision2D = collisionInfo;
         GHelp.FireExecute(18115, 2, 0, triggerTypeData);
@@ -59,7 +59,7 @@ public class LuaTrigger : MonoBehaviour
     public void OnCollisionStay2D(Collision2D collisionInfo)
     {
         TriggerTypeData triggerTypeData = new TriggerTypeData();
-        triggerTypeData.eMTriggerType = EMTriggerType.ON_COLLISIONSTAY2D;
+        triggerTypeData.eMTriggerType = EMTriggerType.CollisionStay2D;
         triggerTypeData.obj = gameObject;
         triggerTypeData.collision2D = collisionInfo;
         GHelp.FireExecute(18115, 2, 0, triggerTypeData);
@@ -68,7 +68,7 @@ public class LuaTrigger : MonoBehaviour
     public void OnCollisionExit2D(Collision2D collisionInfo)
     {
         TriggerTypeData triggerTypeData = new TriggerTypeData();
-        triggerTypeData.eMTriggerType = EMTriggerType.ON_COLLISIONEXIT2D;
+        triggerTypeData.eMTriggerType = EMTriggerType.CollisionExit2D;
         triggerTypeData.obj = gameObject;
         triggerTypeData.collision2D = collisionInfo;
         GHelp.FireExecute(18115, 2, 0, triggerTypeData);
@@ -81,7 +81,7 @@ public class LuaTrigger : MonoBehaviour
     public void OnTriggerEnter(Collider collider)
     {
         TriggerTypeData triggerTypeData = new TriggerTypeData();
-        triggerTypeData.eMTriggerType = EMTriggerType.ON_TRIGGERENTER;
+        triggerTypeData.eMTriggerType = EMTriggerType.TriggerEnter;
         triggerTypeData.obj = gameObject;
         triggerTypeData.collider = collider;
         GHelp.FireExecute(18115, 2, 0, triggerTypeData);
@@ -90,7 +90,7 @@ public class LuaTrigger : MonoBehaviour
     public void OnTriggerStay(Collider collider)
     {
         TriggerTypeData triggerTypeData = new TriggerTypeData();
-        triggerTypeData.eMTriggerType = EMTriggerType.ON_TRIGGERSTAY;
+        triggerTypeData.eMTriggerType = EMTriggerType.TriggerStay;
         triggerTypeData.obj = gameObject;
         triggerTypeData.collider = collider;
         GHelp.FireExecute(18115, 2, 0, triggerTypeData);
@@ -99,7 +99,7 @@ public class LuaTrigger : MonoBehaviour
     public void OnTriggerExit(Collider collider)
     {
         TriggerTypeData triggerTypeData = new TriggerTypeData();
-        triggerTypeData.eMTriggerType = EMTriggerType.ON_TRIGGEREXIT;
+        triggerTypeData.eMTriggerType = EMTriggerType.TriggerExit;
         triggerTypeData.obj = gameObject;
         triggerTypeData.collider = collider;
         GHelp.FireExecute(18115, 2, 0, triggerTypeData);
@@ -111,7 +111,7 @@ public class LuaTrigger : MonoBehaviour
     public void OnCollisionEnter(Collision collisionInfo)
     {
         TriggerTypeData triggerTypeData = new TriggerTypeData();
-        triggerTypeData.eMTriggerType = EMTriggerType.ON_COLLISIONENTER;
+        triggerTypeData.eMTriggerType = EMTriggerType.CollisionEnter;
         triggerTypeData.obj = gameObject;
         triggerTypeData.collision = collisionInfo;
         GHelp.FireExecute(18115, 2, 0, triggerTypeData);
@@ -120,7 +120,7 @@ public class LuaTrigger : MonoBehaviour
     public void OnCollisionStay(Collision collisionInfo)
     {
         TriggerTypeData triggerTypeData = new TriggerTypeData();
-        triggerTypeData.eMTriggerType = EMTriggerType.ON_COLLISIONSTAY;
+        triggerTypeData.eMTriggerType = EMTriggerType.CollisionStay;
         triggerTypeData.obj = gameObject;
         triggerTypeData.collision = collisionInfo;
         GHelp.FireExecute(18115, 2, 0, triggerTypeData);
@@ -129,7 +129,7 @@ public class LuaTrigger : MonoBehaviour
     public void OnCollisionExit(Collision collisionInfo)
     {
         TriggerTypeData triggerTypeData = new TriggerTypeData();
-        triggerTypeData.eMTriggerType = EMTriggerType.ON_COLLISIONEXIT;
+        triggerTypeData.eMTriggerType = EMTriggerType.CollisionExit;
         triggerTypeData.obj = gameObject;
         triggerTypeData.collision = collisionInfo;
         GHelp.FireExecute(18115, 2, 0, triggerTypeData);

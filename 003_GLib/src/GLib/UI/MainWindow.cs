@@ -118,8 +118,8 @@ namespace GLib.UI
                         // The command is built first but fired only from the camera callback, so
                         // the tool UI appears after the camera move.
                         cmd_ToolWindow temp = new cmd_ToolWindow();
-                        temp.wModel = WindowModel.Model_18;
-                        temp.aCommandState = AsyncCommandState.Command_CreateUI;
+                        temp.wModel = WindowModel.ToolWindow;
+                        temp.aCommandState = AsyncCommandState.CreateCommmand;
                         temp.parent3DUI = true;
                         GHelp.XingQingCreate();
                         Singleton<ToolShowStatues>.Instance.SetToolShowState(ToolShowStatue.Making);
@@ -134,8 +134,8 @@ namespace GLib.UI
                 case ArtsCrafts.RuanTuoLuo:
                     {
                         cmd_ToolWindow temp = new cmd_ToolWindow();
-                        temp.wModel = WindowModel.Model_18;
-                        temp.aCommandState = AsyncCommandState.Command_CreateUI;
+                        temp.wModel = WindowModel.ToolWindow;
+                        temp.aCommandState = AsyncCommandState.CreateCommmand;
                         temp.parent3DUI = true;
                         // Only RuanTuoLuo fires WIRE_JUQING, and it fires it before the camera
                         // starts moving.
@@ -224,8 +224,8 @@ namespace GLib.UI
         public void OpenNPCDialogue()
         {
             cmd_NPCDialogueWindow temp = new cmd_NPCDialogueWindow();
-            temp.wModel = WindowModel.Model_10;
-            temp.aCommandState = AsyncCommandState.Command_CreateUI;
+            temp.wModel = WindowModel.NPCDialogueWindow;
+            temp.aCommandState = AsyncCommandState.CreateCommmand;
             GHelp.FireExecute(WindowAsyncCmdID.CREATE_NPCDIALOG, (byte)EM_NotifySourceType.NSTUI, 0, temp);
         }
 

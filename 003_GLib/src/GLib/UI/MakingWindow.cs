@@ -626,7 +626,7 @@ namespace GLib.UI
                 case ArtsCrafts.Clay:
                     {
 
-                        GHelp.SetCamera(7, 2, false, delegate { GHelp.MainWindow(null); GHelp.SetTaskType(ISTaskType.NULL); }, 5f);
+                        GHelp.SetCamera(7, 2, false, delegate { GHelp.MainWindow(null); GHelp.SetTaskType(ISTaskType.None); }, 5f);
                         m_IsLock = false;
                         GHelp.FireExecute(GLib.ActionID.HIDEUI, 2, 0, m_IsLock);
                         GHelp.FireExecute(GLib.ActionID.UNLOCKSCENE, 4, 0, null);
@@ -636,7 +636,7 @@ namespace GLib.UI
                     break;
                 case ArtsCrafts.Carving:
                     {
-                        GHelp.SetCamera(24, 2, false, delegate { GHelp.MainWindow(null); GHelp.SetTaskType(ISTaskType.NULL); }, 5f);
+                        GHelp.SetCamera(24, 2, false, delegate { GHelp.MainWindow(null); GHelp.SetTaskType(ISTaskType.None); }, 5f);
                         m_IsLock = false;
                         GHelp.FireExecute(GLib.ActionID.HIDEUI, 2, 0, m_IsLock);
                         GHelp.FireExecute(GLib.ActionID.UNLOCKSCENE, 4, 0, null);
@@ -718,8 +718,8 @@ namespace GLib.UI
         public void ClickSetBtn()
         {
             cmd_SettingsWindow CMD = new cmd_SettingsWindow();
-            CMD.wModel = WindowModel.Setting_Sorting;
-            CMD.aCommandState = AsyncCommandState.Running;
+            CMD.wModel = WindowModel.SettingsWindow;
+            CMD.aCommandState = AsyncCommandState.CreateCommmand;
             GHelp.FireExecute(GLib.ActionID.WID_SYSTEMWINDOW, 4, 0, CMD);
         }
         /// <summary>
@@ -813,7 +813,7 @@ namespace GLib.UI
             {
                 Sprite sprite = asset;
                 m_ColorImage.sprite = sprite;
-            }, RunnablePriority.Priority_Medium, true);
+            }, RunnablePriority.Default, true);
         }
 
     }

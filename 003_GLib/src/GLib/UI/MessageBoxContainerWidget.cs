@@ -67,7 +67,7 @@ namespace GLib.UI
 
 
             //APK
-            if(GHelp.GetLayoutModel() == LayoutModel.LAYOUT_APP)
+            if(GHelp.GetLayoutModel() == LayoutModel.VerticalModel)
             {
                 // In the app layout the close button is hidden unless isForceShowCloseBtn is set,
                 // and the text is darkened.

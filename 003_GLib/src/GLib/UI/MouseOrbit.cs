@@ -5,6 +5,7 @@ using GLib;
 using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 /// <summary>
 /// Orbits this transform around target. x is yaw and y is pitch, in degrees, and the camera sits

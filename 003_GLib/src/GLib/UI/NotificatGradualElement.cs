@@ -30,17 +30,17 @@ namespace GLib.UI
             switch (type)
             {
                 //不显示
-                case EMFInfoIcon.NONE:
+                case EMFInfoIcon.None:
                     // The icon is only ever hidden here and never shown again, so a pooled element
                     // reused with an icon stays hidden.
                     m_Icon.gameObject.SetActive(false);
                     break;
-                case EMFInfoIcon.GreenIcon:
+                case EMFInfoIcon.Icon_True:
                     // m_IconSpr must hold at least two sprites. Index 0 is red and index 1 is
                     // green.
                     m_Icon.sprite = m_IconSpr[1];
                     break;
-                case EMFInfoIcon.RedIcon:
+                case EMFInfoIcon.Icon_False:
                     m_Icon.sprite = m_IconSpr[0];
                     break;
                 default:

@@ -61,7 +61,7 @@ namespace GLib.UI
             GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_QUEST_PLAY_VIDEO, EVENT_SOURCE.EVENT_SOURCE_CLIENT, null);
             Show();
             if (GHelp.GetTaskType() == ISTaskType.NORMAL)
-                GHelp.SetTaskType(ISTaskType.INTERACTIVE_QUESTION);
+                GHelp.SetTaskType(ISTaskType.Question);
             // Fresh collections on every init, so answers from an earlier run are not scored
             // again.
             m_SingleQuestion = new List<SingleQuestion>();
@@ -73,10 +73,10 @@ namespace GLib.UI
             m_ScrollViewE.SetActive(false);
             switch (Singleton<LuaguegaDate>.Instance.luaguega)
             {
-                case LuaguegaState.ChineseState:
+                case LuaguegaState.Chinese:
                     m_ScrollViewC.SetActive(true);
                     break;
-                case LuaguegaState.EnglishState:
+                case LuaguegaState.English:
                     m_ScrollViewE.SetActive(true);
                     break;
             }
@@ -127,10 +127,10 @@ namespace GLib.UI
             SingleQuestion quesfand = null;
             switch (Singleton<LuaguegaDate>.Instance.luaguega)
             {
-                case LuaguegaState.ChineseState:
+                case LuaguegaState.Chinese:
                     quesfand = Instantiate(m_SingleQuesC, m_ContentC);
                     break;
-                case LuaguegaState.EnglishState:
+                case LuaguegaState.English:
                     quesfand = Instantiate(m_SingleQuesE, m_ContentE);
                     break;
             }
@@ -166,7 +166,7 @@ namespace GLib.UI
             GHelp.SetQuiz(false);
             if (m_id == 1)
             {
-                if (GHelp.GetTaskType() == ISTaskType.INTERACTIVE_QUESTION)
+                if (GHelp.GetTaskType() == ISTaskType.Question)
                 {
                     GHelp.HelpCreate();
                 }
@@ -235,7 +235,7 @@ namespace GLib.UI
             Hide();
             if (m_id == 1)
             {
-                if (GHelp.GetTaskType() == ISTaskType.INTERACTIVE_QUESTION)
+                if (GHelp.GetTaskType() == ISTaskType.Question)
                 {
                     GHelp.HelpCreate();
                 }
@@ -309,10 +309,10 @@ namespace GLib.UI
                         m_SingleQuestion.Clear();
                         switch (Singleton<LuaguegaDate>.Instance.luaguega)
                         {
-                            case LuaguegaState.ChineseState:
+                            case LuaguegaState.Chinese:
                                 m_ScrollViewC.SetActive(true);
                                 break;
-                            case LuaguegaState.EnglishState:
+                            case LuaguegaState.English:
                                 m_ScrollViewE.SetActive(true);
                                 break;
                         }
@@ -360,7 +360,7 @@ namespace GLib.UI
         {
             switch (Singleton<LuaguegaDate>.Instance.GetLuaguegaState())
             {
-                case LuaguegaState.ChineseState:
+                case LuaguegaState.Chinese:
                     switch (GHelp.GetTechnology())
                     {
                         case ArtsCrafts.TPEC:
@@ -371,7 +371,7 @@ namespace GLib.UI
                             break;
                     }
                     break;
-                case LuaguegaState.EnglishState:
+                case LuaguegaState.English:
                     switch (GHelp.GetTechnology())
                     {
                         case ArtsCrafts.TPEC:

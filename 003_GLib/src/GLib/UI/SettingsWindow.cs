@@ -107,7 +107,7 @@ namespace GLib.UI
             tempath = "UI/MakingWindowUI/Chinese/" + tempath;
             GResources.LoadAsync<Sprite>(tempath, (path, asset) =>
             {
-            }, RunnablePriority.High);
+            }, RunnablePriority.Important);
         }
 
         public void OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext)

@@ -37,10 +37,10 @@ namespace GLib.UI
                 var lang = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(LanguageId);
                 switch (Singleton<LuaguegaDate>.Instance.luaguega)
                 {
-                    case LuaguegaState.ChineseState:
+                    case LuaguegaState.Chinese:
                         m_OptionDec.text = lang.Chinese.Replace("。", ".");
                         break;
-                    case LuaguegaState.EnglishState:
+                    case LuaguegaState.English:
                         m_OptionDec.text = lang.English.Replace("。", ".");
                         break;
                 }

@@ -36,7 +36,7 @@ namespace GLib.UI
                 var lang = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(lanIdA);
                 switch (Singleton<LuaguegaDate>.Instance.luaguega)
                 {
-                    case LuaguegaState.ChineseState:
+                    case LuaguegaState.Chinese:
                         m_QuestionDec.text = lang.Chinese.Replace("。", ".");
                         // Localised text must have the form "number.text" after 。 is turned into
                         // '.'; text with no dot throws at index 1, and text after a second dot is
@@ -45,7 +45,7 @@ namespace GLib.UI
                         m_QuestionNum.text = ChinString[0];
                         m_QuestionDec.text = ChinString[1];
                         break;
-                    case LuaguegaState.EnglishState:
+                    case LuaguegaState.English:
                         m_QuestionDec.text = lang.English.Replace("。", ".");
                         string[] EngString = m_QuestionDec.text.Split('.');
                         m_QuestionNum.text = EngString[0];

@@ -1,7 +1,6 @@
 using GLib.Common;
 using UnityEngine;
 using UnityEngine.UI;
-using Effect.Interpolate;
 using GLib.Render;
 
 namespace GLib.UI

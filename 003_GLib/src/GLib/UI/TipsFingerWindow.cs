@@ -1,6 +1,5 @@
 using GLib.Common;
 using UnityEngine;
-using UnityEngine.Audio;
 using UnityEngine.UI;
 
 namespace GLib.UI

@@ -136,13 +136,13 @@ namespace GLib.UI
                 // empty array.
                 switch (Singleton<LuaguegaDate>.Instance.luaguega)
                 {
-                    case LuaguegaState.Luaguega_Non:
+                    case LuaguegaState.none:
                         break;
-                    case LuaguegaState.Luaguega_Chinese:
+                    case LuaguegaState.Chinese:
                         value = languageInfo.Chinese;
                         m_TipsText.fontSize = 32;
                         break;
-                    case LuaguegaState.Luaguega_English:
+                    case LuaguegaState.English:
                         value = languageInfo.English;
                         m_TipsText.fontSize = 25;
                         break;

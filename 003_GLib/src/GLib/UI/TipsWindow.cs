@@ -98,7 +98,7 @@ namespace GLib.UI
                 // and is dropped.
                 if (m_NowTipsInfo.eMInfoPos == (EMInfoPos)notification.pos && m_NowTipsInfo.tipsText == notification.text)
                 {
-                    int diffMillisecond = GHelp.GetTwoDateTimeInterval(m_NowTipsInfo.tipDateTime, DateTime.Now);
+                    int diffMillisecond = GHelp.GetTwoDateTimeInterval(m_NowTipsInfo.tipDateTime, DateTime.Now, 5);
                     if (diffMillisecond < 1280)
                     {
                         return false;

@@ -21,7 +21,7 @@ namespace GLib.UI
         {
             GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)EGameEvent.EVENT_CLICK_MT_GAMECONFIGXING_STORE_LANGUAGE_CHANGERC, (byte)GameMessageSource.SMS_UI, 0, "");
             // Sorting is set in Awake, before the window is first shown.
-            gWindowSorting = GLib.Common.Window_Sorting.TIPMessageBox;
+            gWindowSorting = GLib.Common.Window_Sorting.Tips;
             m_Set_C.onClick.AddListener(Translate);
             m_Set_E.onClick.AddListener(Translate);
             // Called in Awake so the correct button is visible on the first show, before any
@@ -41,7 +41,7 @@ namespace GLib.UI
         {
             switch (LuaguegaDate.Instance.GetLuaguegaState())
             {
-                case LuaguegaState.NoLuaguega:
+                case LuaguegaState.none:
                     break;
                 case LuaguegaState.Chinese:
                     m_Set_C.gameObject.SetActive(true);
@@ -64,7 +64,7 @@ namespace GLib.UI
         {
             cmd_SettingsWindow cmd = new cmd_SettingsWindow();
             cmd.wModel = WindowModel.WM_ChangeLanguage;
-            cmd.aCommandState = AsyncCommandState.Execute;
+            cmd.aCommandState = AsyncCommandState.CreateCommmand;
             GHelp.FireExecute((ushort)EGameEvent.EVENT_CMD_MT_GAMECONFIGXING_GUI_SHOWWINDOW, (byte)GameMessageSource.SMS_UI, 0, cmd);
         }
 

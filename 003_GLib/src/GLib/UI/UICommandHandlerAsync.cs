@@ -13,7 +13,7 @@ namespace GLib.UI
     {
         /// <summary>
         /// The window argument is the target's UIWindow component, or null for commands that use
-        /// WindowModel.NULL_WINDOW.
+        /// WindowModel.None.
         /// </summary>
         public delegate bool CommandHandler(object window, ushort cmdID, int nParam, string strParam, object ptrParam);
 
@@ -29,7 +29,7 @@ namespace GLib.UI
                 ((UICommandHandlerAsync.CommandHandler)commandHandlers[wa.cmdID].Handler)(win, wa.cmdID, wa.nParam, wa.strParam, wa.info);
                 // The payload and the queue entry both go back to their pools after the handler
                 // runs. A handler must not keep either reference past its return.
-                base.RecycleObjectToCaches(wa.cmdID, wa.info);
+                base.RecycleObjectToCaches(wa.cmdID, (cmd_Base)wa.info);
                 MonoBehaviourEX<GSpawnPool>.Instance.RecycleObjectItemToCaches<WindowViewCommand>(wa);
             }
             return true;
@@ -100,10 +100,10 @@ namespace GLib.UI
             WindowViewItem wviewItem = MonoBehaviourEX<UIManager>.Instance.GetWindowItem(item.wModel);
             // NULL_WINDOW commands run at once with no window. Other commands need a loaded
             // GameObject for their window model.
-            if (item.wModel == WindowModel.NULL_WINDOW || (wviewItem != null && wviewItem.m_gameobject))
+            if (item.wModel == WindowModel.None || (wviewItem != null && wviewItem.m_gameobject))
             {
                 object ptrWindow = null;
-                if (item.wModel == WindowModel.NULL_WINDOW)
+                if (item.wModel == WindowModel.None)
                 {
                     ptrWindow = null;
                 }
@@ -126,7 +126,7 @@ namespace GLib.UI
             {
                 // Only a ShowWindow command starts an async load. Other commands are queued only
                 // if the window item already exists while its GameObject is still loading.
-                if (item.aCommandState == AsyncCommandState.ShowWindow)
+                if (item.aCommandState == AsyncCommandState.CreateCommmand)
                 {
                     Transform parent = null;
                     if (item.parent3DUI)

@@ -445,7 +445,7 @@ namespace GLib.UI
             {
                 m_CanvasScaler.referenceResolution = new Vector2(GHelp.GetVerticalResolution().x, GHelp.GetVerticalResolution().y);
             }
-            LayoutModel layoutModel = LayoutModel.PORTRAIT;
+            LayoutModel layoutModel = LayoutModel.VerticalModel;
             int wide = Screen.width;
             int high = Screen.height;
             if (isAcross)
@@ -458,7 +458,7 @@ namespace GLib.UI
                     wide = Screen.height;
                     high = Screen.width;
                 }
-                layoutModel = LayoutModel.LANDSCAPE;
+                layoutModel = LayoutModel.AcrossModel;
             }
             TRACE.TraceLn("开始切屏:" + layoutModel.ToString(), null);
             // The layout model is set before the orientation change, so code reading it during the
@@ -598,7 +598,7 @@ namespace GLib.UI
             if (!string.IsNullOrEmpty(strUrl))
             {
                 cmd_CreateWebViewData createWebViewData = GHelp.GetObjectItem<cmd_CreateWebViewData>();
-                createWebViewData.aCommandState = AsyncCommandState.E_CMD_STATE_ASYNC_CONTINUE;
+                createWebViewData.aCommandState = AsyncCommandState.CreateCommmand;
                 createWebViewData.m_LoadUrl = strUrl;
                 createWebViewData.webViewBackType = webViewBack;
                 createWebViewData.uniWebViewConfig = new UniWebViewConfig();
@@ -633,7 +633,7 @@ namespace GLib.UI
         public void CreateTopRetractShowNavigWebViewWindow(string strUrl, bool isShow, string titleName = "")
         {
             // A zero position and size leave placement to the TOP_RETRACT_SHOW_NAVIG layout.
-            CreateWebViewWindow(strUrl, isShow, LayoutType.TOP_RETRACT_SHOW_NAVIG, Vector2.zero, Vector2.zero, titleName);
+            CreateWebViewWindow(strUrl, isShow, LayoutType.TopRetractShowNavig, Vector2.zero, Vector2.zero, titleName);
         }
 
         /// <summary>
@@ -821,7 +821,7 @@ namespace GLib.UI
             float height = m_CanvasScaler.referenceResolution.y;
             float kuan = 0;
             float chang = 0;
-            if (GHelp.GetLayoutModel() == LayoutModel.LANDSCAPE)
+            if (GHelp.GetLayoutModel() == LayoutModel.AcrossModel)
             {
                 kuan = width / 1920;
                 chang = height / 1080;

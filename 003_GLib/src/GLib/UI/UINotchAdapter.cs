@@ -44,7 +44,7 @@ namespace GLib.UI
                     {
                         case IXAdapter_Type.AllOrientation://横竖屏都需要适配
                             //判断横竖屏
-                            if (GHelp.GetLayoutModel() == LayoutModel.Portrait)
+                            if (GHelp.GetLayoutModel() == LayoutModel.VerticalModel)
                             {
                                 // Portrait insets the left edge by 88. Other layouts pull the top
                                 // edge down by 88.

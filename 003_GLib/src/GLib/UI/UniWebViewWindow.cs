@@ -332,7 +332,7 @@ namespace GLib.UI
             {
                 // Each layout keeps the UI rectangle (m_TemLayout) and the native web frame
                 // (m_Frame) in step. The UI side uses offsets and the frame uses screen pixels.
-                case LayoutType.TradeTotal: //全部
+                case LayoutType.FullScreen: //全部
                     if (m_TemLayout != null)
                     {
                         m_TemLayout.offsetMax = new Vector2(0, 0);
@@ -468,7 +468,7 @@ namespace GLib.UI
                 
                 switch (m_WebViewBackType)
                 {
-                    case WebViewBackType.LaMessageCourse:
+                    case WebViewBackType.CourseBack:
                         GHelp.HtmlItemClick("LaMessageCourseEventReturn()");
                         break;
                 }

@@ -39,7 +39,7 @@ namespace GLib.UI
 
         private ToolInfo m_ToolInfo;
         private ToolInfo m_curToolInfo;
-        public ToolStatue G_ToolStatue = ToolStatue.normal;
+        public ToolStatue G_ToolStatue = ToolStatue.Normal;
         public GameObject m_VideoGame;
         public bool G_IsClone = false;
         private string m_ToolDec;
@@ -106,7 +106,7 @@ namespace GLib.UI
                         m_curToolInfo = m_ToolInfo;
                         switch (Common.LuaguegaDate.Instance.GetLuaguegaState())
                         {
-                            case Common.LuaguegaState.normal:
+                            case Common.LuaguegaState.none:
 
                                 break;
                             case Common.LuaguegaState.Chinese:
@@ -210,7 +210,7 @@ namespace GLib.UI
                         {
                             switch (Common.LuaguegaDate.Instance.GetLuaguegaState())
                             {
-                                case Common.LuaguegaState.normal:
+                                case Common.LuaguegaState.none:
 
                                     break;
                                 case Common.LuaguegaState.Chinese:
@@ -255,7 +255,7 @@ namespace GLib.UI
                     {
                         switch (Common.LuaguegaDate.Instance.GetLuaguegaState())
                         {
-                            case Common.LuaguegaState.normal:
+                            case Common.LuaguegaState.none:
 
                                 break;
                             case Common.LuaguegaState.Chinese:
@@ -454,7 +454,7 @@ namespace GLib.UI
             {
                 GLib.Common.GHelp.FireExecute((ushort)Common.GlobalEvent.Event_IdelToolShow, (byte)Common.ParamType.object_param, 0, "");
             }
-            if (G_ToolStatue == ToolStatue.normal)
+            if (G_ToolStatue == ToolStatue.Normal)
             {
                 GameObject obj = GLib.Common.GlobalGame.Instance.ToolMgr.GetTool();
                 // With a tool already inserted, the click can only switch a TypeSetFale tool to a

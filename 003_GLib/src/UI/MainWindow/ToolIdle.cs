@@ -20,7 +20,7 @@ namespace UI.MainWindow
         void OnMouseExit()
         {
             cmd_XiangQingWindow cmd = new cmd_XiangQingWindow();
-            cmd.wModel = WindowModel._32_WindowPlayerReport;
+            cmd.wModel = WindowModel.XiangQingWindo;
             GHelp.FireExecute((ushort)CommandID.TOOLIDLE, (byte)TOOLIDLE_SUBCMD.TOOLIDLE_SHOW_XIANQING, 0,cmd);
         }
 

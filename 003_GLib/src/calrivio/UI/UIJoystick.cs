@@ -55,7 +55,7 @@ namespace calrivio.UI
 
             // Registered from Awake until OnDestroy, so events still arrive while the object is
             // disabled.
-            MonoBehaviourEX<InputManager>.Instance.RegEventHandler(InputEventType.InputEvent_JoyStick, this);
+            MonoBehaviourEX<InputManager>.Instance.RegEventHandler(InputEventType.TypeJoyStick, this);
         }
 
         public void OnDestroy()

@@ -1,5 +1,4 @@
 using GLib.Common;
-using GLib.Render.Footstep;
 
 namespace GLib.Render.Context
 {

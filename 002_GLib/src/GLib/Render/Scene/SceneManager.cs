@@ -156,7 +156,7 @@ namespace GLib.Render.Scene
                         //潘顾加载地图
                         Application.backgroundLoadingPriority = ThreadPriority.High;
                         string sceneAssetPath = string.Format("Scene/{0}/{1}", m_curSceneData.strSceneName, m_curSceneData.strSceneName);
-                        GAssetRequest<GameObject> req = GResources.LoadAsync<GameObject>(sceneAssetPath, RunnablePriority.Normal, true);
+                        GAssetRequest<GameObject> req = GResources.LoadAsync<GameObject>(sceneAssetPath, RunnablePriority.Default, true);
                         yield return req;
                         // A scene missing from the build settings is logged, and progress and
                         // finish events are still sent, so listeners are not left waiting.

@@ -1,0 +1,120 @@
+// Stand-in for Unity's audio (UnityEngine.AudioSource, AudioClip, AudioType, Microphone). Nothing is heard:
+// a source holds its clip and settings and never plays; a clip holds its sample data; no microphone exists.
+using System;
+
+namespace UnityEngine
+{
+	public enum AudioType
+	{
+		WAV = 20,
+	}
+
+	public partial class AudioClip : Object
+	{
+		private float[] m_Data = new float[0];
+		private int m_Samples;
+		private int m_Channels;
+		private int m_Frequency;
+
+		public int samples { get { return m_Samples; } }
+		public int channels { get { return m_Channels; } }
+		public int frequency { get { return m_Frequency; } }
+		public float length { get { return m_Frequency > 0 ? (float)m_Samples / m_Frequency : 0f; } }
+
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			AudioClip clip = new AudioClip();
+			clip.name = name;
+			clip.m_Samples = lengthSamples;
+			clip.m_Channels = channels;
+			clip.m_Frequency = frequency;
+			clip.m_Data = new float[Math.Max(0, lengthSamples * channels)];
+			return clip;
+		}
+
+		// Copies samples out from offsetSamples on, as many as the array holds and the clip has.
+		public bool GetData(float[] data, int offsetSamples)
+		{
+			int start = offsetSamples * m_Channels;
+			int n = Math.Max(0, Math.Min(data.Length, m_Data.Length - start));
+			Array.Copy(m_Data, start, data, 0, n);
+			return true;
+		}
+
+		public bool SetData(float[] data, int offsetSamples)
+		{
+			int start = offsetSamples * m_Channels;
+			int n = Math.Max(0, Math.Min(data.Length, m_Data.Length - start));
+			Array.Copy(data, 0, m_Data, start, n);
+			return true;
+		}
+	}
+
+	public partial class AudioSource : Behaviour
+	{
+		private AudioClip m_Clip;
+		public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
+		private float m_Volume = 1f;
+		public float volume { get { return m_Volume; } set { m_Volume = value; } }
+		private float m_Pitch = 1f;
+		public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
+		private int m_Priority = 128;
+		public int priority { get { return m_Priority; } set { m_Priority = value; } }
+		private bool m_Loop;
+		public bool loop { get { return m_Loop; } set { m_Loop = value; } }
+		private bool m_PlayOnAwake = true;
+		public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
+
+		// Nothing is heard, so a source is never playing.
+		public bool isPlaying { get { return false; } }
+
+		public void Play()
+		{
+		}
+
+		public void Stop()
+		{
+		}
+
+		public void Pause()
+		{
+		}
+
+		public void UnPause()
+		{
+		}
+
+		public void PlayOneShot(AudioClip clip, float volumeScale)
+		{
+		}
+
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
+		{
+		}
+	}
+
+	// No recording device exists: the device list is empty and nothing records.
+	public static partial class Microphone
+	{
+		public static string[] devices { get { return new string[0]; } }
+
+		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
+		{
+			return null;
+		}
+
+		public static void End(string deviceName)
+		{
+		}
+
+		public static bool IsRecording(string deviceName)
+		{
+			return false;
+		}
+
+		public static int GetPosition(string deviceName)
+		{
+			return 0;
+		}
+	}
+}

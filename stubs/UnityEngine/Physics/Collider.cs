@@ -1,0 +1,51 @@
+// Stand-in for Unity's colliders and collision records (UnityEngine.Collider, BoxCollider, MeshCollider,
+// CharacterController, Collider2D, Collision, Collision2D). No physics runs: colliders hold their settings,
+// nothing ever collides, so no collision or trigger message is sent.
+namespace UnityEngine
+{
+	public partial class Collider : Component
+	{
+		private bool m_Enabled = true;
+
+		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+		private bool m_IsTrigger;
+		public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
+
+		// Without collider geometry the given point stands for itself.
+		public Vector3 ClosestPoint(Vector3 position)
+		{
+			return position;
+		}
+	}
+
+	public partial class BoxCollider : Collider
+	{
+		private Vector3 m_Center;
+		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+		private Vector3 m_Size = new Vector3(1f, 1f, 1f);
+		public Vector3 size { get { return m_Size; } set { m_Size = value; } }
+	}
+
+	public partial class MeshCollider : Collider
+	{
+		private Mesh m_SharedMesh;
+		public Mesh sharedMesh { get { return m_SharedMesh; } set { m_SharedMesh = value; } }
+	}
+
+	public partial class CharacterController : Collider
+	{
+	}
+
+	public partial class Collider2D : Behaviour
+	{
+	}
+
+	public partial class Collision
+	{
+		public GameObject gameObject { get; internal set; }
+	}
+
+	public partial class Collision2D
+	{
+	}
+}
