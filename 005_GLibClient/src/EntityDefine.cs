@@ -53,17 +53,6 @@ namespace GLib.Common
     }
 }
 
-namespace game.common
-{
-    /// <summary>
-    /// Entity view command that places an entity (payload cmd_creature_rigidbody_sync).
-    /// </summary>
-    public enum CommandID
-    {
-        COMMAND_GF_ENTITY_SET_POSTION = GLib.Common.EntityLogicDef.ENTITY_TOVIEW_SYNC_POS,
-    }
-}
-
 namespace GLib.Client
 {
     /// <summary>
