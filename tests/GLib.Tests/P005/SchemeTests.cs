@@ -9,25 +9,35 @@ namespace GLib.Tests.P005
 {
     /// <summary>
     /// Scheme tables are read from Scp/&lt;name&gt;.csv under the data root (the stand-in's
-    /// persistentDataPath, pointed at a fresh folder here): the task table by record and column,
-    /// the buff-effect table by the row key in its first column.
+    /// persistentDataPath, pointed at a fresh folder while a table loads): the task table by
+    /// record and column, the buff-effect table by the row key in its first column.
     /// </summary>
-    [Collection("GlobalGame")]
     public class SchemeTests : IDisposable
     {
         readonly string m_Dir = Path.Combine(Path.GetTempPath(), "p005-" + Guid.NewGuid().ToString("N"));
-        readonly string m_Old = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA");
 
         public SchemeTests()
         {
             Directory.CreateDirectory(Path.Combine(m_Dir, "Scp/" + (int)GHelp.GetTechnology()));
-            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", m_Dir);
         }
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", m_Old);
             Directory.Delete(m_Dir, true);
+        }
+
+        bool Load(ISchemeNode table)
+        {
+            string old = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA");
+            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", m_Dir);
+            try
+            {
+                return table.Create();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", old);
+            }
         }
 
         void Table(string name, params string[] lines)
@@ -44,7 +54,7 @@ namespace GLib.Tests.P005
                 "2,1,3;4,fill,m2,102,,0,,,,,,,1,3,,,,,0,mask");
             CTaskInfo tasks = new CTaskInfo();
 
-            Assert.True(tasks.Create());
+            Assert.True(Load(tasks));
 
             Assert.Equal(2, tasks.GetAllTask().Count);
             TaskInfo first = tasks.GetTaskInfoByID(1);
@@ -62,7 +72,7 @@ namespace GLib.Tests.P005
         [Fact]
         public void MissingTaskTableFailsTheLoad()
         {
-            Assert.False(new CTaskInfo().Create());
+            Assert.False(Load(new CTaskInfo()));
         }
 
         [Fact]
@@ -72,7 +82,7 @@ namespace GLib.Tests.P005
                 "Id,BuffEffectType,Description,Percentage,Added,Animation,SpecialEffect,ModelColor,ModelScale,Restore",
                 "5,3,slow,20,0,walk,9,red,1.5,1");
             CSchemeEffect effects = new CSchemeEffect();
-            Assert.True(effects.Create());
+            Assert.True(Load(effects));
 
             game.schemes.BuffEffect.Types.Item item = effects.GetEffectSchemeInfo(5);
 
