@@ -9,7 +9,6 @@ using Object = UnityEngine.Object;
 using Debug = UnityEngine.Debug;
 using Color = UnityEngine.Color;
 using Random = UnityEngine.Random;
-using GLib.Test;
 
 /// <summary>
 /// Base for managed windows. Show, hide and destroy go through UIManager; this class keeps 3D
@@ -139,6 +138,14 @@ public class UIWindow : MonoBehaviour
         lookToCameraEver = 1, //一直朝向相机
         fixedToCameraOnce = 2,//固定到相机坐标系下, 需要调用一次
         None = 3,             //不需要
+    }
+
+    /// <summary>
+    /// Events a window fires about itself; LoginWindow fires OnOpenLogin when it starts.
+    /// </summary>
+    public enum EGUIWndEvent
+    {
+        OnOpenLogin = 33161,
     }
         
     public virtual void Show()

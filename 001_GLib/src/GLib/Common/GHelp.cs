@@ -2501,6 +2501,7 @@ namespace GLib.Common
 
         public static void RegisterLuaCmd(string name, Action<string, CLuaParam> key, string text)
         {
+            MSGCMD[name] = key;
         }
 
         #endregion

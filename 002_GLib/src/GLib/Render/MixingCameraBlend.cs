@@ -122,7 +122,7 @@ namespace GLib.Render
             head.SrcEndPoint = (byte)MSG_ENDPOINT.MSG_ENDPOINT_CLIENT;
             head.DestEndPoint = (byte)MSG_ENDPOINT.MSG_ENDPOINT_SCENE;
             head.wKeyModule = (byte)EEngineMsg.MSG_ENTITY_UI;
-            head.wKeyAction = (ushort)Game.Entity.EC2SEntityIndex.C2S_ENTITY_SYNCMOVE;
+            head.wKeyAction = (ushort)Game.Entity.MessageCodesOfEntity.CodeEntitySyncMove;
 
             CPacketSend packet = new CPacketSend();
             packet.Push<SGameMsgHead>(head);

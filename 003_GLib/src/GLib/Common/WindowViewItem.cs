@@ -24,7 +24,7 @@ namespace GLib.Common
         {
         }
 
-        public void SettingWindowViewItem(GameObject parentObj, GameObject myObj, WindowLoadCall pCallback)
+        public void SettingWindowViewItem(GameObject parentObj, GameObject myObj, WindowLoadCall pCallback = null)
         {
             m_gameobject = myObj;
             m_parentGameobject = parentObj;

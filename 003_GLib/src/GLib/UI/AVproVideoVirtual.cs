@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using DigitExpr;
 using GLib.Common;
 
 namespace GLib.UI

@@ -21,8 +21,8 @@ namespace GLib.UI
 
         public bool Create()
         {
-            // Lua calls CommonMsgBox with three arguments: the action type, the action, and the
-            // button id.
+            // Lua calls CommonMsgBox with three arguments: the module, the action, and the button
+            // id.
             GHelp.RegisterLuaCmd("CommonMsgBox", OnCmd_CommonMsgBox, Api.getText_Lua("通用按钮点击"));
             return true;
         }
@@ -47,40 +47,40 @@ namespace GLib.UI
             int nButtonID = param.GetInt(2);
             switch (MessageActionType)
             {
-                case (uint)ActionType.WindowLoginExit:
+                case (uint)MsgBoxModule.MSGBOX_LOGIN:
                     WindowLoginExit(uAction, nButtonID);
                     break;
-                case (uint)ActionType.Assembly:
+                case (uint)MsgBoxModule.MSGBOX_ASSEMBLY:
                     Assembly(uAction, nButtonID);
                     break;
-                case (uint)ActionType.BlockModel:
+                case (uint)MsgBoxModule.MSGBOX_BLOCK_MODEL:
                     BlockModelBack(uAction, nButtonID);
                     break;
-                case (uint)ActionType.OnChallenge:
+                case (uint)MsgBoxModule.MSGBOX_CHALLENGE:
                     OnChallenge(uAction, nButtonID);
                     break;
-                case (uint)ActionType.Course:
+                case (uint)MsgBoxModule.MSGBOX_COURSE:
                     Course(uAction, nButtonID);
                     break;
-                case (uint)ActionType.BlockDive:
+                case (uint)MsgBoxModule.MSGBOX_BLOCK_DIVE:
                     BlockDiveBack(uAction, nButtonID);
                     break;
-                case (uint)ActionType.HomeWork:
+                case (uint)MsgBoxModule.MSGBOX_HOME_WROK:
                     HomeWrokBack(uAction, nButtonID);
                     break;
-                case (uint)ActionType.GeneralMessageConfirm:
+                case (uint)MsgBoxModule.GENERAL:
                     GeneralMessageConfirm(uAction, nButtonID);
                     break;
-                case (uint)ActionType.AbnormalLoginOut:
+                case (uint)MsgBoxModule.LOGIN_OUT:
                     AbnormalLoginOut(uAction, nButtonID);
                     break;
-                case (uint)ActionType.MiniGame:
+                case (uint)MsgBoxModule.MSGBOX_MINIGAME:
                     MiniGame(uAction, nButtonID);
                     break;
-                case (uint)ActionType.ReplaceBlock:
+                case (uint)MsgBoxModule.MSGBOX_REPLACE_BLOCK:
                     ReplaceBlockBack(uAction, nButtonID);
                     break;
-                case (uint)ActionType.HotUpdate:
+                case (uint)MsgBoxModule.MSGBOX_HOT_UPDATE:
                     HotUpdate(uAction, nButtonID);
                     break;
                 default:
@@ -95,7 +95,7 @@ namespace GLib.UI
         {
             switch (uAction)
             {
-                case (uint)WindowLoginExitAction.Sure:
+                case (uint)MsgBoxAction.MSGBOX_LOGIN_EXIT:
                     OnLoginExit(nButtonID);
                     break;
             }
@@ -107,7 +107,7 @@ namespace GLib.UI
             // instead.
             if (nButtonID == 1)
             {
-                GlobalGame.Instance.EventEngine.FireExecute(18093, 4, 0);
+                GlobalGame.Instance.EventEngine.FireExecute(18093, 4, 0, null);
             }
 
             HideMessageWindow();
@@ -117,7 +117,7 @@ namespace GLib.UI
         {
             switch (uAction)
             {
-                case (uint)AssemblyAction.Reset:
+                case (uint)MsgBoxAction.MSGBOX_ASSEMBLY_RESET:
                     AssemblyReset(nButtonID);
                     break;
             }
@@ -154,7 +154,7 @@ namespace GLib.UI
         {
             switch (uAction)
             {
-                case (uint)BlockModel.ReStart:
+                case (uint)MsgBoxAction.MSGBOX_CLOSE_BLOCK:
                     BlockModelBackReset(nButtonID);
                     break;
             }
@@ -164,7 +164,7 @@ namespace GLib.UI
         {
             switch (uAction)
             {
-                case (uint)ChangeModel.ReStart:
+                case (uint)MsgBoxAction.MSGBOX_BLOCK_DIVE_BACK:
                     BlockDiveBackReset(nButtonID);
                     break;
             }
@@ -174,7 +174,7 @@ namespace GLib.UI
         {
             switch (uAction)
             {
-                case (uint)HomeWorkCall.BeginAndAnswer:
+                case (uint)MsgBoxAction.MSGBOX_HOME_WORKE_BACK:
                     HomeWrokReset(nButtonID);
                     break;
             }
@@ -184,7 +184,7 @@ namespace GLib.UI
         {
             switch (uAction)
             {
-                case (uint)ReplaceBlockEnum.Replace:
+                case (uint)MsgBoxAction.REPLACE_BLOCK:
                     ReplaceBlock(nButtonID);
                     break;
             }
@@ -210,11 +210,11 @@ namespace GLib.UI
             // The window is hidden first, whatever the choice; only Close and Relogin then set the
             // break-line flag.
             HideMessageWindow();
-            if (uAction == (uint)AbnormalLoginOutType.Close)
+            if (uAction == (uint)MsgBoxAction.EXIT_GOTOMAINWINDOW)
             {
                 GHelp.SetBreakLineOperation(false);
             }
-            else if (uAction == (uint)AbnormalLoginOutType.Relogin)
+            else if (uAction == (uint)MsgBoxAction.ANOMALYLOGINOUT)
             {
                 GHelp.SetBreakLineOperation(true);
             }
@@ -224,7 +224,7 @@ namespace GLib.UI
         {
             switch (uAction)
             {
-                case (uint)MiniGameAction.ShultAgain:
+                case (uint)MsgBoxAction.MSGBOX_MINIGAME_SCHULT_AGAIN:
                     MiniGameSchultAgain(nButtonID);
                     break;
             }
@@ -338,10 +338,10 @@ namespace GLib.UI
         {
             switch (uAction)
             {
-                case (uint)TextModel.Challenge:
+                case (uint)MsgBoxAction.MSGBOX_CHALLENGE_RESET:
                     OnChallengeReset(nButtonID);
                     break;
-                case (uint)TextModel.Phrase:
+                case (uint)MsgBoxAction.MSGBOX_CHALLENGE_SUBMIT:
                     OnChallengeSubmit(nButtonID);
                     break;
             }

@@ -1,5 +1,4 @@
 using GLib.Common;
-using Render;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Render;
 using UnityEngine;
 using UnityEngine.UI;
 using GLib.Common;
@@ -10,7 +9,7 @@ namespace GLib.UI
     /// 50 ms, timer 1 animates tip dots every 500 ms, timer 2 (from Start) only runs the stall
     /// timeout.
     /// </summary>
-    public class LoadingWindow : UIWindow, ITimerHandler
+    public class LoadingWindow : UIWindow, ITimerHandler, IEventExecuteSink
     {
         public GameObject m_LoadingRoot;
         public Text Tips;

@@ -71,7 +71,7 @@ namespace GLib.UI
             GlobalGame.Instance.GameSDK.ResetUserInfo();
             MonoBehaviourEX<UIHelper>.Instance.SetRoleAvatarTexture(null);
             GlobalGame.Instance.GameSDK.SetPhoneNumber("");
-            GlobalGame.Instance.EventEngine.FireExecute((ushort)GameLogicEvent.EventLoginOut, EventExecuteType.SelfPlayer);
+            GlobalGame.Instance.EventEngine.FireExecute((ushort)GameLogicEvent.EventLoginOut, EventExecuteType.SelfPlayer, 0, null);
             TRACE.TraceLn("===发送登出消息出去");
 
             m_startWaitScene = false;
@@ -220,8 +220,8 @@ namespace GLib.UI
 
             stMsgHead = new SGameMsgHead();
             stMsgHead.SerialNumber = GHelp.GenSerialNumber();
-            stMsgHead.SrcEndPoint = (uint)MSG_ENDPOINT.MSG_ENDPOINT_CGS;
-            stMsgHead.DestEndPoint = (uint)MSG_ENDPOINT.MSG_ENDPOINT_BOTH;
+            stMsgHead.SrcEndPoint = (int)MSG_ENDPOINT.MSG_ENDPOINT_CGS;
+            stMsgHead.DestEndPoint = (int)MSG_ENDPOINT.MSG_ENDPOINT_BOTH;
             stMsgHead.wKeyModule = (ushort)CS_MAINID.CS_MAINID_SCENE;
             stMsgHead.wKeyAction = (ushort)CS_SUBID_SCENE.SCENE_CS_SERVERREADY;
 

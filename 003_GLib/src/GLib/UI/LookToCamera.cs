@@ -1,6 +1,5 @@
 using GLib.Common;
 using GLib.Render;
-using Network.BaseClient;
 using GLib;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using GLib.Common;
-using Network.BaseClient;
 using GLib;
 using UnityEngine;
 

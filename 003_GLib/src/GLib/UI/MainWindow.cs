@@ -1,7 +1,6 @@
 using UnityEngine;
 using GLib.Common;
 using UnityEngine.UI;
-using GLib.Physics;
 using UnityEngine.SceneManagement;
 
 namespace GLib.UI

@@ -1,6 +1,5 @@
 namespace GLib.UI {
 using GLib.Common;
-using Network.BaseClient;
 using GLib;
 using UnityEngine;
 using UnityEngine.Rendering;

@@ -1,4 +1,3 @@
-using Common;
 using GLib.Common;
 using System.Collections.Generic;
 using TMPro;
@@ -58,7 +57,7 @@ namespace GLib.UI
         public void init(int id)
         {
             m_isSureAnswer = false;
-            GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_QUEST_PLAY_VIDEO, EVENT_SOURCE.EVENT_SOURCE_CLIENT, null);
+            GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_QUEST_PLAY_VIDEO, EVENT_SOURCE.EVENT_SOURCE_CLIENT, 0, null);
             Show();
             if (GHelp.GetTaskType() == ISTaskType.NORMAL)
                 GHelp.SetTaskType(ISTaskType.Question);
@@ -85,7 +84,7 @@ namespace GLib.UI
                 case ArtsCrafts.TPEC:
                     if (id == 1)
                     {
-                        GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_QUEST_CHANGE_LANGUE, EVENT_SOURCE.EVENT_SOURCE_UI, "");
+                        GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_QUEST_CHANGE_LANGUE, EVENT_SOURCE.EVENT_SOURCE_UI, 0, "");
                         // With 13 questions this loads indices 0 to 9, and id 2 then loads 10 to
                         // 12, so the two slices meet only when the list has exactly 13 entries.
                         for (int i = 0; i < m_QuestionInfos.Count - 3; i++)
@@ -102,7 +101,7 @@ namespace GLib.UI
                     }
                     break;
                 case ArtsCrafts.Craft:
-                    GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_QUEST_CHANGE_LANGUE, EVENT_SOURCE.EVENT_SOURCE_UI, "");
+                    GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_QUEST_CHANGE_LANGUE, EVENT_SOURCE.EVENT_SOURCE_UI, 0, "");
                     foreach (QuestionInfo info in m_QuestionInfos)
                     {
                         LoadQuestion(info);
@@ -119,7 +118,7 @@ namespace GLib.UI
         public override void Show()
         {
             base.Show();
-            GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_MUSIC_CONTROL, EVENT_SOURCE.EVENT_SOURCE_CLIENT, false);
+            GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_MUSIC_CONTROL, EVENT_SOURCE.EVENT_SOURCE_CLIENT, 0, false);
             ChangeLangue();
         }
         public void LoadQuestion(QuestionInfo question)
@@ -177,7 +176,7 @@ namespace GLib.UI
             }
             else
             {
-                GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_CHANGE_SCENE, EVENT_SOURCE.EVENT_SOURCE_CLIENT, "");
+                GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_CHANGE_SCENE, EVENT_SOURCE.EVENT_SOURCE_CLIENT, 0, "");
             }
 
             bool isSure = true;
@@ -225,7 +224,7 @@ namespace GLib.UI
         public override void Hide(bool destory = false)
         {
             base.Hide(destory);
-            GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_MUSIC_CONTROL, EVENT_SOURCE.EVENT_SOURCE_CLIENT, true);
+            GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_MUSIC_CONTROL, EVENT_SOURCE.EVENT_SOURCE_CLIENT, 0, true);
         }
         /// <summary>
         /// Same routing as SureEnd but without scoring.
@@ -246,7 +245,7 @@ namespace GLib.UI
             }
             else
             {
-                GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_CHANGE_SCENE, EVENT_SOURCE.EVENT_SOURCE_CLIENT, "");
+                GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_CHANGE_SCENE, EVENT_SOURCE.EVENT_SOURCE_CLIENT, 0, "");
             }
         }
         private void OnDestroy()

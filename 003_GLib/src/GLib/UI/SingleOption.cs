@@ -1,4 +1,3 @@
-using Common;
 using GLib.Common;
 using TMPro;
 using UnityEngine;
@@ -68,7 +67,7 @@ namespace GLib.UI
             item.questionID = m_QuestionID;
             item.OptionId = m_Option.OptionId;
             item.isAdd = m_Click;
-            GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_QUEST_CURRENT_QUE, EVENT_SOURCE.EVENT_SOURCE_UI, item);
+            GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_QUEST_CURRENT_QUE, EVENT_SOURCE.EVENT_SOURCE_UI, 0, item);
         }
         /// <summary>
         /// Clears this option and reports its removal, keeping the window's answer list in step
@@ -82,7 +81,7 @@ namespace GLib.UI
             item.questionID = m_QuestionID;
             item.OptionId = m_Option.OptionId;
             item.isAdd = m_Click;
-            GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_QUEST_CURRENT_QUE, EVENT_SOURCE.EVENT_SOURCE_UI, item);
+            GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_QUEST_CURRENT_QUE, EVENT_SOURCE.EVENT_SOURCE_UI, 0, item);
         }
         /// <summary>
         /// Marks correct options green; wrong selections keep their normal selection look.

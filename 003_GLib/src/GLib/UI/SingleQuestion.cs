@@ -1,4 +1,3 @@
-using Common;
 using GLib.Common;
 using System.Collections.Generic;
 using TMPro;

@@ -99,7 +99,7 @@ namespace GLib.UI
             if (texture == null)
             {
                 TRACE.TraceLn("===截图失败");
-                GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_TAKE_PHOTO_RESULT, EVENT_SOURCE.EVENT_SOURCE_PLATFORM, "takePhotoCode");
+                GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_TAKE_PHOTO_RESULT, EVENT_SOURCE.EVENT_SOURCE_PLATFORM, 0, "takePhotoCode");
                 Hide(true);
 
             }
@@ -144,7 +144,7 @@ namespace GLib.UI
             GlobalGame.Instance.TimerManager.RemoveTimer(this, 0);
             PropertyTween<Vector3>.Tween<TweenScale>(m_photo.gameObject, Vector3.one, Vector3.zero, 0.3f, 0, () =>
             {
-                GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_TAKE_PHOTO_RESULT, EVENT_SOURCE.EVENT_SOURCE_PLATFORM, "takePhotoCode");
+                GHelp.FireExecute(ONLINE_EVENT.ONLINE_EVENT_TAKE_PHOTO_RESULT, EVENT_SOURCE.EVENT_SOURCE_PLATFORM, 0, "takePhotoCode");
                 Hide(true);
             });
         }

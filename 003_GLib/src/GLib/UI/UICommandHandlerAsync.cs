@@ -41,36 +41,36 @@ namespace GLib.UI
             MonoBehaviourEX<GSpawnPool>.Instance.SetObjectItemMaxAmount<WindowViewCommand>(0x14, true);
             // This one uses RegHandler, while every other entry uses RegHandlerUI. Either way, the
             // registration type decides which payload class the handler's cast expects.
-            RegHandler<gamelogic_SAddSystemTips>((ushort)OpCodeClient.SAddSystemTips, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommand_AddSystemTips));
-            RegHandlerUI<gamelogic_Waiting>((ushort)OpCodeClient.Gamelogic_z_ReConnectShow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_WaitingShow));
-            RegHandlerUI<gamelogic_Waiting>((ushort)OpCodeClient.Gamelogic_z_ReConnectHide, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_WaitingHide));
-            RegHandlerUI<mainscene>((ushort)OpCodeClient.Gamelogic_loadingScene, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_LoadingSceneIn));
-            RegHandlerUI<gamelogic_MessageBox>((ushort)OpCodeClient.Gamelogic_z_MessageBox_Open, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_MessageBox_Open));
-            RegHandlerUI<cmd_CreateVideoWindow>((ushort)OpCodeClient.Gamelogic_CreateTakePhotoWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_CreateTakePhotoWindow));
-            RegHandlerUI<portraitGetPhonePhoto_Create>((ushort)OpCodeClient.Gamelogic_PortraitGetPhonePhotoWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_PortraitGetPhonePhotoWindow));
-            RegHandlerUI<cmd_CreateShareWindow>((ushort)OpCodeClient.CREATE_Share_WINDOW, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_openShareWindow));
+            RegHandler<gamelogic_SAddSystemTips>((ushort)OpCodeClient.SAddSystemTips, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommand_AddSystemTips));
+            RegHandlerUI<gamelogic_Waiting>((ushort)OpCodeClient.Gamelogic_z_ReConnectShow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_WaitingShow));
+            RegHandlerUI<gamelogic_Waiting>((ushort)OpCodeClient.Gamelogic_z_ReConnectHide, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_WaitingHide));
+            RegHandlerUI<mainscene>((ushort)OpCodeClient.Gamelogic_loadingScene, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_LoadingSceneIn));
+            RegHandlerUI<gamelogic_MessageBox>((ushort)OpCodeClient.Gamelogic_z_MessageBox_Open, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_MessageBox_Open));
+            RegHandlerUI<cmd_CreateVideoWindow>((ushort)OpCodeClient.Gamelogic_CreateTakePhotoWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_CreateTakePhotoWindow));
+            RegHandlerUI<portraitGetPhonePhoto_Create>((ushort)OpCodeClient.Gamelogic_PortraitGetPhonePhotoWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_PortraitGetPhonePhotoWindow));
+            RegHandlerUI<cmd_CreateShareWindow>((ushort)OpCodeClient.CREATE_Share_WINDOW, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_openShareWindow));
 
-            RegHandlerUI<cmd_MainWindow>((ushort)OpCodeClient.Gamelogic_MainWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenMainWindow));
-            RegHandlerUI<cmd_TranslateWindow>((ushort)OpCodeClient.Gamelogic_TranslateWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenTranslateWindow));
-            RegHandlerUI<cmd_IntroduceWindow>((ushort)OpCodeClient.Gamelogic_IntroduceWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenIntroduceWindow));
-            RegHandlerUI<cmd_MakingWindow>((ushort)OpCodeClient.Gamelogic_MakingWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenMakingWindow));
-            RegHandlerUI<cmd_NPCDialogueWindow>((ushort)OpCodeClient.Gamelogic_NPCDialogueWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenNPCDialogueWindow));
-            RegHandlerUI<cmd_XiangQingWindow>((ushort)OpCodeClient.Gamelogic_XiangQingWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenXiangQingWindow));
+            RegHandlerUI<cmd_MainWindow>((ushort)OpCodeClient.Gamelogic_MainWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenMainWindow));
+            RegHandlerUI<cmd_TranslateWindow>((ushort)OpCodeClient.Gamelogic_TranslateWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenTranslateWindow));
+            RegHandlerUI<cmd_IntroduceWindow>((ushort)OpCodeClient.Gamelogic_IntroduceWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenIntroduceWindow));
+            RegHandlerUI<cmd_MakingWindow>((ushort)OpCodeClient.Gamelogic_MakingWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenMakingWindow));
+            RegHandlerUI<cmd_NPCDialogueWindow>((ushort)OpCodeClient.Gamelogic_NPCDialogueWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenNPCDialogueWindow));
+            RegHandlerUI<cmd_XiangQingWindow>((ushort)OpCodeClient.Gamelogic_XiangQingWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenXiangQingWindow));
             // Open and hide share one payload type and target window, so both route to the same
             // XiangQingWindow.
-            RegHandlerUI<cmd_XiangQingWindow>((ushort)OpCodeClient.Gamelogic_HideXiangQingWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_HideXiangQingWindow));
-            RegHandlerUI<cmd_ToolWindow>((ushort)OpCodeClient.Gamelogic_ToolWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenToolWindow));
-            RegHandlerUI<cmd_QuestionWindow>((ushort)OpCodeClient.Gamelogic_QuestionWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenQuestionWindow));
-            RegHandlerUI<cmd_QuestionWindow>((ushort)OpCodeClient.Gamelogic_HideQuestionWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_HideQuestionWindow));
-            RegHandlerUI<cmd_LogoWindow>((ushort)OpCodeClient.Gamelogic_LogoWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenLogoWindow));
-            RegHandlerUI<cmd_BlackScreenWindow>((ushort)OpCodeClient.Gamelogic_BlackScreenWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenBlackScreenWindow));
-            RegHandlerUI<cmd_BlackScreenWindow>((ushort)OpCodeClient.Gamelogic_HideBlackScreenWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_HideBlackScreenWindow));
-            RegHandlerUI<cmd_SettingsWindow>((ushort)OpCodeClient.Gamelogic_SettingsWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenSettingsWindow));
-            RegHandlerUI<cmd_HelpWindow>((ushort)OpCodeClient.Gamelogic_HelpWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenHelpWindow));
-            RegHandlerUI<cmd_ShowcaseWindow>((ushort)OpCodeClient.Gamelogic_ShowcaseWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenShowcaseWindow));
-            RegHandlerUI<cmd_ScoresWindow>((ushort)OpCodeClient.Gamelogic_ScoresWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenScoresWindow));
-            RegHandlerUI<cmd_ScoresWindow>((ushort)OpCodeClient.Gamelogic_HideScoresWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_HideScoresWindow));
-			RegHandlerUI<cmd_BookWindow>((ushort)OpCodeClient.Gamelogic_BookWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenBookWindow));
+            RegHandlerUI<cmd_XiangQingWindow>((ushort)OpCodeClient.Gamelogic_HideXiangQingWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_HideXiangQingWindow));
+            RegHandlerUI<cmd_ToolWindow>((ushort)OpCodeClient.Gamelogic_ToolWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenToolWindow));
+            RegHandlerUI<cmd_QuestionWindow>((ushort)OpCodeClient.Gamelogic_QuestionWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenQuestionWindow));
+            RegHandlerUI<cmd_QuestionWindow>((ushort)OpCodeClient.Gamelogic_HideQuestionWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_HideQuestionWindow));
+            RegHandlerUI<cmd_LogoWindow>((ushort)OpCodeClient.Gamelogic_LogoWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenLogoWindow));
+            RegHandlerUI<cmd_BlackScreenWindow>((ushort)OpCodeClient.Gamelogic_BlackScreenWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenBlackScreenWindow));
+            RegHandlerUI<cmd_BlackScreenWindow>((ushort)OpCodeClient.Gamelogic_HideBlackScreenWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_HideBlackScreenWindow));
+            RegHandlerUI<cmd_SettingsWindow>((ushort)OpCodeClient.Gamelogic_SettingsWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenSettingsWindow));
+            RegHandlerUI<cmd_HelpWindow>((ushort)OpCodeClient.Gamelogic_HelpWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenHelpWindow));
+            RegHandlerUI<cmd_ShowcaseWindow>((ushort)OpCodeClient.Gamelogic_ShowcaseWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenShowcaseWindow));
+            RegHandlerUI<cmd_ScoresWindow>((ushort)OpCodeClient.Gamelogic_ScoresWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenScoresWindow));
+            RegHandlerUI<cmd_ScoresWindow>((ushort)OpCodeClient.Gamelogic_HideScoresWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_HideScoresWindow));
+			RegHandlerUI<cmd_BookWindow>((ushort)OpCodeClient.Gamelogic_BookWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenBookWindow));
 		}
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace GLib.UI
             {
                 win.Show();
                 //添加这个类型UIWindow让他刷新一下界面(在加载界面之前处理)
-                GHelp.FireExecute((ushort)OpCodeClient.RefreshWindow, (ushort)ProtoTypeID.PROTOCOL_CLIENT, 0, null);
+                GHelp.FireExecute((ushort)OpCodeClient.RefreshWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, 0, null);
             }
             return true;
         }
@@ -271,7 +271,7 @@ namespace GLib.UI
             win.Show();
             win.ShowWindow(info);
             // Hides the activity view once the finger tip is on screen.
-            GHelp.FireExecute((ushort)OpCodeClient.HideActivity, (ushort)ProtoTypeID.PROTOCOL_CLIENT, 0, null);
+            GHelp.FireExecute((ushort)OpCodeClient.HideActivity, (byte)ProtoTypeID.PROTOCOL_CLIENT, 0, null);
             return true;
         }
 

@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using GLib.Common;
-using DigitExpr;
 
 namespace GLib.UI
 {

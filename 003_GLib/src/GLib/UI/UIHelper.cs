@@ -8,7 +8,6 @@ using GLib.Common;
 using System.Collections.Generic;
 using System;
 using game.schemes;
-using SchemeCenter = GLib.Scheme.SchemeCenter;
 
 namespace GLib.UI
 {
@@ -367,7 +366,7 @@ namespace GLib.UI
         /// <param name="iIconId"></param>
         /// <param name="imageIcon"></param>
         /// <param name="actionBack"></param>
-        public void SetFillImageSprite(int iIconId, Image imageIcon, Action<string, Sprite> actionBack)
+        public void SetFillImageSprite(int iIconId, Image imageIcon, Action<string, Sprite> actionBack = null)
         {
             Icon.Types.Item itemIcon = GlobalGame.Instance.SchemeCenter.GetIconInfo().GetIconInfoByID(iIconId);
             if (itemIcon != null)

@@ -1,6 +1,5 @@
 namespace GLib.UI
 {
-    using GLib.GUI;
     using UnityEngine;
 
     public class UISubCommonWindow : UIWindow
