@@ -7,8 +7,7 @@ namespace TMPro
 	public enum FontStyles
 	{
 		Normal = 0,
-		Bold = 1,
-		Italic = 2
+		Bold = 1
 	}
 
 	public struct TMP_LineInfo

@@ -8,7 +8,6 @@ namespace UnityEngine
 	public enum RenderMode
 	{
 		ScreenSpaceOverlay = 0,
-		ScreenSpaceCamera = 1,
 		WorldSpace = 2
 	}
 

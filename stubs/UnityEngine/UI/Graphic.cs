@@ -59,27 +59,19 @@ namespace UnityEngine.UI
 		public static void UnregisterGraphicForCanvas(Canvas c, Graphic graphic) { }
 	}
 
-	public class VertexHelper : System.IDisposable
+	// The mesh a graphic builds for the renderer: it keeps the vertices it is given.
+	public class VertexHelper
 	{
 		private readonly List<UIVertex> m_Vertices = new List<UIVertex>();
-		private readonly List<int> m_Indices = new List<int>();
 
 		public void Clear()
 		{
 			m_Vertices.Clear();
-			m_Indices.Clear();
 		}
 
 		public void AddUIVertexQuad(UIVertex[] verts)
 		{
-			int start = m_Vertices.Count;
 			m_Vertices.AddRange(verts);
-			m_Indices.AddRange(new[] { start, start + 1, start + 2, start + 2, start + 3, start });
-		}
-
-		public void Dispose()
-		{
-			Clear();
 		}
 	}
 }

@@ -94,7 +94,6 @@ namespace UnityEngine.UI
 		public enum InputType
 		{
 			Standard = 0,
-			AutoCorrect = 1,
 			Password = 2
 		}
 

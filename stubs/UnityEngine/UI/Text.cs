@@ -12,7 +12,7 @@ namespace UnityEngine.UI
 		[SerializeField] private HorizontalWrapMode m_HorizontalOverflow;
 
 		protected bool m_DisableFontTextureRebuiltCallback;
-		private TextGenerator m_TextCache;
+		[System.NonSerialized] private TextGenerator m_TextCache;
 
 		public virtual string text
 		{

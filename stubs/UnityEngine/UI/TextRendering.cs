@@ -7,10 +7,7 @@ namespace UnityEngine
 {
 	public enum FontStyle
 	{
-		Normal = 0,
-		Bold = 1,
-		Italic = 2,
-		BoldAndItalic = 3
+		Normal = 0
 	}
 
 	public enum TextAnchor

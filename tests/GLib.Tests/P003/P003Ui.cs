@@ -17,11 +17,12 @@ namespace GLib.Tests.P003
     {
         public readonly CEventEngine Events = new CEventEngine();
         public readonly P003Tables Tables = new P003Tables();
+        public Transform Root;
 
         public IEventEngine EventEngine { get { return Events; } }
         public ISchemeCenter SchemeCenter { get { return Tables; } }
+        public Transform GlobalTransform { get { return Root; } }
 
-        public Transform GlobalTransform { get { return null; } }
         public IGameClient GameClient { get { return null; } }
         public ITimerManager TimerManager { get { return null; } }
         public ILoginManager LoginManager { get { return null; } }
@@ -111,19 +112,32 @@ namespace GLib.Tests.P003
     }
 
     /// <summary>
-    /// GResources' loader over the engine stand-in's Resources folder, as the editor mode loads:
-    /// an asynchronous load is done at once.
+    /// GResources' loader over the engine stand-in's Resources folder: an asynchronous load is
+    /// done on the next frame.
     /// </summary>
     public class ResourcesLoader : IGAssetLoader
     {
+        readonly MonoBehaviour m_Host;
+
+        public ResourcesLoader(MonoBehaviour host)
+        {
+            m_Host = host;
+        }
+
         public T Load<T>(string path) where T : UnityEngine.Object { return Resources.Load<T>(path); }
 
         public GAssetRequest<T> LoadAsync<T>(string path, RunnablePriority priority = RunnablePriority.Default, bool canCancel = true) where T : UnityEngine.Object
         {
             GAssetRequest<T> req = new GAssetRequest<T>();
+            m_Host.StartCoroutine(LoadNextFrame(req, path));
+            return req;
+        }
+
+        IEnumerator LoadNextFrame<T>(GAssetRequest<T> req, string path) where T : UnityEngine.Object
+        {
+            yield return null;
             req.asset = Resources.Load<T>(path);
             req.isDone = true;
-            return req;
         }
 
         public void LoadAsync<T>(string path, GAssetLoadRunnable<T>.OnAssetLoaded callBack, RunnablePriority priority = RunnablePriority.Default, bool canCancel = true) where T : UnityEngine.Object
@@ -151,12 +165,13 @@ namespace GLib.Tests.P003
     }
 
     /// <summary>
-    /// One UI root for the test run (UIManager and the pools are singletons), with the UI config
-    /// and a window prefab as files in a Resources folder; and helpers that build windows and click.
+    /// One game and one UI root for the test run (UIManager, the UI helper, the command handlers and
+    /// the pools are singletons subscribed to that game's events), with the UI config and a window
+    /// prefab as files in a Resources folder; and helpers that build windows and click.
     /// </summary>
     public static class P003Ui
     {
-        static GameObject s_Root;
+        static P003Game s_Game;
 
         /// <summary>
         /// The scores window: a canvas, its fill image and two texts.
@@ -171,11 +186,10 @@ namespace GLib.Tests.P003
 
         public static P003Game Install()
         {
-            P003Game game = new P003Game();
-            GlobalGame.SetGame(game);
-            Singleton<LuaguegaDate>.Instance.SetLuaguegaState(LuaguegaState.Chinese);
-            if (s_Root == null)
+            if (s_Game == null)
             {
+                s_Game = new P003Game();
+                GlobalGame.SetGame(s_Game);
                 string dir = Path.Combine(Path.GetTempPath(), "p003-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(Path.Combine(dir, "Config/UI"));
                 Directory.CreateDirectory(Path.Combine(dir, "UI"));
@@ -185,14 +199,21 @@ namespace GLib.Tests.P003
                 File.WriteAllText(Path.Combine(dir, "UI/ScoresWindow.prefab"), ScoresPrefab);
                 Environment.SetEnvironmentVariable("UNITY_RESOURCES", dir);
 
-                s_Root = new GameObject("UIRoot");
-                GResources.InitSync(new ResourcesLoader(), s_Root);
-                s_Root.AddComponent<GSpawnPool>();
+                GameObject root = new GameObject("UIRoot");
+                s_Game.Root = root.transform;
+                GResources.InitSync(new ResourcesLoader(root.AddComponent<GSpawnPool>()), root);
                 GameObject container = new GameObject("Windows");
-                container.transform.SetParent(s_Root.transform);
-                Build<UIManager>(s_Root, m => m.windowsContainer = container);
+                container.transform.SetParent(root.transform);
+                Build<UIManager>(root, m => m.windowsContainer = container);
+                Build<GLib.UI.UIHelper>(root, h => h.defaultRoot = container.transform);
+                new GLib.UI.CUILoader().Create();
             }
-            return game;
+            GlobalGame.SetGame(s_Game);
+            s_Game.Tables.Language.Clear();
+            s_Game.Tables.Questions.Clear();
+            s_Game.Tables.Options.Clear();
+            Singleton<LuaguegaDate>.Instance.SetLuaguegaState(LuaguegaState.Chinese);
+            return s_Game;
         }
 
         /// <summary>
@@ -245,6 +266,27 @@ namespace GLib.Tests.P003
             {
                 EngineLoop.RunFrame();
             }
+        }
+    }
+}
+
+namespace GLib.Tests.P003
+{
+    /// <summary>
+    /// Keeps the context of every event it was subscribed to.
+    /// </summary>
+    public class Received : IEventExecuteSink
+    {
+        public readonly System.Collections.Generic.List<object> Contexts = new System.Collections.Generic.List<object>();
+
+        public Received(ushort wEventID, byte bSrcType)
+        {
+            GlobalGame.Instance.EventEngine.Subscibe(this, wEventID, bSrcType, 0, "test");
+        }
+
+        public void OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext)
+        {
+            Contexts.Add(pContext);
         }
     }
 }

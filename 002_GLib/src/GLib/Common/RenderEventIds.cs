@@ -37,7 +37,7 @@ namespace GLib.Common
         GameEmptyClick = 31019,
         GameFire = 31020,
         GameFailure = 31021,
-        GameHelpStatus = 31022,
+        GameHelpStatus = (int)ViewLogicDef.EVENT_CRATE_BLACKSCREENWINDOW,
         GameTaskEndShowcase = 31023,
         GameChangeModelStatus = (int)ViewLogicDef.EVENT_HANZHUAN_SHOU,
 

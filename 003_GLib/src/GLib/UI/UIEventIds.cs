@@ -253,8 +253,7 @@ namespace GLib.UI
     }
 
     /// <summary>
-    /// Web view window events. The create event is the one UIHelper fires with the web view's
-    /// config (CS_COMMAND.CMD_WEBVIEW_SHOW_WEBBROWSER_WINDOW).
+    /// Web view window events; the create event carries the web view's config.
     /// </summary>
     public enum WINDOW_EVENT
     {
@@ -282,11 +281,11 @@ namespace GLib.UI
     }
 
     /// <summary>
-    /// UIHelper's commands. The web view one is the web view window's create event.
+    /// UIHelper's commands.
     /// </summary>
     public static class CS_COMMAND
     {
-        public const ushort CMD_WEBVIEW_SHOW_WEBBROWSER_WINDOW = (ushort)WINDOW_EVENT.INFORM_WEBVIEW_CREATE;
+        public const ushort CMD_WEBVIEW_SHOW_WEBBROWSER_WINDOW = 33085;
         public const ushort CMD_GAMEOBJECT_UIADAPTE_SCREEN = 33081;
         public const ushort CMD_CREATE_GENERALTASK_WINDOW = 33082;
         public const ushort CMD_ASTROLABE_INITWINDOW = 33083;

@@ -12,8 +12,7 @@ namespace UnityEngine.UI
 {
     public enum LoopScrollRectDirection
     {
-        Vertical,
-        Horizontal
+        Vertical
     }
 
     public abstract class LoopScrollRect : UIBehaviour, IBeginDragHandler, IEndDragHandler
@@ -101,7 +100,7 @@ namespace UnityEngine.UI
 
         [SerializeField] protected RectTransform m_Content;
 
-        protected LoopScrollRectDirection direction = LoopScrollRectDirection.Horizontal;
+        protected LoopScrollRectDirection direction;
         protected float threshold;
         // The data indices of the cells in the content: [itemTypeStart, itemTypeEnd).
         protected int itemTypeStart;
@@ -133,8 +132,8 @@ namespace UnityEngine.UI
         protected abstract Vector2 GetVector(float value);
         protected abstract bool UpdateItems(Bounds viewBounds, Bounds contentBounds);
 
-        // Reads the grid, the spacing and the paddings along the scroll axis from the content's
-        // layout group.
+        // Reads the grid, the spacing and the top and bottom paddings from the content's layout
+        // group.
         protected override void Awake()
         {
             base.Awake();
@@ -156,9 +155,8 @@ namespace UnityEngine.UI
             }
             if (layout != null)
             {
-                bool vertical = direction == LoopScrollRectDirection.Vertical;
-                m_ContentTopPadding = vertical ? layout.padding.top : layout.padding.left;
-                m_ContentBottomPadding = vertical ? layout.padding.bottom : layout.padding.right;
+                m_ContentTopPadding = layout.padding.top;
+                m_ContentBottomPadding = layout.padding.bottom;
             }
         }
 
