@@ -41,6 +41,10 @@ namespace Example
             new GameObject("LoadBootManager").AddComponent<LoadBootManager>();
 
             EngineLoop.Run(maxFrames, maxSeconds);
+            // At a limit the player closes as on Application.Quit: OnApplicationQuit goes to every
+            // behaviour (CGame stops its network and trace threads there).
+            Application.Quit();
+            EngineLoop.RunFrame();
             return 0;
         }
     }

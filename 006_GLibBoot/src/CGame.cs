@@ -58,6 +58,8 @@ namespace GLib.Boot
         private ITankClient m_TankClient = null;
         private IExecuteModelClient m_executeModelClient = null;
         private ISceneClient m_sceneClient = null;
+        private ITaskClient m_taskClient = null;
+        private IVoiceControl m_voiceControl = null;
         private ISceneModelClient m_sceneModelClient = null;
         private IMessageBoxCallBack m_messageBoxCallBack = null;
         private ILaHttpClient m_laHttpClient = null;
@@ -192,6 +194,8 @@ namespace GLib.Boot
 
             m_executeModelClient = new ExecuteModelClient();
             m_sceneClient = new SceneClient();
+            m_taskClient = new TaskClient();
+            m_voiceControl = new CVoiceControl();
 
             m_messageBoxCallBack = gameObject.AddComponent<CMessageBoxCallBack>();
             m_laHttpClient = new LaHttpClient();
@@ -246,6 +250,8 @@ namespace GLib.Boot
             // Scene services wait for the Game stage, after login has ended.
             Reg("m_SceneInfoClient", m_sceneInfoClient, GameState.Game);
             Reg("m_sceneClient", m_sceneClient, GameState.Game);
+            Reg("TaskClient", m_taskClient, GameState.Game);
+            Reg("VoiceControl", m_voiceControl, GameState.Game);
             Reg("m_sceneModelClient", m_sceneModelClient, GameState.Game);
 
             Reg("LoginManager", m_LoginManager, GameState.Game);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using GLib.Common;
 using Xunit;
 
@@ -11,26 +10,15 @@ namespace GLib.Tests.P001
     [Collection("GlobalGame")]
     public class EventIdTests
     {
-        class Sink : IEventExecuteSink
-        {
-            public readonly List<object> Contexts = new List<object>();
-
-            public void OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext)
-            {
-                Contexts.Add(pContext);
-            }
-        }
-
         [Fact]
         public void MainWindowReachesTheCreateMainWindowSubscriber()
         {
-            P001Game game = P001Game.Install();
-            Sink ui = new Sink();
-            game.Events.Subscibe(ui, (ushort)ViewLogicDef.EVENT_CREATE_MAINWINDOW, (byte)EMSOURCE_TYPE.SOURCE_TYPE_UI, 0, "main window");
+            TestGame.Install();
+            EventLog ui = new EventLog((byte)EMSOURCE_TYPE.SOURCE_TYPE_UI, ViewLogicDef.EVENT_CREATE_MAINWINDOW);
 
             GHelp.MainWindow();
 
-            cmd_MainWindow cmd = Assert.IsType<cmd_MainWindow>(Assert.Single(ui.Contexts));
+            cmd_MainWindow cmd = Assert.IsType<cmd_MainWindow>(Assert.Single(ui.Fired).Value);
             Assert.Equal(WindowModel.MainWindow, cmd.wModel);
             Assert.Equal(AsyncCommandState.CreateCommmand, cmd.aCommandState);
         }

@@ -52,7 +52,9 @@ namespace GLib.Tests.P001
         [Fact]
         public void CloseReleasesEveryQueuedCommandInOrder()
         {
-            P001Game.Install();
+            CTimerManager timers = new CTimerManager();
+            timers.Create();
+            TestGame.Install().TimerManager = timers;
             List<string> log = new List<string>();
             CHandleCommandManager manager = new CHandleCommandManager();
             Assert.True(manager.Create());

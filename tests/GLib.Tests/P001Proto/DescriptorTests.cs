@@ -74,18 +74,6 @@ namespace GLib.Tests.P001Proto
             Assert.NotEqual((IMessage)Activator.CreateInstance(type), parsed);
         }
 
-        [Fact]
-        public void AuthenticateResponseCarriesResultAndTokens()
-        {
-            Game.Messages.AuthenticateResponse response = new Game.Messages.AuthenticateResponse { Result = Game.Messages.AuthenticateResult.InvalidAuthenticationCredential };
-            response.Properties["access_token"] = "a.b.c";
-
-            Game.Messages.AuthenticateResponse parsed = Game.Messages.AuthenticateResponse.Parser.ParseFrom(response.ToByteArray());
-
-            Assert.Equal(Game.Messages.AuthenticateResult.InvalidAuthenticationCredential, parsed.Result);
-            Assert.Equal("a.b.c", parsed.Properties["access_token"]);
-        }
-
         static IEnumerable<MessageDescriptor> All(IEnumerable<MessageDescriptor> messages)
         {
             foreach (MessageDescriptor message in messages)

@@ -60,7 +60,7 @@ namespace GLib.Tests.P002
         [Fact]
         public void StepIsFoundByAnyIdOfItsOperateId()
         {
-            P002Game.Install(false);
+            Tasks.Install(false);
             PressOperate first = AddStep("7");
             PressOperate second = AddStep("8;9");
             GLib.Client.OperateManger steps = new GLib.Client.OperateManger();
@@ -73,11 +73,11 @@ namespace GLib.Tests.P002
         [Fact]
         public void PressedStepAddsItsScoresAndFinishesTheTask()
         {
-            P002Game game = P002Game.Install(true);
+            TestGame game = Tasks.Install(true);
             PressOperate step = AddStep("30");
-            game.Tasks.Add(P002Game.Row(3, "30", "", "4.5"));
+            game.Tables.AddTasks(Tasks.Row(3, "30", "", "4.5"));
             byte user = (byte)GameEngine.EventEngineTypes.SrcType_User;
-            EventLog log = new EventLog(game.Events, user, GameEvent.Task_FinalyFinish);
+            EventLog log = new EventLog(user, GameEvent.Task_FinalyFinish);
 
             GHelp.FireExecute((ushort)GameEvent.Task_BeginAction, user, 0, null);
             Assert.Equal(3, step.G_operateInfo.Id);
@@ -87,7 +87,7 @@ namespace GLib.Tests.P002
 
             Assert.Equal(4.5f, GHelp.GetTaskScores()[3]);
             Assert.False(step.m_operateEnable);
-            Assert.Equal(1, log.Count(GameEvent.Task_FinalyFinish));
+            Assert.Single(log.Of(GameEvent.Task_FinalyFinish));
         }
     }
 }

@@ -16,7 +16,7 @@ namespace GLib.Tests.P003
         [Fact]
         public void SwitchingLanguageRereadsTheTitleFromTheLanguageTable()
         {
-            P003Game game = P003Ui.Install();
+            TestGame game = P003Ui.Install();
             GHelp.SetTechnology(ArtsCrafts.MakingEntanta);
             game.Tables.Language[1013] = new LanguageInfo { ID = 1013, Chinese = "得分", English = "Score" };
             ScoresWindow scores = P003Ui.Build<ScoresWindow>(null, w =>

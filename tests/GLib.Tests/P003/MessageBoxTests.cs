@@ -16,8 +16,8 @@ namespace GLib.Tests.P003
         public void AButtonReachesTheActionOfItsModule()
         {
             P003Ui.Install();
-            Received restart = new Received((ushort)GameEvent.EVENT_IN_GAMERESTART, 4);
-            Received leave = new Received((ushort)GameEvent.EVENT_OUT_GAMERESTART, 4);
+            EventLog restart = new EventLog(4, GameEvent.EVENT_IN_GAMERESTART);
+            EventLog leave = new EventLog(4, GameEvent.EVENT_OUT_GAMERESTART);
             new GameObject("MessageBoxCallBack").AddComponent<CMessageBoxCallBack>().Create();
             MessageBoxButton sure = P003Ui.Build<MessageBoxButton>(null, b =>
             {
@@ -29,8 +29,8 @@ namespace GLib.Tests.P003
                 (int)MsgBoxAction.MSGBOX_MINIGAME_SCHULT_AGAIN, (int)EMNanMessageRelust.Sure));
             P003Ui.Click(sure.Btn);
 
-            Assert.Single(restart.Contexts);
-            Assert.Empty(leave.Contexts);
+            Assert.Single(restart.Fired);
+            Assert.Empty(leave.Fired);
         }
     }
 }

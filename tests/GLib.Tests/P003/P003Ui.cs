@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.IO;
 using GLib.Common;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -9,108 +7,6 @@ using UnityEngine.UI;
 
 namespace GLib.Tests.P003
 {
-    /// <summary>
-    /// The game the windows reach through GlobalGame.Instance: the real event engine and the
-    /// language, question and option tables.
-    /// </summary>
-    public class P003Game : IGame
-    {
-        public readonly CEventEngine Events = new CEventEngine();
-        public readonly P003Tables Tables = new P003Tables();
-        public Transform Root;
-
-        public IEventEngine EventEngine { get { return Events; } }
-        public ISchemeCenter SchemeCenter { get { return Tables; } }
-        public Transform GlobalTransform { get { return Root; } }
-
-        public IGameClient GameClient { get { return null; } }
-        public ITimerManager TimerManager { get { return null; } }
-        public ILoginManager LoginManager { get { return null; } }
-        public ILoginModule LoginModule { get { return null; } }
-        public IProductModule GameModule { get { return null; } }
-        public INetManager NetManager { get { return null; } }
-        public IStateManagerModule StateManagerModule { get { return null; } }
-        public IRenderViewProxy RenderViewProxy { get { return null; } }
-        public IRenderLoader RenderLoader { get { return null; } }
-        public INavigationManager NavigationManager { get { return null; } }
-        public CTraceModule TraceModule { get { return null; } }
-        public IResManager ResManager { get { return null; } }
-        public IGameSDK GameSDK { get { return null; } }
-        public IEffectViewManager EffectViewManager { get { return null; } }
-        public ILuaManager LuaManager { get { return null; } }
-        public IEntityClient EntityClient { get { return null; } }
-        public IEntityFactory EntityFactory { get { return null; } }
-        public IControlManager ControlManager { get { return null; } }
-        public IMoveController MoveController { get { return null; } }
-        public IBuffClient BuffClient { get { return null; } }
-        public IEffectClient EffectClient { get { return null; } }
-        public IExecuteModelClient ExecuteModelClient { get { return null; } }
-        public ISceneClient SceneClient { get { return null; } }
-        public IUILoader UILoader { get { return null; } }
-        public IMessageBoxCallBack MessageBoxCallBack { get { return null; } }
-        public ILaHttpClient LaHttpClient { get { return null; } }
-        public ITimelineClient TimelineClient { get { return null; } }
-        public IButtonControl ButtonControl { get { return null; } }
-        public ILoadingControler LoadingControler { get { return null; } }
-        public IToolMgr ToolMgr { get { return null; } }
-        public ITechnoMgr TechnoMgr { get { return null; } }
-        public ITaskMgr TaskMgr { get { return null; } }
-        public IOperateManger OperateManger { get { return null; } }
-        public ISceneModelClient SceneModelClient { get { return null; } }
-
-        public void RegisterModuleEvent(IModule module, uint eventFlag = 7) { }
-        public void UnRegisterModuleEvent(IModule module) { }
-        public Coroutine StartCoroutineEx(IEnumerator routine) { return null; }
-        public Coroutine StartCoroutineEx(string methodName) { return null; }
-        public Coroutine StartCoroutineEx(string methodName, object value) { return null; }
-        public Coroutine StartCoroutine_AutoEx(IEnumerator routine) { return null; }
-        public void StopAllCoroutinesEx() { }
-        public void StopCoroutineEx(string methodName) { }
-        public void StopCoroutineEx(Coroutine routine) { }
-    }
-
-    /// <summary>
-    /// The Language, Question and Option tables, filled by the test as the scheme loader would.
-    /// </summary>
-    public class P003Tables : ISchemeCenter, ILanguage, IQuestion, IOption
-    {
-        public readonly Dictionary<int, LanguageInfo> Language = new Dictionary<int, LanguageInfo>();
-        public readonly List<QuestionInfo> Questions = new List<QuestionInfo>();
-        public readonly Dictionary<int, Option> Options = new Dictionary<int, Option>();
-
-        public LanguageInfo GetLanguageInfoByID(int ID) { LanguageInfo row; Language.TryGetValue(ID, out row); return row; }
-        public LanguageInfo GetLanguageInfoByStr(string tex) { return null; }
-        public List<QuestionInfo> GetQuestionInfo() { return Questions; }
-        public Option GetOption(int ID) { Option row; Options.TryGetValue(ID, out row); return row; }
-
-        public ILanguage GetLanguega() { return this; }
-        public IQuestion GetQuestion() { return this; }
-        IOption ISchemeCenter.GetOption() { return this; }
-
-        public string ModuleName { get; set; }
-        public EMModuleLoadState ModuleLoadState { get; set; }
-        public float Progress { get; set; }
-        public bool Create() { return true; }
-        public void Release() { }
-        public void Update() { }
-        public void FixedUpdate() { }
-        public void LateUpdate() { }
-        public bool IsLoadFinish(GameState nState, float fLastCheckTime = 1) { return true; }
-        public IMapInfoCenter GetMapInfo() { return null; }
-        public ISchemeEntity GetEntityInfo() { return null; }
-        public IMonsterCenter GetMonsterInfo() { return null; }
-        public IIconCenter GetIconInfo() { return null; }
-        public ISchemeEffect GetSchemeEffect() { return null; }
-        public IInstallExerciseCenter GetInstallExercise() { return null; }
-        public IIntroConfigCenter GetIntroConfig() { return null; }
-        public ITool GetTool() { return null; }
-        public IProcessIntrod GetProcessIntrod() { return null; }
-        public IUIText GetUIText() { return null; }
-        public ITaskInfo GetTaskInfo() { return null; }
-        public ICameraTransformCenter GetCameraTransformCenter() { return null; }
-        public IAssistantNpcCenter GetAssistantNpcCenter() { return null; }
-    }
-
     /// <summary>
     /// GResources' loader over the engine stand-in's Resources folder: an asynchronous load is
     /// done on the next frame.
@@ -171,7 +67,7 @@ namespace GLib.Tests.P003
     /// </summary>
     public static class P003Ui
     {
-        static P003Game s_Game;
+        static TestGame s_Game;
 
         /// <summary>
         /// The scores window: a canvas, its fill image and two texts.
@@ -184,23 +80,21 @@ namespace GLib.Tests.P003
             { ""name"": ""Scores"", ""rectTransform"": {}, ""components"": [ { ""type"": ""TMPro.TextMeshProUGUI"" } ] },
             { ""name"": ""Title"", ""rectTransform"": {}, ""components"": [ { ""type"": ""TMPro.TextMeshProUGUI"" } ] } ] }";
 
-        public static P003Game Install()
+        public static TestGame Install()
         {
             if (s_Game == null)
             {
-                s_Game = new P003Game();
-                GlobalGame.SetGame(s_Game);
-                string dir = Path.Combine(Path.GetTempPath(), "p003-" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(Path.Combine(dir, "Config/UI"));
-                Directory.CreateDirectory(Path.Combine(dir, "UI"));
-                File.WriteAllText(Path.Combine(dir, "Config/UI/UIAsyncConfig.asset"),
+                s_Game = TestGame.Install();
+                s_Game.Tables = new TestTables();
+                TempDir dir = new TempDir();
+                dir.Write("Config/UI/UIAsyncConfig.asset",
                     @"{ ""type"": ""UIWindowsModelConfig"", ""fields"": { ""WindowsModelConfig"": [
                         { ""winModel"": ""ScoresWindow"", ""prefab"": { ""path"": ""UI/ScoresWindow"" }, ""subNode"": [] } ] } }");
-                File.WriteAllText(Path.Combine(dir, "UI/ScoresWindow.prefab"), ScoresPrefab);
-                Environment.SetEnvironmentVariable("UNITY_RESOURCES", dir);
+                dir.Write("UI/ScoresWindow.prefab", ScoresPrefab);
+                Environment.SetEnvironmentVariable("UNITY_RESOURCES", dir.Dir);
 
                 GameObject root = new GameObject("UIRoot");
-                s_Game.Root = root.transform;
+                s_Game.GlobalTransform = root.transform;
                 GResources.InitSync(new ResourcesLoader(root.AddComponent<GSpawnPool>()), root);
                 GameObject container = new GameObject("Windows");
                 container.transform.SetParent(root.transform);
@@ -266,27 +160,6 @@ namespace GLib.Tests.P003
             {
                 EngineLoop.RunFrame();
             }
-        }
-    }
-}
-
-namespace GLib.Tests.P003
-{
-    /// <summary>
-    /// Keeps the context of every event it was subscribed to.
-    /// </summary>
-    public class Received : IEventExecuteSink
-    {
-        public readonly System.Collections.Generic.List<object> Contexts = new System.Collections.Generic.List<object>();
-
-        public Received(ushort wEventID, byte bSrcType)
-        {
-            GlobalGame.Instance.EventEngine.Subscibe(this, wEventID, bSrcType, 0, "test");
-        }
-
-        public void OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext)
-        {
-            Contexts.Add(pContext);
         }
     }
 }

@@ -40,7 +40,7 @@ namespace GLib.Tests.P003
         [Fact]
         public void EndingTheQuizAddsTwoPointsPerRightQuestion()
         {
-            P003Game game = P003Ui.Install();
+            TestGame game = P003Ui.Install();
             GHelp.SetTechnology(ArtsCrafts.Craft);
             for (int q = 1; q <= 3; q++)
             {

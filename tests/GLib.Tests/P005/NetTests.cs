@@ -24,13 +24,12 @@ namespace GLib.Tests.P005
 
             public void OnMessage(SGameMsgHead head, CPacketRecv package)
             {
-                int len;
-                package.Pop(out len);
-                byte[] body;
-                package.ReadByteBuffer(out body, len);
-                Got.Add(head.wKeyModule + "/" + head.wKeyAction + " " + PlayerReady_CS.Parser.ParseFrom(body).ClientVersion);
+                Got.Add(head.wKeyModule + "/" + head.wKeyAction + " " + PlayerReady_CS.Parser.ParseFrom(Packets.Body(package)).ClientVersion);
             }
         }
+
+        readonly SentPackets m_Sent = new SentPackets();
+        readonly TestSDK m_SDK = new TestSDK();
 
         [Fact]
         public void ReceivedPacketGoesToTheHandlerOfItsModuleOnly()
@@ -39,16 +38,23 @@ namespace GLib.Tests.P005
             Handler scene = new Handler();
             net.RegisterMessageHandler(MSG_MODULEID.Scene, scene);
 
-            Assert.True(net.OnRecv(Packets.Make(3, 3505, new PlayerReady_CS { ClientVersion = "7" })));
-            Assert.False(net.OnRecv(Packets.Make(9, 9500, new PlayerReady_CS { ClientVersion = "8" })));
+            Assert.True(net.OnRecv(Packets.Make(3, 3505, new PlayerReady_CS { ClientVersion = "7" }).GetByte()));
+            Assert.False(net.OnRecv(Packets.Make(9, 9500, new PlayerReady_CS { ClientVersion = "8" }).GetByte()));
             Assert.False(net.OnRecv(new byte[10]));
 
             Assert.Equal(new List<string> { "3/3505 7" }, scene.Got);
         }
 
-        static CNetManager Gateway(P005Game game, CLoginModule login)
+        /// <summary>
+        /// The gateway's network manager, on a game with this login module, a network manager that
+        /// keeps what is sent and an SDK that holds the user's tokens.
+        /// </summary>
+        CNetManager Gateway(CLoginModule login)
         {
-            game.Login = login;
+            TestGame game = TestGame.Install();
+            game.LoginModule = login;
+            game.NetManager = m_Sent;
+            game.GameSDK = m_SDK;
             CNetManager net = new CNetManager();
             net.Create();
             return net;
@@ -57,24 +63,19 @@ namespace GLib.Tests.P005
         [Fact]
         public void HandshakeAskingForAuthenticationSendsTheTokensAndTheReplyFinishesLogin()
         {
-            P005Game game = P005Game.Install();
-            game.SDK.User.token = "jwt-token";
-            game.SDK.User.access_token = "0123abcd";
+            m_SDK.User.token = "jwt-token";
+            m_SDK.User.access_token = "0123abcd";
             CLoginModule login = new CLoginModule();
-            CNetManager net = Gateway(game, login);
+            CNetManager net = Gateway(login);
 
-            net.OnRecv(Packets.Make(1, 50, new ServerInfoResponse { AuthenticateRequest = true }));
+            net.OnRecv(Packets.Make(1, 50, new ServerInfoResponse { AuthenticateRequest = true }).GetByte());
 
-            Assert.Single(game.Sent.Packets);
+            Assert.Single(m_Sent.Packets);
             CPacketRecv rest;
-            SGameMsgHead head = Packets.Head(game.Sent.Packets[0], out rest);
+            SGameMsgHead head = Packets.Head(m_Sent.Packets[0], out rest);
             Assert.Equal(1, head.wKeyModule);
             Assert.Equal(2, head.wKeyAction);
-            int len;
-            rest.Pop(out len);
-            byte[] body;
-            rest.ReadByteBuffer(out body, len);
-            AuthenticateRequest req = AuthenticateRequest.Parser.ParseFrom(body);
+            AuthenticateRequest req = AuthenticateRequest.Parser.ParseFrom(Packets.Body(rest));
             Assert.Equal("jwt-token", req.AclToken);
             Assert.Equal("0123abcd", req.UserId);
             Assert.Equal("0123abcd-c72f-461f-bc17-48403763591a", req.RAMUserId);
@@ -82,7 +83,7 @@ namespace GLib.Tests.P005
 
             AuthenticateResponse reply = new AuthenticateResponse { Result = AuthenticateResult.Success };
             reply.Properties["access_token"] = "next-token";
-            net.OnRecv(Packets.Make(1, 52, reply));
+            net.OnRecv(Packets.Make(1, 52, reply).GetByte());
             login.FixedUpdate();
 
             Assert.True(login.IsLoginFinished());
@@ -92,26 +93,24 @@ namespace GLib.Tests.P005
         [Fact]
         public void HandshakeWithoutAuthenticationFinishesLoginAtOnce()
         {
-            P005Game game = P005Game.Install();
             CLoginModule login = new CLoginModule();
-            CNetManager net = Gateway(game, login);
+            CNetManager net = Gateway(login);
 
-            net.OnRecv(Packets.Make(1, 50, new ServerInfoResponse { AuthenticateRequest = false }));
+            net.OnRecv(Packets.Make(1, 50, new ServerInfoResponse { AuthenticateRequest = false }).GetByte());
 
             Assert.True(login.IsLoginFinished());
-            Assert.Empty(game.Sent.Packets);
+            Assert.Empty(m_Sent.Packets);
         }
 
         [Fact]
         public void RefusedAuthenticationClearsTheTokensAndWaitsForLoginAgain()
         {
-            P005Game game = P005Game.Install();
             CLoginModule login = new CLoginModule();
-            CNetManager net = Gateway(game, login);
+            CNetManager net = Gateway(login);
             PlayerPrefs.SetString("AccessToken", "old-token");
-            net.OnRecv(Packets.Make(1, 50, new ServerInfoResponse { AuthenticateRequest = true }));
+            net.OnRecv(Packets.Make(1, 50, new ServerInfoResponse { AuthenticateRequest = true }).GetByte());
 
-            net.OnRecv(Packets.Make(1, 52, new AuthenticateResponse { Result = AuthenticateResult.Error }));
+            net.OnRecv(Packets.Make(1, 52, new AuthenticateResponse { Result = AuthenticateResult.Error }).GetByte());
             login.FixedUpdate();
             login.FixedUpdate();
 

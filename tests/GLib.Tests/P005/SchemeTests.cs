@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Text;
 using GLib.Client;
 using GLib.Common;
 using Xunit;
@@ -14,59 +12,48 @@ namespace GLib.Tests.P005
     /// </summary>
     public class SchemeTests : IDisposable
     {
-        readonly string m_Dir = Path.Combine(Path.GetTempPath(), "p005-" + Guid.NewGuid().ToString("N"));
-
-        public SchemeTests()
-        {
-            Directory.CreateDirectory(Path.Combine(m_Dir, "Scp/" + (int)GHelp.GetTechnology()));
-        }
+        readonly TempDir m_Root = new TempDir();
 
         public void Dispose()
         {
-            Directory.Delete(m_Dir, true);
+            m_Root.Dispose();
         }
 
         bool Load(ISchemeNode table)
         {
-            string old = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA");
-            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", m_Dir);
-            try
-            {
-                return table.Create();
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", old);
-            }
+            return m_Root.AsPersistentData(() => table.Create());
         }
 
-        void Table(string name, params string[] lines)
-        {
-            File.WriteAllLines(Path.Combine(m_Dir, "Scp/" + name + ".csv"), lines, new UTF8Encoding(true));
-        }
-
+        /// <summary>
+        /// Fields are split at commas outside quotes and trimmed; a record that ends early leaves
+        /// its later columns at their defaults, and an empty score reads as "0".
+        /// </summary>
         [Fact]
         public void TaskTableFillsOneTaskInfoPerRecord()
         {
-            Table((int)GHelp.GetTechnology() + "/TaskInfo",
+            m_Root.Table((int)GHelp.GetTechnology() + "/TaskInfo",
                 "Id,Branchline,TaskFaID,TaskDecribe,TaskModel,TaskModelId,TaskUseTool,TaskOperate,TaskOperateDate,TaskAnim,TaskAnimTime,TaskFinishOpera,TaskFinishOperaDate,TaskFollowUp,IsOrder,FinishType,AssistantNPCID,RightAndWrongVoice,Scores,TextureName,TaskNextTime,MaskTextureName",
-                "1,0,,draw,m1,101,7,2,a,,,,,2,0,,,,10,t1,3,",
-                "2,1,3;4,fill,m2,102,,0,,,,,,,1,3,,,,,0,mask");
+                "1,0,,\"draw, then dry\", m1 ,101,7,2,a,,,,,2,0,,,,10,t1,3,mask",
+                "2,1,3;4,fill,m2,102");
             CTaskInfo tasks = new CTaskInfo();
 
             Assert.True(Load(tasks));
 
             Assert.Equal(2, tasks.GetAllTask().Count);
             TaskInfo first = tasks.GetTaskInfoByID(1);
+            Assert.Equal("draw, then dry", first.TaskDecribe);
+            Assert.Equal("m1", first.TaskModel);
             Assert.Equal("101", first.TaskModelId);
             Assert.Equal("2", first.TaskFollowUp);
             Assert.Equal("10", first.Scores);
             Assert.Equal(3, first.TaskNextTime);
+            Assert.Equal("mask", first.MaskTextureName);
             TaskInfo second = tasks.GetTaskInfoByID(2);
             Assert.Equal(1, second.Branchline);
             Assert.Equal("3;4", second.TaskFaID);
+            Assert.Equal("102", second.TaskModelId);
             Assert.Equal("0", second.Scores);
-            Assert.Equal("mask", second.MaskTextureName);
+            Assert.Equal("", second.MaskTextureName);
         }
 
         [Fact]
@@ -78,7 +65,7 @@ namespace GLib.Tests.P005
         [Fact]
         public void EffectRowIsFoundByTheKeyInItsFirstColumn()
         {
-            Table("BuffEffect",
+            m_Root.Table("BuffEffect",
                 "Id,BuffEffectType,Description,Percentage,Added,Animation,SpecialEffect,ModelColor,ModelScale,Restore",
                 "5,3,slow,20,0,walk,9,red,1.5,1");
             CSchemeEffect effects = new CSchemeEffect();

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using GLib;
 using Xunit;
 
@@ -11,38 +10,18 @@ namespace GLib.Tests.P007
     /// </summary>
     public class ConfigFileTests : IDisposable
     {
-        private readonly string m_Dir = Path.Combine(Path.GetTempPath(), "p007-" + Guid.NewGuid().ToString("N"));
-
-        public ConfigFileTests()
-        {
-            Directory.CreateDirectory(m_Dir);
-        }
+        private readonly TempDir m_Root = new TempDir();
 
         public void Dispose()
         {
-            Directory.Delete(m_Dir, true);
-        }
-
-        // The root is read when the path is built, so it is set only around that call.
-        private T InRoot<T>(Func<T> build)
-        {
-            string old = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA");
-            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", m_Dir);
-            try
-            {
-                return build();
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", old);
-            }
+            m_Root.Dispose();
         }
 
         private ProductIni OpenIni()
         {
             // The shared instance is built first, so it does not take this test's root.
             Assert.NotNull(Singleton<ProductIni>.Instance);
-            ProductIni ini = InRoot(() => new ProductIni());
+            ProductIni ini = m_Root.AsPersistentData(() => new ProductIni());
             ini.Open();
             return ini;
         }
@@ -50,7 +29,7 @@ namespace GLib.Tests.P007
         [Fact]
         public void ProductIniReadsItsSectionAndKeepsWrites()
         {
-            File.WriteAllText(Path.Combine(m_Dir, "ProductConfig.ini"),
+            m_Root.Write("ProductConfig.ini",
                 "; product settings\n[ProductIni]\nServerIP = 127.0.0.1\nReleaseVer=3\nReleaseName=abc\n\n[Other]\nServerPort=9000\n");
 
             ProductIni ini = OpenIni();
@@ -81,20 +60,20 @@ namespace GLib.Tests.P007
         [Fact]
         public void ResourceConfigManagerReadsTheBundleListAndMap()
         {
-            BinParser list = new BinParser(m_Dir + "/" + ResourceConfigManager.AssetBundleListFileName);
+            BinParser list = new BinParser(m_Root.Dir + "/" + ResourceConfigManager.AssetBundleListFileName);
             list.ReadBin();
             list.AddData(new AssetBundleListInfo { szName = 11, nEncypted = 1, nLocal = 1, nExternal = 1 });
             list.AddData(new AssetBundleListInfo { szName = 12, szMain = "main" });
             list.AddData(new AssetBundleListInfo { szName = 13, nEncypted = 2 });
             list.WriteBin();
-            BinParser map = new BinParser(m_Dir + "/" + ResourceConfigManager.ABMapFileName);
+            BinParser map = new BinParser(m_Root.Dir + "/" + ResourceConfigManager.ABMapFileName);
             map.ReadBin();
             map.AddData(new ABMapInfo { szName = 12, dstName = 500, offset = 64 });
             map.WriteBin();
 
             ResourceConfigManager config = new ResourceConfigManager();
             config.Create();
-            InRoot(() => { config.Init(); return 0; });
+            m_Root.AsPersistentData(() => { config.Init(); return 0; });
 
             Assert.Equal(1, config.GetAssetBundleListData(11).nExternal);
             Assert.Null(config.GetAssetBundleListData(99));
@@ -115,7 +94,7 @@ namespace GLib.Tests.P007
         {
             ResourceConfigManager config = new ResourceConfigManager();
             config.Create();
-            InRoot(() => { config.Init(); return 0; });
+            m_Root.AsPersistentData(() => { config.Init(); return 0; });
             Assert.Empty(config.GetAssetBundleList());
 
             config.AddAssetBundleListData(new AssetBundleListInfo { szName = 21, nVer = 2 });
@@ -123,7 +102,7 @@ namespace GLib.Tests.P007
 
             ResourceConfigManager next = new ResourceConfigManager();
             next.Create();
-            InRoot(() => { next.Init(); return 0; });
+            m_Root.AsPersistentData(() => { next.Init(); return 0; });
             Assert.Equal(new[] { 21 }, next.GetAssetBundleList());
             Assert.Equal(2, next.GetAssetBundleListData(21).nVer);
         }

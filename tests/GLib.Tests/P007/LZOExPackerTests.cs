@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.InteropServices;
 using GLib;
+using GLib.Common;
 using Google.Protobuf.WellKnownTypes;
 using Xunit;
 
@@ -15,13 +15,6 @@ namespace GLib.Tests.P007
     /// </summary>
     public class LZOExPackerTests
     {
-        // The layout of 001's SGameMsgHead, which this build of 007 alone cannot see.
-        [StructLayout(LayoutKind.Sequential)]
-        struct Head
-        {
-            public int SerialNumber, SrcEndPoint, DestEndPoint, wKeyModule, wKeyAction;
-        }
-
         class Receiver : IConnectionEventHandler
         {
             public List<byte[]> Packets = new List<byte[]>();
@@ -36,10 +29,7 @@ namespace GLib.Tests.P007
 
         static CPacketSend Packet(int action, string text)
         {
-            CPacketSend packet = new CPacketSend();
-            packet.Push(new Head { SerialNumber = 7, wKeyModule = 3, wKeyAction = action });
-            packet.PushPB(new StringValue { Value = text });
-            return packet;
+            return Packets.Make(3, action, new StringValue { Value = text });
         }
 
         static byte[] Pack(params CPacketSend[] packets)
@@ -75,18 +65,11 @@ namespace GLib.Tests.P007
 
         static void AssertPacket(byte[] data, int action, string text)
         {
-            CPacketRecv recv = new CPacketRecv();
-            recv.Init(data);
-            Head head;
-            recv.Pop<Head>(out head);
-            Assert.Equal(7, head.SerialNumber);
+            CPacketRecv rest;
+            SGameMsgHead head = Packets.Head(data, out rest);
             Assert.Equal(3, head.wKeyModule);
             Assert.Equal(action, head.wKeyAction);
-            int nLen;
-            recv.Pop(out nLen);
-            byte[] body;
-            recv.ReadByteBuffer(out body, nLen);
-            Assert.Equal(text, StringValue.Parser.ParseFrom(body).Value);
+            Assert.Equal(text, StringValue.Parser.ParseFrom(Packets.Body(rest)).Value);
         }
 
         [Fact]

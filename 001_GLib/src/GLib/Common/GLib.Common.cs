@@ -709,16 +709,16 @@ namespace GLib.Common
     public enum GameState
     {
         None,
-        Create,
         Init,
+        Create,
+        CreateClient,
         Login,
         Game,
         Logout,
         Error,
         Close,
         MAX,
-        CreateClient = MAX + 1,
-        SelChar = MAX + 2,
+        SelChar = MAX + 1,
     }
     public enum EMSchemeState
     {

@@ -8,7 +8,8 @@ namespace GLib.Common
 {
     /// <summary>
     /// Reads a config table. A table is the CSV file Scp/&lt;name&gt;.csv under the data root (the
-    /// external bundle root CPath resolves, where ProductConfig.ini lives): UTF-8, a first row of
+    /// external bundle root CPath resolves, where ProductConfig.ini lives; else the internal root
+    /// the program ships): UTF-8, a first row of
     /// column names, then one record per line with the fields separated by commas. A field that
     /// holds a comma is written in double quotes ("" inside stands for one quote). Records and
     /// columns count from 0, the header not included; a missing or empty field gives the default.
@@ -28,6 +29,11 @@ namespace GLib.Common
         {
             CPath path = new CPath(SCHEME_FOLDER + "/" + strFileName + ".csv");
             CPath.ToggleFullPath(ref path);
+            if (!File.Exists(path.str))
+            {
+                // Not updated into the external root: the tables shipped in the internal one.
+                path.str = ResUtil.GetAssetBundleRootPathInternal() + "/" + SCHEME_FOLDER + "/" + strFileName + ".csv";
+            }
             if (!File.Exists(path.str))
             {
                 TRACE.ErrorLn("ScpReader: file not found, " + path.str);

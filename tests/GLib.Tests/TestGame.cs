@@ -1,73 +1,49 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using GLib.Common;
 using UnityEngine;
 
-namespace GLib.Tests.P002
+namespace GLib.Tests
 {
     /// <summary>
-    /// The game the render-side modules reach through GlobalGame.Instance: the real event engine,
-    /// task manager, step manager and tool manager, and a task table in place of the scheme files.
+    /// The game the modules reach through GlobalGame.Instance: the real event engine, the modules a
+    /// test sets, and tables the test fills in place of the scheme files; every other module is
+    /// null.
     /// </summary>
-    public class P002Game : IGame
+    public class TestGame : IGame
     {
         public readonly CEventEngine Events = new CEventEngine();
-        public readonly TaskTable Tasks = new TaskTable();
-        public ITaskMgr Tasks_Manager;
-        public IOperateManger Steps;
-        public IToolMgr Tools;
+        public TestTables Tables;
 
-        /// <summary>
-        /// withSteps subscribes the step manager too, so started tasks are set up on step objects.
-        /// </summary>
-        public static P002Game Install(bool withSteps)
+        public static TestGame Install()
         {
-            P002Game game = new P002Game();
+            TestGame game = new TestGame();
             GlobalGame.SetGame(game);
-            game.Tools = new ToolManager();
-            game.Tools.Create();
-            game.Steps = new GLib.Client.OperateManger();
-            if (withSteps)
-            {
-                game.Steps.Create();
-            }
-            game.Tasks_Manager = new GLib.Render.TaskManager();
-            game.Tasks_Manager.Create();
-            GHelp.ClearTaskScores();
             return game;
         }
 
-        public static TaskInfo Row(int id, string modelId = "", string followUp = "", string scores = "0")
-        {
-            return new TaskInfo
-            {
-                Id = id, TaskFaID = "", TaskDecribe = "", TaskModel = modelId, TaskModelId = modelId,
-                TaskUseTool = "", TaskOperate = "0", TaskOperateDate = "", TaskAnim = "", TaskAnimTime = "",
-                TaskFinishOpera = "", TaskFinishOperaDate = "", TaskFollowUp = followUp, FinishType = "",
-                AssistantNPCID = "", RightAndWrongVoice = "", Scores = scores, TextureName = "", MaskTextureName = "",
-            };
-        }
-
         public IEventEngine EventEngine { get { return Events; } }
-        public ISchemeCenter SchemeCenter { get { return Tasks; } }
-        public ITaskMgr TaskMgr { get { return Tasks_Manager; } }
-        public IOperateManger OperateManger { get { return Steps; } }
-        public IToolMgr ToolMgr { get { return Tools; } }
+        public ISchemeCenter SchemeCenter { get { return Tables; } }
 
-        public Transform GlobalTransform { get { return null; } }
+        public Transform GlobalTransform { get; set; }
+        public ITimerManager TimerManager { get; set; }
+        public ILoginModule LoginModule { get; set; }
+        public INetManager NetManager { get; set; }
+        public IGameSDK GameSDK { get; set; }
+        public IToolMgr ToolMgr { get; set; }
+        public ITaskMgr TaskMgr { get; set; }
+        public IOperateManger OperateManger { get; set; }
+
         public IGameClient GameClient { get { return null; } }
-        public ITimerManager TimerManager { get { return null; } }
         public ILoginManager LoginManager { get { return null; } }
-        public ILoginModule LoginModule { get { return null; } }
         public IProductModule GameModule { get { return null; } }
-        public INetManager NetManager { get { return null; } }
         public IStateManagerModule StateManagerModule { get { return null; } }
         public IRenderViewProxy RenderViewProxy { get { return null; } }
         public IRenderLoader RenderLoader { get { return null; } }
         public INavigationManager NavigationManager { get { return null; } }
         public CTraceModule TraceModule { get { return null; } }
         public IResManager ResManager { get { return null; } }
-        public IGameSDK GameSDK { get { return null; } }
         public IEffectViewManager EffectViewManager { get { return null; } }
         public ILuaManager LuaManager { get { return null; } }
         public IEntityClient EntityClient { get { return null; } }
@@ -99,24 +75,10 @@ namespace GLib.Tests.P002
     }
 
     /// <summary>
-    /// The TaskInfo table, kept in insertion order as the scheme loader fills it.
+    /// The module lifecycle of the fakes: nothing to create, update or release.
     /// </summary>
-    public class TaskTable : ISchemeCenter, ITaskInfo
+    public abstract class TestModule : IModule
     {
-        readonly Dictionary<int, TaskInfo> m_Rows = new Dictionary<int, TaskInfo>();
-
-        public void Add(params TaskInfo[] rows)
-        {
-            foreach (TaskInfo row in rows)
-            {
-                m_Rows.Add(row.Id, row);
-            }
-        }
-
-        public TaskInfo GetTaskInfoByID(int tID) { return m_Rows[tID]; }
-        public Dictionary<int, TaskInfo> GetAllTask() { return m_Rows; }
-        public ITaskInfo GetTaskInfo() { return this; }
-
         public string ModuleName { get; set; }
         public EMModuleLoadState ModuleLoadState { get; set; }
         public float Progress { get; set; }
@@ -125,6 +87,39 @@ namespace GLib.Tests.P002
         public void Update() { }
         public void FixedUpdate() { }
         public void LateUpdate() { }
+    }
+
+    /// <summary>
+    /// The TaskInfo, Language, Question and Option tables, filled by the test as the scheme loader
+    /// would (tasks in insertion order).
+    /// </summary>
+    public class TestTables : TestModule, ISchemeCenter, ITaskInfo, ILanguage, IQuestion, IOption
+    {
+        public readonly Dictionary<int, TaskInfo> Tasks = new Dictionary<int, TaskInfo>();
+        public readonly Dictionary<int, LanguageInfo> Language = new Dictionary<int, LanguageInfo>();
+        public readonly List<QuestionInfo> Questions = new List<QuestionInfo>();
+        public readonly Dictionary<int, Option> Options = new Dictionary<int, Option>();
+
+        public void AddTasks(params TaskInfo[] rows)
+        {
+            foreach (TaskInfo row in rows)
+            {
+                Tasks.Add(row.Id, row);
+            }
+        }
+
+        public TaskInfo GetTaskInfoByID(int tID) { return Tasks[tID]; }
+        public Dictionary<int, TaskInfo> GetAllTask() { return Tasks; }
+        public LanguageInfo GetLanguageInfoByID(int ID) { LanguageInfo row; Language.TryGetValue(ID, out row); return row; }
+        public LanguageInfo GetLanguageInfoByStr(string tex) { return null; }
+        public List<QuestionInfo> GetQuestionInfo() { return Questions; }
+        public Option GetOption(int ID) { Option row; Options.TryGetValue(ID, out row); return row; }
+
+        public ITaskInfo GetTaskInfo() { return this; }
+        public ILanguage GetLanguega() { return this; }
+        public IQuestion GetQuestion() { return this; }
+        IOption ISchemeCenter.GetOption() { return this; }
+
         public bool IsLoadFinish(GameState nState, float fLastCheckTime = 1) { return true; }
         public IMapInfoCenter GetMapInfo() { return null; }
         public ISchemeEntity GetEntityInfo() { return null; }
@@ -133,28 +128,26 @@ namespace GLib.Tests.P002
         public ISchemeEffect GetSchemeEffect() { return null; }
         public IInstallExerciseCenter GetInstallExercise() { return null; }
         public IIntroConfigCenter GetIntroConfig() { return null; }
-        public ILanguage GetLanguega() { return null; }
         public ITool GetTool() { return null; }
         public IProcessIntrod GetProcessIntrod() { return null; }
         public IUIText GetUIText() { return null; }
         public ICameraTransformCenter GetCameraTransformCenter() { return null; }
-        public IQuestion GetQuestion() { return null; }
-        public IOption GetOption() { return null; }
         public IAssistantNpcCenter GetAssistantNpcCenter() { return null; }
     }
 
     /// <summary>
-    /// Keeps the context of every event it was subscribed to, in order.
+    /// Keeps, in order, the context of every event it was subscribed to on the installed game's
+    /// event engine (ids are an event enum's values).
     /// </summary>
     public class EventLog : IEventExecuteSink
     {
         public readonly List<KeyValuePair<ushort, object>> Fired = new List<KeyValuePair<ushort, object>>();
 
-        public EventLog(IEventEngine engine, byte srcType, params GameEvent[] events)
+        public EventLog(byte srcType, params IConvertible[] events)
         {
-            foreach (GameEvent e in events)
+            foreach (IConvertible e in events)
             {
-                engine.Subscibe(this, (ushort)e, srcType, 0, "test");
+                GlobalGame.Instance.EventEngine.Subscibe(this, Convert.ToUInt16(e), srcType, 0, "test");
             }
         }
 
@@ -163,22 +156,13 @@ namespace GLib.Tests.P002
             Fired.Add(new KeyValuePair<ushort, object>(wEventID, pContext));
         }
 
-        public List<int> TaskIds(GameEvent e)
+        /// <summary>
+        /// The contexts the event was fired with.
+        /// </summary>
+        public List<object> Of(IConvertible e)
         {
-            List<int> ids = new List<int>();
-            foreach (KeyValuePair<ushort, object> fired in Fired)
-            {
-                if (fired.Key == (ushort)e)
-                {
-                    ids.Add(((TaskInfo)fired.Value).Id);
-                }
-            }
-            return ids;
-        }
-
-        public int Count(GameEvent e)
-        {
-            return Fired.FindAll(f => f.Key == (ushort)e).Count;
+            ushort id = Convert.ToUInt16(e);
+            return Fired.FindAll(f => f.Key == id).ConvertAll(f => f.Value);
         }
     }
 }
