@@ -174,9 +174,9 @@ namespace GLib
 		bool FireVote(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext);
 		void FireExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext);
 		bool Subscibe(IEventVoteSink pSink, ushort wEventID, byte bSrcType, uint dwSrcID, string pszDesc);
-		bool Subscibe(IEventExecuteSink pSink, ushort wEventID, byte bSrcType, uint dwSrcID, string pszDesc);
+		bool Subscibe(IEventExecuteSink pSink, ushort wEventID, byte bSrcType, uint dwSrcID = 0, string pszDesc = "");
 		bool UnSubscibe(IEventVoteSink pSink, ushort wEventID, byte bSrcType, uint dwSrcID);
-		bool UnSubscibe(IEventExecuteSink pSink, ushort wEventID, byte bSrcType, uint dwSrcID);
+		bool UnSubscibe(IEventExecuteSink pSink, ushort wEventID, byte bSrcType, uint dwSrcID = 0);
 		void OutputSubscibeEventStatInfo();
 		void OutputAnalyseInfo();
 	}
