@@ -45,7 +45,7 @@ namespace GLib.Tests
         public CTraceModule TraceModule { get { return null; } }
         public IResManager ResManager { get { return null; } }
         public IEffectViewManager EffectViewManager { get { return null; } }
-        public ILuaManager LuaManager { get { return null; } }
+        public ILuaManager LuaManager { get; set; }
         public IEntityClient EntityClient { get { return null; } }
         public IEntityFactory EntityFactory { get { return null; } }
         public IControlManager ControlManager { get { return null; } }
@@ -57,7 +57,7 @@ namespace GLib.Tests
         public IUILoader UILoader { get { return null; } }
         public IMessageBoxCallBack MessageBoxCallBack { get { return null; } }
         public ILaHttpClient LaHttpClient { get { return null; } }
-        public ITimelineClient TimelineClient { get { return null; } }
+        public ITimelineClient TimelineClient { get; set; }
         public IButtonControl ButtonControl { get { return null; } }
         public ILoadingControler LoadingControler { get { return null; } }
         public ITechnoMgr TechnoMgr { get { return null; } }
@@ -91,7 +91,8 @@ namespace GLib.Tests
 
     /// <summary>
     /// The TaskInfo, Language, Question and Option tables, filled by the test as the scheme loader
-    /// would (tasks in insertion order).
+    /// would (tasks in insertion order), and the other table nodes a test sets (EntityInfo, Tool,
+    /// ProcessIntrod, UIText: the program's own, loaded from files).
     /// </summary>
     public class TestTables : TestModule, ISchemeCenter, ITaskInfo, ILanguage, IQuestion, IOption
     {
@@ -122,15 +123,19 @@ namespace GLib.Tests
 
         public bool IsLoadFinish(GameState nState, float fLastCheckTime = 1) { return true; }
         public IMapInfoCenter GetMapInfo() { return null; }
-        public ISchemeEntity GetEntityInfo() { return null; }
+        public ISchemeEntity EntityInfo;
+        public ISchemeEntity GetEntityInfo() { return EntityInfo; }
         public IMonsterCenter GetMonsterInfo() { return null; }
         public IIconCenter GetIconInfo() { return null; }
         public ISchemeEffect GetSchemeEffect() { return null; }
         public IInstallExerciseCenter GetInstallExercise() { return null; }
         public IIntroConfigCenter GetIntroConfig() { return null; }
-        public ITool GetTool() { return null; }
-        public IProcessIntrod GetProcessIntrod() { return null; }
-        public IUIText GetUIText() { return null; }
+        public ITool Tool;
+        public ITool GetTool() { return Tool; }
+        public IProcessIntrod ProcessIntrod;
+        public IProcessIntrod GetProcessIntrod() { return ProcessIntrod; }
+        public IUIText UIText;
+        public IUIText GetUIText() { return UIText; }
         public ICameraTransformCenter GetCameraTransformCenter() { return null; }
         public IAssistantNpcCenter GetAssistantNpcCenter() { return null; }
     }

@@ -56,9 +56,9 @@ namespace GLib
             {
                 "<font color=\"#000000\">",         // EMTraceLevel.Info 黑色
 				"<font color=\"#0000FF\">",         // EMTraceLevel.Trace 蓝色
-				"<font color=\"#FF00FF\">",          // EMTraceLevel.Emphasis 紫色
+				"<font color=\"#FF8000\">",          // EMTraceLevel.Warning 橙色
 				"<font color=\"#FF0000\">",          // EMTraceLevel.Error 红色
-				"<font color=\"#FF8000\">"          // EMTraceLevel.Warning 橙色
+				"<font color=\"#FF00FF\">"          // EMTraceLevel.Emphasis 紫色
             };
 
             // 日志处理

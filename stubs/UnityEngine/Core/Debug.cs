@@ -55,9 +55,7 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) { Write(LogType.Log, Text(message), null); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Write(LogType.Warning, Text(message), null); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Write(LogType.Error, Text(message), null); }
 		public static void LogError(object message, Object context) { LogError(message); }
 
@@ -65,8 +63,6 @@ namespace UnityEngine
 		{
 			Write(LogType.Exception, exception.GetType().FullName + ": " + exception.Message, exception.StackTrace ?? "");
 		}
-
-		public static void LogException(Exception exception, Object context) { LogException(exception); }
 
 		// Drawing in the scene view: nothing is drawn here.
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }

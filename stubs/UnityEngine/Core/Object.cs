@@ -123,27 +123,17 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			return Cloner.Instantiate(original, null, false, false, Vector3.zero, Quaternion.identity);
+			return Cloner.Instantiate(original, null, false);
 		}
 
 		public static Object Instantiate(Object original, Transform parent)
 		{
-			return Cloner.Instantiate(original, parent, false, false, Vector3.zero, Quaternion.identity);
+			return Cloner.Instantiate(original, parent, false);
 		}
 
 		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
 		{
-			return Cloner.Instantiate(original, parent, instantiateInWorldSpace, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Cloner.Instantiate(original, null, true, true, position, rotation);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Cloner.Instantiate(original, parent, true, true, position, rotation);
+			return Cloner.Instantiate(original, parent, instantiateInWorldSpace);
 		}
 
 		public static T Instantiate<T>(T original) where T : Object
@@ -159,16 +149,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
 		{
 			return (T)Instantiate((Object)original, parent, worldPositionStays);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation, parent);
 		}
 	}
 }

@@ -88,7 +88,7 @@ namespace UnityEngine
 	{
 		static readonly object Skip = new object();
 
-		internal static Object Instantiate(Object original, Transform parent, bool worldSpace, bool hasPose, Vector3 position, Quaternion rotation)
+		internal static Object Instantiate(Object original, Transform parent, bool worldSpace)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceComparer.Instance);
@@ -114,13 +114,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, Object> p in pairs) CopyFields(p.Key, p.Value, map, 0);
 
 			Transform src = srcGo.transform, dst = root.transform;
-			if (hasPose)
-			{
-				dst.SetParent(parent, false);
-				dst.position = position;
-				dst.rotation = rotation;
-			}
-			else if (!ReferenceEquals(parent, null) && !worldSpace)
+			if (!ReferenceEquals(parent, null) && !worldSpace)
 			{
 				dst.SetParent(parent, false);
 			}

@@ -16,7 +16,6 @@ namespace UnityEngine
 
 	public enum LightRenderMode
 	{
-		Auto = 0,
 	}
 
 	namespace Rendering

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.UI's selectables (package com.unity.ugui): Selectable, Button, Toggle,
 // Slider, InputField, Dropdown, and ScrollRect. They hold their state and run their UnityEvents: a
 // click from the host (ExecuteEvents.pointerClickHandler) runs Button.onClick and flips a Toggle;
-// setting Toggle.isOn or Slider.value to a new value runs onValueChanged. No keyboard or text caret
+// setting Toggle.isOn to a new value runs onValueChanged. No keyboard or text caret
 // is simulated, and nothing scrolls.
 using System;
 using UnityEngine.Events;
@@ -72,21 +72,7 @@ namespace UnityEngine.UI
 		[Serializable]
 		public class SliderEvent : UnityEvent<float> { }
 
-		[SerializeField] private float m_Value;
-
 		public SliderEvent onValueChanged = new SliderEvent();
-
-		public virtual float value
-		{
-			get { return m_Value; }
-			set
-			{
-				if (m_Value == value)
-					return;
-				m_Value = value;
-				onValueChanged.Invoke(m_Value);
-			}
-		}
 	}
 
 	public class InputField : Selectable

@@ -7,20 +7,11 @@ namespace UnityEngine
 {
 	public enum FontStyle
 	{
-		Normal = 0
 	}
 
 	public enum TextAnchor
 	{
-		UpperLeft = 0,
-		UpperCenter = 1,
-		UpperRight = 2,
-		MiddleLeft = 3,
-		MiddleCenter = 4,
-		MiddleRight = 5,
-		LowerLeft = 6,
-		LowerCenter = 7,
-		LowerRight = 8
+		MiddleCenter = 4
 	}
 
 	public enum HorizontalWrapMode

@@ -454,14 +454,6 @@ namespace GLib
     {
         EM_MAP = (int)GLib.Common.EMSOURCE_TYPE.SOURCE_TYPE_SYSTEM,
     }
-
-    public static class GAME
-    {
-        public static class level_score_config
-        {
-            public const int title_symbol_icon_load_priority = (int)RunnablePriority.Default;
-        }
-    }
 }
 
 namespace GLib.Common

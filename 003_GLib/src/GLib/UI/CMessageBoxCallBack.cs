@@ -21,8 +21,8 @@ namespace GLib.UI
 
         public bool Create()
         {
-            // Lua calls CommonMsgBox with three arguments: the module, the action, and the button
-            // id.
+            // Lua calls CommonMsgBox with three arguments: the action type, the action, and the
+            // button id.
             GHelp.RegisterLuaCmd("CommonMsgBox", OnCmd_CommonMsgBox, Api.getText_Lua("通用按钮点击"));
             return true;
         }
