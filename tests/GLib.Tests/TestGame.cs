@@ -34,9 +34,10 @@ namespace GLib.Tests
         public IToolMgr ToolMgr { get; set; }
         public ITaskMgr TaskMgr { get; set; }
         public IOperateManger OperateManger { get; set; }
+        public ILoginManager LoginManager { get; set; }
+        public ISceneClient SceneClient { get; set; }
 
         public IGameClient GameClient { get { return null; } }
-        public ILoginManager LoginManager { get { return null; } }
         public IProductModule GameModule { get { return null; } }
         public IStateManagerModule StateManagerModule { get { return null; } }
         public IRenderViewProxy RenderViewProxy { get { return null; } }
@@ -53,7 +54,6 @@ namespace GLib.Tests
         public IBuffClient BuffClient { get { return null; } }
         public IEffectClient EffectClient { get { return null; } }
         public IExecuteModelClient ExecuteModelClient { get { return null; } }
-        public ISceneClient SceneClient { get { return null; } }
         public IUILoader UILoader { get { return null; } }
         public IMessageBoxCallBack MessageBoxCallBack { get { return null; } }
         public ILaHttpClient LaHttpClient { get { return null; } }

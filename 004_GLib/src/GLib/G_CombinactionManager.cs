@@ -31,7 +31,8 @@ namespace GLib
 
 	/// <summary>
 	/// Routes key and ray input to sinks registered for key combinations. A combination fires once,
-	/// then stays in m_FireConbinationKeys until SendRayEvent clears it.
+	/// then stays in m_FireConbinationKeys until SendRayEvent, or the input's release of one of its
+	/// keys, clears it.
 	/// </summary>
 	public class G_CombinactionManager : IG_CombinactionManager
 	{

@@ -35,8 +35,8 @@ namespace GLib
 		}
 
 		/// <summary>
-		/// A press joins the held keys and fires the combinations they make; a release leaves them
-		/// and fires the release of that one key.
+		/// A press joins the held keys and fires the combinations they make; a release leaves them,
+		/// lets the combinations holding that key fire again, and fires the release of that one key.
 		/// </summary>
 		protected void SendPressEvent(EventType eventType, KeyState keyState)
 		{
@@ -53,6 +53,7 @@ namespace GLib
 			else if (keyState == KeyState.PressUp)
 			{
 				m_PressKeys.Remove(eventType);
+				manager.m_FireConbinationKeys.RemoveAll(keys => keys.Contains(eventType));
 				manager.SetEventTypeKeys(m_PressKeys);
 				manager.FirePressUpConbinationKey(eventType, null);
 			}

@@ -106,7 +106,7 @@ namespace GLib.Client.Entity
             {
                 // Unsubscribing comes before the world is closed and set to null, so a
                 // scene-change event cannot reach DestoryCurScene with no world.
-                pEventEngine.UnSubscibe(this, (ushort)EVENT_SYTEM.EVENT_SYSTEM_PRE_CHANGE_SCENE, (byte)MtObjType.OBJ_GAME, 0);
+                pEventEngine.UnSubscibe(this, (ushort)EVENT_SYTEM.EVENT_SYSTEM_PRE_CHANGE_SCENE, (byte)MtObjType.OBJ_GAME);
             }
 
             m_PuppetPools.Clear();

@@ -172,7 +172,7 @@ namespace GLib
 		bool Create();
 		void Release();
 		bool FireVote(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext);
-		void FireExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext);
+		void FireExecute(ushort wEventID, byte bSrcType, uint dwSrcID = 0, object pContext = null);
 		bool Subscibe(IEventVoteSink pSink, ushort wEventID, byte bSrcType, uint dwSrcID, string pszDesc);
 		bool Subscibe(IEventExecuteSink pSink, ushort wEventID, byte bSrcType, uint dwSrcID = 0, string pszDesc = "");
 		bool UnSubscibe(IEventVoteSink pSink, ushort wEventID, byte bSrcType, uint dwSrcID);

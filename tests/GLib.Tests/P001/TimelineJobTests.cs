@@ -16,8 +16,19 @@ namespace GLib.Tests.P001
     /// TimelineClient's main timeline and tells TimelineCtrl to play it; the command leaves the
     /// queue when TimelineCtrl reports that timeline stopped.
     /// </summary>
-    public class TimelineJobTests
+    public class TimelineJobTests : IDisposable
     {
+        readonly TestGame m_Game = P003Ui.Install();
+
+        /// <summary>
+        /// The UI root's game is shared by the tests that use it: the modules set here go again.
+        /// </summary>
+        public void Dispose()
+        {
+            m_Game.TimerManager = null;
+            m_Game.TimelineClient = null;
+        }
+
         const string CameraRig = @"{ ""components"": [ { ""type"": ""GLib.Render.CameraMgr"", ""fields"": { ""m_DefaultMainCamera"": {""ref"": ""Rig/Holder/Camera""} } } ],
           ""children"": [ { ""name"": ""Rig"", ""children"": [ { ""name"": ""Holder"", ""children"": [
             { ""name"": ""Camera"", ""components"": [ { ""type"": ""UnityEngine.Camera"" } ] } ] } ] } ] }";
@@ -40,7 +51,7 @@ namespace GLib.Tests.P001
         [Fact]
         public void TheCommandPlaysTheTimelineAndEndsWhenItStops()
         {
-            TestGame game = P003Ui.Install();
+            TestGame game = m_Game;
             CTimerManager timers = new CTimerManager();
             timers.Create();
             game.TimerManager = timers;

@@ -17,8 +17,21 @@ namespace GLib.Tests.P002
     /// J6, the tool wall: a ToolWall in the scene has ToolManager load every Tool row's model
     /// under it, and the pick key on a loaded tool makes a clone of it the tool in hand.
     /// </summary>
-    public class ToolJobTests
+    public class ToolJobTests : IDisposable
     {
+        readonly TestGame m_Game = P003Ui.Install();
+
+        /// <summary>
+        /// The UI root's game is shared by the tests that use it: the modules and tables set here
+        /// go again.
+        /// </summary>
+        public void Dispose()
+        {
+            m_Game.ToolMgr = null;
+            m_Game.Tables.Tool = null;
+            m_Game.Tables.EntityInfo = null;
+        }
+
         /// <summary>
         /// The Model table, filled by the test as the scheme loader would.
         /// </summary>
@@ -38,7 +51,7 @@ namespace GLib.Tests.P002
         [Fact]
         public void TheWallLoadsTheTableToolsAndThePickKeyHoldsACloneOfOne()
         {
-            TestGame game = P003Ui.Install();
+            TestGame game = m_Game;
             GHelp.SetTechnology(ArtsCrafts.MakingEntanta);
             using (TempDir data = new TempDir())
             {
@@ -55,10 +68,7 @@ namespace GLib.Tests.P002
             Directory.CreateDirectory(Path.GetDirectoryName(prefab));
             File.WriteAllText(prefab,
                 @"{ ""components"": [ { ""type"": ""GLib.Render.ToolBase"", ""fields"": { ""m_Texture"": [] } } ] }");
-            if (GHelp.GetCombinactionManager() == null)
-            {
-                GHelp.SetCombinactionManager(new G_CombinactionManager());
-            }
+            GHelp.SetCombinactionManager(new G_CombinactionManager());
             if (GlobalQualitySetting.Instance == null)
             {
                 new GameObject("Quality").AddComponent<GlobalQualitySetting>();

@@ -16,7 +16,7 @@ namespace GLib.Tests.P003
     /// GHelp's window command, and the window pages the text that the ProcessIntroduction row
     /// names through UIText and Language.
     /// </summary>
-    public class IntroJobTests
+    public class IntroJobTests : IDisposable
     {
         const string IntroPrefab = @"{ ""rectTransform"": {}, ""components"": [
             { ""type"": ""Canvas"" },
@@ -55,6 +55,17 @@ namespace GLib.Tests.P003
             }
         }
 
+        readonly TestGame m_Game = P003Ui.Install();
+
+        /// <summary>
+        /// The UI root's game is shared by the UI tests: the tables set here go again.
+        /// </summary>
+        public void Dispose()
+        {
+            m_Game.Tables.ProcessIntrod = null;
+            m_Game.Tables.UIText = null;
+        }
+
         static MainWindow Menu()
         {
             return P003Ui.Build<MainWindow>(null, w =>
@@ -82,7 +93,7 @@ namespace GLib.Tests.P003
         [Fact]
         public void IntroduceButtonOpensTheIntroductionPagedFromItsTables()
         {
-            TestGame game = P003Ui.Install();
+            TestGame game = m_Game;
             GHelp.SetTechnology(ArtsCrafts.MakingEntanta);
             using (TempDir data = new TempDir())
             {

@@ -16,8 +16,20 @@ namespace GLib.Tests.P003
     /// appended, a page's script call goes on to the registered command as CTo_WebView_&lt;method&gt;,
     /// and its CloseWindow call closes the window.
     /// </summary>
-    public class WebViewJobTests
+    public class WebViewJobTests : IDisposable
     {
+        readonly TestGame m_Game = P003Ui.Install();
+
+        /// <summary>
+        /// The UI root's game is shared by the UI tests: the modules set here go again.
+        /// </summary>
+        public void Dispose()
+        {
+            m_Game.TimerManager = null;
+            m_Game.GameSDK = null;
+            m_Game.LuaManager = null;
+        }
+
         /// <summary>
         /// The native web view in place of the plug-in's: it keeps the addresses it is asked to
         /// load.
@@ -49,13 +61,10 @@ namespace GLib.Tests.P003
                 new GameObject("_Manager(Clone)");
             }
             Assert.NotNull(PluginPlatform.Instance.Plugin());
-            TestGame game = P003Ui.Install();
-            if (game.TimerManager == null)
-            {
-                CTimerManager timers = new CTimerManager();
-                timers.Create();
-                game.TimerManager = timers;
-            }
+            TestGame game = m_Game;
+            CTimerManager timers = new CTimerManager();
+            timers.Create();
+            game.TimerManager = timers;
             GameSDK sdk = new GameSDK();
             sdk.Create();
             sdk.GetUserInfo().access_token = "u-7";

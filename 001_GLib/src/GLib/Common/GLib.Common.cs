@@ -981,7 +981,6 @@ namespace GLib.Common
         /// front of None shifts its value.
         /// </summary>
         None,
-        NONE = -1,
     }
     public enum EMUpateFlowFlag
     {

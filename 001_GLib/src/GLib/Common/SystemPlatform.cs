@@ -10,5 +10,6 @@ namespace GLib.Common
         Quest = 2,
         Android = 3,
         IOS = 4,
+
     }
 }

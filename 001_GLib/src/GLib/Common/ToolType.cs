@@ -15,7 +15,7 @@ namespace GLib.Common
         /// Used in two steps: object A first, then object B.
         /// </summary>
         IndirectUse = 3,       // 间接使用类  先使用A物体，然后使用B 
-        Passive = 4,           // 被动工具
+        Passive = 4,           // 被动工具 
         Normal = 5,
         TriggerInUse = 6,
         TriggerWaitUse = 7,
@@ -28,5 +28,6 @@ namespace GLib.Common
         YS21 = 14,
         YS32 = 15,
         YZJ1 = 16,
+        
     }
 }

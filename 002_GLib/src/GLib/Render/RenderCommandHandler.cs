@@ -15,6 +15,13 @@ namespace GLib.Render
         /// </summary>
         public delegate bool CommandHandler(ushort cmdID, int nParam, string strParam, object ptrParam);
 
+        // InitData passes bare method groups: this overload makes them CommandHandlers, the type
+        // onCommand calls them as.
+        public void RegHandler<TItem>(ushort wEventID, byte bSrcType, CommandHandler handler, int nMaxObjectCacheAmount = 0) where TItem : cmd_Base
+        {
+            base.RegHandler<TItem>(wEventID, bSrcType, handler, nMaxObjectCacheAmount);
+        }
+
         public void InitData()
         {
             // Scene loading and asset loading both take gamelogic_LoadSceneInfo as their payload

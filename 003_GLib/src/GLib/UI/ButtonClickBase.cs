@@ -23,7 +23,7 @@ namespace GLib.UI
         [Header("按钮模块类型，注意！！！不在控制表中的模块不要配置其他值，不是9和33的另外一些值没有加进列表，用到的话要通知李改")]
         public ModuleType m_ModuleType = ModuleType.None;
         [Header("按钮触发方式，注意！！不在控制表中的模块不要配置其他值")]
-        public ButtonTriggerMode m_ButtonTriggerMode = ButtonTriggerMode.NONE;
+        public ButtonTriggerMode m_ButtonTriggerMode = ButtonTriggerMode.None;
 
         protected virtual void Awake()
         {
@@ -31,7 +31,7 @@ namespace GLib.UI
             // OnDestroy removes it under the same test.
             if (m_ModuleType != ModuleType.None)
             {
-                if (m_ButtonTriggerMode != ButtonTriggerMode.NONE)
+                if (m_ButtonTriggerMode != ButtonTriggerMode.None)
                 {
                     //以后如果按钮数目，可以加一个类型判断，不是所有按钮都要加入控制
                     GlobalGame.Instance.ButtonControl.AddButton(m_ModuleType, m_ButtonTriggerMode, gameObject);
@@ -116,7 +116,7 @@ namespace GLib.UI
         {
             if (m_ModuleType != ModuleType.None)
             {
-                if (m_ButtonTriggerMode != ButtonTriggerMode.NONE)
+                if (m_ButtonTriggerMode != ButtonTriggerMode.None)
                 {
                     GlobalGame.Instance.ButtonControl.RemoveButton(m_ModuleType, m_ButtonTriggerMode);
                 }

@@ -107,7 +107,7 @@ namespace GLib.UI
             // instead.
             if (nButtonID == 1)
             {
-                GlobalGame.Instance.EventEngine.FireExecute(18093, 4, 0, null);
+                GlobalGame.Instance.EventEngine.FireExecute(18093, 4, 0);
             }
 
             HideMessageWindow();

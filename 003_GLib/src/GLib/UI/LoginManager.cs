@@ -71,7 +71,7 @@ namespace GLib.UI
             GlobalGame.Instance.GameSDK.ResetUserInfo();
             MonoBehaviourEX<UIHelper>.Instance.SetRoleAvatarTexture(null);
             GlobalGame.Instance.GameSDK.SetPhoneNumber("");
-            GlobalGame.Instance.EventEngine.FireExecute((ushort)GameLogicEvent.EventLoginOut, EventExecuteType.SelfPlayer, 0, null);
+            GlobalGame.Instance.EventEngine.FireExecute((ushort)GameLogicEvent.EventLoginOut, EventExecuteType.SelfPlayer);
             TRACE.TraceLn("===发送登出消息出去");
 
             m_startWaitScene = false;

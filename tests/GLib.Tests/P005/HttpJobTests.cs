@@ -1,0 +1,348 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using GLib.Client;
+using GLib.Common;
+using GLib.Tests.P003;
+using UnityEngine;
+using Xunit;
+
+namespace GLib.Tests.P005
+{
+    /// <summary>
+    /// The program's web API calls (CHttp over the engine stand-in's UnityWebRequest) against a
+    /// server on a loopback port: a GET with the user's token, the voice upload and the account
+    /// login with its token reply.
+    /// </summary>
+    [Collection("GlobalGame")]
+    public class HttpJobTests : IDisposable
+    {
+        /// <summary>
+        /// The caller's side of a request: what reaches each callback, in order.
+        /// </summary>
+        class Caller : HTTP_Response_Handler
+        {
+            public readonly List<string> Calls = new List<string>();
+            public string Text;
+
+            public void OnResponse(byte[] pContent, uint dwLen, string url) { Calls.Add("response " + url); }
+            public void OnError(uint dwError, string url) { Calls.Add("error " + dwError + " " + url); }
+            public void OnLocation(string new_url, string url) { }
+            public EMHTTP_METHOD GetCurrentHttpMethod() { return EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB; }
+
+            public bool OnDataStream(byte[] pData, uint dwLen, float fProgress, string url)
+            {
+                Calls.Add("data " + dwLen + " " + url);
+                Text = Encoding.UTF8.GetString(pData, 0, (int)dwLen);
+                return true;
+            }
+        }
+
+        readonly TestSDK m_SDK = new TestSDK();
+        readonly TestGame m_Game;
+
+        /// <summary>
+        /// The boot's part: the pool and the behaviour CHttp runs its requests on, and the server
+        /// addresses ProductConfig.ini gives (the program keeps the first it is given).
+        /// </summary>
+        public HttpJobTests()
+        {
+            P003Ui.Install();
+            if (CHttp.Instance.GetCoroutine() == null)
+            {
+                GSpawnPool host = MonoBehaviourEX<GSpawnPool>.Instance;
+                CHttp.Instance.Create(new CoroutinePoolExecutor(host), host);
+            }
+            Loopback.Answer(200, "{}");
+            GHelp.SetDefaultWebUrl(Loopback.Url);
+            GHelp.SetWebApiUrl(WebURL.OSSs, Loopback.Url);
+            GHelp.SetLoginUrl(Loopback.Url + "/connect/token");
+            m_Game = TestGame.Install();
+            m_Game.GameSDK = m_SDK;
+            m_SDK.User.token = "user-token";
+        }
+
+        public void Dispose()
+        {
+            PlayerPrefs.SetString("AccessToken", "");
+            PlayerPrefs.SetString("RefreshToken", "");
+        }
+
+        [Fact]
+        public void WebApiCallGetsTheServiceEntryWithTheBearerToken()
+        {
+            new LaHttpClient().Response("entry", EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB, WebURL.ServiceEntry + "dev", null, "user-token");
+
+            Loopback.Request request = Loopback.Next();
+            Assert.Equal("GET", request.Method);
+            Assert.StartsWith("/api/rmserver/service-entry?clusterName=dev&time=", request.PathAndQuery);
+            Assert.Equal("Bearer user-token", request.Authorization);
+        }
+
+        [Fact]
+        public void LongReplyReachesItsCallerWholeUnderTheUrlItAskedFor()
+        {
+            string reply = "{\"url\":\"" + new string('a', 40000) + "\"}";
+            Loopback.Answer(200, reply);
+            Caller caller = new Caller();
+
+            string api = FileApi.Instance.SendGetFile("f-1", caller);
+            Loopback.Request request = Loopback.Next();
+            Loopback.RunUntil(() => caller.Calls.Count == 2);
+
+            Assert.StartsWith("/api/blob/file/f-1/download-info?", request.PathAndQuery);
+            Assert.Equal("Bearer user-token", request.Authorization);
+            Assert.Equal(new List<string> { "data " + reply.Length + " " + api, "response " + api }, caller.Calls);
+            Assert.Equal(reply, caller.Text);
+        }
+
+        [Fact]
+        public void RefusedCallReachesOnErrorOnceWithTheServersReason()
+        {
+            Loopback.Answer(401, "{\"error\":\"invalid_token\",\"error_description\":\"token expired\"}");
+            Caller caller = new Caller();
+
+            string api = FileApi.Instance.SendGetFile("f-1", caller);
+            Loopback.Next();
+            Loopback.RunUntil(() => caller.Calls.Count > 0);
+            Loopback.RunUntil(() => false, 10);
+
+            Assert.Equal(new List<string> { "error 401 " + api + "~token expired~invalid_token" }, caller.Calls);
+        }
+
+        /// <summary>
+        /// J15: the recorded wav goes up as ComRecordWidget sends it, and the reply comes back
+        /// under the address the call returned (the widget matches the reply on it).
+        /// </summary>
+        [Fact]
+        public void VoiceUploadPostsTheWavAsAFormWithTheUsersToken()
+        {
+            string reply = "{\"fileInfo\":{\"id\":\"f-9\"}}";
+            Loopback.Answer(200, reply);
+            Caller caller = new Caller();
+
+            string api = FileApi.Instance.SendSaveFileRes("a1b2.wav", FileTypeDef.FileType_Img, Encoding.ASCII.GetBytes("RIFF$WAVE"), caller);
+            Loopback.Request request = Loopback.Next();
+            Loopback.RunUntil(() => caller.Calls.Count > 0);
+
+            Assert.Equal("POST " + Loopback.Url + "/api/blob/file", request.Method + " " + api);
+            Assert.Equal("/api/blob/file", request.PathAndQuery);
+            Assert.Equal("Bearer user-token", request.Authorization);
+            Dictionary<string, string> form = request.Form();
+            Assert.Equal("course_resources", form["FileContainerName"]);
+            Assert.Equal("/FileType_Img/", form["ParentFolderPath"]);
+            Assert.Equal("false", form["OverrideExisting"]);
+            Assert.Equal("a1b2.wav:RIFF$WAVE", form["File"]);
+            Assert.Equal("data " + reply.Length + " " + api, caller.Calls[0]);
+        }
+
+        /// <summary>
+        /// The login module, the real SDK module and the modules login touches, with the login
+        /// module waiting for the user.
+        /// </summary>
+        GameSDK LoginGame(out CLoginModule login)
+        {
+            login = new CLoginModule();
+            GameSDK sdk = new GameSDK();
+            m_Game.LoginModule = login;
+            m_Game.GameSDK = sdk;
+            m_Game.NetManager = new SentPackets();
+            m_Game.LoginManager = new GLib.UI.LoginManager();
+            m_Game.SceneClient = new SceneClient();
+            sdk.Create();
+            login.OnEnter(GameState.Login, GameState.CreateClient);
+            login.FixedUpdate();
+            return sdk;
+        }
+
+        /// <summary>
+        /// A token as the login server signs it; its payload is read without the signature.
+        /// </summary>
+        static string Token(string payload)
+        {
+            Func<string, string> part = s => Convert.ToBase64String(Encoding.UTF8.GetBytes(s)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            return part("{\"alg\":\"HS256\",\"typ\":\"JWT\"}") + "." + part(payload) + ".c2lnbmF0dXJl";
+        }
+
+        /// <summary>
+        /// N1 as far as the code goes: the SDK login succeeds with the reply's tokens. The login
+        /// module then waits for a user id that only the server's enter-scene reply sets.
+        /// </summary>
+        [Fact]
+        public void PasswordLoginPostsTheAccountAndKeepsTheTokensOfTheReply()
+        {
+            string token = Token("{\"sub\":\"5b0c-user\",\"phone_number\":\"13800000000\",\"exp\":1900000000}");
+            Loopback.Answer(200, "{\"access_token\":\"" + token + "\",\"expires_in\":3600,\"refresh_token\":\"r-1\"}");
+            CLoginModule login;
+            GameSDK sdk = LoginGame(out login);
+
+            login.StartLoginByPassWord("zhang", "p@ss");
+            Loopback.Request request = Loopback.Next();
+            Loopback.RunUntil(() => sdk.GetResult() == EMGameSDKResult.Succee);
+
+            Assert.Equal("POST /connect/token", request.Method + " " + request.PathAndQuery);
+            Assert.Equal("grant_type=password&client_id=open.admin&username=zhang&password=p%40ss", request.Body);
+            Assert.Equal(token, sdk.GetUserInfo().token);
+            Assert.Equal("5b0c-user", sdk.GetUserInfo().access_token);
+            Assert.Equal("13800000000", sdk.GetUserInfo().phoneNumber);
+            Assert.Equal(token, PlayerPrefs.GetString("AccessToken", ""));
+            Assert.Equal("r-1", PlayerPrefs.GetString("RefreshToken", ""));
+        }
+
+        [Fact]
+        public void RefusedPasswordTipsTheServersReasonAndFailsTheSdkLogin()
+        {
+            Loopback.Answer(400, "{\"error\":\"invalid_grant\",\"error_description\":\"bad password\"}");
+            CLoginModule login;
+            GameSDK sdk = LoginGame(out login);
+            EventLog tips = new EventLog((byte)EMEventSource.EVENTSOURCE_NONE, GameLogicDef.GVT_ADD_SYSTIP);
+
+            login.StartLoginByPassWord("zhang", "wrong");
+            Loopback.Next();
+            Loopback.RunUntil(() => sdk.GetResult() == EMGameSDKResult.GameSDK_SIGN_ERROR);
+
+            Assert.Equal("bad password", ((gamelogic_SAddSystemTips)tips.Of(GameLogicDef.GVT_ADD_SYSTIP)[0]).text);
+            Assert.Equal("", sdk.GetUserInfo().token);
+        }
+    }
+
+    /// <summary>
+    /// A web server on a free loopback port: it keeps each request it gets and answers it with
+    /// the status and body last set. One for the test run, as the program keeps the first server
+    /// address it is given.
+    /// </summary>
+    public static class Loopback
+    {
+        public class Request
+        {
+            public string Method;
+            public string PathAndQuery;
+            public string ContentType;
+            public string Authorization;
+
+            /// <summary>
+            /// The body's bytes, one char each.
+            /// </summary>
+            public string Body;
+
+            /// <summary>
+            /// The fields of a multipart/form-data body; a file field's value is "name:content".
+            /// </summary>
+            public Dictionary<string, string> Form()
+            {
+                Dictionary<string, string> fields = new Dictionary<string, string>();
+                string boundary = "--" + ContentType.Substring(ContentType.IndexOf("boundary=") + 9).Trim('"');
+                foreach (string part in Body.Split(new[] { boundary }, StringSplitOptions.None))
+                {
+                    int head = part.IndexOf("\r\n\r\n");
+                    if (head < 0)
+                        continue;
+                    Match name = Regex.Match(part.Substring(0, head), "name=\"([^\"]*)\"(; filename=\"([^\"]*)\")?");
+                    string value = part.Substring(head + 4, part.Length - head - 6);
+                    fields[name.Groups[1].Value] = name.Groups[3].Success ? name.Groups[3].Value + ":" + value : value;
+                }
+                return fields;
+            }
+        }
+
+        static readonly object s_Lock = new object();
+        static readonly Queue<Request> s_Got = new Queue<Request>();
+        static HttpListener s_Listener;
+        static int s_Status;
+        static byte[] s_Reply;
+
+        public static string Url { get; private set; }
+
+        /// <summary>
+        /// Starts the server once, forgets the requests got so far and sets the answer.
+        /// </summary>
+        public static void Answer(int status, string body)
+        {
+            lock (s_Lock)
+            {
+                if (s_Listener == null)
+                    Start();
+                s_Got.Clear();
+                s_Status = status;
+                s_Reply = Encoding.UTF8.GetBytes(body);
+            }
+        }
+
+        static void Start()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            s_Listener = new HttpListener();
+            s_Listener.Prefixes.Add(Url + "/");
+            s_Listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        static void Serve()
+        {
+            while (true)
+            {
+                HttpListenerContext context = s_Listener.GetContext();
+                MemoryStream body = new MemoryStream();
+                context.Request.InputStream.CopyTo(body);
+                Request request = new Request
+                {
+                    Method = context.Request.HttpMethod,
+                    PathAndQuery = context.Request.Url.PathAndQuery,
+                    ContentType = context.Request.ContentType,
+                    Authorization = context.Request.Headers["authorization"],
+                    Body = Encoding.GetEncoding(28591).GetString(body.ToArray()),
+                };
+                byte[] reply;
+                lock (s_Lock)
+                {
+                    s_Got.Enqueue(request);
+                    context.Response.StatusCode = s_Status;
+                    reply = s_Reply;
+                }
+                context.Response.ContentLength64 = reply.Length;
+                context.Response.OutputStream.Write(reply, 0, reply.Length);
+                context.Response.Close();
+            }
+        }
+
+        /// <summary>
+        /// The next request the server gets, running the engine loop meanwhile.
+        /// </summary>
+        public static Request Next()
+        {
+            Request request = null;
+            RunUntil(() =>
+            {
+                lock (s_Lock)
+                {
+                    request = s_Got.Count > 0 ? s_Got.Dequeue() : null;
+                }
+                return request != null;
+            });
+            Assert.NotNull(request);
+            return request;
+        }
+
+        /// <summary>
+        /// Runs frames until the condition holds, for at most the given frames or 10 seconds.
+        /// </summary>
+        public static void RunUntil(Func<bool> done, int frames = int.MaxValue)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            for (int i = 0; i < frames && !done() && clock.Elapsed.TotalSeconds < 10; i++)
+            {
+                EngineLoop.RunFrame();
+                Thread.Sleep(2);
+            }
+        }
+    }
+}
