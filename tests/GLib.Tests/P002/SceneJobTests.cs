@@ -43,13 +43,15 @@ namespace GLib.Tests.P002
 
         /// <summary>
         /// The Scene table's load changes to map 0 for Dx9: the blink closes, StageManager sends the
-        /// load command, SceneManager loads scene "1" from its bundle (start, finish), the stage
-        /// ends, and scene "1" as the first scene asks for the splash window.
+        /// load command, SceneManager loads scene "1" from its bundle (start, finish), scene "1" as
+        /// the first scene asks for the splash window, SceneModelClient (subscribed before the test)
+        /// takes the finish and, the row naming no other prefabs, reports the scene's models loaded,
+        /// and the stage ends.
         /// </summary>
         [Fact]
         public void TheSceneTableEntersTheFirstSceneThroughBlinkStageAndSceneManager()
         {
-            Assert.Equal(new[] { "blink 0", "load start 1", "logo window", "load finish 1", "stage end 0" }, Run("J3"));
+            Assert.Equal(new[] { "blink 0", "load start 1", "logo window", "scene models loaded", "load finish 1", "stage end 0" }, Run("J3"));
         }
 
         /// <summary>
@@ -136,7 +138,6 @@ namespace GLib.Tests.P002
 
         private string[] Job(string job)
         {
-
             new GameObject("GSpawnPool").AddComponent<GSpawnPool>();
             GameObject boot = new GameObject("LoadBootManager");
             boot.SetActive(false);
@@ -149,10 +150,11 @@ namespace GLib.Tests.P002
             events.Subscibe(this, (ushort)ESystemEvent.SCENE_LoadFinish, (byte)EventType.NOTICE, 0, "test");
             events.Subscibe(this, (ushort)EventIdDefine.EVENT_ID_STAGEEND, (byte)EM_EventSourceType.ESOURCE_RUNTIME, 0, "test");
             events.Subscibe(this, GameLogicDef.GVT_A_LOGOWINDOW, (byte)EMEventSource.EVENTSOURCE_NONE, 0, "test");
+            events.Subscibe(this, GLib.Scripts.EVENTID.EventSceneLoadComplete, (byte)GLib.Client.ENTITY_TYPE.TYPE_PLAYER, 0, "test");
 
             // Every job starts once the first scene is in.
             Frames(() => m_Log.Contains("stage end 0"));
-            if (job == "J3")
+            if (job == "J3" || !m_Log.Contains("stage end 0"))
                 return m_Log.ToArray();
             if (job == "J12")
             {
@@ -165,6 +167,8 @@ namespace GLib.Tests.P002
             GHelp.PlayMusic(1203, AudioTagClass.AudioMusic, AudioTagClass.SceneBackground, 0.7f, true);
             Frames(() => AudioTagComponent.FindByAudioID(1203) != null);
             AudioTagComponent music = AudioTagComponent.FindByAudioID(1203);
+            if (music == null)
+                return new[] { "no music" };
             return new[] { music.AudioTag1, music.audioSource.clip.name, music.audioSource.loop.ToString(),
                 music.transform.parent.name, music.transform.parent.parent.name };
         }
@@ -179,8 +183,10 @@ namespace GLib.Tests.P002
                 m_Log.Add("load finish " + ((SEventSceneLoadFinish)pContext).strSceneName);
             else if (wEventID == (ushort)EventIdDefine.EVENT_ID_STAGEEND)
                 m_Log.Add("stage end " + ((SEventSenceEndData_C)pContext).nMapID);
-            else
+            else if (wEventID == GameLogicDef.GVT_A_LOGOWINDOW)
                 m_Log.Add("logo window");
+            else
+                m_Log.Add("scene models loaded");
         }
 
         // ProductConfig.ini, bundle "0" (ABdata.asset maps each load path's hash to its asset),

@@ -55,7 +55,7 @@ namespace GLib.Tests.P002
             GHelp.SetTechnology(ArtsCrafts.MakingEntanta);
             using (TempDir data = new TempDir())
             {
-                data.Table("13/Tool", "Id,ToolStep,ToolModelId,ToolName,ToolType,CollaborationID,ToolDecID,ToolImagePath,ToolPosID,ToolUIID,ChangePos,ChangeRot",
+                data.Table((int)ArtsCrafts.MakingEntanta + "/Tool", "Id,ToolStep,ToolModelId,ToolName,ToolType,CollaborationID,ToolDecID,ToolImagePath,ToolPosID,ToolUIID,ChangePos,ChangeRot",
                     "3,1,30,Brush,6,,0,,0,0,,", "4,1,0,Hand,6,,0,,0,0,,");
                 CTool tools = new CTool();
                 Assert.True(data.AsPersistentData(() => tools.Create()));

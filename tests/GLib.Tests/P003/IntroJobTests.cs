@@ -97,8 +97,8 @@ namespace GLib.Tests.P003
             GHelp.SetTechnology(ArtsCrafts.MakingEntanta);
             using (TempDir data = new TempDir())
             {
-                data.Table("13/ProcessIntroduction", "Id,IsTool,ModelName,ModelImage,TextIntroduction", "1004,0,,,7");
-                data.Table("13/UIText", "ID,TextID", "7,500");
+                data.Table((int)ArtsCrafts.MakingEntanta + "/ProcessIntroduction", "Id,IsTool,ModelName,ModelImage,TextIntroduction", "1004,0,,,7");
+                data.Table((int)ArtsCrafts.MakingEntanta + "/UIText", "ID,TextID", "7,500");
                 CProcessIntrod intro = new CProcessIntrod();
                 CUIText texts = new CUIText();
                 Assert.True(data.AsPersistentData(() => intro.Create() && texts.Create()));
