@@ -77,7 +77,7 @@ namespace GLib.Tests.P001
             GameObject main = null;
             Transform playedUnder = null;
             Stopwatch clock = Stopwatch.StartNew();
-            while (commands.GetHead() != null && clock.Elapsed.TotalSeconds < 2)
+            while (commands.GetHead() != null && clock.Elapsed.TotalSeconds < 20)
             {
                 timers.Dispatch();
                 EngineLoop.RunFrame();

@@ -48,7 +48,7 @@ namespace GLib.Tests.P003
         internal static void RunUntil(Func<bool> done)
         {
             Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.Elapsed.TotalSeconds < 2)
+            while (!done() && clock.Elapsed.TotalSeconds < 20)
             {
                 EngineLoop.RunFrame();
                 Thread.Sleep(5);

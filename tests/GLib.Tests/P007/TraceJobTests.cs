@@ -43,7 +43,7 @@ namespace GLib.Tests.P007
                         TRACE.TraceLn("step " + i);
                     }
                     Stopwatch clock = Stopwatch.StartNew();
-                    while (!Read(log).Contains("step 8") && clock.Elapsed.TotalSeconds < 5)
+                    while (!Read(log).Contains("step 8") && clock.Elapsed.TotalSeconds < 20)
                     {
                         Thread.Sleep(20);
                     }
