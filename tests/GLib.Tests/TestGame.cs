@@ -65,7 +65,10 @@ namespace GLib.Tests
 
         public void RegisterModuleEvent(IModule module, uint eventFlag = 7) { }
         public void UnRegisterModuleEvent(IModule module) { }
-        public Coroutine StartCoroutineEx(IEnumerator routine) { return null; }
+        /// <summary>Where StartCoroutineEx runs its routines; none: they don't run.</summary>
+        public MonoBehaviour CoroutineHost;
+
+        public Coroutine StartCoroutineEx(IEnumerator routine) { return CoroutineHost != null ? CoroutineHost.StartCoroutine(routine) : null; }
         public Coroutine StartCoroutineEx(string methodName) { return null; }
         public Coroutine StartCoroutineEx(string methodName, object value) { return null; }
         public Coroutine StartCoroutine_AutoEx(IEnumerator routine) { return null; }

@@ -195,6 +195,26 @@ namespace GLib.Tests.P005
             Assert.Equal("r-1", PlayerPrefs.GetString("RefreshToken", ""));
         }
 
+        /// <summary>
+        /// N1's automatic login: once the login module waits for the user, the starting
+        /// LoginManager logs in with the token the last login stored.
+        /// </summary>
+        [Fact]
+        public void StartingLoginManagerLogsInWithTheStoredToken()
+        {
+            string token = Token("{\"sub\":\"7c1d-user\",\"phone_number\":\"13900000000\"}");
+            PlayerPrefs.SetString("AccessToken", token);
+            CLoginModule login;
+            GameSDK sdk = LoginGame(out login);
+            m_Game.CoroutineHost = MonoBehaviourEX<GSpawnPool>.Instance;
+
+            m_Game.LoginManager.Create();
+            Loopback.RunUntil(() => sdk.GetResult() == EMGameSDKResult.Succee);
+
+            Assert.Equal(token, sdk.GetUserInfo().token);
+            Assert.Equal("7c1d-user", sdk.GetUserInfo().access_token);
+        }
+
         [Fact]
         public void RefusedPasswordTipsTheServersReasonAndFailsTheSdkLogin()
         {

@@ -366,6 +366,7 @@ namespace GLib.UI
             Init();
 
             GlobalGame.Instance.RegisterModuleEvent(this, ModuleLoadCoreEvent.FirstModuleLoadOk);
+            GlobalGame.Instance.StartCoroutineEx(WaitToAutoLogin());
             return true;
         }
 
