@@ -1,6 +1,6 @@
 // Stand-in for Unity's animation side (UnityEngine.Animator, AnimatorStateInfo, RuntimeAnimatorController,
-// AnimationCurve, Keyframe). No pose is computed: an animator holds its controller, speed, parameters and
-// the state last played or cross-faded to on each layer, and reports that state back.
+// AnimationCurve, Keyframe). No pose is computed: an animator holds its controller, speed and the state
+// last played or cross-faded to on each layer, and reports that state back; parameters drive nothing.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -27,7 +27,6 @@ namespace UnityEngine
 	public partial class Animator : Behaviour
 	{
 		private readonly Dictionary<int, string> m_States = new Dictionary<int, string>();
-		private readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
 
 		private RuntimeAnimatorController m_RuntimeAnimatorController;
 		public RuntimeAnimatorController runtimeAnimatorController { get { return m_RuntimeAnimatorController; } set { m_RuntimeAnimatorController = value; } }
@@ -69,12 +68,10 @@ namespace UnityEngine
 
 		public void SetBool(string name, bool value)
 		{
-			m_Parameters[name] = value;
 		}
 
 		public void SetTrigger(string name)
 		{
-			m_Parameters[name] = true;
 		}
 	}
 

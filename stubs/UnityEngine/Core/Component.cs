@@ -91,9 +91,10 @@ namespace UnityEngine
 			Coroutines.Stop(this, c => c == routine);
 		}
 
-		// Unity stops by name only the coroutines started by name; the program starts none by name.
+		// Stops the coroutines started by that method name (StartCoroutine(string)), as Unity does.
 		public void StopCoroutine(string methodName)
 		{
+			Coroutines.Stop(this, c => c.m_MethodName == methodName);
 		}
 
 		public void StopAllCoroutines()

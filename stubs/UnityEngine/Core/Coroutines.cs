@@ -68,6 +68,7 @@ namespace UnityEngine
 		internal readonly MonoBehaviour m_Owner;
 		internal readonly IEnumerator m_Routine;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
+		internal string m_MethodName;
 		internal bool m_Done;
 		internal Coroutines.Phase m_Phase;
 		internal int m_WaitFrame;

@@ -21,12 +21,6 @@ namespace UnityEngine
 	internal sealed class UnityLogger : ILogger
 	{
 		public LogType filterLogType { get; set; } = LogType.Log;
-		internal bool IsLogTypeAllowed(LogType type)
-		{
-			if (type == LogType.Exception) return true;
-			if (filterLogType != LogType.Exception) return type <= filterLogType;
-			return false;
-		}
 	}
 
 	public static partial class Debug
@@ -38,7 +32,8 @@ namespace UnityEngine
 
 		internal static void Write(LogType type, string message, string stackTrace)
 		{
-			if (!s_Logger.IsLogTypeAllowed(type)) return;
+			// Exceptions always pass; the rest up to the filter (Error lets only errors through).
+			if (type != LogType.Exception && type > s_Logger.filterLogType) return;
 			if (type == LogType.Log) Console.Out.WriteLine(message);
 			else if (type == LogType.Exception) Console.Error.WriteLine("[Exception] " + message + "\n" + stackTrace);
 			else Console.Error.WriteLine("[" + type + "] " + message);

@@ -245,6 +245,8 @@ namespace UnityEngine.Networking
 
 		public virtual void Dispose() { }
 
+		internal float Progress { get { return GetProgress(); } }
+
 		// The received bytes, kept for the handlers that hand back data.
 		internal byte[] Received { get { return m_Received.ToArray(); } }
 

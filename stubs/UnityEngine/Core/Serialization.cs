@@ -114,13 +114,9 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, Object> p in pairs) CopyFields(p.Key, p.Value, map, 0);
 
 			Transform src = srcGo.transform, dst = root.transform;
-			if (!ReferenceEquals(parent, null) && !worldSpace)
+			dst.SetParent(parent, false);
+			if (ReferenceEquals(parent, null) || worldSpace)
 			{
-				dst.SetParent(parent, false);
-			}
-			else
-			{
-				dst.SetParent(parent, false);
 				dst.position = src.position;
 				dst.rotation = src.rotation;
 			}

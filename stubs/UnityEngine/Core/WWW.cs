@@ -30,7 +30,7 @@ namespace UnityEngine
 
 		public override bool keepWaiting { get { return !m_Request.isDone; } }
 
-		public float progress { get { return m_Request.isDone ? 1f : 0f; } }
+		public float progress { get { return m_Request.downloadHandler.Progress; } }
 
 		public string error
 		{

@@ -1,6 +1,6 @@
 // Stand-in for the Highlighting System plug-in (its HighlightableObject and the camera's HighlightingEffect),
-// in namespace GLib where the code looks for them (GLib.HighlightingEffect). No highlight is drawn: an
-// object holds whether its constant highlight is on.
+// in namespace GLib where the code looks for them (GLib.HighlightingEffect). No highlight is drawn, so
+// turning one on or off does nothing.
 using UnityEngine;
 
 namespace GLib
@@ -11,16 +11,12 @@ namespace GLib
 
 	public partial class HighlightableObject : MonoBehaviour
 	{
-		private bool m_Constant;
-
 		public void ConstantOn()
 		{
-			m_Constant = true;
 		}
 
 		public void ConstantOff()
 		{
-			m_Constant = false;
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (core: Resources.LoadAll), added for the Lua stand-in: MoonSharp,
+// Stand-in for the Unity engine (core: Resources.LoadAll), used by the Lua stand-in: MoonSharp,
 // which LuaInterface hands on to, sees the UnityEngine assembly and reads its script folder with
 // Resources.LoadAll(path, typeof(TextAsset)). Like Resources.Load it reads plain files: every file
 // of the folder path under the resources root, loaded as the given type (none for a missing folder).

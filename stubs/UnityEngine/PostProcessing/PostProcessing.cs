@@ -30,11 +30,8 @@ namespace UnityEngine.Rendering.PostProcessing
 		public Antialiasing antialiasingMode = Antialiasing.None;
 		public FastApproximateAntialiasing fastApproximateAntialiasing = new FastApproximateAntialiasing();
 
-		private PostProcessResources m_Resources;
-
 		public void Init(PostProcessResources resources)
 		{
-			m_Resources = resources;
 		}
 	}
 

@@ -155,9 +155,9 @@ namespace UnityEngine
 				int offset = v.Count;
 				Matrix4x4 m = ci.transform;
 				foreach (Vector3 p in ci.mesh.m_Vertices)
-					v.Add(useMatrices ? MulPoint(m, p, 1f) : p);
+					v.Add(useMatrices ? m.MultiplyPoint3x4(p) : p);
 				foreach (Vector3 d in ci.mesh.m_Normals)
-					n.Add(useMatrices ? MulPoint(m, d, 0f).normalized : d);
+					n.Add(useMatrices ? m.MultiplyVector(d).normalized : d);
 				uv.AddRange(ci.mesh.m_Uv);
 				foreach (int i in ci.mesh.m_Triangles)
 					t.Add(i + offset);
@@ -166,13 +166,6 @@ namespace UnityEngine
 			m_Normals = n.ToArray();
 			m_Uv = uv.ToArray();
 			m_Triangles = t.ToArray();
-		}
-
-		private static Vector3 MulPoint(Matrix4x4 m, Vector3 p, float w)
-		{
-			return new Vector3(m[0, 0] * p.x + m[0, 1] * p.y + m[0, 2] * p.z + m[0, 3] * w,
-							   m[1, 0] * p.x + m[1, 1] * p.y + m[1, 2] * p.z + m[1, 3] * w,
-							   m[2, 0] * p.x + m[2, 1] * p.y + m[2, 2] * p.z + m[2, 3] * w);
 		}
 	}
 

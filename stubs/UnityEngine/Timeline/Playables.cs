@@ -1,7 +1,7 @@
 // Stand-in for Unity's Playables and Timeline (UnityEngine.Playables: PlayableDirector, PlayableAsset,
 // PlayableBinding; UnityEngine.Timeline: TimelineAsset). Nothing is animated: a timeline asset lists its
 // outputs and has no content to play, so a director that is played raises played at once and, having
-// nothing to play, stops on the next frame and raises stopped; the bindings it is given are kept.
+// nothing to play, stops on the next frame and raises stopped; bindings bind nothing.
 using System;
 using System.Collections.Generic;
 
@@ -23,7 +23,6 @@ namespace UnityEngine.Playables
 
 	public partial class PlayableDirector : Behaviour
 	{
-		private readonly Dictionary<Object, Object> m_Bindings = new Dictionary<Object, Object>();
 		[NonSerialized] private bool m_Playing;
 
 		private PlayableAsset m_PlayableAsset;
@@ -34,9 +33,6 @@ namespace UnityEngine.Playables
 
 		public void SetGenericBinding(Object key, Object value)
 		{
-			if (ReferenceEquals(key, null))
-				return;
-			m_Bindings[key] = value;
 		}
 
 		public void Play()

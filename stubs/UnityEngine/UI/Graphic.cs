@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.UI's Graphic, MaskableGraphic, GraphicRegistry and VertexHelper
 // (package com.unity.ugui). Graphics hold their colour and material; nothing is drawn, so the
 // "dirty" calls and the registry are inert and the mesh is never populated by the stand-in.
-using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -59,19 +58,15 @@ namespace UnityEngine.UI
 		public static void UnregisterGraphicForCanvas(Canvas c, Graphic graphic) { }
 	}
 
-	// The mesh a graphic builds for the renderer: it keeps the vertices it is given.
+	// The mesh a graphic builds for the renderer: nothing renders it, so it keeps nothing.
 	public class VertexHelper
 	{
-		private readonly List<UIVertex> m_Vertices = new List<UIVertex>();
-
 		public void Clear()
 		{
-			m_Vertices.Clear();
 		}
 
 		public void AddUIVertexQuad(UIVertex[] verts)
 		{
-			m_Vertices.AddRange(verts);
 		}
 	}
 }
