@@ -120,7 +120,7 @@ namespace UnityEngine
 		{
 			if (!File.Exists(path))
 			{
-				Debug.LogError("Unable to open archive file: " + path);
+				Debug.LogError("AssetBundle.LoadFromFile: no file at " + path);
 				return null;
 			}
 			byte[] data = File.ReadAllBytes(path);
@@ -132,7 +132,7 @@ namespace UnityEngine
 				data = rest;
 			}
 			AssetBundle bundle = Parse(data);
-			if (bundle == null) Debug.LogError("Failed to read data for the AssetBundle '" + path + "'.");
+			if (bundle == null) Debug.LogError("AssetBundle.LoadFromFile: " + path + " is not a bundle this stand-in can read");
 			else bundle.name = Path.GetFileName(path);
 			return bundle;
 		}
@@ -149,7 +149,7 @@ namespace UnityEngine
 		public static AssetBundle LoadFromMemory(byte[] binary)
 		{
 			AssetBundle bundle = binary == null ? null : Parse(binary);
-			if (bundle == null) Debug.LogError("Failed to read data for the AssetBundle.");
+			if (bundle == null) Debug.LogError("AssetBundle.LoadFromMemory: the bytes are not a bundle this stand-in can read");
 			return bundle;
 		}
 

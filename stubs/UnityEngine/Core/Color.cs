@@ -20,21 +20,19 @@ namespace UnityEngine
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
 		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
-		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
+		public static Color yellow { get { return new Color(1f, 1f, 0f, 1f); } }
 		public static Color operator -(Color x, Color y) { return new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
 
 		public override bool Equals(object other)
 		{
-			if (!(other is Color)) return false;
-			Color c = (Color)other;
-			return r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a);
+			return other is Color c && r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a);
 		}
 
-		public override int GetHashCode() { return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1); }
+		public override int GetHashCode() { return ((r.GetHashCode() * 31 + g.GetHashCode()) * 31 + b.GetHashCode()) * 31 + a.GetHashCode(); }
 
 		public override string ToString()
 		{
-			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+			return string.Format(CultureInfo.InvariantCulture, "Color(r {0:0.###}, g {1:0.###}, b {2:0.###}, a {3:0.###})", r, g, b, a);
 		}
 	}
 
@@ -79,70 +77,72 @@ namespace UnityEngine
 	[Serializable]
 	public partial struct Rect
 	{
-		float m_XMin;
-		float m_YMin;
-		float m_Width;
-		float m_Height;
+		float m_Left;
+		float m_Top;
+		float m_W;
+		float m_H;
 
-		public Rect(float x, float y, float width, float height) { m_XMin = x; m_YMin = y; m_Width = width; m_Height = height; }
+		public Rect(float x, float y, float width, float height) { m_Left = x; m_Top = y; m_W = width; m_H = height; }
 		public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
 
 		public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
 
-		public float x { get { return m_XMin; } set { m_XMin = value; } }
-		public float y { get { return m_YMin; } set { m_YMin = value; } }
-		public float width { get { return m_Width; } set { m_Width = value; } }
-		public float height { get { return m_Height; } set { m_Height = value; } }
+		public float x { get { return m_Left; } set { m_Left = value; } }
+		public float y { get { return m_Top; } set { m_Top = value; } }
+		public float width { get { return m_W; } set { m_W = value; } }
+		public float height { get { return m_H; } set { m_H = value; } }
 
-		public Vector2 size { get { return new Vector2(m_Width, m_Height); } }
-		public Vector2 center { get { return new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f); } }
+		public Vector2 size { get { return new Vector2(m_W, m_H); } }
+		public Vector2 center { get { return new Vector2(m_Left + m_W / 2f, m_Top + m_H / 2f); } }
 		public Vector2 min { get { return new Vector2(xMin, yMin); } }
 		public Vector2 max { get { return new Vector2(xMax, yMax); } }
 
-		public float xMin { get { return m_XMin; } set { m_Width += m_XMin - value; m_XMin = value; } }
-		public float yMin { get { return m_YMin; } set { m_Height += m_YMin - value; m_YMin = value; } }
-		public float xMax { get { return m_Width + m_XMin; } set { m_Width = value - m_XMin; } }
-		public float yMax { get { return m_Height + m_YMin; } set { m_Height = value - m_YMin; } }
+		public float xMin { get { return m_Left; } set { m_W += m_Left - value; m_Left = value; } }
+		public float yMin { get { return m_Top; } set { m_H += m_Top - value; m_Top = value; } }
+		public float xMax { get { return m_W + m_Left; } set { m_W = value - m_Left; } }
+		public float yMax { get { return m_H + m_Top; } set { m_H = value - m_Top; } }
 
 		public bool Overlaps(Rect other)
 		{
-			return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
+			bool apartX = other.xMax <= xMin || xMax <= other.xMin;
+			bool apartY = other.yMax <= yMin || yMax <= other.yMin;
+			return !apartX && !apartY;
 		}
 
 		public static bool operator ==(Rect lhs, Rect rhs) { return lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height; }
 		public static bool operator !=(Rect lhs, Rect rhs) { return !(lhs == rhs); }
 
 		public override bool Equals(object other) { return other is Rect && this == (Rect)other; }
-		public override int GetHashCode() { return x.GetHashCode() ^ (width.GetHashCode() << 2) ^ (y.GetHashCode() >> 2) ^ (height.GetHashCode() >> 1); }
+		public override int GetHashCode() { return ((x.GetHashCode() * 31 + y.GetHashCode()) * 31 + width.GetHashCode()) * 31 + height.GetHashCode(); }
 
 		public override string ToString()
 		{
-			return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
+			return string.Format(CultureInfo.InvariantCulture, "Rect(at {0:0.##}, {1:0.##}; size {2:0.##} x {3:0.##})", x, y, width, height);
 		}
 	}
 
 	[Serializable]
 	public partial struct Bounds
 	{
-		Vector3 m_Center;
-		Vector3 m_Extents;
+		Vector3 m_Mid;
+		Vector3 m_Half;
 
 		public Bounds(Vector3 center, Vector3 size)
 		{
-			m_Center = center;
-			m_Extents = size * 0.5f;
+			m_Mid = center;
+			m_Half = size * 0.5f;
 		}
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-		public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
-		public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
+		public Vector3 center { get { return m_Mid; } set { m_Mid = value; } }
+		public Vector3 extents { get { return m_Half; } set { m_Half = value; } }
+		public Vector3 size { get { return m_Half * 2f; } set { m_Half = value * 0.5f; } }
+		public Vector3 min { get { return m_Mid - m_Half; } set { SetMinMax(value, max); } }
+		public Vector3 max { get { return m_Mid + m_Half; } set { SetMinMax(min, value); } }
 
 		internal void SetMinMax(Vector3 min, Vector3 max)
 		{
-			m_Extents = (max - min) * 0.5f;
-			m_Center = min + m_Extents;
+			m_Mid = (min + max) * 0.5f;
+			m_Half = max - m_Mid;
 		}
 
 		static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
@@ -152,13 +152,12 @@ namespace UnityEngine
 
 		public void Encapsulate(Bounds bounds)
 		{
-			Encapsulate(bounds.m_Center - bounds.m_Extents);
-			Encapsulate(bounds.m_Center + bounds.m_Extents);
+			SetMinMax(Min(min, bounds.min), Max(max, bounds.max));
 		}
 
 		public override string ToString()
 		{
-			return "Center: " + m_Center + ", Extents: " + m_Extents;
+			return "Bounds(middle " + m_Mid + ", half size " + m_Half + ")";
 		}
 	}
 }

@@ -70,12 +70,12 @@ namespace UnityEngine
 		{
 			if (routine == null)
 			{
-				Debug.LogError("StartCoroutine: routine is null");
+				Debug.LogError("StartCoroutine was given no enumerator (null)");
 				return null;
 			}
 			if (m_Destroyed || ReferenceEquals(m_GameObject, null) || !m_GameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				Debug.LogError("StartCoroutine refused: '" + name + "' is not active in the scene (inactive or destroyed).");
 				return null;
 			}
 			return Coroutines.Start(this, routine);

@@ -46,7 +46,7 @@ namespace UnityEngine
 
 		static string Text(object message)
 		{
-			return message == null ? "Null" : message.ToString();
+			return message == null ? "null" : message.ToString();
 		}
 
 		public static void Log(object message) { Write(LogType.Log, Text(message), null); }

@@ -22,7 +22,7 @@ namespace UnityEngine
 		[NonSerialized] int m_Layer;
 		[NonSerialized] string m_Tag = "Untagged";
 
-		public GameObject() : this("New Game Object")
+		public GameObject() : this("GameObject")
 		{
 		}
 
@@ -80,7 +80,7 @@ namespace UnityEngine
 		// Live: in the scene, where messages run.
 		internal bool isLive { get { return !m_IsAsset && !m_Destroyed; } }
 
-		[Obsolete("GameObject.active is obsolete. Use GameObject.SetActive(), GameObject.activeSelf or GameObject.activeInHierarchy.")]
+		[Obsolete("old name: read activeSelf / activeInHierarchy and call SetActive instead")]
 		public bool active
 		{
 			get { return activeInHierarchy; }
@@ -104,7 +104,7 @@ namespace UnityEngine
 			}
 			foreach (object a in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				Type req = ((RequireComponent)a).m_Type0;
+				Type req = ((RequireComponent)a).requiredType;
 				if (req != null && GetComponent(req) == null) AddComponent(req);
 			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
@@ -193,7 +193,7 @@ namespace UnityEngine
 				if (Messages.Send(mb, methodName, value)) received = true;
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+				Debug.LogError("SendMessage: no component on '" + name + "' has a method named '" + methodName + "'");
 		}
 
 		public void SendMessage(string methodName, object value)

@@ -47,14 +47,14 @@ namespace UnityEngine
 		{
 			if (string.IsNullOrEmpty(json)) return null;
 			if (typeof(Object).IsAssignableFrom(type))
-				throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
+				throw new ArgumentException("FromJson cannot create a " + type.Name + ": engine objects are not made from JSON");
 			try
 			{
 				return JsonConvert.DeserializeObject(json, type, s_Settings);
 			}
 			catch (JsonException e)
 			{
-				throw new ArgumentException("JSON parse error: " + e.Message, e);
+				throw new ArgumentException("FromJson: bad JSON: " + e.Message, e);
 			}
 		}
 	}

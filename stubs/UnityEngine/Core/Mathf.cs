@@ -6,7 +6,7 @@ namespace UnityEngine
 	public partial struct Mathf
 	{
 		public const float PI = (float)Math.PI;
-		public const float Deg2Rad = PI * 2f / 360f;
+		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 1f / Deg2Rad;
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
@@ -23,10 +23,9 @@ namespace UnityEngine
 
 		public static int Max(params int[] values)
 		{
-			if (values.Length == 0) return 0;
-			int m = values[0];
-			for (int i = 1; i < values.Length; i++) if (values[i] > m) m = values[i];
-			return m;
+			int best = values.Length > 0 ? values[0] : 0;
+			foreach (int v in values) best = Math.Max(best, v);
+			return best;
 		}
 
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
@@ -58,35 +57,47 @@ namespace UnityEngine
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
-		static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
-
-		static float DeltaAngle(float current, float target)
+		// Wraps t into [0, length): the remainder taken towards minus infinity.
+		static float Repeat(float t, float length)
 		{
-			float delta = Repeat(target - current, 360f);
-			if (delta > 180f) delta -= 360f;
-			return delta;
+			float r = t % length;
+			if (r < 0f) r += length;
+			return r >= length ? 0f : r;
 		}
 
+		// The signed turn in degrees, within (-180, 180], that takes current to target.
+		static float DeltaAngle(float current, float target)
+		{
+			float turn = Repeat(target - current + 180f, 360f) - 180f;
+			return turn == -180f ? 180f : turn;
+		}
+
+		// One step of a critically damped spring pulled towards target (x'' = -2w x' - w^2 (x - target)),
+		// solved exactly over deltaTime; w = 2 / smoothTime. Its speed is capped at maxSpeed, and a step
+		// that would carry it past target stops on target.
 		static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
 		{
-			smoothTime = Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime;
-			float x = omega * deltaTime;
-			float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
-			float change = current - target;
-			float originalTo = target;
-			float maxChange = maxSpeed * smoothTime;
-			change = Clamp(change, -maxChange, maxChange);
-			target = current - change;
-			float temp = (currentVelocity + omega * change) * deltaTime;
-			currentVelocity = (currentVelocity - omega * temp) * exp;
-			float output = target + (change + temp) * exp;
-			if (originalTo - current > 0f == output > originalTo)
+			if (deltaTime <= 0f) return current;
+			float w = 2f / Math.Max(smoothTime, 1E-4f);
+			float offset = current - target;
+			float k = currentVelocity + w * offset;
+			float decay = (float)Math.Exp(-w * deltaTime);
+			float next = target + (offset + k * deltaTime) * decay;
+			float speed = (currentVelocity - w * k * deltaTime) * decay;
+			float maxStep = maxSpeed * deltaTime;
+			if (Math.Abs(next - current) > maxStep)
 			{
-				output = originalTo;
-				currentVelocity = (output - originalTo) / deltaTime;
+				next = current + Math.Sign(next - current) * maxStep;
+				speed = Clamp(speed, -maxSpeed, maxSpeed);
 			}
-			return output;
+			bool passed = offset < 0f ? next > target : offset > 0f && next < target;
+			if (passed)
+			{
+				next = target;
+				speed = 0f;
+			}
+			currentVelocity = speed;
+			return next;
 		}
 
 		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed)

@@ -71,7 +71,7 @@ namespace UnityEngine.Networking
 
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
-			if (m_Operation != null) throw new InvalidOperationException("UnityWebRequest has already been sent; its field cannot be changed");
+			if (m_Operation != null) throw new InvalidOperationException("SendWebRequest was already called on this request; make a new one to send again");
 			m_Operation = new UnityWebRequestAsyncOperation();
 			string target = url;
 			ThreadPool.QueueUserWorkItem(_ => Execute(target));
@@ -84,7 +84,7 @@ namespace UnityEngine.Networking
 			m_Aborted = true;
 			HttpWebRequest http = m_Http;
 			if (http != null) http.Abort();
-			Finish("Request aborted", true);
+			Finish("aborted by the caller", true);
 		}
 
 		public void Dispose()
@@ -110,18 +110,18 @@ namespace UnityEngine.Networking
 			try
 			{
 				Uri uri;
-				if (!Uri.TryCreate(target, UriKind.Absolute, out uri)) { PostFailure("Cannot resolve destination host"); return; }
+				if (!Uri.TryCreate(target, UriKind.Absolute, out uri)) { PostFailure("not an absolute URL: " + target); return; }
 				if (uri.IsFile)
 				{
 					string path = uri.LocalPath;
-					if (!File.Exists(path)) { PostFailure("Cannot connect to destination host"); return; }
+					if (!File.Exists(path)) { PostFailure("no such file: " + path); return; }
 					byte[] bytes = File.ReadAllBytes(path);
 					PostResponse(200, "OK", bytes.LongLength);
 					PostChunks(new MemoryStream(bytes));
 					PostComplete();
 					return;
 				}
-				if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps) { PostFailure("Unsupported Protocol"); return; }
+				if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps) { PostFailure("only http, https and file URLs are handled, not " + uri.Scheme); return; }
 				HttpWebRequest http = (HttpWebRequest)WebRequest.Create(uri);
 				m_Http = http;
 				http.Method = method;
@@ -141,7 +141,7 @@ namespace UnityEngine.Networking
 					response = e.Response as HttpWebResponse;
 					if (response == null)
 					{
-						PostFailure(e.Status == WebExceptionStatus.Timeout ? "Request timeout" : "Cannot connect to destination host");
+						PostFailure(e.Status == WebExceptionStatus.Timeout ? "timed out" : "could not reach the server (" + e.Status + ")");
 						return;
 					}
 				}
@@ -214,7 +214,7 @@ namespace UnityEngine.Networking
 			{
 				if (m_Aborted) return;
 				if (downloadHandler != null) downloadHandler.OnComplete();
-				Finish(responseCode >= 400 ? "HTTP/1.1 " + responseCode + " " + m_Status : null, false);
+				Finish(responseCode >= 400 ? "server answered " + responseCode + " " + m_Status : null, false);
 			});
 		}
 	}

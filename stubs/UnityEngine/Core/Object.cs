@@ -52,33 +52,34 @@ namespace UnityEngine
 
 		public override bool Equals(object other)
 		{
-			if (other != null && !(other is Object))
-				return false;
-			return CompareBaseObjects(this, other as Object);
+			return (other == null || other is Object) && Same(this, other as Object);
+		}
+
+		// Alive: a real reference to an object not yet destroyed.
+		static bool Alive(Object o)
+		{
+			return !ReferenceEquals(o, null) && !o.m_Destroyed;
 		}
 
 		static bool IsNullOrDestroyed(Object o)
 		{
-			return ReferenceEquals(o, null) || o.m_Destroyed;
+			return !Alive(o);
 		}
 
-		static bool CompareBaseObjects(Object lhs, Object rhs)
+		// Two live objects are the same only by reference; every dead one (null or destroyed) equals every other.
+		static bool Same(Object a, Object b)
 		{
-			bool lNull = IsNullOrDestroyed(lhs);
-			bool rNull = IsNullOrDestroyed(rhs);
-			if (lNull && rNull) return true;
-			if (lNull || rNull) return false;
-			return ReferenceEquals(lhs, rhs);
+			return Alive(a) ? ReferenceEquals(a, b) : !Alive(b);
 		}
 
-		public static bool operator ==(Object x, Object y) { return CompareBaseObjects(x, y); }
-		public static bool operator !=(Object x, Object y) { return !CompareBaseObjects(x, y); }
-		public static implicit operator bool(Object exists) { return !IsNullOrDestroyed(exists); }
+		public static bool operator ==(Object x, Object y) { return Same(x, y); }
+		public static bool operator !=(Object x, Object y) { return !Same(x, y); }
+		public static implicit operator bool(Object exists) { return Alive(exists); }
 
 		public override string ToString()
 		{
 			if (m_Destroyed) return "null";
-			return name + " (" + GetType().FullName + ")";
+			return name + " <" + GetType().Name + ">";
 		}
 
 		// Destroy waits for the end of the frame (or t seconds); DestroyImmediate acts at once.
@@ -107,7 +108,7 @@ namespace UnityEngine
 			if (IsNullOrDestroyed(go)) return;
 			if (!ReferenceEquals(go.transform.parent, null))
 			{
-				Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+				Debug.LogWarning("DontDestroyOnLoad ignored: '" + go.name + "' has a parent; only top-level objects can be kept across scene loads.");
 				return;
 			}
 			go.m_DontDestroyOnLoad = true;

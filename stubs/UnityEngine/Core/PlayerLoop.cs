@@ -111,7 +111,7 @@ namespace UnityEngine
 		{
 			if (obj.m_Destroyed) return;
 			if (obj is GameObject) DestroyGameObject((GameObject)obj);
-			else if (obj is Transform) Debug.LogError("Can't destroy Transform component of '" + obj.name + "'. If you want to destroy the game object, please call 'Destroy' on the game object instead.");
+			else if (obj is Transform) Debug.LogError("Destroy: the Transform of '" + obj.name + "' lives as long as its GameObject; destroy the GameObject to remove it.");
 			else if (obj is Component) DestroyComponent((Component)obj);
 			else
 			{
@@ -332,7 +332,7 @@ namespace UnityEngine
 		{
 			if (!Messages.Has(target, method))
 			{
-				Debug.LogError("Trying to Invoke method: " + target.GetType().Name + "." + method + " couldn't be called.");
+				Debug.LogError("Invoke: " + target.GetType().Name + " has no method named '" + method + "' to call later.");
 				return;
 			}
 			s_Entries.Add(new Entry { target = target, method = method, time = Time.s_Time + Math.Max(0f, time), repeat = repeat });

@@ -17,25 +17,20 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
+		// Hamilton product in vector form: (wa, va)(wb, vb) = (wa wb - va.vb, wa vb + wb va + va x vb); b acts first.
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
-			return new Quaternion(
-				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-				a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
-				a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
-				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+			Vector3 va = new Vector3(a.x, a.y, a.z), vb = new Vector3(b.x, b.y, b.z);
+			Vector3 v = vb * a.w + va * b.w + Vector3.Cross(va, vb);
+			return new Quaternion(v.x, v.y, v.z, a.w * b.w - Vector3.Dot(va, vb));
 		}
 
+		// Rotates v by a unit quaternion: v + 2w (u x v) + 2 u x (u x v), u being its vector part.
 		public static Vector3 operator *(Quaternion q, Vector3 v)
 		{
-			float x2 = q.x * 2f, y2 = q.y * 2f, z2 = q.z * 2f;
-			float xx = q.x * x2, yy = q.y * y2, zz = q.z * z2;
-			float xy = q.x * y2, xz = q.x * z2, yz = q.y * z2;
-			float wx = q.w * x2, wy = q.w * y2, wz = q.w * z2;
-			return new Vector3(
-				(1f - (yy + zz)) * v.x + (xy - wz) * v.y + (xz + wy) * v.z,
-				(xy + wz) * v.x + (1f - (xx + zz)) * v.y + (yz - wx) * v.z,
-				(xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
+			Vector3 u = new Vector3(q.x, q.y, q.z);
+			Vector3 t = Vector3.Cross(u, v) * 2f;
+			return v + t * q.w + Vector3.Cross(u, t);
 		}
 
 		internal static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
@@ -47,11 +42,13 @@ namespace UnityEngine
 			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
 		}
 
+		// Scaled to unit length; one of (next to) no length becomes the identity.
 		static Quaternion Normalize(Quaternion q)
 		{
-			float m = (float)Math.Sqrt(Dot(q, q));
-			if (m < float.Epsilon) return identity;
-			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
+			double len = Math.Sqrt((double)Dot(q, q));
+			if (len < 1E-20) return identity;
+			float inv = (float)(1.0 / len);
+			return new Quaternion(q.x * inv, q.y * inv, q.z * inv, q.w * inv);
 		}
 
 		internal static Quaternion AngleAxis(float angle, Vector3 axis)
@@ -160,10 +157,12 @@ namespace UnityEngine
 			return Normalize(q);
 		}
 
+		// The angle in degrees of the rotation that takes a to b; under a tenth of a degree (float rounding) counts as 0.
 		public static float Angle(Quaternion a, Quaternion b)
 		{
-			float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return dot > 0.999999f ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
+			double cosHalf = Math.Abs((double)Dot(a, b));
+			double degrees = cosHalf >= 1.0 ? 0.0 : 2.0 * Math.Acos(cosHalf) * 180.0 / Math.PI;
+			return degrees < 0.1 ? 0f : (float)degrees;
 		}
 
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
@@ -192,16 +191,14 @@ namespace UnityEngine
 
 		public override bool Equals(object other)
 		{
-			if (!(other is Quaternion)) return false;
-			Quaternion q = (Quaternion)other;
-			return x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
+			return other is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
 		}
 
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
+		public override int GetHashCode() { return ((x.GetHashCode() * 31 + y.GetHashCode()) * 31 + z.GetHashCode()) * 31 + w.GetHashCode(); }
 
 		public override string ToString()
 		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
+			return string.Format(CultureInfo.InvariantCulture, "({0:0.#####}, {1:0.#####}, {2:0.#####}, {3:0.#####})", x, y, z, w);
 		}
 	}
 
@@ -230,7 +227,7 @@ namespace UnityEngine
 					case 4: return m01; case 5: return m11; case 6: return m21; case 7: return m31;
 					case 8: return m02; case 9: return m12; case 10: return m22; case 11: return m32;
 					case 12: return m03; case 13: return m13; case 14: return m23; case 15: return m33;
-					default: throw new IndexOutOfRangeException("Invalid matrix index!");
+					default: throw new IndexOutOfRangeException("a 4x4 matrix has cells 0 to 15 only, not " + index);
 				}
 			}
 			set
@@ -241,7 +238,7 @@ namespace UnityEngine
 					case 4: m01 = value; break; case 5: m11 = value; break; case 6: m21 = value; break; case 7: m31 = value; break;
 					case 8: m02 = value; break; case 9: m12 = value; break; case 10: m22 = value; break; case 11: m32 = value; break;
 					case 12: m03 = value; break; case 13: m13 = value; break; case 14: m23 = value; break; case 15: m33 = value; break;
-					default: throw new IndexOutOfRangeException("Invalid matrix index!");
+					default: throw new IndexOutOfRangeException("a 4x4 matrix has cells 0 to 15 only, not " + index);
 				}
 			}
 		}

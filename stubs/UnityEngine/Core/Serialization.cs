@@ -90,7 +90,7 @@ namespace UnityEngine
 
 		internal static Object Instantiate(Object original, Transform parent, bool worldSpace)
 		{
-			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (!original) throw new ArgumentException("Instantiate was given no object to copy (null or destroyed).");
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceComparer.Instance);
 			GameObject srcGo = original as GameObject;
 			if (ReferenceEquals(srcGo, null) && original is Component) srcGo = ((Component)original).gameObject;

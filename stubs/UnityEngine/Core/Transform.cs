@@ -143,7 +143,7 @@ namespace UnityEngine
 			if (ReferenceEquals(parent, null) || parent.m_Destroyed) parent = null;
 			if (ReferenceEquals(parent, m_Parent)) return;
 			for (Transform p = parent; !ReferenceEquals(p, null); p = p.m_Parent)
-				if (ReferenceEquals(p, this)) { Debug.LogError("Can't set a Transform's parent to one of its own children."); return; }
+				if (ReferenceEquals(p, this)) { Debug.LogError("SetParent: '" + name + "' cannot go under its own descendant; the parent is left unchanged."); return; }
 			Vector3 pos = position;
 			Quaternion rot = rotation;
 			Vector3 scale = lossyScale;

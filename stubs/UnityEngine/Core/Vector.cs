@@ -22,9 +22,8 @@ namespace UnityEngine
 
 		public void Normalize()
 		{
-			float m = magnitude;
-			if (m > 1E-05f) this = this / m;
-			else this = zero;
+			float len = magnitude;
+			this = len > Vector3.NoLength ? new Vector2(x / len, y / len) : zero;
 		}
 
 		internal static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
@@ -32,36 +31,44 @@ namespace UnityEngine
 		public static float SqrMagnitude(Vector2 a) { return a.x * a.x + a.y * a.y; }
 		internal static Vector2 Scale(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
 
+		// Unsigned angle in degrees; 0 when either vector has (next to) no length.
 		public static float Angle(Vector2 from, Vector2 to)
 		{
-			float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (denominator < 1E-15f) return 0f;
-			float dot = Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f);
-			return (float)Math.Acos(dot) * Mathf.Rad2Deg;
+			double lengths = Math.Sqrt((double)from.sqrMagnitude * to.sqrMagnitude);
+			if (lengths <= 1E-12) return 0f;
+			double cos = Math.Max(-1.0, Math.Min(1.0, Dot(from, to) / lengths));
+			return (float)(Math.Acos(cos) * 180.0 / Math.PI);
 		}
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-		public static bool operator ==(Vector2 lhs, Vector2 rhs) { return (lhs - rhs).sqrMagnitude < 9.99999944E-11f; }
+		// Equal when they lie closer than Vector3.SamePoint to each other.
+		public static bool operator ==(Vector2 lhs, Vector2 rhs) { return Distance(lhs, rhs) < Vector3.SamePoint; }
 		public static bool operator !=(Vector2 lhs, Vector2 rhs) { return !(lhs == rhs); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 
-		public override bool Equals(object other) { return other is Vector2 && x.Equals(((Vector2)other).x) && y.Equals(((Vector2)other).y); }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
+		public override bool Equals(object other)
+		{
+			return other is Vector2 v && x.Equals(v.x) && y.Equals(v.y);
+		}
+
+		public override int GetHashCode() { return x.GetHashCode() * 31 + y.GetHashCode(); }
 
 		public override string ToString()
 		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
+			return string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###})", x, y);
 		}
 	}
 
 	[Serializable]
 	public partial struct Vector3
 	{
-		const float kEpsilon = 1E-05f;
+		// Lengths below NoLength count as no length; points closer than SamePoint count as the same point.
+		internal const float NoLength = 1E-06f;
+		internal const float SamePoint = 1E-05f;
 
 		public float x;
 		public float y;
@@ -78,7 +85,7 @@ namespace UnityEngine
 					case 0: return x;
 					case 1: return y;
 					case 2: return z;
-					default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
+					default: throw new IndexOutOfRangeException("a Vector3 has components 0, 1 and 2 only, not " + index);
 				}
 			}
 			set
@@ -88,7 +95,7 @@ namespace UnityEngine
 					case 0: x = value; break;
 					case 1: y = value; break;
 					case 2: z = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
+					default: throw new IndexOutOfRangeException("a Vector3 has components 0, 1 and 2 only, not " + index);
 				}
 			}
 		}
@@ -106,8 +113,9 @@ namespace UnityEngine
 
 		static Vector3 Normalize(Vector3 value)
 		{
-			float m = value.magnitude;
-			return m > kEpsilon ? value / m : zero;
+			float len = value.magnitude;
+			if (len <= NoLength) return zero;
+			return new Vector3(value.x / len, value.y / len, value.z / len);
 		}
 
 		public void Normalize() { this = Normalize(this); }
@@ -139,16 +147,17 @@ namespace UnityEngine
 
 		public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
 		{
-			if (vector.sqrMagnitude > maxLength * maxLength) return vector.normalized * maxLength;
-			return vector;
+			float len = vector.magnitude;
+			return len <= maxLength ? vector : vector * (maxLength / len);
 		}
 
+		// Unsigned angle in degrees; 0 when either vector has (next to) no length.
 		public static float Angle(Vector3 from, Vector3 to)
 		{
-			float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (denominator < 1E-15f) return 0f;
-			float dot = Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f);
-			return (float)Math.Acos(dot) * Mathf.Rad2Deg;
+			double lengths = Math.Sqrt((double)from.sqrMagnitude * to.sqrMagnitude);
+			if (lengths <= 1E-12) return 0f;
+			double cos = Math.Max(-1.0, Math.Min(1.0, Dot(from, to) / lengths));
+			return (float)(Math.Acos(cos) * 180.0 / Math.PI);
 		}
 
 		// Spherical interpolation of direction, with the length interpolated linearly.
@@ -160,12 +169,12 @@ namespace UnityEngine
 		static Vector3 SlerpUnclamped(Vector3 a, Vector3 b, float t)
 		{
 			float ma = a.magnitude, mb = b.magnitude;
-			if (ma < kEpsilon || mb < kEpsilon) return a + (b - a) * t;
+			if (ma < NoLength || mb < NoLength) return a + (b - a) * t;
 			Vector3 na = a / ma, nb = b / mb;
 			float dot = Mathf.Clamp(Dot(na, nb), -1f, 1f);
 			float theta = (float)Math.Acos(dot) * t;
 			Vector3 rel = nb - na * dot;
-			if (rel.sqrMagnitude < kEpsilon * kEpsilon)
+			if (rel.sqrMagnitude < NoLength * NoLength)
 			{
 				if (dot > 0f) return (na * (1f - t) + nb * t) * (ma + (mb - ma) * t);
 				rel = OrthoNormal(na);
@@ -183,7 +192,7 @@ namespace UnityEngine
 		public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
 		{
 			float mc = current.magnitude, mt = target.magnitude;
-			if (mc > kEpsilon && mt > kEpsilon)
+			if (mc > NoLength && mt > NoLength)
 			{
 				float angle = Angle(current, target) * Mathf.Deg2Rad;
 				float t = angle > 0f ? Math.Min(1f, maxRadiansDelta / angle) : 1f;
@@ -200,21 +209,19 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-		public static bool operator ==(Vector3 lhs, Vector3 rhs) { return (lhs - rhs).sqrMagnitude < 9.99999944E-11f; }
+		public static bool operator ==(Vector3 lhs, Vector3 rhs) { return Distance(lhs, rhs) < SamePoint; }
 		public static bool operator !=(Vector3 lhs, Vector3 rhs) { return !(lhs == rhs); }
 
 		public override bool Equals(object other)
 		{
-			if (!(other is Vector3)) return false;
-			Vector3 v = (Vector3)other;
-			return x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
+			return other is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
 		}
 
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
+		public override int GetHashCode() { return (x.GetHashCode() * 31 + y.GetHashCode()) * 31 + z.GetHashCode(); }
 
 		public override string ToString()
 		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
+			return string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###}, {2:0.###})", x, y, z);
 		}
 	}
 
@@ -234,16 +241,14 @@ namespace UnityEngine
 
 		public override bool Equals(object other)
 		{
-			if (!(other is Vector4)) return false;
-			Vector4 v = (Vector4)other;
-			return x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z) && w.Equals(v.w);
+			return other is Vector4 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z) && w.Equals(v.w);
 		}
 
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
+		public override int GetHashCode() { return ((x.GetHashCode() * 31 + y.GetHashCode()) * 31 + z.GetHashCode()) * 31 + w.GetHashCode(); }
 
 		public override string ToString()
 		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
+			return string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###}, {2:0.###}, {3:0.###})", x, y, z, w);
 		}
 	}
 }

@@ -144,7 +144,7 @@ namespace LuaInterface
 			string path = FindFile(fileName);
 			if (path == null)
 			{
-				throw new LuaException(string.Format("cannot open {0}", fileName));
+				throw new LuaException(string.Format("no Lua file {0} to run", fileName));
 			}
 			try
 			{
@@ -198,7 +198,7 @@ namespace LuaInterface
 			{
 				if (beLogMiss)
 				{
-					UnityEngine.Debug.LogWarning("Lua function " + name + " not exists");
+					UnityEngine.Debug.LogWarning("no Lua function called " + name);
 				}
 				return null;
 			}
@@ -254,7 +254,7 @@ namespace LuaInterface
 			DynValue v = Get(stackPos);
 			if (v.Type != DataType.Table)
 			{
-				throw new LuaException(string.Format("table expected, got {0}", v.Type));
+				throw new LuaException(string.Format("wanted a Lua table but found {0}", v.Type));
 			}
 			return new LuaTable(this, v);
 		}
@@ -281,7 +281,7 @@ namespace LuaInterface
 		{
 			if (m_stack.Count != 0)
 			{
-				UnityEngine.Debug.LogWarning(string.Format("Lua stack top is {0}", m_stack.Count));
+				UnityEngine.Debug.LogWarning(string.Format("{0} values left over on the Lua stack", m_stack.Count));
 				m_stack.Clear();
 			}
 		}
@@ -340,7 +340,7 @@ namespace LuaInterface
 			int index = stackPos < 0 ? m_stack.Count + stackPos : stackPos - 1;
 			if (index < 0 || index >= m_stack.Count)
 			{
-				throw new LuaException(string.Format("stack index {0} out of range", stackPos));
+				throw new LuaException(string.Format("no value at Lua stack position {0}", stackPos));
 			}
 			return m_stack[index];
 		}

@@ -1,7 +1,3 @@
-using System;
-using System.Diagnostics;
-using System.IO;
-using System.Threading;
 using GLib.Client;
 using GLib.Common;
 using GLib.Render;
@@ -16,19 +12,8 @@ namespace GLib.Tests.P001
     /// TimelineClient's main timeline and tells TimelineCtrl to play it; the command leaves the
     /// queue when TimelineCtrl reports that timeline stopped.
     /// </summary>
-    public class TimelineJobTests : IDisposable
+    public class TimelineJobTests
     {
-        readonly TestGame m_Game = P003Ui.Install();
-
-        /// <summary>
-        /// The UI root's game is shared by the tests that use it: the modules set here go again.
-        /// </summary>
-        public void Dispose()
-        {
-            m_Game.TimerManager = null;
-            m_Game.TimelineClient = null;
-        }
-
         const string CameraRig = @"{ ""components"": [ { ""type"": ""GLib.Render.CameraMgr"", ""fields"": { ""m_DefaultMainCamera"": {""ref"": ""Rig/Holder/Camera""} } } ],
           ""children"": [ { ""name"": ""Rig"", ""children"": [ { ""name"": ""Holder"", ""children"": [
             { ""name"": ""Camera"", ""components"": [ { ""type"": ""UnityEngine.Camera"" } ] } ] } ] } ] }";
@@ -37,13 +22,6 @@ namespace GLib.Tests.P001
             { ""type"": ""UnityEngine.Playables.PlayableDirector"", ""fields"": { ""m_PlayableAsset"": {""asset"": ""Prefab/Timeline/IntroTimeline""} } },
             { ""type"": ""GLib.Render.TimelineCtrl"" } ] }";
 
-        static void Write(string path, string text)
-        {
-            string file = Path.Combine(Environment.GetEnvironmentVariable("UNITY_RESOURCES"), path);
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, text);
-        }
-
         /// <summary>
         /// The timeline, played under the main camera's rig, stops on the next frame (it has no
         /// content); its stop ends the command, and the played object is gone.
@@ -51,15 +29,15 @@ namespace GLib.Tests.P001
         [Fact]
         public void TheCommandPlaysTheTimelineAndEndsWhenItStops()
         {
-            TestGame game = m_Game;
+            TestGame game = P003Ui.Install();
             CTimerManager timers = new CTimerManager();
             timers.Create();
             game.TimerManager = timers;
             TimelineClient timelines = new TimelineClient();
             game.TimelineClient = timelines;
-            Write("Prefab/Timeline/IntroTimeline.asset", @"{ ""type"": ""UnityEngine.Timeline.TimelineAsset"" }");
-            Write("Prefab/Timeline/Intro.prefab", Timeline);
-            Write("Test/CameraRig.prefab", CameraRig);
+            P003Ui.Resource("Prefab/Timeline/IntroTimeline.asset", @"{ ""type"": ""UnityEngine.Timeline.TimelineAsset"" }");
+            P003Ui.Resource("Prefab/Timeline/Intro.prefab", Timeline);
+            P003Ui.Resource("Test/CameraRig.prefab", CameraRig);
             if (CameraMgr.Instance == null)
             {
                 UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Test/CameraRig"));
@@ -76,18 +54,16 @@ namespace GLib.Tests.P001
 
             GameObject main = null;
             Transform playedUnder = null;
-            Stopwatch clock = Stopwatch.StartNew();
-            while (commands.GetHead() != null && clock.Elapsed.TotalSeconds < 20)
+            Frames.RunUntil(() =>
             {
                 timers.Dispatch();
-                EngineLoop.RunFrame();
                 if (main == null && timelines.GetMainTimeline() != null)
                 {
                     main = timelines.GetMainTimeline();
                     playedUnder = main.transform.parent;
                 }
-                Thread.Sleep(5);
-            }
+                return commands.GetHead() == null;
+            });
             EngineLoop.RunFrame();
 
             Assert.Null(commands.GetHead());

@@ -16,62 +16,68 @@ namespace GLib.Tests.P001Proto
     /// </summary>
     public class DescriptorTests
     {
-        [Theory]
-        [InlineData(typeof(game.schemes.SchemesReflection), 50)]
-        [InlineData(typeof(game.scene.SceneMessageReflection), 18)]
-        [InlineData(typeof(game.scene.TaskMessageReflection), 21)]
-        [InlineData(typeof(Game.Entity.EntityMessageReflection), 34)]
-        [InlineData(typeof(ExecuteMessageReflection), 4)]
-        [InlineData(typeof(ClientSchemesReflection), 1)]
-        [InlineData(typeof(game.common.CommonMessageReflection), 1)]
-        [InlineData(typeof(game.scene.SkillMessageReflection), 4)]
-        [InlineData(typeof(Game.Messages.GatewayMessageReflection), 5)]
-        public void DescriptorLoadsAndNamesItsMessages(Type reflection, int messages)
+        // Each file's reflection class and its number of top-level messages.
+        static readonly object[][] Files =
         {
-            FileDescriptor file = (FileDescriptor)reflection.GetProperty("Descriptor").GetValue(null);
+            new object[] { typeof(game.schemes.SchemesReflection), 50 },
+            new object[] { typeof(game.scene.SceneMessageReflection), 18 },
+            new object[] { typeof(game.scene.TaskMessageReflection), 21 },
+            new object[] { typeof(Game.Entity.EntityMessageReflection), 34 },
+            new object[] { typeof(ExecuteMessageReflection), 4 },
+            new object[] { typeof(ClientSchemesReflection), 1 },
+            new object[] { typeof(game.common.CommonMessageReflection), 1 },
+            new object[] { typeof(game.scene.SkillMessageReflection), 4 },
+            new object[] { typeof(Game.Messages.GatewayMessageReflection), 5 },
+        };
 
-            Assert.Equal(messages, file.MessageTypes.Count);
-            foreach (MessageDescriptor message in All(file.MessageTypes))
+        static readonly Type[] OneMessageOfEachFile =
+        {
+            // the files added from protoc's output
+            typeof(game.schemes.Buff), typeof(game.scene.Scene_UpdatePlayerNickName_SC), typeof(game.scene.TaskInfo),
+            typeof(Game.Entity.Entity_CreateEntity), typeof(game.common.PBVec3), typeof(game.scene.Skill_UseSkill),
+            typeof(Game.Messages.AuthenticateRequest),
+            // the generated files of the first commit
+            typeof(SExecuteAction_Move_SC), typeof(TipsInfo), typeof(Game.Entity.MCMoveTo_CS),
+            typeof(Game.Entity.Entity_EndTreasureBox_SC), typeof(Game.Entity.Entity_Move), typeof(Game.Entity.Entity_AddBuff_SC),
+            typeof(Game.Entity.Expend_CS), typeof(game.scene.Scene_CreateScene_CS_Reply), typeof(game.scene.Scene_EnterScene_CS),
+            typeof(game.scene.Scene_GetScenes_SC), typeof(game.scene.Skill_SkillFinish_SC), typeof(game.scene.TaskGuidance),
+            typeof(game.scene.TaskWindUpResult_SC), typeof(game.scene.Task_TriggerTask_CS), typeof(game.scene.Task_TaskInstanceListUpdate_SC),
+            typeof(game.schemes.AnswerInfo), typeof(game.schemes.AssemblyPart), typeof(game.schemes.AssemblyRobot),
+            typeof(game.schemes.GameLevel), typeof(game.schemes.HomeWork), typeof(game.schemes.Monster), typeof(game.schemes.PanGu),
+            typeof(game.schemes.Pitfall), typeof(game.schemes.Prize), typeof(game.schemes.ReportLearn), typeof(game.schemes.Scene),
+            typeof(game.schemes.Skill),
+        };
+
+        [Fact]
+        public void EveryDescriptorLoadsAndNamesItsMessages()
+        {
+            foreach (object[] row in Files)
             {
-                Assert.Equal(message.Name, message.ClrType.Name);
-                Assert.Same(message, message.ClrType.GetProperty("Descriptor", BindingFlags.Public | BindingFlags.Static).GetValue(null));
+                FileDescriptor file = (FileDescriptor)((Type)row[0]).GetProperty("Descriptor").GetValue(null);
+
+                Assert.Equal(row[0] + " " + row[1], row[0] + " " + file.MessageTypes.Count);
+                foreach (MessageDescriptor message in All(file.MessageTypes))
+                {
+                    Assert.Equal(message.Name, message.ClrType.Name);
+                    Assert.Same(message, Descriptor(message.ClrType));
+                }
             }
         }
 
-        public static IEnumerable<object[]> OneMessageOfEachFile()
+        [Fact]
+        public void AMessageOfEachFileWithEveryFieldSetRoundTrips()
         {
-            Type[] types =
+            foreach (Type type in OneMessageOfEachFile)
             {
-                // the files added from protoc's output
-                typeof(game.schemes.Buff), typeof(game.scene.Scene_UpdatePlayerNickName_SC), typeof(game.scene.TaskInfo),
-                typeof(Game.Entity.Entity_CreateEntity), typeof(game.common.PBVec3), typeof(game.scene.Skill_UseSkill),
-                typeof(Game.Messages.AuthenticateRequest),
-                // the generated files of the first commit
-                typeof(SExecuteAction_Move_SC), typeof(TipsInfo), typeof(Game.Entity.MCMoveTo_CS),
-                typeof(Game.Entity.Entity_EndTreasureBox_SC), typeof(Game.Entity.Entity_Move), typeof(Game.Entity.Entity_AddBuff_SC),
-                typeof(Game.Entity.Expend_CS), typeof(game.scene.Scene_CreateScene_CS_Reply), typeof(game.scene.Scene_EnterScene_CS),
-                typeof(game.scene.Scene_GetScenes_SC), typeof(game.scene.Skill_SkillFinish_SC), typeof(game.scene.TaskGuidance),
-                typeof(game.scene.TaskWindUpResult_SC), typeof(game.scene.Task_TriggerTask_CS), typeof(game.scene.Task_TaskInstanceListUpdate_SC),
-                typeof(game.schemes.AnswerInfo), typeof(game.schemes.AssemblyPart), typeof(game.schemes.AssemblyRobot),
-                typeof(game.schemes.GameLevel), typeof(game.schemes.HomeWork), typeof(game.schemes.Monster), typeof(game.schemes.PanGu),
-                typeof(game.schemes.Pitfall), typeof(game.schemes.Prize), typeof(game.schemes.ReportLearn), typeof(game.schemes.Scene),
-                typeof(game.schemes.Skill),
-            };
-            return types.Select(t => new object[] { t });
-        }
+                IMessage message = Filled(type);
 
-        [Theory]
-        [MemberData(nameof(OneMessageOfEachFile))]
-        public void MessageWithEveryFieldSetRoundTrips(Type type)
-        {
-            IMessage message = Filled(type);
+                byte[] bytes = message.ToByteArray();
+                IMessage parsed = Descriptor(type).Parser.ParseFrom(bytes);
 
-            byte[] bytes = message.ToByteArray();
-            IMessage parsed = Descriptor(type).Parser.ParseFrom(bytes);
-
-            Assert.Equal(message.CalculateSize(), bytes.Length);
-            Assert.Equal(message, parsed);
-            Assert.NotEqual((IMessage)Activator.CreateInstance(type), parsed);
+                Assert.Equal(type + " " + message.CalculateSize(), type + " " + bytes.Length);
+                Assert.Equal(message, parsed);
+                Assert.NotEqual((IMessage)Activator.CreateInstance(type), parsed);
+            }
         }
 
         static IEnumerable<MessageDescriptor> All(IEnumerable<MessageDescriptor> messages)

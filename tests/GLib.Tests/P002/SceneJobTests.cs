@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
-using System.Text;
 using GLib.Boot;
 using GLib.Common;
 using GLib.Render;
@@ -27,18 +24,15 @@ namespace GLib.Tests.P002
             m_Dir.Dispose();
         }
 
+        // ProductConfig.ini, the boot's files and the tables: Scene row 0 is scene "1",
+        // DefaultTransform row 5 a camera stop.
         private string[] Run(string job)
         {
-            AppDomain domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                SceneRun run = (SceneRun)domain.CreateInstanceAndUnwrap(typeof(SceneRun).Assembly.FullName, typeof(SceneRun).FullName);
-                return run.Run(m_Dir.Dir, job);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            BootDomain.WriteFiles(m_Dir, SceneRun.Ini, SceneRun.Tables, SceneRun.Assets);
+            m_Dir.Write("Persistent/Scp/Scene.csv", "Id,SceneName,BornPosition,BornAngle,BackgroundMusic,CameraPosition,CameraLookAt,CameraFieldView,MapName,SceneOtherPrefab,SceneOtherPrefabPos,IsSceneLoadFinish\n"
+                + "0,1,0;0;0,0,,0;0;0,0;0;0,60,Workshop,,,\n");
+            m_Dir.Write("Persistent/Scp/DefaultTransform.csv", "Id,Pos,Rorate,Scale\n5,(0;0;1),(0;30;0),(1;1;1)\n");
+            return BootDomain.Run<SceneRun>(m_Dir, job);
         }
 
         /// <summary>
@@ -76,18 +70,17 @@ namespace GLib.Tests.P002
     }
 
     /// <summary>
-    /// One boot inside its AppDomain with its files under dir, then the job; the events the job
-    /// fires are logged as they arrive.
+    /// One boot, then the job; the events the job fires are logged as they arrive.
     /// </summary>
-    public class SceneRun : MarshalByRefObject, IEventExecuteSink
+    public class SceneRun : BootDomain, IEventExecuteSink
     {
-        private const string Ini = "[ProductIni]\nServerIP=127.0.0.1\nServerWebIP=http://127.0.0.1\nLoginServerApi=http://127.0.0.1\nloadWebUrl=http://127.0.0.1/\nLanguage=1\n";
+        internal const string Ini = "[ProductIni]\nServerIP=127.0.0.1\nServerWebIP=http://127.0.0.1\nLoginServerApi=http://127.0.0.1\nloadWebUrl=http://127.0.0.1/\nLanguage=1\n";
 
-        private static readonly string[] Tables = { "Buff", "BuffEffect", "IntroConfig", "Model", "Language",
+        internal static readonly string[] Tables = { "Buff", "BuffEffect", "IntroConfig", "Model", "Language",
             "3/Tool", "3/UIText", "3/ProcessIntroduction", "3/TaskInfo", "3/Question", "3/Option", "3/AssistantNPC" };
 
         // Load path → the asset of bundle "0" and its text.
-        private static readonly string[][] Assets =
+        internal static readonly string[][] Assets =
         {
             new[] { "Prefab/Boot/_Manager", "Prefab/Boot/_Manager.prefab", @"{""name"": ""_Manager"", ""components"": [
                 {""type"": ""GLib.Boot.CBoot""},
@@ -117,33 +110,10 @@ namespace GLib.Tests.P002
 
         private readonly List<string> m_Log = new List<string>();
 
-        public string[] Run(string dir, string job)
+        protected override string[] Job(string job)
         {
-            Write(dir);
-            string[] names = { "UNITY_DATA_PATH", "UNITY_STREAMING_ASSETS", "UNITY_PERSISTENT_DATA" };
-            string[] roots = { dir, Path.Combine(dir, "StreamingAssets"), Path.Combine(dir, "Persistent") };
-            string[] old = Array.ConvertAll(names, Environment.GetEnvironmentVariable);
-            for (int i = 0; i < names.Length; i++)
-                Environment.SetEnvironmentVariable(names[i], roots[i]);
-            try
-            {
-                return Job(job);
-            }
-            finally
-            {
-                for (int i = 0; i < names.Length; i++)
-                    Environment.SetEnvironmentVariable(names[i], old[i]);
-            }
-        }
-
-        private string[] Job(string job)
-        {
-            new GameObject("GSpawnPool").AddComponent<GSpawnPool>();
-            GameObject boot = new GameObject("LoadBootManager");
-            boot.SetActive(false);
-            boot.AddComponent<LoadBootManager>().G_ArtsCrafts = ArtsCrafts.Dx9;
-            boot.SetActive(true);
-            Frames(() => GlobalGame.Instance != null);
+            Start(ArtsCrafts.Dx9);
+            Frames.RunUntil(() => GlobalGame.Instance != null);
             IEventEngine events = GlobalGame.Instance.EventEngine;
             events.Subscibe(this, GameLogicDef.GREN_BLINK_START, (byte)EMEventSource.EVENTSOURCE_LOGIC, 0, "test");
             events.Subscibe(this, (ushort)ESystemEvent.SCENE_LoadStart, (byte)EventType.NOTICE, 0, "test");
@@ -153,19 +123,19 @@ namespace GLib.Tests.P002
             events.Subscibe(this, GLib.Scripts.EVENTID.EventSceneLoadComplete, (byte)GLib.Client.ENTITY_TYPE.TYPE_PLAYER, 0, "test");
 
             // Every job starts once the first scene is in.
-            Frames(() => m_Log.Contains("stage end 0"));
+            Frames.RunUntil(() => m_Log.Contains("stage end 0"));
             if (job == "J3" || !m_Log.Contains("stage end 0"))
                 return m_Log.ToArray();
             if (job == "J12")
             {
                 bool done = false;
                 GHelp.SetCamera(5, 1, true, () => done = true, 5f);
-                Frames(() => done);
+                Frames.RunUntil(() => done);
                 Transform hero = HeroEntity.Instance.transform;
                 return new[] { Round(hero.position), Round(hero.eulerAngles) };
             }
             GHelp.PlayMusic(1203, AudioTagClass.AudioMusic, AudioTagClass.SceneBackground, 0.7f, true);
-            Frames(() => AudioTagComponent.FindByAudioID(1203) != null);
+            Frames.RunUntil(() => AudioTagComponent.FindByAudioID(1203) != null);
             AudioTagComponent music = AudioTagComponent.FindByAudioID(1203);
             if (music == null)
                 return new[] { "no music" };
@@ -189,54 +159,10 @@ namespace GLib.Tests.P002
                 m_Log.Add("scene models loaded");
         }
 
-        // ProductConfig.ini, bundle "0" (ABdata.asset maps each load path's hash to its asset),
-        // the empty bundle list "1", and the tables: Scene row 0 is scene "1", DefaultTransform row
-        // 5 a camera stop.
-        private static void Write(string dir)
-        {
-            string streaming = Path.Combine(dir, "StreamingAssets");
-            string scp = Path.Combine(dir, "Persistent/Scp");
-            Directory.CreateDirectory(streaming);
-            Directory.CreateDirectory(Path.Combine(scp, "3"));
-            File.WriteAllText(Path.Combine(streaming, "ProductConfig.ini"), Ini);
-            File.WriteAllText(Path.Combine(streaming, "1"), "");
-            File.WriteAllText(Path.Combine(streaming, "updatescheme.xml"), "<updatescheme />\n");
-
-            StringHashPool hashes = new StringHashPool();
-            hashes.InitPool(new List<int>());
-            StringBuilder map = new StringBuilder();
-            StringBuilder bundle = new StringBuilder();
-            foreach (string[] asset in Assets)
-            {
-                if (asset[0] != "")
-                    map.Append(map.Length == 0 ? "" : ",\n").Append("{\"asset\": " + hashes.GetHash(asset[0]) + ", \"assetBundle\": 0, \"assetName\": \"Assets/GResources/" + asset[1] + "\"}");
-                bundle.Append("#asset Assets/GResources/" + asset[1] + "\n" + asset[2] + "\n");
-            }
-            File.WriteAllText(Path.Combine(streaming, "0"), "#asset ABdata.asset\n{\"type\": \"ABData\", \"fields\": {\"pathHashData\": [], \"dpRecords\": [], \"assetDatas\": [\n"
-                + map + "]}}\n" + bundle);
-
-            foreach (string table in Tables)
-                File.WriteAllText(Path.Combine(scp, table + ".csv"), "Id\n");
-            File.WriteAllText(Path.Combine(scp, "Scene.csv"), "Id,SceneName,BornPosition,BornAngle,BackgroundMusic,CameraPosition,CameraLookAt,CameraFieldView,MapName,SceneOtherPrefab,SceneOtherPrefabPos,IsSceneLoadFinish\n"
-                + "0,1,0;0;0,0,,0;0;0,0;0;0,60,Workshop,,,\n");
-            File.WriteAllText(Path.Combine(scp, "DefaultTransform.csv"), "Id,Pos,Rorate,Scale\n5,(0;0;1),(0;30;0),(1;1;1)\n");
-        }
-
         // The hero turns until within 0.1 degree of the row's rotation.
         private static string Round(Vector3 v)
         {
             return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0} {1:0} {2:0}", v.x, v.y, v.z);
-        }
-
-        // Runs frames, at most 20 seconds' worth, until done() holds.
-        private static void Frames(Func<bool> done)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.Elapsed.TotalSeconds < 20)
-            {
-                EngineLoop.RunFrame();
-                System.Threading.Thread.Sleep(5);
-            }
         }
     }
 }

@@ -44,10 +44,7 @@ namespace GLib.Tests.P002
         public void BranchlineTaskStartsItsSubTasksAndFinishesWhenAllAreDone()
         {
             TestGame game = Tasks.Install(false);
-            TaskInfo parent = Tasks.Row(10);
-            parent.Branchline = 1;
-            parent.TaskFaID = "11;12";
-            game.Tables.AddTasks(parent, Tasks.Row(11, "a"), Tasks.Row(12, "b"));
+            game.Tables.AddTasks(Tasks.Parent(10, "11;12"), Tasks.Row(11, "a"), Tasks.Row(12, "b"));
             EventLog log = new EventLog(User, GameEvent.qk_TaskBegin_Sender, GameEvent.Task_FinalyFinish);
 
             GHelp.FireExecute((ushort)GameEvent.Task_BeginAction, User, 0, null);
@@ -65,9 +62,7 @@ namespace GLib.Tests.P002
         public void FinishTypeEndsTheParentOnceTheListedSubTasksAreDone()
         {
             TestGame game = Tasks.Install(false);
-            TaskInfo parent = Tasks.Row(20);
-            parent.Branchline = 1;
-            parent.TaskFaID = "21;22;23";
+            TaskInfo parent = Tasks.Parent(20, "21;22;23");
             parent.FinishType = "21;23";
             game.Tables.AddTasks(parent, Tasks.Row(21, "a"), Tasks.Row(22, "b"), Tasks.Row(23, "c"));
             EventLog log = new EventLog(User, GameEvent.Task_FinalyFinish);

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using game.schemes;
 using GLib.Client;
@@ -17,21 +15,8 @@ namespace GLib.Tests.P002
     /// J6, the tool wall: a ToolWall in the scene has ToolManager load every Tool row's model
     /// under it, and the pick key on a loaded tool makes a clone of it the tool in hand.
     /// </summary>
-    public class ToolJobTests : IDisposable
+    public class ToolJobTests
     {
-        readonly TestGame m_Game = P003Ui.Install();
-
-        /// <summary>
-        /// The UI root's game is shared by the tests that use it: the modules and tables set here
-        /// go again.
-        /// </summary>
-        public void Dispose()
-        {
-            m_Game.ToolMgr = null;
-            m_Game.Tables.Tool = null;
-            m_Game.Tables.EntityInfo = null;
-        }
-
         /// <summary>
         /// The Model table, filled by the test as the scheme loader would.
         /// </summary>
@@ -51,7 +36,7 @@ namespace GLib.Tests.P002
         [Fact]
         public void TheWallLoadsTheTableToolsAndThePickKeyHoldsACloneOfOne()
         {
-            TestGame game = m_Game;
+            TestGame game = P003Ui.Install();
             GHelp.SetTechnology(ArtsCrafts.MakingEntanta);
             using (TempDir data = new TempDir())
             {
@@ -64,9 +49,7 @@ namespace GLib.Tests.P002
             Models models = new Models();
             models.All.Items.Add(new Model.Types.Item { Id = 30, PrefabPath = "Prefab/Tool/Brush" });
             game.Tables.EntityInfo = models;
-            string prefab = Path.Combine(Environment.GetEnvironmentVariable("UNITY_RESOURCES"), "Prefab/Tool/Brush.prefab");
-            Directory.CreateDirectory(Path.GetDirectoryName(prefab));
-            File.WriteAllText(prefab,
+            P003Ui.Resource("Prefab/Tool/Brush.prefab",
                 @"{ ""components"": [ { ""type"": ""GLib.Render.ToolBase"", ""fields"": { ""m_Texture"": [] } } ] }");
             GHelp.SetCombinactionManager(new G_CombinactionManager());
             if (GlobalQualitySetting.Instance == null)

@@ -1,7 +1,3 @@
-using System;
-using System.Diagnostics;
-using System.IO;
-using System.Threading;
 using GLib.Client;
 using GLib.Common;
 using GLib.UI;
@@ -16,7 +12,7 @@ namespace GLib.Tests.P003
     /// GHelp's window command, and the window pages the text that the ProcessIntroduction row
     /// names through UIText and Language.
     /// </summary>
-    public class IntroJobTests : IDisposable
+    public class IntroJobTests
     {
         const string IntroPrefab = @"{ ""rectTransform"": {}, ""components"": [
             { ""type"": ""Canvas"" },
@@ -40,31 +36,6 @@ namespace GLib.Tests.P003
           ""children"": [
             { ""name"": ""On"", ""rectTransform"": {}, ""components"": [ { ""type"": ""UnityEngine.UI.Image"" } ] },
             { ""name"": ""Off"", ""rectTransform"": {}, ""components"": [ { ""type"": ""UnityEngine.UI.Image"" } ] } ] }";
-
-        /// <summary>
-        /// Runs frames, a few milliseconds apart so that FixedUpdate steps come, until the
-        /// condition holds (at most two seconds).
-        /// </summary>
-        internal static void RunUntil(Func<bool> done)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.Elapsed.TotalSeconds < 20)
-            {
-                EngineLoop.RunFrame();
-                Thread.Sleep(5);
-            }
-        }
-
-        readonly TestGame m_Game = P003Ui.Install();
-
-        /// <summary>
-        /// The UI root's game is shared by the UI tests: the tables set here go again.
-        /// </summary>
-        public void Dispose()
-        {
-            m_Game.Tables.ProcessIntrod = null;
-            m_Game.Tables.UIText = null;
-        }
 
         static MainWindow Menu()
         {
@@ -93,7 +64,7 @@ namespace GLib.Tests.P003
         [Fact]
         public void IntroduceButtonOpensTheIntroductionPagedFromItsTables()
         {
-            TestGame game = m_Game;
+            TestGame game = P003Ui.Install();
             GHelp.SetTechnology(ArtsCrafts.MakingEntanta);
             using (TempDir data = new TempDir())
             {
@@ -107,9 +78,8 @@ namespace GLib.Tests.P003
             }
             string text = new string('漆', 416) + new string('金', 84);
             game.Tables.Language[500] = new LanguageInfo { ID = 500, Chinese = text, English = "Lacquer" };
-            string resources = Environment.GetEnvironmentVariable("UNITY_RESOURCES");
-            File.WriteAllText(Path.Combine(resources, "UI/IntroduceWindow.prefab"), IntroPrefab);
-            File.WriteAllText(Path.Combine(resources, "UI/PageDots.prefab"), DotPrefab);
+            P003Ui.Resource("UI/IntroduceWindow.prefab", IntroPrefab);
+            P003Ui.Resource("UI/PageDots.prefab", DotPrefab);
             UIManager.Instance.LaDataInit((int)WindowModel.IntroduceWindow, "UI/IntroduceWindow");
             MainWindow menu = Menu();
             EngineLoop.RunFrame();
@@ -117,7 +87,7 @@ namespace GLib.Tests.P003
             P003Ui.Click(menu.m_IntroduceBtn);
             IntroduceWindow window = null;
             PageDots[] dots = null;
-            RunUntil(() => (window = UIManager.Instance.GetWindow<IntroduceWindow>(WindowModel.IntroduceWindow)) != null
+            Frames.RunUntil(() => (window = UIManager.Instance.GetWindow<IntroduceWindow>(WindowModel.IntroduceWindow)) != null
                 && (dots = window.m_PageDotsParent.GetComponentsInChildren<PageDots>()).Length == 2
                 && dots[0].m_On.gameObject.activeSelf);
 

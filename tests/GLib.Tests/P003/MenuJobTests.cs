@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using GLib.Common;
 using GLib.UI;
 using UnityEngine;
@@ -61,21 +59,20 @@ namespace GLib.Tests.P003
             GHelp.SetTechnology(ArtsCrafts.MakingEntanta);
             // The shared UI root's config names only the scores window: these two come in through
             // UIManager's run-time registration.
-            string resources = Environment.GetEnvironmentVariable("UNITY_RESOURCES");
-            File.WriteAllText(Path.Combine(resources, "UI/LogoWindow.prefab"), LogoPrefab);
-            File.WriteAllText(Path.Combine(resources, "UI/MainWindow.prefab"), MainPrefab);
+            P003Ui.Resource("UI/LogoWindow.prefab", LogoPrefab);
+            P003Ui.Resource("UI/MainWindow.prefab", MainPrefab);
             UIManager.Instance.LaDataInit((int)WindowModel.LogoWindow, "UI/LogoWindow");
             UIManager.Instance.LaDataInit((int)WindowModel.MainWindow, "UI/MainWindow");
 
             GHelp.LogoWindow();
             LogoWindow logo = null;
-            P003Ui.RunUntil(() => (logo = UIManager.Instance.GetWindow<LogoWindow>(WindowModel.LogoWindow)) != null);
+            Frames.RunUntil(() => (logo = UIManager.Instance.GetWindow<LogoWindow>(WindowModel.LogoWindow)) != null);
             Assert.True(logo.gameObject.activeSelf);
 
             GHelp.FireExecute(WindowAsyncCmdID.HIDE_MYWINDOW, (byte)EM_NotifySourceType.NSTSystem, 0, null);
             MainWindow menu = null;
             // The splash's fade-out ends, and destroys it, a few frames of real time later.
-            IntroJobTests.RunUntil(() => (menu = UIManager.Instance.GetWindow<MainWindow>(WindowModel.MainWindow)) != null && logo == null);
+            Frames.RunUntil(() => (menu = UIManager.Instance.GetWindow<MainWindow>(WindowModel.MainWindow)) != null && logo == null);
 
             Assert.True(logo == null);
             Assert.True(menu.gameObject.activeSelf);

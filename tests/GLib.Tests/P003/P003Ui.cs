@@ -68,6 +68,7 @@ namespace GLib.Tests.P003
     public static class P003Ui
     {
         static TestGame s_Game;
+        static TempDir s_Resources;
 
         /// <summary>
         /// The scores window: a canvas, its fill image and two texts.
@@ -86,12 +87,12 @@ namespace GLib.Tests.P003
             {
                 s_Game = TestGame.Install();
                 s_Game.Tables = new TestTables();
-                TempDir dir = new TempDir();
-                dir.Write("Config/UI/UIAsyncConfig.asset",
+                s_Resources = new TempDir();
+                Resource("Config/UI/UIAsyncConfig.asset",
                     @"{ ""type"": ""UIWindowsModelConfig"", ""fields"": { ""WindowsModelConfig"": [
                         { ""winModel"": ""ScoresWindow"", ""prefab"": { ""path"": ""UI/ScoresWindow"" }, ""subNode"": [] } ] } }");
-                dir.Write("UI/ScoresWindow.prefab", ScoresPrefab);
-                Environment.SetEnvironmentVariable("UNITY_RESOURCES", dir.Dir);
+                Resource("UI/ScoresWindow.prefab", ScoresPrefab);
+                Environment.SetEnvironmentVariable("UNITY_RESOURCES", s_Resources.Dir);
 
                 GameObject root = new GameObject("UIRoot");
                 s_Game.GlobalTransform = root.transform;
@@ -103,11 +104,29 @@ namespace GLib.Tests.P003
                 new GLib.UI.CUILoader().Create();
             }
             GlobalGame.SetGame(s_Game);
+            // The modules and tables an earlier test set go again.
+            s_Game.TimerManager = null;
+            s_Game.GameSDK = null;
+            s_Game.ToolMgr = null;
+            s_Game.LuaManager = null;
+            s_Game.TimelineClient = null;
+            s_Game.Tables.Tool = null;
+            s_Game.Tables.EntityInfo = null;
+            s_Game.Tables.ProcessIntrod = null;
+            s_Game.Tables.UIText = null;
             s_Game.Tables.Language.Clear();
             s_Game.Tables.Questions.Clear();
             s_Game.Tables.Options.Clear();
             Singleton<LuaguegaDate>.Instance.SetLuaguegaState(LuaguegaState.Chinese);
             return s_Game;
+        }
+
+        /// <summary>
+        /// Writes a file of the Resources folder.
+        /// </summary>
+        public static void Resource(string path, string text)
+        {
+            s_Resources.Write(path, text);
         }
 
         /// <summary>
@@ -149,17 +168,6 @@ namespace GLib.Tests.P003
         public static void Click(Component target)
         {
             ExecuteEvents.Execute(target.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-        }
-
-        /// <summary>
-        /// Runs frames until the condition holds (at most 100).
-        /// </summary>
-        public static void RunUntil(Func<bool> done)
-        {
-            for (int i = 0; i < 100 && !done(); i++)
-            {
-                EngineLoop.RunFrame();
-            }
         }
     }
 }

@@ -18,7 +18,7 @@ namespace GLib.Tests.P003
             GHelp.SetTechnology(ArtsCrafts.Craft);
 
             GHelp.ScoresWindow();
-            P003Ui.RunUntil(() => UIManager.Instance.GetWindow<ScoresWindow>(WindowModel.ScoresWindow) != null);
+            Frames.RunUntil(() => UIManager.Instance.GetWindow<ScoresWindow>(WindowModel.ScoresWindow) != null);
 
             ScoresWindow window = UIManager.Instance.GetWindow<ScoresWindow>(WindowModel.ScoresWindow);
             Assert.NotNull(window);

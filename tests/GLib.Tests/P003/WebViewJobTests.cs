@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using GLib.Client;
 using GLib.Common;
 using GLib.Lua;
@@ -16,20 +14,8 @@ namespace GLib.Tests.P003
     /// appended, a page's script call goes on to the registered command as CTo_WebView_&lt;method&gt;,
     /// and its CloseWindow call closes the window.
     /// </summary>
-    public class WebViewJobTests : IDisposable
+    public class WebViewJobTests
     {
-        readonly TestGame m_Game = P003Ui.Install();
-
-        /// <summary>
-        /// The UI root's game is shared by the UI tests: the modules set here go again.
-        /// </summary>
-        public void Dispose()
-        {
-            m_Game.TimerManager = null;
-            m_Game.GameSDK = null;
-            m_Game.LuaManager = null;
-        }
-
         /// <summary>
         /// The native web view in place of the plug-in's: it keeps the addresses it is asked to
         /// load.
@@ -61,7 +47,7 @@ namespace GLib.Tests.P003
                 new GameObject("_Manager(Clone)");
             }
             Assert.NotNull(PluginPlatform.Instance.Plugin());
-            TestGame game = m_Game;
+            TestGame game = P003Ui.Install();
             CTimerManager timers = new CTimerManager();
             timers.Create();
             game.TimerManager = timers;
@@ -73,7 +59,7 @@ namespace GLib.Tests.P003
             List<string> calls = new List<string>();
             lua.RegisterLuaCmd("CTo_WebView_openLesson", (key, p) => calls.Add(key + ":" + p.GetInt(0)), "web");
             game.LuaManager = lua;
-            File.WriteAllText(Path.Combine(Environment.GetEnvironmentVariable("UNITY_RESOURCES"), "UI/WebView.prefab"), WindowPrefab);
+            P003Ui.Resource("UI/WebView.prefab", WindowPrefab);
             UniWebViewWindow window = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/WebView")).GetComponent<UniWebViewWindow>();
             PageView view = window.GetComponentInChildren<PageView>();
             Text title = window.GetComponentInChildren<Text>();

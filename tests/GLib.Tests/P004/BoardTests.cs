@@ -18,23 +18,11 @@ namespace GLib.Tests.P004
     [Collection("GlobalGame")]
     public class BoardTests : IDisposable
     {
-        readonly List<GameObject> m_Objects = new List<GameObject>();
-        readonly TempDir m_Dir = new TempDir();
+        readonly SceneObjects m_Scene = new SceneObjects();
 
         public void Dispose()
         {
-            foreach (GameObject go in m_Objects)
-            {
-                UnityEngine.Object.DestroyImmediate(go);
-            }
-            m_Dir.Dispose();
-        }
-
-        GameObject Add(string name)
-        {
-            GameObject go = new GameObject(name);
-            m_Objects.Add(go);
-            return go;
+            m_Scene.Dispose();
         }
 
         /// <summary>
@@ -42,11 +30,11 @@ namespace GLib.Tests.P004
         /// </summary>
         SaFen Dusting(string operateId)
         {
-            SaFen step = Add("SaFen").AddComponent<SaFen>();
+            SaFen step = m_Scene.Add("SaFen").AddComponent<SaFen>();
             step.m_OperateId = operateId;
-            step.m_S00_Plane = Add("Board");
+            step.m_S00_Plane = m_Scene.Add("Board");
             step.m_S00_Plane.AddComponent<P3dPaintableTexture>();
-            step.M_QiBan = Add("QiBan");
+            step.M_QiBan = m_Scene.Add("QiBan");
             return step;
         }
 
@@ -60,18 +48,9 @@ namespace GLib.Tests.P004
             row.MaskTextureName = textures;
             foreach (string name in textures.Split(';'))
             {
-                m_Dir.Write("Prefab/Texture/QiBanTexture/" + name + ".png", "");
+                P003Ui.Resource("Prefab/Texture/QiBanTexture/" + name + ".png", "");
             }
-            string resources = Environment.GetEnvironmentVariable("UNITY_RESOURCES");
-            Environment.SetEnvironmentVariable("UNITY_RESOURCES", m_Dir.Dir);
-            try
-            {
-                step.Init(row);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("UNITY_RESOURCES", resources);
-            }
+            step.Init(row);
         }
 
         static string Board(SaFen step)
@@ -84,7 +63,7 @@ namespace GLib.Tests.P004
         {
             P003Ui.Install();
             TestGame.Install();
-            Add("QiBanManager").AddComponent<QiBanManager>();
+            m_Scene.Add("QiBanManager").AddComponent<QiBanManager>();
             EngineLoop.RunFrame();
             SaFen first = Dusting("50");
             SaFen second = Dusting("60");

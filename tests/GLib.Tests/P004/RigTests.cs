@@ -33,40 +33,15 @@ namespace GLib.Tests.P004
             }
         }
 
-        /// <summary>
-        /// An entity of the entity factory, showing the given model.
-        /// </summary>
-        class Entity : EntityView
-        {
-            public Entity(GameObject model)
-            {
-                m_gameObject = model;
-            }
-        }
-
         const EventType Select = (EventType)BasicOperation_Event_Type.Right_Select;
 
-        readonly List<GameObject> m_Objects = new List<GameObject>();
+        readonly SceneObjects m_Scene = new SceneObjects();
         Camera m_Camera;
         Controller m_Controller;
 
-        GameObject Add(string name)
-        {
-            GameObject go = new GameObject(name);
-            m_Objects.Add(go);
-            return go;
-        }
-
         public void Dispose()
         {
-            if (MonoBehaviourEX<EntityFactory>.Instance != null)
-            {
-                MonoBehaviourEX<EntityFactory>.Instance.GetEntityTable().Clear();
-            }
-            foreach (GameObject go in m_Objects)
-            {
-                UnityEngine.Object.DestroyImmediate(go);
-            }
+            m_Scene.Dispose();
         }
 
         /// <summary>
@@ -75,7 +50,7 @@ namespace GLib.Tests.P004
         /// </summary>
         void Rig()
         {
-            GameObject rig = Add("Rig");
+            GameObject rig = m_Scene.Add("Rig");
             if (MonoBehaviourEX<GlobalQualitySetting>.Instance == null)
             {
                 rig.AddComponent<GlobalQualitySetting>();
@@ -89,41 +64,30 @@ namespace GLib.Tests.P004
         }
 
         /// <summary>
-        /// A model of the scene, as an entity, whose part is the step with this operate id.
+        /// The started step (set up by OperateManger for the task whose TaskModelId is its
+        /// operate id) adds its Scores and finishes the task; the other step stays.
         /// </summary>
-        PressOperate Step(string operateId)
-        {
-            if (MonoBehaviourEX<EntityFactory>.Instance == null)
-            {
-                Add("EntityFactory").AddComponent<EntityFactory>();
-            }
-            GameObject model = Add("Model" + operateId);
-            PressOperate step = new GameObject("Part").AddComponent<PressOperate>();
-            step.transform.SetParent(model.transform);
-            step.m_OperateId = operateId;
-            step.m_HuaGao = new GameObject("Mark");
-            step.m_HuaGao.transform.SetParent(step.transform);
-            Dictionary<uint, EntityView> entities = MonoBehaviourEX<EntityFactory>.Instance.GetEntityTable();
-            entities.Add((uint)(entities.Count + 2000), new Entity(model));
-            return step;
-        }
-
         [Fact]
         public void ControllerSelectFinishesTheStartedStepOnly()
         {
             TestGame game = Tasks.Install(true);
             Rig();
-            PressOperate started = Step("30");
-            PressOperate idle = Step("40");
+            PressOperate started = m_Scene.Step("30");
+            PressOperate idle = m_Scene.Step("40");
             EngineLoop.RunFrame();
             game.Tables.AddTasks(Tasks.Row(3, "30", "", "4.5"));
-            GHelp.FireExecute((ushort)GameEvent.Task_BeginAction, (byte)GameEngine.EventEngineTypes.SrcType_User, 0, null);
+            byte user = (byte)GameEngine.EventEngineTypes.SrcType_User;
+            EventLog log = new EventLog(user, GameEvent.Task_FinalyFinish);
+            GHelp.FireExecute((ushort)GameEvent.Task_BeginAction, user, 0, null);
+            Assert.True(started.m_operateEnable);
 
             m_Controller.Press(Select);
 
             Assert.True(started.m_isFinish);
+            Assert.False(started.m_operateEnable);
             Assert.False(idle.m_isFinish);
             Assert.Equal(new Dictionary<int, float> { { 3, 4.5f } }, GHelp.GetTaskScores());
+            Assert.Single(log.Of(GameEvent.Task_FinalyFinish));
         }
 
         /// <summary>
@@ -135,7 +99,7 @@ namespace GLib.Tests.P004
         {
             TestGame game = Tasks.Install(true);
             Rig();
-            PressOperate step = Step("30");
+            PressOperate step = m_Scene.Step("30");
             EngineLoop.RunFrame();
             m_Controller.Press(Select);
             m_Controller.Release(Select);
@@ -170,10 +134,10 @@ namespace GLib.Tests.P004
         public void DragOnTheViewOrbitsTheMainCameraAroundTheWork()
         {
             TestGame.Install();
-            GameObject eye = Add("Main Camera");
+            GameObject eye = m_Scene.Add("Main Camera");
             eye.tag = "MainCamera";
             eye.AddComponent<Camera>();
-            PcClient view = Add("View").AddComponent<PcClient>();
+            PcClient view = m_Scene.Add("View").AddComponent<PcClient>();
 
             view.OnDrag(new PointerEventData(EventSystem.current) { delta = new Vector2(100, 50) });
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -94,7 +93,7 @@ namespace GLib.Tests.P005
 
             string api = FileApi.Instance.SendGetFile("f-1", caller);
             Loopback.Request request = Loopback.Next();
-            Loopback.RunUntil(() => caller.Calls.Count == 2);
+            Frames.RunUntil(() => caller.Calls.Count == 2);
 
             Assert.StartsWith("/api/blob/file/f-1/download-info?", request.PathAndQuery);
             Assert.Equal("Bearer user-token", request.Authorization);
@@ -110,8 +109,8 @@ namespace GLib.Tests.P005
 
             string api = FileApi.Instance.SendGetFile("f-1", caller);
             Loopback.Next();
-            Loopback.RunUntil(() => caller.Calls.Count > 0);
-            Loopback.RunUntil(() => false, 10);
+            Frames.RunUntil(() => caller.Calls.Count > 0);
+            Frames.RunUntil(() => false, 10);
 
             Assert.Equal(new List<string> { "error 401 " + api + "~token expired~invalid_token" }, caller.Calls);
         }
@@ -129,7 +128,7 @@ namespace GLib.Tests.P005
 
             string api = FileApi.Instance.SendSaveFileRes("a1b2.wav", FileTypeDef.FileType_Img, Encoding.ASCII.GetBytes("RIFF$WAVE"), caller);
             Loopback.Request request = Loopback.Next();
-            Loopback.RunUntil(() => caller.Calls.Count > 0);
+            Frames.RunUntil(() => caller.Calls.Count > 0);
 
             Assert.Equal("POST " + Loopback.Url + "/api/blob/file", request.Method + " " + api);
             Assert.Equal("/api/blob/file", request.PathAndQuery);
@@ -184,7 +183,7 @@ namespace GLib.Tests.P005
 
             login.StartLoginByPassWord("zhang", "p@ss");
             Loopback.Request request = Loopback.Next();
-            Loopback.RunUntil(() => sdk.GetResult() == EMGameSDKResult.Succee);
+            Frames.RunUntil(() => sdk.GetResult() == EMGameSDKResult.Succee);
 
             Assert.Equal("POST /connect/token", request.Method + " " + request.PathAndQuery);
             Assert.Equal("grant_type=password&client_id=open.admin&username=zhang&password=p%40ss", request.Body);
@@ -209,7 +208,7 @@ namespace GLib.Tests.P005
             m_Game.CoroutineHost = MonoBehaviourEX<GSpawnPool>.Instance;
 
             m_Game.LoginManager.Create();
-            Loopback.RunUntil(() => sdk.GetResult() == EMGameSDKResult.Succee);
+            Frames.RunUntil(() => sdk.GetResult() == EMGameSDKResult.Succee);
 
             Assert.Equal(token, sdk.GetUserInfo().token);
             Assert.Equal("7c1d-user", sdk.GetUserInfo().access_token);
@@ -225,7 +224,7 @@ namespace GLib.Tests.P005
 
             login.StartLoginByPassWord("zhang", "wrong");
             Loopback.Next();
-            Loopback.RunUntil(() => sdk.GetResult() == EMGameSDKResult.GameSDK_SIGN_ERROR);
+            Frames.RunUntil(() => sdk.GetResult() == EMGameSDKResult.GameSDK_SIGN_ERROR);
 
             Assert.Equal("bad password", ((gamelogic_SAddSystemTips)tips.Of(GameLogicDef.GVT_ADD_SYSTIP)[0]).text);
             Assert.Equal("", sdk.GetUserInfo().token);
@@ -340,7 +339,7 @@ namespace GLib.Tests.P005
         public static Request Next()
         {
             Request request = null;
-            RunUntil(() =>
+            Frames.RunUntil(() =>
             {
                 lock (s_Lock)
                 {
@@ -350,19 +349,6 @@ namespace GLib.Tests.P005
             });
             Assert.NotNull(request);
             return request;
-        }
-
-        /// <summary>
-        /// Runs frames until the condition holds, for at most the given frames or 10 seconds.
-        /// </summary>
-        public static void RunUntil(Func<bool> done, int frames = int.MaxValue)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            for (int i = 0; i < frames && !done() && clock.Elapsed.TotalSeconds < 10; i++)
-            {
-                EngineLoop.RunFrame();
-                Thread.Sleep(2);
-            }
         }
     }
 }

@@ -36,14 +36,14 @@ namespace GLib.Tests.P007
         {
             CTimerManager timers = NewManager();
             Handler handler = new Handler();
-            Assert.True(timers.AddTimer(handler, 1, 40, 2, "twice"));
+            Assert.True(timers.AddTimer(handler, 1, 200, 2, "twice"));
             timers.AddTimer(handler, 2, 5000, "later");
 
             timers.Dispatch();
             Assert.Empty(handler.Fired);
-            Pass(timers, 60);
-            Pass(timers, 60);
-            Pass(timers, 60);
+            Pass(timers, 300);
+            Pass(timers, 300);
+            Pass(timers, 300);
 
             Assert.Equal(new[] { 1, 1 }, handler.Fired);
         }
