@@ -70,8 +70,8 @@ namespace GLib.Client
                 m_mapInfoByID.Add(info.Id, info);
             }
 
-            // The first scene change happens here, once the table is filled: Dx9 goes to scene 0
-            // and Dx11 to scene 1. Any other technology value loads no scene.
+            // The first scene change happens here, once the table is filled: Dx9 (MakiE) goes to
+            // scene 0 and Dx11 (Ornaments) to scene 1. Any other technology value loads no scene.
             switch (GHelp.GetTechnology())
             {
                 case ArtsCrafts.Dx9:

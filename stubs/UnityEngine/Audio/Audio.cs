@@ -1,5 +1,6 @@
 // Stand-in for Unity's audio (UnityEngine.AudioSource, AudioClip, AudioType, Microphone). Nothing is heard:
-// a source holds its clip and settings and never plays; a clip holds its sample data; no microphone exists.
+// a source holds its clip and settings and plays it silently, looping or for the clip's length; a clip
+// holds its sample data; no microphone exists.
 using System;
 
 namespace UnityEngine
@@ -65,23 +66,49 @@ namespace UnityEngine
 		private bool m_PlayOnAwake = true;
 		public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
 
-		// Nothing is heard, so a source is never playing.
-		public bool isPlaying { get { return false; } }
+		private bool m_Playing;
+		private bool m_Paused;
+		private float m_PlayedTime;
+		private float m_ResumedAt;
+
+		// From Play until Stop, while not paused, and for a clip that does not loop until its end.
+		public bool isPlaying
+		{
+			get
+			{
+				if (!m_Playing || m_Paused || m_Clip == null)
+					return false;
+				return m_Loop || m_PlayedTime + Time.time - m_ResumedAt < m_Clip.length;
+			}
+		}
 
 		public void Play()
 		{
+			m_Playing = true;
+			m_Paused = false;
+			m_PlayedTime = 0f;
+			m_ResumedAt = Time.time;
 		}
 
 		public void Stop()
 		{
+			m_Playing = false;
 		}
 
 		public void Pause()
 		{
+			if (!m_Playing || m_Paused)
+				return;
+			m_Paused = true;
+			m_PlayedTime += Time.time - m_ResumedAt;
 		}
 
 		public void UnPause()
 		{
+			if (!m_Paused)
+				return;
+			m_Paused = false;
+			m_ResumedAt = Time.time;
 		}
 
 		public void PlayOneShot(AudioClip clip, float volumeScale)

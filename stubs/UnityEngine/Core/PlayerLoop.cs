@@ -11,12 +11,15 @@ using System.Threading;
 
 namespace UnityEngine
 {
-	public static partial class EngineLoop
+	public static class EngineLoop
 	{
 		public static void RunFrame()
 		{
 			PlayerLoop.Frame();
 		}
+
+		// True once Application.Quit() has closed the player.
+		public static bool HasQuit { get { return PlayerLoop.s_HasQuit; } }
 
 		// Runs frames (paced to Application.targetFrameRate, 60 when unset) until Application.Quit(),
 		// maxFrames frames or maxSeconds seconds; a limit <= 0 means none.
@@ -226,6 +229,7 @@ namespace UnityEngine
 		{
 			if (s_HasQuit) return;
 			Time.BeginFrame();
+			Input.BeginFrame(Time.frameCount);
 			Action action;
 			while (s_MainThread.TryDequeue(out action))
 			{

@@ -5,6 +5,9 @@ namespace UnityEngine.SceneManagement
 {
 	public static partial class SceneManager
 	{
+		// The name of the scene loaded last; the host's first scene has none.
+		internal static string s_Loaded = "";
+
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
 			AsyncOperation op = new AsyncOperation();
@@ -12,6 +15,7 @@ namespace UnityEngine.SceneManagement
 			{
 				foreach (GameObject root in PlayerLoop.Roots())
 					if (!root.m_DontDestroyOnLoad) PlayerLoop.DestroyNow(root);
+				s_Loaded = sceneName;
 				op.SetDone();
 			});
 			return op;

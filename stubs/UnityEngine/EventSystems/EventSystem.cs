@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.EventSystems (package com.unity.ugui): the event system, pointer event
-// data and the handler interfaces. The host hands pointer events in through ExecuteEvents, which
-// calls the handler interfaces of the target's enabled components. There is no input module and no
-// raycaster: nothing is hit by a raycast and the pointer is over no UI object.
+// data and the handler interfaces. The host's pointer (see Host) presses and releases over a UI object
+// as the input module hands it on: pointer down, up and click go to the handler interfaces of the
+// object or its nearest parent that has one. Graphics are not laid out, so a raycast finds nothing;
+// the pointer is over UI from a click on it until the host moves it over the scene.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -40,9 +41,21 @@ namespace UnityEngine.EventSystems
 			base.OnDisable();
 		}
 
+		internal static bool s_PointerOverUI;
+
 		public bool IsPointerOverGameObject()
 		{
-			return false;
+			return s_PointerOverUI;
+		}
+
+		// A click of the left button on the target, as the input module makes it.
+		internal void Click(GameObject target)
+		{
+			s_PointerOverUI = true;
+			PointerEventData data = new PointerEventData(this);
+			GameObject pressed = ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
+			ExecuteEvents.ExecuteHierarchy(pressed ?? target, data, ExecuteEvents.pointerUpHandler);
+			ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerClickHandler);
 		}
 
 		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
@@ -90,6 +103,17 @@ namespace UnityEngine.EventSystems
 		public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
 
 		public static readonly EventFunction<IPointerClickHandler> pointerClickHandler = (h, e) => h.OnPointerClick((PointerEventData)e);
+		internal static readonly EventFunction<IPointerDownHandler> pointerDownHandler = (h, e) => h.OnPointerDown((PointerEventData)e);
+		internal static readonly EventFunction<IPointerUpHandler> pointerUpHandler = (h, e) => h.OnPointerUp((PointerEventData)e);
+
+		// The event goes to the object or its nearest parent with a handler of T; that object, or null.
+		internal static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
+		{
+			for (Transform t = root != null ? root.transform : null; t != null; t = t.parent)
+				if (Execute(t.gameObject, eventData, functor))
+					return t.gameObject;
+			return null;
+		}
 
 		// Calls the handler on every component of the target that implements T and is active and
 		// enabled; true when at least one handled the event.

@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics queries and types (UnityEngine.Physics, Ray, RaycastHit, LayerMask,
-// Rigidbody, ForceMode, RigidbodyConstraints). No physics world exists: every ray and line cast hits
-// nothing, forces move nothing; a rigidbody holds its settings.
+// Rigidbody, ForceMode, RigidbodyConstraints). Rays and line casts hit the box colliders of the scene;
+// no simulation runs: forces move nothing, a rigidbody holds its settings.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -35,33 +35,50 @@ namespace UnityEngine
 
 	public static partial class Physics
 	{
+		const int IgnoreRaycastLayer = 2;
+
+		// Every enabled box collider of an active object on a layer of the mask that the ray crosses
+		// within maxDistance, nearest first. Other colliders have no shape here and are never hit.
+		static List<RaycastHit> Cast(Ray ray, float maxDistance, int layerMask)
+		{
+			List<RaycastHit> hits = new List<RaycastHit>();
+			foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
+			{
+				if (!box.enabled || !box.gameObject.activeInHierarchy || (layerMask & (1 << box.gameObject.layer)) == 0)
+					continue;
+				RaycastHit hit;
+				if (box.Intersect(ray, out hit) && hit.distance <= maxDistance)
+					hits.Add(hit);
+			}
+			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+			return hits;
+		}
+
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
-			hitInfo = default(RaycastHit);
-			return false;
+			return Raycast(ray, out hitInfo, float.PositiveInfinity, ~(1 << IgnoreRaycastLayer));
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
-			hitInfo = default(RaycastHit);
-			return false;
+			List<RaycastHit> hits = Cast(ray, maxDistance, layerMask);
+			hitInfo = hits.Count > 0 ? hits[0] : default(RaycastHit);
+			return hits.Count > 0;
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
-			hitInfo = default(RaycastHit);
-			return false;
+			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, ~(1 << IgnoreRaycastLayer));
 		}
 
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
 		{
-			return new RaycastHit[0];
+			return Cast(ray, maxDistance, layerMask).ToArray();
 		}
 
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
 		{
-			hitInfo = default(RaycastHit);
-			return false;
+			return Raycast(new Ray(start, end - start), out hitInfo, (end - start).magnitude, layerMask);
 		}
 
 		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore)

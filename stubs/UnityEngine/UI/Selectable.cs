@@ -1,8 +1,8 @@
 // Stand-in for UnityEngine.UI's selectables (package com.unity.ugui): Selectable, Button, Toggle,
 // Slider, InputField, Dropdown, and ScrollRect. They hold their state and run their UnityEvents: a
 // click from the host (ExecuteEvents.pointerClickHandler) runs Button.onClick and flips a Toggle;
-// setting Toggle.isOn to a new value runs onValueChanged. No keyboard or text caret
-// is simulated, and nothing scrolls.
+// setting Toggle.isOn or Slider.value to a new value runs onValueChanged; the host's typing runs an
+// InputField's onValueChanged a character at a time, then onEndEdit. Nothing scrolls.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -73,6 +73,24 @@ namespace UnityEngine.UI
 		public class SliderEvent : UnityEvent<float> { }
 
 		public SliderEvent onValueChanged = new SliderEvent();
+
+		[SerializeField] private float m_MinValue;
+		[SerializeField] private float m_MaxValue = 1f;
+		[SerializeField] private float m_Value;
+
+		// Kept within its range; a new value runs onValueChanged.
+		public float value
+		{
+			get { return m_Value; }
+			set
+			{
+				float v = Mathf.Clamp(value, m_MinValue, m_MaxValue);
+				if (v == m_Value)
+					return;
+				m_Value = v;
+				onValueChanged.Invoke(v);
+			}
+		}
 	}
 
 	public class InputField : Selectable
@@ -83,11 +101,31 @@ namespace UnityEngine.UI
 			Password = 2
 		}
 
+		[Serializable]
+		public class OnChangeEvent : UnityEvent<string> { }
+
+		[Serializable]
+		public class SubmitEvent : UnityEvent<string> { }
+
 		[SerializeField] protected string m_Text = string.Empty;
 		[SerializeField] private InputType m_InputType;
+		public OnChangeEvent onValueChanged = new OnChangeEvent();
+		public SubmitEvent onEndEdit = new SubmitEvent();
 		private bool m_Focused;
 
-		public virtual string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
+		// A new text runs onValueChanged.
+		public virtual string text
+		{
+			get { return m_Text; }
+			set
+			{
+				value = value ?? string.Empty;
+				if (value == m_Text)
+					return;
+				m_Text = value;
+				onValueChanged.Invoke(value);
+			}
+		}
 		public InputType inputType { get { return m_InputType; } set { m_InputType = value; } }
 
 		public bool isFocused

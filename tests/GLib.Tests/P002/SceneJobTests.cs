@@ -11,7 +11,7 @@ namespace GLib.Tests.P002
     /// <summary>
     /// Jobs of the whole program after its boot (J3 enter the first scene, J12 camera stops, J14
     /// music): each test boots the program in a fresh AppDomain as Unity starts it (GSpawnPool and
-    /// LoadBootManager, craft Dx9), with the _Manager prefab carrying CBoot and UIManager, the PC
+    /// LoadBootManager, craft MakiE), with the _Manager prefab carrying CBoot and UIManager, the PC
     /// rig carrying the camera, GlobalQualitySetting, ScreenBlink and HeroEntity, and the tables
     /// and assets the job reads.
     /// </summary>
@@ -36,7 +36,7 @@ namespace GLib.Tests.P002
         }
 
         /// <summary>
-        /// The Scene table's load changes to map 0 for Dx9: the blink closes, StageManager sends the
+        /// The Scene table's load changes to map 0 for MakiE (Dx9): the blink closes, StageManager sends the
         /// load command, SceneManager loads scene "1" from its bundle (start, finish), scene "1" as
         /// the first scene asks for the splash window, SceneModelClient (subscribed before the test)
         /// takes the finish and, the row naming no other prefabs, reports the scene's models loaded,
@@ -77,7 +77,7 @@ namespace GLib.Tests.P002
         internal const string Ini = "[ProductIni]\nServerIP=127.0.0.1\nServerWebIP=http://127.0.0.1\nLoginServerApi=http://127.0.0.1\nloadWebUrl=http://127.0.0.1/\nLanguage=1\n";
 
         internal static readonly string[] Tables = { "Buff", "BuffEffect", "IntroConfig", "Model", "Language",
-            "3/Tool", "3/UIText", "3/ProcessIntroduction", "3/TaskInfo", "3/Question", "3/Option", "3/AssistantNPC" };
+            "1/Tool", "1/UIText", "1/ProcessIntroduction", "1/TaskInfo", "1/Question", "1/Option", "1/AssistantNPC" };
 
         // Load path → the asset of bundle "0" and its text.
         internal static readonly string[][] Assets =
@@ -112,7 +112,7 @@ namespace GLib.Tests.P002
 
         protected override string[] Job(string job)
         {
-            Start(ArtsCrafts.Dx9);
+            Start(ArtsCrafts.MakiE);
             Frames.RunUntil(() => GlobalGame.Instance != null);
             IEventEngine events = GlobalGame.Instance.EventEngine;
             events.Subscibe(this, GameLogicDef.GREN_BLINK_START, (byte)EMEventSource.EVENTSOURCE_LOGIC, 0, "test");

@@ -79,6 +79,8 @@ namespace GLib.Tests.P003
             Assert.True(menu.m_MakiE.activeSelf);
             Assert.False(menu.m_EExamBut.activeSelf);
 
+            // The menu adds its buttons' listeners in Start, on the frame after it opens.
+            EngineLoop.RunFrame();
             P003Ui.Click(menu.m_StartMakeBtn);
 
             Assert.False(menu.m_EMainBut.activeSelf);

@@ -15,8 +15,8 @@ namespace GLib.Common
         /// </summary>
         Ornaments = 2,
         ART_TEST = 0,
-        Dx9 = 3,
-        Dx11 = 4,
+        Dx9 = MakiE,
+        Dx11 = Ornaments,
         Single = 5,
         Bright = 6,
         Technology_7 = 7,

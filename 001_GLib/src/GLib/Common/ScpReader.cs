@@ -39,6 +39,7 @@ namespace GLib.Common
                 TRACE.ErrorLn("ScpReader: file not found, " + path.str);
                 return false;
             }
+            TRACE.TraceLn("ScpReader: read " + path.str);
             ScpReader reader = new ScpReader();
             string[] lines = File.ReadAllLines(path.str, Encoding.UTF8);
             // The first line holds the column names.
