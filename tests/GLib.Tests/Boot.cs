@@ -35,15 +35,29 @@ namespace GLib.Tests
     public abstract class BootDomain : MarshalByRefObject
     {
         /// <summary>
-        /// Runs the job of a new T in a fresh AppDomain.
+        /// Runs the job of a new T in a fresh AppDomain, on the files the test wrote.
         /// </summary>
         public static string[] Run<T>(TempDir dir, string job) where T : BootDomain
+        {
+            return InDomain<T>(dir, job, null);
+        }
+
+        /// <summary>
+        /// Runs the job of a new T in a fresh AppDomain on the data the program ships (the
+        /// checkout's Data folder), with the persistent data in the test's folder.
+        /// </summary>
+        public static string[] RunShipped<T>(TempDir dir, string job) where T : BootDomain
+        {
+            return InDomain<T>(dir, job, ShippedData());
+        }
+
+        static string[] InDomain<T>(TempDir dir, string job, string data) where T : BootDomain
         {
             AppDomain domain = AppDomain.CreateDomain("boot", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 T run = (T)domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
-                return run.InRoots(dir.Dir, job);
+                return run.InRoots(dir.Dir, job, data);
             }
             finally
             {
@@ -51,10 +65,22 @@ namespace GLib.Tests
             }
         }
 
-        public string[] InRoots(string dir, string job)
+        /// <summary>
+        /// The checkout's Data folder, found upwards from the test assembly.
+        /// </summary>
+        static string ShippedData()
+        {
+            for (string d = AppDomain.CurrentDomain.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
+                if (File.Exists(Path.Combine(d, "Data/StreamingAssets/ProductConfig.ini")))
+                    return Path.Combine(d, "Data");
+            throw new DirectoryNotFoundException("no Data/StreamingAssets above " + AppDomain.CurrentDomain.BaseDirectory);
+        }
+
+        public string[] InRoots(string dir, string job, string data = null)
         {
             string[] names = { "UNITY_DATA_PATH", "UNITY_STREAMING_ASSETS", "UNITY_PERSISTENT_DATA" };
-            string[] roots = { dir, Path.Combine(dir, "StreamingAssets"), Path.Combine(dir, "Persistent") };
+            data = data ?? dir;
+            string[] roots = { data, Path.Combine(data, "StreamingAssets"), Path.Combine(dir, "Persistent") };
             string[] old = Array.ConvertAll(names, Environment.GetEnvironmentVariable);
             for (int i = 0; i < names.Length; i++)
                 Environment.SetEnvironmentVariable(names[i], roots[i]);
