@@ -158,6 +158,12 @@ namespace UnityEngine
 					o.WriteLine("audio " + source.clip.name);
 		}
 
+		// On one line: a line break shows as \n.
+		static string Quoted(string text)
+		{
+			return "\"" + (text ?? "").Replace("\r", "").Replace("\n", "\\n") + "\"";
+		}
+
 		static void Items(Transform t, string path, TextWriter o)
 		{
 			foreach (Component c in t.GetComponents<Component>())
@@ -166,14 +172,14 @@ namespace UnityEngine
 				if (b != null && !b.enabled)
 					continue;
 				string line = null;
-				if (c is Text) line = "text \"" + ((Text)c).text + "\"";
-				else if (c is TMP_Text) line = "text \"" + ((TMP_Text)c).text + "\"";
+				if (c is Text) line = "text " + Quoted(((Text)c).text);
+				else if (c is TMP_Text) line = "text " + Quoted(((TMP_Text)c).text);
 				else if (c is Image && ((Image)c).sprite != null) line = "image " + ((Image)c).sprite.name;
 				else if (c is RawImage && ((RawImage)c).texture != null) line = "image " + ((RawImage)c).texture.name;
 				else if (c is Button) line = ((Button)c).interactable ? "button" : "button (disabled)";
 				else if (c is Toggle) line = "toggle " + (((Toggle)c).isOn ? "on" : "off");
 				else if (c is Slider) line = "slider " + ((Slider)c).value.ToString("0.##", CultureInfo.InvariantCulture);
-				else if (c is InputField) line = "input \"" + ((InputField)c).text + "\"";
+				else if (c is InputField) line = "input " + Quoted(((InputField)c).text);
 				if (line != null)
 					o.WriteLine("  " + (path == "" ? "." : path) + ": " + line);
 			}
