@@ -835,6 +835,7 @@ public class CToLa : MonoBehaviourEX<CToLa>
     }
     void GenSearchPath()
     {
+        m_la.AddSearchPath(Application.dataPath + "/GResources/Lua/LuaScript");
     }
 
     void Start()
@@ -843,7 +844,10 @@ public class CToLa : MonoBehaviourEX<CToLa>
     }
     IEnumerator StartLauncher()
     {
+        m_la = new LuaState();
+        GenSearchPath();
         yield return null;     
+        StartCoroutine(RegEventAsync());
     }
 
     IEnumerator CheckUIManager()

@@ -5,10 +5,18 @@ using UnityEngine.UI;
 public class WindowDll
 {
     /// <summary>
-    /// Marshalled in and out so the dialog can write the chosen file back into ofn.
+    /// The open-file dialog (comdlg32's on Windows) is the host's: here the engine stand-in's
+    /// OpenFileDialog answers, and the chosen file's path and name are written back into ofn.
     /// </summary>
-    [DllImport("Comdlg32.dll", SetLastError = true, ThrowOnUnmappableChar = true, CharSet = CharSet.Auto)]
-    public static extern bool GetOpenFileName([In, Out] OpenFileName ofn);
+    public static bool GetOpenFileName([In, Out] OpenFileName ofn)
+    {
+        string file = OpenFileDialog.Show();
+        if (file == null)
+            return false;
+        ofn.file = file;
+        ofn.fileTitle = System.IO.Path.GetFileName(file);
+        return true;
+    }
     public static bool GetOpenFileName1([In, Out] OpenFileName ofn)
     {
         return GetOpenFileName(ofn);

@@ -103,17 +103,20 @@ namespace UnityEngine
 			Input.Queue(KeyCode.Mouse0, false, 1);
 		}
 
-		// The key goes down for one frame and up the next.
+		// The key goes down for one frame and up the next; keys joined by '+' (LeftShift+Return) go down together.
 		public static void Key(string name)
 		{
-			KeyCode key;
-			if (!Enum.TryParse(name, true, out key))
+			foreach (string part in name.Split('+'))
 			{
-				Console.WriteLine("host: no key named '" + name + "'");
-				return;
+				KeyCode key;
+				if (!Enum.TryParse(part, true, out key))
+				{
+					Console.WriteLine("host: no key named '" + part + "'");
+					continue;
+				}
+				Input.Queue(key, true, 0);
+				Input.Queue(key, false, 1);
 			}
-			Input.Queue(key, true, 0);
-			Input.Queue(key, false, 1);
 		}
 
 		// True while a press or release that Hit or Key asked for has not yet come.

@@ -114,6 +114,12 @@ namespace LuaInterface
 		List<string> m_searchPaths = new List<string>();
 		HashSet<string> m_required = new HashSet<string>();
 
+		// As in tolua, a script's print goes to the engine's log.
+		public LuaState()
+		{
+			m_script.Options.DebugPrint = s => UnityEngine.Debug.Log(s);
+		}
+
 		public void AddSearchPath(string fullPath)
 		{
 			if (!m_searchPaths.Contains(fullPath))
