@@ -1,6 +1,6 @@
 // Stand-in for Unity's audio (UnityEngine.AudioSource, AudioClip, AudioType, Microphone). Nothing is heard:
 // a source holds its clip and settings and plays it silently, looping or for the clip's length; a clip
-// holds its sample data; no microphone exists.
+// holds its sample data; the microphone records silence.
 using System;
 
 namespace UnityEngine
@@ -120,28 +120,41 @@ namespace UnityEngine
 		}
 	}
 
-	// No recording device exists: the device list is empty and nothing records.
+	// One recording device, in a silent room: Start gives a clip of silence that fills at the clip's
+	// frequency in real time (up to its length, or round again when looping) until End.
 	public static partial class Microphone
 	{
-		public static string[] devices { get { return new string[0]; } }
+		static AudioClip s_Clip;
+		static bool s_Loop;
+		static float s_StartedAt;
+
+		public static string[] devices { get { return new[] { "Microphone" }; } }
 
 		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
 		{
-			return null;
+			s_Clip = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
+			s_Loop = loop;
+			s_StartedAt = Time.realtimeSinceStartup;
+			return s_Clip;
 		}
 
 		public static void End(string deviceName)
 		{
+			s_Clip = null;
 		}
 
 		public static bool IsRecording(string deviceName)
 		{
-			return false;
+			return s_Clip != null && (s_Loop || (Time.realtimeSinceStartup - s_StartedAt) * s_Clip.frequency < s_Clip.samples);
 		}
 
+		// The sample the recording has reached in its clip.
 		public static int GetPosition(string deviceName)
 		{
-			return 0;
+			if (s_Clip == null)
+				return 0;
+			long done = (long)((Time.realtimeSinceStartup - s_StartedAt) * s_Clip.frequency);
+			return (int)(s_Loop ? done % s_Clip.samples : Math.Min(done, s_Clip.samples));
 		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's textures (UnityEngine.Texture, Texture2D, RenderTexture, Cubemap, WebCamTexture and
 // their enums). Nothing is drawn: a texture holds its size and its pixels; reading the screen or a render
-// target leaves the pixels as they are; no camera device exists.
+// target leaves the pixels as they are; the camera device films a blank frame.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -196,17 +196,25 @@ namespace UnityEngine
 		public string name { get; internal set; }
 	}
 
-	// No camera device exists: the device list is empty and a WebCamTexture never receives a frame.
+	// One camera device, before a blank wall: once playing, a WebCamTexture holds a blank frame of the
+	// size asked for.
 	public partial class WebCamTexture : Texture
 	{
-		public static WebCamDevice[] devices { get { return new WebCamDevice[0]; } }
+		private readonly int m_RequestedWidth;
+		private readonly int m_RequestedHeight;
+
+		public static WebCamDevice[] devices { get { return new[] { new WebCamDevice { name = "Camera" } }; } }
 
 		public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS)
 		{
+			m_RequestedWidth = requestedWidth;
+			m_RequestedHeight = requestedHeight;
 		}
 
 		public void Play()
 		{
+			m_Width = m_RequestedWidth;
+			m_Height = m_RequestedHeight;
 		}
 
 		public void Stop()

@@ -204,6 +204,7 @@ namespace GLib.UI
         public void StartRecord()
         {
             m_CanRecord = true;
+            BeginRecord();
         }
 
         /// <summary>
