@@ -49,7 +49,7 @@ namespace GLib.Tests
         public ILuaManager LuaManager { get; set; }
         public IEntityClient EntityClient { get { return null; } }
         public IEntityFactory EntityFactory { get { return null; } }
-        public IControlManager ControlManager { get { return null; } }
+        public IControlManager ControlManager { get; set; }
         public IMoveController MoveController { get { return null; } }
         public IBuffClient BuffClient { get { return null; } }
         public IEffectClient EffectClient { get { return null; } }

@@ -2937,8 +2937,12 @@ namespace GLib.Common
 
         #region 原生插件方法
 
+        /// <summary>
+        /// The PC asks the user for no device permission (camera, storage, microphone): it is granted.
+        /// </summary>
         public static void RequestUserAuthorization(string permission, Action gainJurisdictionBack, Action failBack = null)
         {
+            gainJurisdictionBack();
         }
 
         /// <summary>
