@@ -70,7 +70,6 @@ namespace GLib.Common
         IsSelfHero = 300,
         UICoCreatePlay = 301,
         WIN_MODELCOMMON = 302,
-        WM_ChangeLanguage = 303,
     }
 
     public enum WebViewBackType

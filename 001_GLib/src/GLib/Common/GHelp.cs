@@ -3188,7 +3188,7 @@ namespace GLib.Common
         //工具界面窗口
         public static void ToolWindowCreate(WindowLoadCall loadCall = null)
         {
-            cmd_AsyncBase contex = new cmd_AsyncBase();
+            cmd_ToolWindow contex = new cmd_ToolWindow();
             contex.wModel = WindowModel.ToolWindow;
             contex.aCommandState = AsyncCommandState.CreateCommmand;
             contex.parent3DUI = true;

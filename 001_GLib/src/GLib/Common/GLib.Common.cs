@@ -562,7 +562,7 @@ namespace GLib.Common
         /// </summary>
         MaxInfoPosCount = 16383,
         InfoPos_None = 0,
-        InfoPos_TopPopup = 7,
+        InfoPos_TopPopup = InfoPos_ScreenTopStop,
         EMINFO_POS_SYSTEMTIPS = 8,
         Fixed = 9,
     }

@@ -8,7 +8,8 @@ namespace GLib.UI
 {
     /// <summary>
     /// Splash screen: it fades in the school name and the description for the current technique,
-    /// and on HIDE_MYWINDOW it fades everything out and opens the main window.
+    /// stays m_LaterTime seconds, then (or on HIDE_MYWINDOW) fades everything out and opens the main
+    /// window.
     /// </summary>
     public class LogoWindow : UIWindow,IEventExecuteSink,IEventSink
     {
@@ -69,6 +70,7 @@ namespace GLib.UI
             // fade-out time.
             PropertyTween<float>.Tween<TweenCanvasGroupAlpha>(this.m_SchoolName.gameObject, 0, 1, m_HideTime * m_Precent, 0, () =>
             {
+                Invoke("CloseUI", m_LaterTime);
             }); 
             switch (GHelp.GetTechnology())
             {

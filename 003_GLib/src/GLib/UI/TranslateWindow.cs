@@ -57,13 +57,14 @@ namespace GLib.UI
         }
 
         /// <summary>
-        /// Does not change the language itself; it asks for the change-language window through the
-        /// show-window event, and the buttons redraw when the change event comes back.
+        /// Does not change the language itself; it asks for the settings window (where the language
+        /// changes) through the show-window event, and the buttons redraw when the change event comes
+        /// back.
         /// </summary>
         public void Translate()
         {
             cmd_SettingsWindow cmd = new cmd_SettingsWindow();
-            cmd.wModel = WindowModel.WM_ChangeLanguage;
+            cmd.wModel = WindowModel.SettingsWindow;
             cmd.aCommandState = AsyncCommandState.CreateCommmand;
             GHelp.FireExecute((ushort)EGameEvent.EVENT_CMD_MT_GAMECONFIGXING_GUI_SHOWWINDOW, (byte)GameMessageSource.SMS_UI, 0, cmd);
         }

@@ -60,6 +60,7 @@ namespace GLib.UI
             // XiangQingWindow.
             RegHandlerUI<cmd_XiangQingWindow>((ushort)OpCodeClient.Gamelogic_HideXiangQingWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_HideXiangQingWindow));
             RegHandlerUI<cmd_ToolWindow>((ushort)OpCodeClient.Gamelogic_ToolWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenToolWindow));
+            RegHandlerUI<cmd_AsyncBase>((ushort)OpCodeClient.Gamelogic_StartMakeWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenStartMakeWindow));
             RegHandlerUI<cmd_QuestionWindow>((ushort)OpCodeClient.Gamelogic_QuestionWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenQuestionWindow));
             RegHandlerUI<cmd_QuestionWindow>((ushort)OpCodeClient.Gamelogic_HideQuestionWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_HideQuestionWindow));
             RegHandlerUI<cmd_LogoWindow>((ushort)OpCodeClient.Gamelogic_LogoWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenLogoWindow));
@@ -398,6 +399,16 @@ namespace GLib.UI
         {
             cmd_ToolWindow info = (cmd_ToolWindow)ptrParam;
             ToolWindow win = window as ToolWindow;
+            win.Show();
+            return true;
+        }
+
+        /// <summary>
+        /// 开始制作提示界面
+        /// </summary>
+        private bool OnCommond_OpenStartMakeWindow(object window, ushort cmdID, int nParam, string strParam, object ptrParam)
+        {
+            StartMakeWindow win = window as StartMakeWindow;
             win.Show();
             return true;
         }

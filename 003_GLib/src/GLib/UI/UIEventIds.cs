@@ -27,6 +27,7 @@ namespace GLib.UI
         Gamelogic_XiangQingWindow = GameLogicDef.GVT_A_XIANGQINGWINDOW,
         Gamelogic_HideXiangQingWindow = GameLogicDef.GVT_A_CLOSXIANGQINGWINDOW,
         Gamelogic_ToolWindow = GameLogicDef.GVT_A_TOOLWINDOW,
+        Gamelogic_StartMakeWindow = GameLogicDef.GVT_A_STARTMAKEWINDOW,
         Gamelogic_QuestionWindow = GameLogicDef.GVT_A_QUESTIONWINDOW,
         Gamelogic_HideQuestionWindow = GameLogicDef.GVT_A_CLOSQUESTIONWINDOW,
         Gamelogic_LogoWindow = GameLogicDef.GVT_A_LOGOWINDOW,
