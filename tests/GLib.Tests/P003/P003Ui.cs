@@ -62,24 +62,13 @@ namespace GLib.Tests.P003
 
     /// <summary>
     /// One game and one UI root for the test run (UIManager, the UI helper, the command handlers and
-    /// the pools are singletons subscribed to that game's events), with the UI config and a window
-    /// prefab as files in a Resources folder; and helpers that build windows and click.
+    /// the pools are singletons subscribed to that game's events), with an empty UI config as a file
+    /// in a Resources folder; and helpers that build windows and click.
     /// </summary>
     public static class P003Ui
     {
         static TestGame s_Game;
         static TempDir s_Resources;
-
-        /// <summary>
-        /// The scores window: a canvas, its fill image and two texts.
-        /// </summary>
-        const string ScoresPrefab = @"{ ""rectTransform"": {}, ""components"": [
-            { ""type"": ""Canvas"" },
-            { ""type"": ""GLib.UI.ScoresWindow"", ""fields"": { ""m_Yuan"": {""ref"": ""Yuan""}, ""m_ScoresText"": {""ref"": ""Scores""}, ""m_UIText"": {""ref"": ""Title""} } } ],
-          ""children"": [
-            { ""name"": ""Yuan"", ""rectTransform"": {}, ""components"": [ { ""type"": ""UnityEngine.UI.Image"" } ] },
-            { ""name"": ""Scores"", ""rectTransform"": {}, ""components"": [ { ""type"": ""TMPro.TextMeshProUGUI"" } ] },
-            { ""name"": ""Title"", ""rectTransform"": {}, ""components"": [ { ""type"": ""TMPro.TextMeshProUGUI"" } ] } ] }";
 
         public static TestGame Install()
         {
@@ -89,9 +78,7 @@ namespace GLib.Tests.P003
                 s_Game.Tables = new TestTables();
                 s_Resources = new TempDir();
                 Resource("Config/UI/UIAsyncConfig.asset",
-                    @"{ ""type"": ""UIWindowsModelConfig"", ""fields"": { ""WindowsModelConfig"": [
-                        { ""winModel"": ""ScoresWindow"", ""prefab"": { ""path"": ""UI/ScoresWindow"" }, ""subNode"": [] } ] } }");
-                Resource("UI/ScoresWindow.prefab", ScoresPrefab);
+                    @"{ ""type"": ""UIWindowsModelConfig"", ""fields"": { ""WindowsModelConfig"": [] } }");
                 Environment.SetEnvironmentVariable("UNITY_RESOURCES", s_Resources.Dir);
 
                 GameObject root = new GameObject("UIRoot");

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using GLib.Common;
+using GLib.UI;
+using UnityEngine;
+using Xunit;
+
+namespace GLib.Tests.P003
+{
+    /// <summary>
+    /// The window jobs on the shipped windows (bundle 10) and the shipped tables, craft MakiE, the
+    /// user's clicks going in through the host: each test boots the program and returns what the
+    /// printed screen shows at each step.
+    /// </summary>
+    public class WindowJobTests : IDisposable
+    {
+        private readonly TempDir m_Dir = new TempDir();
+
+        public void Dispose()
+        {
+            m_Dir.Dispose();
+        }
+
+        private static string[] Run(TempDir dir, string job)
+        {
+            return BootDomain.RunShipped<WindowRun>(dir, job);
+        }
+
+        /// <summary>
+        /// The splash the first scene asks for fades in, and by itself gives way to the main menu
+        /// with the MakiE buttons and the translate window.
+        /// </summary>
+        [Fact]
+        public void TheSplashGivesWayToTheMainMenuByItself()
+        {
+            string[] screens = Run(m_Dir, "splash");
+
+            Assert.Contains("  School: text \"传统工艺实训中心\"", screens[0]);
+            Assert.DoesNotContain("window LogoWindow(Clone)", screens[1]);
+            Assert.Contains("  MakiE/Main/StartMake/Text: text \"开始制作\"", screens[1]);
+            Assert.Contains("  Set_C/Text: text \"设置\"", screens[1]);
+        }
+
+        /// <summary>
+        /// The main menu's quiz button opens the quiz under its Language title; Start Make swaps in
+        /// the exam buttons, whose Start Exam opens the Chinese help page.
+        /// </summary>
+        [Fact]
+        public void TheMainMenuButtonsReachTheirWindows()
+        {
+            string[] screens = Run(m_Dir, "menu");
+
+            Assert.Contains("  Title: text \"莳绘知识问答\"", screens[0]);
+            Assert.DoesNotContain("window MainWindow(Clone)", screens[0]);
+            Assert.Contains("  MakiE/Exam/StartExam: button", screens[1]);
+            Assert.DoesNotContain("  MakiE/Main/Introduce: button", screens[1]);
+            Assert.Contains("  Help_C/Title: text \"操作说明\"", screens[2]);
+        }
+
+        /// <summary>
+        /// The making window's settings button opens the settings: the slider sets the music
+        /// volume, and the language button turns the windows to English, the scores title read
+        /// again from the Language table.
+        /// </summary>
+        [Fact]
+        public void SettingsSetTheVolumeAndSwitchTheWindowsToEnglish()
+        {
+            string[] screens = Run(m_Dir, "settings");
+
+            Assert.Contains("  Panel/Music/Value: text \"40%\"", screens[0]);
+            Assert.Contains("0.4", screens[0]);
+            Assert.Contains("  Title: text \"莳绘制作得分\"", screens[0]);
+            Assert.Contains("  Title: text \"Maki-e score\"", screens[1]);
+            Assert.Contains("  Panel/English/Next/Text: text \"Next\"", screens[1]);
+        }
+
+        /// <summary>
+        /// A message box the code opens shows its title, text and button, and the button reaches
+        /// its action, which closes the box; a tip and the waiting screen show their texts.
+        /// </summary>
+        [Fact]
+        public void AMessageBoxButtonReachesItsActionAndTipsAndWaitingShow()
+        {
+            string[] screens = Run(m_Dir, "messages");
+
+            Assert.Contains("  Box(Clone)/Title: text \"退出提醒\"", screens[0]);
+            Assert.Contains("  Box(Clone)/Buttons/MessageBoxButton(Clone)/Text: text \"确定\"", screens[0]);
+            Assert.Contains("  Container/Stop(Clone)/Item/Text: text \"网络错误\"", screens[0]);
+            Assert.Contains("  Tips: text \"请等待\"", screens[0]);
+            Assert.DoesNotContain("window MessageBoxContainerWindow(Clone)", screens[1]);
+            Assert.DoesNotContain("window WaitingWindow(Clone)", screens[1]);
+        }
+    }
+
+    /// <summary>
+    /// One boot on the shipped data, then the job; each step returns the printed screen.
+    /// </summary>
+    public class WindowRun : BootDomain
+    {
+        private readonly List<string> m_Screens = new List<string>();
+
+        protected override string[] Job(string job)
+        {
+            Start(ArtsCrafts.MakiE);
+            // The window commands and the Language table are in once the client modules are made.
+            Frames.RunUntil(() => GlobalGame.Instance != null && GlobalGame.Instance.SchemeCenter != null
+                && GlobalGame.Instance.SchemeCenter.GetLanguega() != null && GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(1013) != null
+                && MonoBehaviourEX<UICommandHandlerAsync>.Instance != null);
+            if (job == "splash")
+            {
+                GHelp.LogoWindow();
+                Until<LogoWindow>(WindowModel.LogoWindow);
+                Screen();
+                Frames.RunUntil(() => UIManager.Instance.GetWindow<LogoWindow>(WindowModel.LogoWindow) == null);
+                Screen();
+            }
+            else if (job == "menu")
+            {
+                Menu();
+                Host.Click("MainWindow(Clone)/MakiE/Main/Question");
+                Until<QuestionWindow>(WindowModel.QuestionWindow);
+                Screen();
+                Menu();
+                Host.Click("MainWindow(Clone)/MakiE/Main/StartMake");
+                Screen();
+                Host.Click("MainWindow(Clone)/MakiE/Exam/StartExam");
+                Until<HelpWindow>(WindowModel.HelpWindow);
+                Screen();
+            }
+            else if (job == "settings")
+            {
+                GHelp.MakingWindowCreate();
+                Until<MakingWindow>(WindowModel.MakingWindow);
+                Host.Click("MakingWindow(Clone)/Panel/Chinese/Set");
+                Until<SettingsWindow>(WindowModel.SettingsWindow);
+                Host.Set("SettingsWindow(Clone)/Panel/Music", "0.4");
+                GHelp.ScoresWindow();
+                Until<ScoresWindow>(WindowModel.ScoresWindow);
+                Screen();
+                m_Screens[0] += GHelp.GetBGMusicValue().ToString(System.Globalization.CultureInfo.InvariantCulture);
+                Host.Click("SettingsWindow(Clone)/Panel/Language");
+                Screen();
+            }
+            else
+            {
+                GHelp.ExitModuleToMainWindow();
+                GHelp.addSystemTipsWithIcon("网络错误", EMFInfoIcon.Icon_False);
+                GHelp.addWait("请等待");
+                Until<MessageBoxContainerWindow>(WindowModel.MessageBoxWindow);
+                Until<TipsWindow>(WindowModel.TipsWindow);
+                Until<WaitingWindow>(WindowModel.WaitingWin);
+                Screen();
+                Host.Click("MessageBoxButton(Clone)");
+                GHelp.HideWait();
+                Frames.RunUntil(() => false, 2);
+                Screen();
+            }
+            return m_Screens.ToArray();
+        }
+
+        // The main menu, with its buttons' listeners added (in Start, the frame after it opens).
+        private static void Menu()
+        {
+            GHelp.MainWindow();
+            Until<MainWindow>(WindowModel.MainWindow);
+            Frames.RunUntil(() => false, 2);
+        }
+
+        private static void Until<T>(WindowModel model) where T : UIWindow
+        {
+            T window = null;
+            Frames.RunUntil(() => (window = UIManager.Instance.GetWindow<T>(model)) != null && window.gameObject.activeSelf);
+        }
+
+        private void Screen()
+        {
+            StringWriter screen = new StringWriter();
+            Host.Screen(screen);
+            m_Screens.Add(screen.ToString());
+        }
+    }
+}
