@@ -322,11 +322,6 @@ namespace GLib.Common
         Head_Click = 203,
     }
 
-    public enum EVNET_WINDOWEVENT
-    {
-        EVENT_WINDOW_COMMAND = 31950,
-    }
-
     /// <summary>
     /// Camera positions (DefaultTransform table ids) of the craft steps.
     /// </summary>

@@ -52,7 +52,7 @@ namespace GLib.Render
                 bw.parent3DUI = true;
 
 
-                GHelp.FireExecute((ushort)EVNET_WINDOWEVENT.EVENT_WINDOW_COMMAND, (byte)EVENT_SOURCE_TYPE.EVENT_SOURCE_GAME, 0, bw);
+                GHelp.FireExecute(GameLogicDef.GVT_A_BOOKWINDOW, (byte)EMEventSource.EVENTSOURCE_NONE, 0, bw);
 
             }
         }
