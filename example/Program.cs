@@ -61,7 +61,7 @@ namespace Example
             Stopwatch clock = Stopwatch.StartNew();
             if (input != null)
             {
-                foreach (string raw in File.ReadAllLines(input))
+                foreach (string raw in File.ReadLines(input))
                 {
                     string line = raw.Trim();
                     if (line.Length == 0 || line.StartsWith("#"))

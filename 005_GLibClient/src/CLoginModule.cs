@@ -501,6 +501,7 @@ namespace GLib.Client
 					}
 					if(m_bStartConnect)
 					{
+						GlobalGame.Instance.EventEngine.FireExecute(DGlobalEvent.EVENT_LOGIN_STATE_LOGIN_SUCCESS, EventEngine.ENGINE_EXECUTE_IMMEDIATE_SENDER, 0, null);
 						if(GlobalGame.Instance.NetManager.Connected)
 						{
 							// A live connection is reused only when the handshake already

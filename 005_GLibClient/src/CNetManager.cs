@@ -1044,6 +1044,7 @@ namespace GLib.Client
                     m_bAllowReconnect = true;
                     GLib.Common.GlobalGame.Instance.LoginModule.OnMessage(head, package);
                     TRACE.WarningLn("网关握手连接成功");
+                    GlobalGame.Instance.EventEngine.FireExecute(GLib.Scripts.EVENTID.EventNetConnnected, (byte)ENTITY_TYPE.TYPE_PLAYER, 0, null);
                     break;
                 case (ushort)MSG_S2C_LOGIN.GameMsgS2CLogin_AuthResponse:
                     // The heartbeat starts only after the auth response, and OnDisConnected stops

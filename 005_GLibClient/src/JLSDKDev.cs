@@ -98,6 +98,7 @@ namespace GLib.Client
             var data = JWT.JsonWebToken.Decode(accessToken, "<jwt-secret>", false);
             accesstokenData tt = UnityEngine.JsonUtility.FromJson<accesstokenData>(data);
             SetUserInfo(accessToken, tt.sub);
+            SetUserID(tt.sub);
             SetPhoneNumber(tt.phone_number);
             m_result = EMGameSDKResult.Succee;
             return true;
@@ -177,6 +178,7 @@ namespace GLib.Client
                 var data = JWT.JsonWebToken.Decode(tt.access_token, "<jwt-secret>", false);
                 accesstokenData token = UnityEngine.JsonUtility.FromJson<accesstokenData>(data);
                 SetUserInfo(tt.access_token, token.sub);
+                SetUserID(token.sub);
                 SetPhoneNumber(token.phone_number);
                 m_result = EMGameSDKResult.Succee;
 

@@ -433,10 +433,10 @@ namespace GLib.Boot
                 {
                     SetSwitchForeground();
                 }
-                // Reconnects only if the socket is down while the login state is still Login.
+                // Reconnects only if the socket is down while the user is logged in.
                 if (m_netManager != null && m_netManager.Connected == false)
                 {
-                    if (m_LoginManager != null && m_LoginManager.GetNowLoginState() == LoginState.Logging)
+                    if (m_LoginManager != null && m_LoginManager.GetNowLoginState() == LoginState.LoginFinish)
                         m_netManager.NotifyReconnection();
                 }
             }

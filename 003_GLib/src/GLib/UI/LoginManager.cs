@@ -93,6 +93,10 @@ namespace GLib.UI
         //==进入登录界面
         private void InLoginWindow()
         {
+            cmd_AsyncBase contex = new cmd_AsyncBase();
+            contex.wModel = WindowModel.LoginWindow;
+            contex.aCommandState = AsyncCommandState.CreateCommmand;
+            GHelp.FireExecute((ushort)ViewLogicDef.EVENT_CREATE_LOGINWINDOW, (byte)EMEventSource.EVENTSOURCE_NONE, 0, contex);
         }
 
         //===开始自动登录
@@ -102,6 +106,7 @@ namespace GLib.UI
             if (string.IsNullOrEmpty(token))
             {
                 m_nowLoginState = Common.LoginState.NoLogin;
+                InLoginWindow();
             }
             else
             {
@@ -260,10 +265,12 @@ namespace GLib.UI
                     TRACE.TraceLn("===握手成功");
                     m_netSuccess = true;
                     m_gateWayReady = true;
+                    CheckNetConnect(true);
                     SendReConnectMessage();
                     break;
                 case (ushort)GameSceneType.SceneReadyOK:
                     TRACE.TraceLn("===收到场景服准备完毕");
+                    CheckLoginFinish();
                     SendReConnectMessage();
                     break;
                 case (ushort)LoginEventType.SendReConnect:

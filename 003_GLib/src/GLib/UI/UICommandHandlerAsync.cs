@@ -71,6 +71,7 @@ namespace GLib.UI
             RegHandlerUI<cmd_ScoresWindow>((ushort)OpCodeClient.Gamelogic_ScoresWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenScoresWindow));
             RegHandlerUI<cmd_ScoresWindow>((ushort)OpCodeClient.Gamelogic_HideScoresWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_HideScoresWindow));
 			RegHandlerUI<cmd_BookWindow>((ushort)OpCodeClient.Gamelogic_BookWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenBookWindow));
+            RegHandlerUI<cmd_AsyncBase>((ushort)OpCodeClient.Gamelogic_LoginWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenLoginWindow));
 		}
 
         /// <summary>
@@ -314,6 +315,16 @@ namespace GLib.UI
             ShareWindow win = window as ShareWindow;
             win.CreateOver(info);
 
+            return true;
+        }
+
+        /// <summary>
+        /// 登录界面
+        /// </summary>
+        private bool OnCommond_OpenLoginWindow(object window, ushort cmdID, int nParam, string strParam, object ptrParam)
+        {
+            LoginWindow win = window as LoginWindow;
+            win.Show();
             return true;
         }
 

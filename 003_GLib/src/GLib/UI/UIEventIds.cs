@@ -38,6 +38,7 @@ namespace GLib.UI
         Gamelogic_ScoresWindow = GameLogicDef.GVT_A_SCORESWINDOW,
         Gamelogic_HideScoresWindow = GameLogicDef.GVT_A_CLOSSCORESWINDOW,
         Gamelogic_BookWindow = GameLogicDef.GVT_A_BOOKWINDOW,
+        Gamelogic_LoginWindow = ViewLogicDef.EVENT_CREATE_LOGINWINDOW,
         RefreshWindow = 33003,
         HideActivity = 33004,
     }
@@ -142,13 +143,15 @@ namespace GLib.UI
 
     /// <summary>
     /// Login window events: Login and RegisterSucceed are DGlobalEvent's login-success and
-    /// register-ok events LoginWindow subscribes by number (25 and 24).
+    /// register-ok events LoginWindow subscribes by number (25 and 24); Relogin, fired when a login
+    /// button is clicked, is the event GameSDK clears its user on; OpenMain, on which the login
+    /// window closes, is LoginManager's login-finished event.
     /// </summary>
     public enum EGUIEvent
     {
         Login = DGlobalEvent.EVENT_LOGIN_STATE_LOGIN_SUCCESS,
-        OpenMain = 33041,
-        Relogin = 33042,
+        OpenMain = LoginEventType.LoginFinish,
+        Relogin = emLoginOpcode.enLogin_SendUserInfo,
     }
 
     /// <summary>
@@ -173,11 +176,13 @@ namespace GLib.UI
 
     /// <summary>
     /// Events of LoginManager. The scene-ready, connect and reconnect events are the client's
-    /// (EVENTID) ones, fired with the logic source.
+    /// (EVENTID) ones, fired with the logic source; LoginSuccess is the login-success event
+    /// LoginWindow takes by number (25), which the login module fires when the account login has
+    /// succeeded and it goes on to the game server.
     /// </summary>
     public enum SocketEventType
     {
-        LoginSuccess = DGlobalEvent.EVENT_ALL_LOGIN_SUCCESS,
+        LoginSuccess = DGlobalEvent.EVENT_LOGIN_STATE_LOGIN_SUCCESS,
         ConnectSuccessEvent = EVENTID.EventNetConnnected,
     }
 
@@ -506,7 +511,7 @@ namespace GLib.Common
     /// Events of the login, tool, translate and help windows, and the game state change StateManager
     /// (boot part) listens to: DGlobalEvent's state change, which the game client fires. The
     /// language change is SettingsWindow's, and the show-window command is the settings window
-    /// command.
+    /// command. LoginFail is the event the SDK fires when its login fails.
     /// </summary>
     public enum EGameEvent
     {
@@ -516,7 +521,7 @@ namespace GLib.Common
         EVENT_CMD_MT_GAMECONFIGXING_GUI_SHOWWINDOW = GLib.UI.OpCodeClient.Gamelogic_SettingsWindow,
         GetCityInfo = 33151,
         DelayLoginSucceed = 33152,
-        LoginFail = 33153,
+        LoginFail = emFormOpcode.enFormHideAccessTip,
         EVENT_HELPSINGLE = 33154,
         EVENT_CLICK_MT_GAMECONFIGXING_GUI_TOOLTYPE_CLOSEBTN = 33155,
         EVENT_CLICK_MT_GAMECONFIGXING_STORE_MOTHODMENU = 33156,
