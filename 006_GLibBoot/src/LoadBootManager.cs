@@ -122,7 +122,6 @@ namespace GLib.Boot
             GHelp.SetWebApiUrl(WebURL.VMs, m_tempVMWebIp);
             GHelp.SetWebApiUrl(WebURL.OSSs, m_tempOSSWebIp);
             GHelp.SetDefaultWebUrl(m_tempWebIp);
-            WebURL.webUrl = m_tempWebIp;
             GHelp.SetServerSceneNode(m_sceneServerNode);
             GHelp.SetVMServerSceneNode(m_sceneVMServerNode);
             GHelp.SetLoadWebUrl(m_LoadWebUrl, true);

@@ -152,7 +152,7 @@ namespace Servers
                 int key = head.wKeyModule * 10000 + head.wKeyAction;
                 if (key == ModuleGateway * 10000 + (int)GatewayMessageCodes.PingRequest)
                 {
-                    if (++m_Pings % 10 == 1)
+                    if (++m_Pings % 5 == 1)
                         Console.WriteLine("game: ping #" + m_Pings + " from " + m_Peer);
                     return;
                 }

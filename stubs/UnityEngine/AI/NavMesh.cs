@@ -1,6 +1,7 @@
 // Stand-in for Unity's navigation (UnityEngine.AI: NavMesh, NavMeshPath, NavMeshHit, NavMeshAgent,
-// NavMeshObstacle). No navigation mesh exists: every query finds nothing, a path has no corners, an agent
-// is never on the mesh and is not moved.
+// NavMeshObstacle). The navigation mesh is an open plane with no edges: a path goes straight from its
+// start to its end (two corners); other queries find nothing, an agent is never on the mesh and is not
+// moved.
 namespace UnityEngine.AI
 {
 	public partial struct NavMeshHit
@@ -12,7 +13,7 @@ namespace UnityEngine.AI
 
 	public sealed partial class NavMeshPath
 	{
-		private Vector3[] m_Corners = new Vector3[0];
+		internal Vector3[] m_Corners = new Vector3[0];
 
 		public Vector3[] corners { get { return m_Corners; } }
 
@@ -34,8 +35,8 @@ namespace UnityEngine.AI
 
 		public static bool CalculatePath(Vector3 sourcePosition, Vector3 targetPosition, int areaMask, NavMeshPath path)
 		{
-			path.ClearCorners();
-			return false;
+			path.m_Corners = new[] { sourcePosition, targetPosition };
+			return true;
 		}
 
 		public static bool FindClosestEdge(Vector3 sourcePosition, out NavMeshHit hit, int areaMask)

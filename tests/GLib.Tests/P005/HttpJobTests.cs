@@ -47,12 +47,18 @@ namespace GLib.Tests.P005
         readonly TestGame m_Game;
 
         /// <summary>
-        /// The boot's part: the pool and the behaviour CHttp runs its requests on, and the server
-        /// addresses ProductConfig.ini gives (the program keeps the first it is given).
+        /// The boot's part: the pool and the behaviour CHttp runs its requests on, the _Manager
+        /// clone, and the server addresses ProductConfig.ini gives (the program keeps the first it
+        /// is given).
         /// </summary>
         public HttpJobTests()
         {
             P003Ui.Install();
+            // The platform plug-in the SDK tells the user id hangs under the _Manager prefab's clone.
+            if (GameObject.Find("_Manager(Clone)") == null)
+            {
+                new GameObject("_Manager(Clone)");
+            }
             if (CHttp.Instance.GetCoroutine() == null)
             {
                 GSpawnPool host = MonoBehaviourEX<GSpawnPool>.Instance;
@@ -62,6 +68,7 @@ namespace GLib.Tests.P005
             GHelp.SetDefaultWebUrl(Loopback.Url);
             GHelp.SetWebApiUrl(WebURL.OSSs, Loopback.Url);
             GHelp.SetLoginUrl(Loopback.Url + "/connect/token");
+            GHelp.SetTempIP("127.0.0.1");
             m_Game = TestGame.Install();
             m_Game.GameSDK = m_SDK;
             m_SDK.User.token = "user-token";
@@ -170,8 +177,8 @@ namespace GLib.Tests.P005
         }
 
         /// <summary>
-        /// N1 as far as the code goes: the SDK login succeeds with the reply's tokens. The login
-        /// module then waits for a user id that only the server's enter-scene reply sets.
+        /// N1: the SDK login succeeds with the reply's tokens, the token's sub becomes the user id,
+        /// and the login module goes on to connect to the game server.
         /// </summary>
         [Fact]
         public void PasswordLoginPostsTheAccountAndKeepsTheTokensOfTheReply()
@@ -192,6 +199,30 @@ namespace GLib.Tests.P005
             Assert.Equal("13800000000", sdk.GetUserInfo().phoneNumber);
             Assert.Equal(token, PlayerPrefs.GetString("AccessToken", ""));
             Assert.Equal("r-1", PlayerPrefs.GetString("RefreshToken", ""));
+            Assert.Equal("5b0c-user", sdk.GetUserInfo().userID);
+            login.FixedUpdate();
+            login.FixedUpdate();
+            Assert.Equal("127.0.0.1:9931", ((SentPackets)m_Game.NetManager).Target);
+        }
+
+        /// <summary>
+        /// N1 by SMS: the code the user got goes to the token URL with the phone number and the
+        /// code's token, and the reply's sub becomes the user id.
+        /// </summary>
+        [Fact]
+        public void SmsLoginPostsThePhoneNumberAndTheCode()
+        {
+            string token = Token("{\"sub\":\"7c1d-user\",\"phone_number\":\"13900000002\"}");
+            Loopback.Answer(200, "{\"access_token\":\"" + token + "\",\"refresh_token\":\"r-2\"}");
+            CLoginModule login;
+            GameSDK sdk = LoginGame(out login);
+
+            login.StartLoginBySMS(13900000002L, "code-token", 123456);
+            Loopback.Request request = Loopback.Next();
+            Frames.RunUntil(() => sdk.GetResult() == EMGameSDKResult.Succee);
+
+            Assert.Equal("grant_type=sms_code&client_id=open.admin&phoneNumber=13900000002&sms_code_token=code-token&sms_code=123456", request.Body);
+            Assert.Equal("7c1d-user", sdk.GetUserInfo().userID);
         }
 
         /// <summary>
@@ -212,6 +243,28 @@ namespace GLib.Tests.P005
 
             Assert.Equal(token, sdk.GetUserInfo().token);
             Assert.Equal("7c1d-user", sdk.GetUserInfo().access_token);
+            Assert.Equal("7c1d-user", sdk.GetUserInfo().userID);
+        }
+
+        /// <summary>
+        /// With no token stored, the starting LoginManager opens the login window as the code opens
+        /// its windows: the window command, created on demand.
+        /// </summary>
+        [Fact]
+        public void StartingLoginManagerWithoutATokenOpensTheLoginWindow()
+        {
+            CLoginModule login;
+            LoginGame(out login);
+            m_Game.CoroutineHost = MonoBehaviourEX<GSpawnPool>.Instance;
+            EventLog windows = new EventLog((byte)EMEventSource.EVENTSOURCE_NONE, ViewLogicDef.EVENT_CREATE_LOGINWINDOW);
+
+            m_Game.LoginManager.Create();
+            Frames.RunUntil(() => windows.Fired.Count > 0);
+
+            cmd_AsyncBase open = (cmd_AsyncBase)windows.Of(ViewLogicDef.EVENT_CREATE_LOGINWINDOW)[0];
+            Assert.Equal(WindowModel.LoginWindow, open.wModel);
+            Assert.Equal(AsyncCommandState.CreateCommmand, open.aCommandState);
+            Assert.Equal(LoginState.NoLogin, m_Game.LoginManager.GetNowLoginState());
         }
 
         [Fact]

@@ -5,11 +5,12 @@ namespace GLib.Tests.P005
 {
     /// <summary>
     /// A connected network manager that keeps every packet sent, as the received side would see
-    /// it.
+    /// it, and the address it was last asked to connect to.
     /// </summary>
     public class SentPackets : TestModule, INetManager
     {
         public readonly List<byte[]> Packets = new List<byte[]>();
+        public string Target;
 
         public bool SendMessage(CPacketSend packet)
         {
@@ -20,7 +21,7 @@ namespace GLib.Tests.P005
         public bool Connected { get { return true; } }
         public bool ConnectErr { get { return false; } }
         public bool IsReConnect { get { return false; } }
-        public bool Connect(string ip, int port, bool reConnect = false) { return true; }
+        public bool Connect(string ip, int port, bool reConnect = false) { Target = ip + ":" + port; return true; }
         public void Close() { }
         public bool RegisterMessageHandler(game.proto.MSG_MODULEID moduleId, IMessageHandler handler) { return true; }
         public bool UnRegisterMessageHandler(game.proto.MSG_MODULEID moduleId) { return true; }

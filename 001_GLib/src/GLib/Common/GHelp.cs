@@ -84,6 +84,7 @@ namespace GLib.Common
             if (string.IsNullOrEmpty(GHelp.DefaultWebUrl) && !string.IsNullOrEmpty(url))
             {
                 GHelp.DefaultWebUrl = url;
+                WebURL.webUrl = url;
             }
         }
         public static void SetWebApiUrl(string key, string url)
