@@ -133,7 +133,8 @@ namespace GLib
         PC_Key1 = 111,
         PC_Key2 = 112,
         PC_Key3 = 113,
-        IMPressAll2 = 114,
+        // A tool's pick: the press on the tool that the PC input (PC_Input) hands to it.
+        IMPressAll2 = EventPress,
         UI_LONGPRESS = 14,
         UI_INPUTFIELD = 15,
         UI_ONTOGGLE = 16,

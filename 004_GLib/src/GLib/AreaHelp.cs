@@ -92,7 +92,7 @@ namespace GLib
 
 		public virtual void Start()
 		{
-
+			Init(new G_CombinactionManager(), GetComponent<G_Input>());
 		}
 
         public virtual void Update ()

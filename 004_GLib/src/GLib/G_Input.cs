@@ -61,13 +61,22 @@ namespace GLib
 
 		/// <summary>
 		/// Sends the ray event to the sinks of the object hit now, or of the one hit before when the
-		/// ray has left it.
+		/// ray has left it. A sink's ray slots, which the combination manager fills, are made on its
+		/// first ray.
 		/// </summary>
 		protected void SendRayEvent(EventType eventType, EventCallBackParameter param)
 		{
 			ICombinactionExecuteSink[] sinks = _currentLICombinactionExecuteSink ?? _lastLICombinactionExecuteSink;
 			for (int i = 0; i < sinks.Length; i++)
 			{
+				if (sinks[i].m_eventRayTypes == null)
+				{
+					sinks[i].m_eventRayTypes = new List<cmd_OneRayChange>();
+					sinks[i].m_RayEnterType = new cmd_OneRayChange();
+					sinks[i].m_RayGrapType = new cmd_OneRayChange();
+					sinks[i].m_RayPressType = new cmd_OneRayChange();
+					sinks[i].m_RaySelectType = new cmd_OneRayChange();
+				}
 				GHelp.GetCombinactionManager().SendRayEvent(sinks[i], eventType, param);
 			}
 		}

@@ -784,7 +784,7 @@ namespace GLib.Common
         public static void BlinkEndChangeScene(uint mapID, Vector3 pos, bool reloadIfAlreadyLoad = false)
         {
             MapInfoDef mapInfo = GlobalGame.Instance.SchemeCenter.GetMapInfo().GetMapInfoByID((int)mapID);
-            GHelp.GetEventEngine().FireExecute(GameLogicDef.LAE_USERINTERFACE_MOVE_BLACKENING, (byte)EMEventSource.EVENTSOURCE_NONE, 0, null);
+            GHelp.GetEventEngine().FireExecute(GameLogicDef.LAE_USERINTERFACE_MOVE_BLACKENING, (byte)EMEventSource.EVENTSOURCE_LOGIC, 0, null);
             gamelogic_LoadSceneInfo lodSceneInfo = new gamelogic_LoadSceneInfo();
             lodSceneInfo.strSceneName = mapInfo.SceneName;
             lodSceneInfo.nMapID = (uint)mapInfo.Id;

@@ -219,7 +219,11 @@ namespace GLib.Common
         EntityPart_Max = 1,
         Wing = 20,
         BIND = 21,
-        Skeleton = 22,
+        /// <summary>
+        /// The body is the skeleton: a scene model's body part (GHelp.GetCreateEntityViewID) is
+        /// loaded as the creature's skeleton.
+        /// </summary>
+        Skeleton = EntityPart_Body,
     }
     public enum ETriggerType
     {

@@ -9,8 +9,9 @@ namespace GLib.Common
         None = 1,			// 显示的工具 -》默认没有就留空
         ToolIdel,           // 显示工具 -》常待状态1
         ToolUse,			// 显示状态 -》等待状态2
-        Making,
-        Exam,
+        // The main menu's tool display and exam are the tool-showing and tool-using states.
+        Making = ToolIdel,
+        Exam = ToolUse,
         SHOW603,
     }
 }

@@ -208,10 +208,14 @@ namespace GLib.Common
         SHOW_LoginLogo = 31601,
     }
 
+    /// <summary>
+    /// ScreenBlink's events: the blink starts in GHelp.ChangeScene and ends, once the view is shut,
+    /// in GHelp.BlinkEndChangeScene's "remove the blackening".
+    /// </summary>
     public enum EEvents
     {
         kEvent_ShowBlink = GameLogicDef.GREN_BLINK_START,
-        kEvent_BlinkEnd = DGlobalEvent.EVENT_HERO_BLINK_END,
+        kEvent_BlinkEnd = GameLogicDef.LAE_USERINTERFACE_MOVE_BLACKENING,
     }
 
     /// <summary>
@@ -312,11 +316,12 @@ namespace GLib.Common
 
     /// <summary>
     /// Input events the craft steps register with the combination manager; they are cast to
-    /// EventType and numbered after its members.
+    /// EventType. The select is the press on the step's part that the PC input (PC_Input) hands to
+    /// that part; the hand clicks are numbered after EventType's members.
     /// </summary>
     public enum BasicOperation_Event_Type
     {
-        Right_Select = 200,
+        Right_Select = EventType.EventPress,
         LeftHand_Click = 201,
         RightHand_Click = 202,
         Head_Click = 203,
@@ -425,10 +430,14 @@ namespace GLib.Common
         UI = 5,
     }
 
+    /// <summary>
+    /// Scene events of EntityFactory; "scene loaded" is SceneManager's load finish (its context a
+    /// SEventSceneLoadFinish).
+    /// </summary>
     public enum EVENT_TYPE
     {
         ET_CLOSE_SENCELOADING = 31971,
-        ET_NOTIFY_SENCE_LOADED = 31972,
+        ET_NOTIFY_SENCE_LOADED = ESystemEvent.SCENE_LoadFinish,
         ET_REQUEST_REENTER_SCENE_ARREIVED = 31973,
         ET_NET_SCENE_INFO = 31974,
         ET_PERSON_CHANGE_MAP_END = 31975,

@@ -517,7 +517,7 @@ public class TaskManager : ITaskMgr, IEventExecuteSink
         m_AllTask = new Dictionary<int, TaskInfo>();
         m_TaskFinish = new List<int>();
         m_TaskBegining = new List<int>();
-        GHelp.GetEventEngine().Subscibe(this, (ushort)GameEvent.Task_BeginAction, (byte)EventEngineTypes.SrcType_User, (uint)0, "");
+        GHelp.GetEventEngine().Subscibe(this, (ushort)GameEvent.Task_BeginAction, (byte)EMSOURCE_TYPE.SOURCE_TYPE_UI, (uint)0, "");
         GHelp.GetEventEngine().Subscibe(this, (ushort)GameEvent.Task_FinishAction, (byte)EventEngineTypes.SrcType_User, (uint)0, "");
         GHelp.GetEventEngine().Subscibe(this, (ushort)GameEvent.SY_Task_Finish, (byte)EventEngineTypes.SrcType_User, (uint)0, "");
         return true;
@@ -541,7 +541,7 @@ public class TaskManager : ITaskMgr, IEventExecuteSink
     public void Release()
     {
         m_AllTask.Clear();
-        GHelp.GetEventEngine().UnSubscibe(this, (ushort)GameEvent.Task_BeginAction, (byte)EventEngineTypes.SrcType_User, 0);
+        GHelp.GetEventEngine().UnSubscibe(this, (ushort)GameEvent.Task_BeginAction, (byte)EMSOURCE_TYPE.SOURCE_TYPE_UI, 0);
         GHelp.GetEventEngine().UnSubscibe(this, (ushort)GameEvent.Task_FinishAction, (byte)EventEngineTypes.SrcType_User, 0);
         GHelp.GetEventEngine().UnSubscibe(this, (ushort)GameEvent.SY_Task_Finish, (byte)EventEngineTypes.SrcType_User, 0);
     }

@@ -63,7 +63,8 @@ namespace GLib.UI
     /// <summary>
     /// Events of the main, settings, scores, showcase, book and logo windows. Window commands take
     /// their OpCodeClient number; the language change is ViewLogicDef's "language switched" event,
-    /// which every window that relabels itself listens to.
+    /// which every window that relabels itself listens to; the showcase's chosen piece is the one
+    /// the scene's Showcase shows.
     /// </summary>
     public static class WindowAsyncCmdID
     {
@@ -76,7 +77,7 @@ namespace GLib.UI
         public const ushort HideShowCase = 33014;
         public const ushort SHOWCASE_UI = 33015;
         public const ushort GET_TOOL = 33016;
-        public const ushort LOAD_MAKING_SHOW = 33017;
+        public const ushort LOAD_MAKING_SHOW = GLib.Common.ConstDefineGM3D.CHANGE_ACHIEVCAM;
         public const ushort SHOWER_AVATAR = 33018;
         public const ushort LOAD_ORAMENTS_SHOW = 33019;
         public const ushort CHANGE_TECINIQUE = 33020;
@@ -386,8 +387,9 @@ namespace GLib
     /// <summary>
     /// Events of the making window. The settings window command and the language change meet
     /// their OpCodeClient/WindowAsyncCmdID numbers; RefreshTaskInfo is the render side's "task
-    /// begins" event carrying the TaskInfo, and TaskComplete its "tool used on a step" event (task
-    /// id as source id, tool id as context). The others have their own numbers.
+    /// begins" event carrying the TaskInfo, TaskComplete its "tool used on a step" event (task
+    /// id as source id, tool id as context), and the making window's showing starts the task
+    /// (TaskManager's Task_BeginAction). The others have their own numbers.
     /// </summary>
     public static class ActionID
     {
@@ -404,7 +406,7 @@ namespace GLib
         public const ushort HideTaskWindow = 33107;
         public const ushort WID_UPDATEUISTETUS = 33108;
         public const ushort WID_CLOSETISHI = 33109;
-        public const ushort WID_MAKEWINDOW = 33110;
+        public const ushort WID_MAKEWINDOW = (ushort)GLib.Common.GameEvent.Task_BeginAction;
         public const ushort HIDEUI = 33111;
         public const ushort HideBottom = 33112;
         public const ushort WID_UPDATESPECIALEFFECT = 33113;
