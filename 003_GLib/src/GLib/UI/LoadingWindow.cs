@@ -41,7 +41,12 @@ namespace GLib.UI
         private void Awake()
         {
             gWindowSorting = Window_Sorting.LOADING;
+        }
 
+        // Use this for initialization. The boot creates this window before CGame and the event
+        // engine exist, and shows it after, so the scene-load events are subscribed here.
+        void Start()
+        {
             IEventEngine eventEngine = GHelp.GetEventEngine();
             if (eventEngine != null)
             {
@@ -51,11 +56,6 @@ namespace GLib.UI
                 eventEngine.Subscibe(this, (ushort)EEventDefine.EVT_SCENE_UPDATE, (byte)EventSrcType.EventSrc_Scene, 0, "LoadingWindow::SceneLoad");
                 eventEngine.Subscibe(this, (ushort)EEventDefine.EVT_SCENE3D_TIPS, (byte)EventSrcType.EventSrc_Scene, 0, "LoadingWindow::SceneLoad");
             }
-        }
-
-        // Use this for initialization
-        void Start()
-        {
             m_enterTime = Api.GetTickCount();
             // Timer 2 lets the timeout check run even before any scene-change event has started
             // timers 0 and 1.
