@@ -1,19 +1,15 @@
 using System;
-using System.Collections.Generic;
-using GLib.Boot;
 using GLib.Common;
 using GLib.Render;
+using GLib.UI;
 using UnityEngine;
 using Xunit;
 
 namespace GLib.Tests.P002
 {
     /// <summary>
-    /// Jobs of the whole program after its boot (J3 enter the first scene, J12 camera stops, J14
-    /// music): each test boots the program in a fresh AppDomain as Unity starts it (GSpawnPool and
-    /// LoadBootManager, craft MakiE), with the _Manager prefab carrying CBoot and UIManager, the PC
-    /// rig carrying the camera, GlobalQualitySetting, ScreenBlink and HeroEntity, and the tables
-    /// and assets the job reads.
+    /// J3 the first scene and J12 the camera stops, on the shipped sample: each test boots the
+    /// program as Unity starts it, craft MakiE.
     /// </summary>
     public class SceneJobTests : IDisposable
     {
@@ -24,145 +20,83 @@ namespace GLib.Tests.P002
             m_Dir.Dispose();
         }
 
-        // ProductConfig.ini, the boot's files and the tables: Scene row 0 is scene "1",
-        // DefaultTransform row 5 a camera stop.
-        private string[] Run(string job)
+        /// <summary>
+        /// The Scene table's load changes to map 0: the blink closes and opens again, scene "1"
+        /// loads from its bundle (start, finish), asks for the splash, the loading window closes,
+        /// and the scene's models stand at the table's positions; its music plays, and the
+        /// workshop's environment puts the camera at the scene camera's stop.
+        /// </summary>
+        [Fact]
+        public void TheSceneTableEntersTheFirstSceneWithItsModelsMusicAndCameraStop()
         {
-            BootDomain.WriteFiles(m_Dir, SceneRun.Ini, SceneRun.Tables, SceneRun.Assets);
-            m_Dir.Write("Persistent/Scp/Scene.csv", "Id,SceneName,BornPosition,BornAngle,BackgroundMusic,CameraPosition,CameraLookAt,CameraFieldView,MapName,SceneOtherPrefab,SceneOtherPrefabPos,IsSceneLoadFinish\n"
-                + "0,1,0;0;0,0,,0;0;0,0;0;0,60,Workshop,,,\n");
-            m_Dir.Write("Persistent/Scp/DefaultTransform.csv", "Id,Pos,Rorate,Scale\n5,(0;0;1),(0;30;0),(1;1;1)\n");
-            return BootDomain.Run<SceneRun>(m_Dir, job);
+            string[] log = BootDomain.RunShipped<SceneRun>(m_Dir, "scene");
+
+            Assert.Equal(new[] { "blink start 0", "blink end", "load start 1", "logo window", "load finish 1" }, log[0].Split(','));
+            Assert.Equal("box 0 0.8 0, wall 2 0.5 0, showcase 0 0.8 5", log[1]);
+            Assert.Equal("music WorkshopMusic, loop True", log[2]);
+            Assert.Equal("camera 0 1.2 -2, 10 0 0, blink 0", log[3]);
         }
 
         /// <summary>
-        /// The Scene table's load changes to map 0 for MakiE (Dx9): the blink closes, StageManager sends the
-        /// load command, SceneManager loads scene "1" from its bundle (start, finish), scene "1" as
-        /// the first scene asks for the splash window, SceneModelClient (subscribed before the test)
-        /// takes the finish and, the row naming no other prefabs, reports the scene's models loaded,
-        /// and the stage ends.
+        /// GHelp.SetCamera takes the DefaultTransform row: the rig turns and moves to its stop,
+        /// then the caller's action runs.
         /// </summary>
         [Fact]
-        public void TheSceneTableEntersTheFirstSceneThroughBlinkStageAndSceneManager()
+        public void SetCameraMovesTheRigToTheDefaultTransformStop()
         {
-            Assert.Equal(new[] { "blink 0", "load start 1", "logo window", "scene models loaded", "load finish 1", "stage end 0" }, Run("J3"));
-        }
-
-        /// <summary>
-        /// GHelp.SetCamera takes the DefaultTransform row: the hero (the rig) tweens to its position,
-        /// turns to its rotation, and then the caller's action runs.
-        /// </summary>
-        [Fact]
-        public void SetCameraTweensTheHeroToTheDefaultTransformRow()
-        {
-            Assert.Equal(new[] { "0 0 1", "0 30 0" }, Run("J12"));
-        }
-
-        /// <summary>
-        /// GHelp.PlayMusic goes through the render command handler to AudioAssetManager, which
-        /// finds the asset's path in AudioAssetRecords and plays its clip under the listener.
-        /// </summary>
-        [Fact]
-        public void PlayMusicPlaysTheRecordedAssetsClipUnderTheListener()
-        {
-            Assert.Equal(new[] { "AudioMusic", "Lacquer", "True", "AudioParent", "Camera" }, Run("J14"));
+            Assert.Equal(new[] { "0 1.6 -2.5", "15 0 0" }, BootDomain.RunShipped<SceneRun>(m_Dir, "camera"));
         }
     }
 
-    /// <summary>
-    /// One boot, then the job; the events the job fires are logged as they arrive.
-    /// </summary>
-    public class SceneRun : BootDomain, IEventExecuteSink
+    public class SceneRun : CraftRun
     {
-        internal const string Ini = "[ProductIni]\nServerIP=127.0.0.1\nServerWebIP=http://127.0.0.1\nLoginServerApi=http://127.0.0.1\nloadWebUrl=http://127.0.0.1/\nLanguage=1\n";
+        private string m_Events = "";
 
-        internal static readonly string[] Tables = { "Buff", "BuffEffect", "IntroConfig", "Model", "Language",
-            "1/Tool", "1/UIText", "1/ProcessIntroduction", "1/TaskInfo", "1/Question", "1/Option", "1/AssistantNPC" };
-
-        // Load path → the asset of bundle "0" and its text.
-        internal static readonly string[][] Assets =
+        protected override void Subscribe(IEventEngine events)
         {
-            new[] { "Prefab/Boot/_Manager", "Prefab/Boot/_Manager.prefab", @"{""name"": ""_Manager"", ""components"": [
-                {""type"": ""GLib.Boot.CBoot""},
-                {""type"": ""UIManager"", ""fields"": {""windowsContainer"": {""ref"": ""Windows""}, ""specialTopContainer"": {""ref"": ""Windows""}, ""windowsCenterContainer"": {""ref"": ""Windows""}}}],
-                ""children"": [{""name"": ""Windows"", ""rectTransform"": {}}]}" },
-            new[] { "Config/UI/UIAsyncConfig", "Config/UI/UIAsyncConfig.asset", @"{""type"": ""UIWindowsModelConfig"", ""fields"": {""WindowsModelConfig"": [
-                {""winModel"": ""Loading"", ""prefab"": {""path"": ""Prefab/UI/LoadingWindow""}, ""subNode"": []}]}}" },
-            new[] { "Prefab/UI/LoadingWindow", "Prefab/UI/LoadingWindow.prefab", @"{""name"": ""LoadingWindow"", ""rectTransform"": {}, ""components"": [
-                {""type"": ""GLib.UI.LoadingWindow"", ""fields"": {""m_LoadingRoot"": {""ref"": ""Root""}, ""Tips"": {""ref"": ""Root/Tips""}, ""ProNum"": {""ref"": ""Root/ProNum""},
-                    ""m_processLine"": {""ref"": ""Root/Line""}, ""m_RectpBg"": {""ref"": ""Root""}, ""m_RectInterludeImg"": {""ref"": ""Root""}}}],
-                ""children"": [{""name"": ""Root"", ""rectTransform"": {}, ""children"": [
-                    {""name"": ""Tips"", ""rectTransform"": {}, ""components"": [{""type"": ""UnityEngine.UI.Text""}]},
-                    {""name"": ""ProNum"", ""rectTransform"": {}, ""components"": [{""type"": ""UnityEngine.UI.Text""}]},
-                    {""name"": ""Line"", ""rectTransform"": {}, ""components"": [{""type"": ""UnityEngine.UI.Image""}]}]}]}" },
-            new[] { "Prefab/OtherConfig/_OtherConfig", "Prefab/OtherConfig/_OtherConfig.prefab", @"{""name"": ""_OtherConfig""}" },
-            new[] { "Prefab/Boot/XRRig_PC", "Prefab/Boot/XRRig_PC.prefab", @"{""name"": ""XRRig_PC"", ""active"": false, ""components"": [
-                {""type"": ""GLib.Render.GlobalQualitySetting"", ""fields"": {""m_mainCamera"": {""ref"": ""Camera""}}},
-                {""type"": ""Quest.ScreenBlink""},
-                {""type"": ""GLib.Render.HeroEntity""}],
-                ""children"": [{""name"": ""Camera"", ""components"": [{""type"": ""UnityEngine.Camera""}]}]}" },
-            new[] { "Scene/1/1", "Scene/1/1.unity", "" },
-            new[] { "ScriptableObject/Audio/AudioAssetRecords", "ScriptableObject/Audio/AudioAssetRecords.asset",
-                @"{""type"": ""AssetRecordsData"", ""fields"": {""assetRecords"": [{""id"": 1203, ""path"": ""Audio/Lacquer""}]}}" },
-            new[] { "Audio/Lacquer", "Audio/Lacquer.asset", @"{""type"": ""GLib.Render.AudioAssetObject"", ""fields"": {""audioClip"": {""asset"": ""Lacquer.wav""}}}" },
-            new[] { "", "Audio/Lacquer.wav", "" },
-        };
-
-        private readonly List<string> m_Log = new List<string>();
-
-        protected override string[] Job(string job)
-        {
-            Start(ArtsCrafts.MakiE);
-            Frames.RunUntil(() => GlobalGame.Instance != null);
-            IEventEngine events = GlobalGame.Instance.EventEngine;
-            events.Subscibe(this, GameLogicDef.GREN_BLINK_START, (byte)EMEventSource.EVENTSOURCE_LOGIC, 0, "test");
+            events.Subscibe(this, (ushort)EEvents.kEvent_ShowBlink, (byte)EEventSrcType.enm_EST_UI, 0, "test");
+            events.Subscibe(this, (ushort)EEvents.kEvent_BlinkEnd, (byte)EEventSrcType.enm_EST_UI, 0, "test");
             events.Subscibe(this, (ushort)ESystemEvent.SCENE_LoadStart, (byte)EventType.NOTICE, 0, "test");
             events.Subscibe(this, (ushort)ESystemEvent.SCENE_LoadFinish, (byte)EventType.NOTICE, 0, "test");
-            events.Subscibe(this, (ushort)EventIdDefine.EVENT_ID_STAGEEND, (byte)EM_EventSourceType.ESOURCE_RUNTIME, 0, "test");
             events.Subscibe(this, GameLogicDef.GVT_A_LOGOWINDOW, (byte)EMEventSource.EVENTSOURCE_NONE, 0, "test");
-            events.Subscibe(this, GLib.Scripts.EVENTID.EventSceneLoadComplete, (byte)GLib.Client.ENTITY_TYPE.TYPE_PLAYER, 0, "test");
+        }
 
-            // Every job starts once the first scene is in.
-            Frames.RunUntil(() => m_Log.Contains("stage end 0"));
-            if (job == "J3" || !m_Log.Contains("stage end 0"))
-                return m_Log.ToArray();
-            if (job == "J12")
+        public override void OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext)
+        {
+            string e = wEventID == (ushort)EEvents.kEvent_ShowBlink ? "blink start " + ((BlinkStart)pContext).mapID
+                : wEventID == (ushort)EEvents.kEvent_BlinkEnd ? "blink end"
+                : wEventID == (ushort)ESystemEvent.SCENE_LoadStart ? "load start " + ((SEventSceneLoadStart)pContext).strSceneName
+                : wEventID == (ushort)ESystemEvent.SCENE_LoadFinish ? "load finish " + ((SEventSceneLoadFinish)pContext).strSceneName
+                : "logo window";
+            // Progress events go out under the load-finish id too; one line each.
+            if (!m_Events.EndsWith(e))
+                m_Events += (m_Events == "" ? "" : ",") + e;
+        }
+
+        protected override void Run(string job)
+        {
+            if (job == "camera")
             {
                 bool done = false;
-                GHelp.SetCamera(5, 1, true, () => done = true, 5f);
+                GHelp.SetCamera(7, 1, true, () => done = true, 5f);
                 Frames.RunUntil(() => done);
-                Transform hero = HeroEntity.Instance.transform;
-                return new[] { Round(hero.position), Round(hero.eulerAngles) };
+                Transform rig = HeroEntity.Instance.transform;
+                Log.Add(V(rig.position));
+                Log.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0} {1:0} {2:0}", rig.eulerAngles.x, rig.eulerAngles.y, rig.eulerAngles.z));
+                return;
             }
-            GHelp.PlayMusic(1203, AudioTagClass.AudioMusic, AudioTagClass.SceneBackground, 0.7f, true);
-            Frames.RunUntil(() => AudioTagComponent.FindByAudioID(1203) != null);
-            AudioTagComponent music = AudioTagComponent.FindByAudioID(1203);
-            if (music == null)
-                return new[] { "no music" };
-            return new[] { music.AudioTag1, music.audioSource.clip.name, music.audioSource.loop.ToString(),
-                music.transform.parent.name, music.transform.parent.parent.name };
-        }
-
-        public void OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext)
-        {
-            if (wEventID == GameLogicDef.GREN_BLINK_START)
-                m_Log.Add("blink " + ((BlinkStart)pContext).mapID);
-            else if (wEventID == (ushort)ESystemEvent.SCENE_LoadStart)
-                m_Log.Add("load start " + ((SEventSceneLoadStart)pContext).strSceneName);
-            else if (wEventID == (ushort)ESystemEvent.SCENE_LoadFinish)
-                m_Log.Add("load finish " + ((SEventSceneLoadFinish)pContext).strSceneName);
-            else if (wEventID == (ushort)EventIdDefine.EVENT_ID_STAGEEND)
-                m_Log.Add("stage end " + ((SEventSenceEndData_C)pContext).nMapID);
-            else if (wEventID == GameLogicDef.GVT_A_LOGOWINDOW)
-                m_Log.Add("logo window");
-            else
-                m_Log.Add("scene models loaded");
-        }
-
-        // The hero turns until within 0.1 degree of the row's rotation.
-        private static string Round(Vector3 v)
-        {
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0} {1:0} {2:0}", v.x, v.y, v.z);
+            // The blink opens again within its quarter second; the loading window closes once the
+            // scene is in (a loading window that never sees the load would time out and clear
+            // the scene's models).
+            Wait(0.5);
+            Frames.RunUntil(() => UIManager.Instance.GetWindow<LoadingWindow>(WindowModel.Loading) == null);
+            Log.Add(m_Events);
+            Log.Add("box " + V(GameObject.Find("LacquerBox").transform.position) + ", wall " + V(GameObject.Find("ToolWall").transform.position)
+                + ", showcase " + V(GameObject.Find("Showcase").transform.position));
+            AudioSource music = AudioTagComponent.FindByAudioID(1001).audioSource;
+            Log.Add("music " + music.clip.name + ", loop " + music.loop);
+            Transform camera = Camera.main.transform;
+            Log.Add("camera " + V(camera.position) + ", " + V(camera.eulerAngles) + ", blink " + HeroEntity.Instance.GetComponent<Quest.ScreenBlink>().currentAlpha);
         }
     }
 }

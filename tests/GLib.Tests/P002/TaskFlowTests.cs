@@ -1,78 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using GLib.Common;
+using GLib.Render;
+using GLib.UI;
+using TMPro;
+using UnityEngine;
 using Xunit;
 
 namespace GLib.Tests.P002
 {
     /// <summary>
-    /// TaskManager and Task: a started task announces itself (qk_TaskBegin_Sender), a finished
-    /// task hands over to its TaskFollowUp, and a parent task with Branchline starts its TaskFaID
-    /// sub-tasks and finishes when they are done.
+    /// J7 the step-by-step task and J9 the scores and finished piece, on the shipped sample: the
+    /// user's clicks and presses go in through the host, as a user at a PC gives them.
     /// </summary>
-    [Collection("GlobalGame")]
-    public class TaskFlowTests
+    public class TaskFlowTests : IDisposable
     {
-        const byte User = (byte)GameEngine.EventEngineTypes.SrcType_User;
+        private readonly TempDir m_Dir = new TempDir();
 
-        static int[] Begun(EventLog log)
+        public void Dispose()
         {
-            return log.Of(GameEvent.qk_TaskBegin_Sender).ConvertAll(task => ((TaskInfo)task).Id).ToArray();
+            m_Dir.Dispose();
         }
 
+        /// <summary>
+        /// Start Exam, the help page's Start: the making window starts the task. Each step's part
+        /// opens in order with its tip; a press finishes the open step and adds its score; the
+        /// body needs the brush in hand (no tool and the spatula are refused); of the ordered
+        /// edges the right one opens only once the left is done; the last step opens the quiz.
+        /// </summary>
         [Fact]
-        public void FinishedTaskStartsItsFollowUpAndTheLastOneFinishesTheChain()
+        public void TheExamRunsTheStepsInOrderWithTheRightToolAndEndsInTheQuiz()
         {
-            TestGame game = Tasks.Install(false);
-            game.Tables.AddTasks(Tasks.Row(1, "a", "2"), Tasks.Row(2, "b"));
-            EventLog log = new EventLog(User, GameEvent.qk_TaskBegin_Sender, GameEvent.Task_FinalyFinish);
-
-            GHelp.FireExecute((ushort)GameEvent.Task_BeginAction, User, 0, null);
-            Assert.Equal(new[] { 1 }, Begun(log));
-
-            game.TaskMgr.ExcuteNextTask(2);
-            Assert.Equal(new[] { 1 }, Begun(log));
-
-            game.TaskMgr.ExcuteNextTask(1);
-            Assert.Equal(new[] { 1, 2 }, Begun(log));
-            Assert.Empty(log.Of(GameEvent.Task_FinalyFinish));
-
-            game.TaskMgr.ExcuteNextTask(2);
-            Assert.Single(log.Of(GameEvent.Task_FinalyFinish));
-            Assert.False(game.TaskMgr.IsTaskBegin());
+            Assert.Equal(new[]
+            {
+                "lid open True, body open False, tip 第一步：点击盒盖，把它打开。",
+                "lid done True, body open True, tip 第二步：从工具墙取毛笔，再点击盒身描绘纹样。",
+                "body with no tool False, with the spatula False, with the brush True",
+                "right edge before the left False, left True, right True",
+                "scores 1:10 2:20 4:5 5:5, quiz True",
+            }, BootDomain.RunShipped<TaskRun>(m_Dir, "exam"));
         }
 
+        /// <summary>
+        /// Next ends the open step without its score and opens the next one; Last resets the
+        /// open step and opens the one before again.
+        /// </summary>
         [Fact]
-        public void BranchlineTaskStartsItsSubTasksAndFinishesWhenAllAreDone()
+        public void NextSkipsTheStepWithoutItsScoreAndLastGoesBack()
         {
-            TestGame game = Tasks.Install(false);
-            game.Tables.AddTasks(Tasks.Parent(10, "11;12"), Tasks.Row(11, "a"), Tasks.Row(12, "b"));
-            EventLog log = new EventLog(User, GameEvent.qk_TaskBegin_Sender, GameEvent.Task_FinalyFinish);
-
-            GHelp.FireExecute((ushort)GameEvent.Task_BeginAction, User, 0, null);
-            Assert.Equal(new[] { 11, 12 }, Begun(log));
-
-            game.TaskMgr.ExcuteNextTask(11);
-            game.TaskMgr.ExcuteNextTask(11);
-            Assert.Empty(log.Of(GameEvent.Task_FinalyFinish));
-
-            game.TaskMgr.ExcuteNextTask(12);
-            Assert.Single(log.Of(GameEvent.Task_FinalyFinish));
+            Assert.Equal(new[]
+            {
+                "next: body done True, left edge open True, scores 1:10",
+                "last: body open True, left edge open False",
+            }, BootDomain.RunShipped<TaskRun>(m_Dir, "nextlast"));
         }
 
+        /// <summary>
+        /// The showcase's first piece button shows the finished box in the scene's showcase, moves
+        /// the camera to the showcase stop and opens the scores window with the total of the step
+        /// and quiz scores.
+        /// </summary>
         [Fact]
-        public void FinishTypeEndsTheParentOnceTheListedSubTasksAreDone()
+        public void TheShowcaseShowsTheFinishedPieceAndTheScoresTheTotal()
         {
-            TestGame game = Tasks.Install(false);
-            TaskInfo parent = Tasks.Parent(20, "21;22;23");
-            parent.FinishType = "21;23";
-            game.Tables.AddTasks(parent, Tasks.Row(21, "a"), Tasks.Row(22, "b"), Tasks.Row(23, "c"));
-            EventLog log = new EventLog(User, GameEvent.Task_FinalyFinish);
+            Assert.Equal(new[] { "piece True, camera 0 1.2 3.5, scores 32" }, BootDomain.RunShipped<TaskRun>(m_Dir, "showcase"));
+        }
+    }
 
-            GHelp.FireExecute((ushort)GameEvent.Task_BeginAction, User, 0, null);
-            game.TaskMgr.ExcuteNextTask(23);
-            Assert.Empty(log.Of(GameEvent.Task_FinalyFinish));
+    public class TaskRun : CraftRun
+    {
+        private static bool Open(string part)
+        {
+            return GameObject.Find(part).GetComponent<BoxCollider>().enabled;
+        }
 
-            game.TaskMgr.ExcuteNextTask(21);
-            Assert.Single(log.Of(GameEvent.Task_FinalyFinish));
+        private static bool Done(string part)
+        {
+            return GameObject.Find(part).GetComponent<OperateBase>().m_isFinish;
+        }
+
+        private static string Tip()
+        {
+            return GameObject.Find("Speak").transform.Find("Bubble/Text").GetComponent<TMP_Text>().text;
+        }
+
+        private static string Scores()
+        {
+            return "scores " + string.Join(" ", GHelp.GetTaskScores().Select(s => s.Key + ":" + s.Value));
+        }
+
+        // The exam from the main menu to the making window, whose showing starts the task.
+        private static void Making()
+        {
+            Menu();
+            Host.Click("MainWindow(Clone)/MakiE/Main/StartMake");
+            Host.Click("MainWindow(Clone)/MakiE/Exam/StartExam");
+            Until<HelpWindow>(WindowModel.HelpWindow);
+            Host.Click("HelpWindow(Clone)/Start");
+            Until<MakingWindow>(WindowModel.MakingWindow);
+            Frames.RunUntil(() => Open("Lid"));
+        }
+
+        protected override void Run(string job)
+        {
+            if (job == "showcase")
+            {
+                GHelp.AddTaskScores(1, 10);
+                GHelp.AddTaskScores(2, 20);
+                GHelp.AddScores(2);
+                GHelp.ShowcaseWindow();
+                Until<ShowcaseWindow>(WindowModel.ShowcaseWindow);
+                Host.Click("ShowcaseWindow(Clone)/MakiE/Work1");
+                ScoresWindow scores = Until<ScoresWindow>(WindowModel.ScoresWindow);
+                Log.Add("piece " + GameObject.Find("Showcase").transform.Find("FinishedBox").gameObject.activeSelf + ", camera " + V(Camera.main.transform.position)
+                    + ", scores " + scores.m_ScoresText.text);
+                return;
+            }
+            Making();
+            if (job == "nextlast")
+            {
+                Hit("Lid");
+                Host.Click("MakingWindow(Clone)/Panel/Chinese/Next");
+                Wait(0.6);
+                Log.Add("next: body done " + Done("Body") + ", left edge open " + Open("EdgeLeft") + ", " + Scores());
+                Host.Click("MakingWindow(Clone)/Panel/Chinese/Last");
+                Wait(0.6);
+                Log.Add("last: body open " + Open("Body") + ", left edge open " + Open("EdgeLeft"));
+                return;
+            }
+            Log.Add("lid open " + Open("Lid") + ", body open " + Open("Body") + ", tip " + Tip());
+            Hit("Lid");
+            Log.Add("lid done " + Done("Lid") + ", body open " + Open("Body") + ", tip " + Tip());
+            Hit("Body");
+            bool noTool = Done("Body");
+            Hit("Spatula");
+            Hit("Body");
+            bool spatula = Done("Body");
+            Hit("Brush");
+            Hit("Body");
+            Log.Add("body with no tool " + noTool + ", with the spatula " + spatula + ", with the brush " + Done("Body"));
+            Hit("EdgeRight");
+            bool rightFirst = Done("EdgeRight");
+            Hit("EdgeLeft");
+            bool left = Done("EdgeLeft");
+            Hit("EdgeRight");
+            Log.Add("right edge before the left " + rightFirst + ", left " + left + ", right " + Done("EdgeRight"));
+            Log.Add(Scores() + ", quiz " + (Until<QuestionWindow>(WindowModel.QuestionWindow) != null));
         }
     }
 }

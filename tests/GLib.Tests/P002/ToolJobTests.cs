@@ -1,82 +1,54 @@
-using System.Collections.Generic;
+using System;
 using System.Linq;
-using game.schemes;
-using GLib.Client;
 using GLib.Common;
 using GLib.Render;
-using GLib.Tests.P003;
+using GLib.UI;
 using UnityEngine;
 using Xunit;
-using EventType = GLib.EventType;
 
 namespace GLib.Tests.P002
 {
     /// <summary>
-    /// J6, the tool wall: a ToolWall in the scene has ToolManager load every Tool row's model
-    /// under it, and the pick key on a loaded tool makes a clone of it the tool in hand.
+    /// J6, the tools, on the shipped sample.
     /// </summary>
-    public class ToolJobTests
+    public class ToolJobTests : IDisposable
     {
-        /// <summary>
-        /// The Model table, filled by the test as the scheme loader would.
-        /// </summary>
-        class Models : ISchemeEntity
-        {
-            public readonly Model All = new Model();
+        private readonly TempDir m_Dir = new TempDir();
 
-            public Model.Types.Item GetEntityInfoByID(int sEntityID) { return All.Items.FirstOrDefault(i => i.Id == sEntityID); }
-            public Model GetAllModel() { return All; }
+        public void Dispose()
+        {
+            m_Dir.Dispose();
         }
 
         /// <summary>
-        /// Tool 3 (in use, model 30) and tool 4 (no model). The wall gets one tool, named after
-        /// its prefab and carrying its row; the pick key through the combination manager makes a
-        /// clone of it the held tool, and the wall's own tool stays where it was.
+        /// The main menu's Tool button moves the camera to the tool stop and opens the tool and
+        /// tool-detail windows; the tool wall holds every Tool row's model, each carrying its row;
+        /// a press on the brush puts a clone of it in hand, and the brush stays on the wall.
         /// </summary>
         [Fact]
-        public void TheWallLoadsTheTableToolsAndThePickKeyHoldsACloneOfOne()
+        public void ToolButtonShowsTheWallAndAPressOnAToolPutsItInHand()
         {
-            TestGame game = P003Ui.Install();
-            GHelp.SetTechnology(ArtsCrafts.MakingEntanta);
-            using (TempDir data = new TempDir())
-            {
-                data.Table((int)ArtsCrafts.MakingEntanta + "/Tool", "Id,ToolStep,ToolModelId,ToolName,ToolType,CollaborationID,ToolDecID,ToolImagePath,ToolPosID,ToolUIID,ChangePos,ChangeRot",
-                    "3,1,30,Brush,6,,0,,0,0,,", "4,1,0,Hand,6,,0,,0,0,,");
-                CTool tools = new CTool();
-                Assert.True(data.AsPersistentData(() => tools.Create()));
-                game.Tables.Tool = tools;
-            }
-            Models models = new Models();
-            models.All.Items.Add(new Model.Types.Item { Id = 30, PrefabPath = "Prefab/Tool/Brush" });
-            game.Tables.EntityInfo = models;
-            P003Ui.Resource("Prefab/Tool/Brush.prefab",
-                @"{ ""components"": [ { ""type"": ""GLib.Render.ToolBase"", ""fields"": { ""m_Texture"": [] } } ] }");
-            GHelp.SetCombinactionManager(new G_CombinactionManager());
-            if (GlobalQualitySetting.Instance == null)
-            {
-                new GameObject("Quality").AddComponent<GlobalQualitySetting>();
-            }
-            GlobalQualitySetting.Instance.SetMainCamera(new GameObject("Main Camera").AddComponent<Camera>());
-            ToolManager toolMgr = new ToolManager();
-            toolMgr.Create();
-            game.ToolMgr = toolMgr;
+            Assert.Equal(new[] { "camera 1.5 1.3 -1.5", "windows True True", "wall Brush 2, Spatula 3", "in hand Brush(Clone) 2 True, on wall Brush" },
+                BootDomain.RunShipped<ToolRun>(m_Dir, "tools"));
+        }
+    }
 
-            GameObject wall = new GameObject("ToolWall");
-            wall.AddComponent<ToolWall>();
-            EngineLoop.RunFrame();
-            GHelp.GetCombinactionManager().SetEventTypeKeys(new List<EventType> { EventType.IMPressAll2 });
-            GHelp.GetCombinactionManager().FirePressDownConbinationKey();
-
-            Assert.Equal(1, wall.transform.childCount);
-            ToolBase onWall = wall.transform.GetChild(0).GetComponent<ToolBase>();
-            Assert.Equal("Brush", onWall.name);
-            Assert.Equal(3, onWall.G_SelfTool.Id);
-            GameObject held = toolMgr.GetTool();
-            Assert.NotNull(held);
-            Assert.NotSame(onWall.gameObject, held);
-            Assert.True(held.GetComponent<ToolBase>().G_IsClone);
-            Assert.Same(onWall.G_SelfTool, held.GetComponent<ToolBase>().G_SelfTool);
-            Assert.Same(wall.transform, onWall.transform.parent);
+    public class ToolRun : CraftRun
+    {
+        protected override void Run(string job)
+        {
+            Menu();
+            Host.Click("MainWindow(Clone)/MakiE/Main/Tool");
+            Until<ToolWindow>(WindowModel.ToolWindow);
+            Log.Add("camera " + V(Camera.main.transform.position));
+            Log.Add("windows " + (UIManager.Instance.GetWindow<ToolWindow>(WindowModel.ToolWindow) != null) + " "
+                + (UIManager.Instance.GetWindow<XiangQingWindow>(WindowModel.XiangQingWindo) != null));
+            Transform wall = GameObject.Find("ToolWall").transform;
+            Log.Add("wall " + string.Join(", ", Enumerable.Range(0, wall.childCount).Select(i => wall.GetChild(i).GetComponent<ToolBase>())
+                .Select(t => t.name + " " + t.G_SelfTool.Id)));
+            Hit("Brush");
+            ToolBase held = GlobalGame.Instance.ToolMgr.GetTool().GetComponent<ToolBase>();
+            Log.Add("in hand " + held.name + " " + held.G_SelfTool.Id + " " + held.G_IsClone + ", on wall " + wall.GetChild(0).name);
         }
     }
 }

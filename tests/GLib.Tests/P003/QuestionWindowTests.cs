@@ -1,86 +1,67 @@
+using System;
+using System.Linq;
 using GLib.Common;
+using GLib.Tests.P002;
 using GLib.UI;
-using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace GLib.Tests.P003
 {
-    public class QuestionWindowTests
+    /// <summary>
+    /// J8, the quiz, on the shipped sample.
+    /// </summary>
+    public class QuestionWindowTests : IDisposable
     {
-        static SingleQuestion QuestionTemplate(Component parent)
+        private readonly TempDir m_Dir = new TempDir();
+
+        public void Dispose()
         {
-            SingleOption option = P003Ui.Build<SingleOption>(P003Ui.Child(parent, "Option"), o =>
-            {
-                o.m_ClickBtn = P003Ui.Child<Button>(o, "Click");
-                o.m_OptionDec = P003Ui.Child<TextMeshProUGUI>(o, "Dec");
-                o.ChooseIm = P003Ui.Child<Image>(o, "Choose");
-            });
-            SingleQuestion question = P003Ui.Build<SingleQuestion>(P003Ui.Child(parent, "Question"), q =>
-            {
-                q.NumImage = P003Ui.Child(q, "Num");
-                q.m_QuestionDec = P003Ui.Child<TextMeshProUGUI>(q, "Dec");
-                q.m_QuestionNum = P003Ui.Child<TextMeshProUGUI>(q, "No");
-                q.m_AnswerShow = P003Ui.Child(q, "AnswerShow");
-                q.m_QuestionAnswer = P003Ui.Child<TextMeshProUGUI>(q, "Answer");
-                q.m_SingleOption = option;
-                q.m_Content = P003Ui.Child(q, "Options").transform;
-            });
-            option.transform.SetParent(question.transform, false);
-            option.gameObject.SetActive(false);
-            question.gameObject.SetActive(false);
-            return question;
+            m_Dir.Dispose();
         }
 
         /// <summary>
-        /// Three questions, two answered with their right option and one with a wrong one: ending
-        /// the quiz adds 2 points for each exactly right question.
+        /// The MakiE quiz shows the first two of its five questions (all but the last three) with
+        /// their options; question 1 answered right and question 2 wrong: check marks the right
+        /// options (both of question 2's), and ending the quiz adds 2 points for the one right
+        /// question.
         /// </summary>
         [Fact]
-        public void EndingTheQuizAddsTwoPointsPerRightQuestion()
+        public void TheQuizMarksTheRightOptionsAndScoresTheRightAnswers()
         {
-            TestGame game = P003Ui.Install();
-            GHelp.SetTechnology(ArtsCrafts.Craft);
-            for (int q = 1; q <= 3; q++)
+            Assert.Equal(new[]
             {
-                game.Tables.Questions.Add(new QuestionInfo { QuestionID = q, QuestionDescription = "Q" + q, QuestionOption = q + "1;" + q + "2", QuestionAnswer = q + "1" });
-                for (int o = 1; o <= 2; o++)
-                {
-                    game.Tables.Options[q * 10 + o] = new Option { OptionId = q * 10 + o, OptionDec = "100" };
-                }
-            }
-            game.Tables.Language[100] = new LanguageInfo { ID = 100, Chinese = "选项", English = "Option" };
-            game.Tables.Language[2016] = new LanguageInfo { ID = 2016, Chinese = "问答", English = "Quiz" };
-            QuestionWindow window = P003Ui.Build<QuestionWindow>(null, w =>
-            {
-                w.m_SetSureAnswer = P003Ui.Child<Button>(w, "Check");
-                w.m_SureEnd = P003Ui.Child<Button>(w, "End");
-                w.m_SetSureAnswer_E = P003Ui.Child<Button>(w, "CheckE");
-                w.m_SureEnd_E = P003Ui.Child<Button>(w, "EndE");
-                w.m_Close = P003Ui.Child<Button>(w, "Close");
-                w.m_QueName = P003Ui.Child<TextMeshProUGUI>(w, "Name");
-                w.m_ScrollViewC = P003Ui.Child(w, "ScrollC");
-                w.m_ContentC = P003Ui.Child(w, "ContentC").transform;
-                w.m_SingleQuesC = QuestionTemplate(w);
-                w.m_ScrollViewE = P003Ui.Child(w, "ScrollE");
-                w.m_ContentE = P003Ui.Child(w, "ContentE").transform;
-                w.m_SingleQuesE = w.m_SingleQuesC;
-                w.m_Scores = P003Ui.Child(w, "Scores");
-                w.m_ScoresText = P003Ui.Child<TextMeshProUGUI>(w, "ScoresText");
-                w.m_Yuan = P003Ui.Child<Image>(w, "Yuan");
-            });
-            float before = GHelp.GetScores();
+                "title 莳绘知识问答, questions 描绘纹样时应使用哪件工具？ 哪些是撒粉时要注意的？, options 毛笔 刮刀 漆面的干湿程度 金粉要趁漆未干时撒上 漆层越厚越好",
+                "marked 毛笔 漆面的干湿程度 金粉要趁漆未干时撒上 漆层越厚越好, green 毛笔 漆面的干湿程度 金粉要趁漆未干时撒上",
+                "added 2",
+            }, BootDomain.RunShipped<QuizRun>(m_Dir, "quiz"));
+        }
+    }
 
-            window.init(2);
+    public class QuizRun : CraftRun
+    {
+        private static void Click(Component target)
+        {
+            ExecuteEvents.Execute(target.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+        }
+
+        protected override void Run(string job)
+        {
+            GHelp.QuestionWindow();
+            QuestionWindow window = Until<QuestionWindow>(WindowModel.QuestionWindow);
+            SingleQuestion[] questions = window.m_ContentC.GetComponentsInChildren<SingleQuestion>();
             SingleOption[] options = window.m_ContentC.GetComponentsInChildren<SingleOption>();
-            P003Ui.Click(options[0].m_ClickBtn);
-            P003Ui.Click(options[3].m_ClickBtn);
-            P003Ui.Click(options[4].m_ClickBtn);
-            P003Ui.Click(window.m_SureEnd);
-
-            Assert.Equal(6, options.Length);
-            Assert.Equal(4f, GHelp.GetScores() - before);
+            Log.Add("title " + window.m_QueName.text + ", questions " + string.Join(" ", questions.Select(q => q.m_QuestionDec.text))
+                + ", options " + string.Join(" ", options.Select(o => o.m_OptionDec.text)));
+            float before = GHelp.GetScores();
+            Click(options[0].m_ClickBtn);
+            Click(options[4].m_ClickBtn);
+            Host.Click("QuestionWindow(Clone)/ScrollC/Check");
+            Log.Add("marked " + string.Join(" ", options.Where(o => o.ChooseIm.gameObject.activeSelf).Select(o => o.m_OptionDec.text))
+                + ", green " + string.Join(" ", options.Where(o => o.ChooseIm.gameObject.activeSelf && o.ChooseIm.color.Equals(Color.green)).Select(o => o.m_OptionDec.text)));
+            Host.Click("QuestionWindow(Clone)/ScrollC/End");
+            Log.Add("added " + (GHelp.GetScores() - before));
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GLib.Common;
 using GLib.Render;
-using GLib.Tests.P002;
 using GLib.Tests.P003;
 using PaintIn3D;
 using UnityEngine;
@@ -18,11 +17,21 @@ namespace GLib.Tests.P004
     [Collection("GlobalGame")]
     public class BoardTests : IDisposable
     {
-        readonly SceneObjects m_Scene = new SceneObjects();
+        readonly List<GameObject> m_Objects = new List<GameObject>();
 
         public void Dispose()
         {
-            m_Scene.Dispose();
+            foreach (GameObject go in m_Objects)
+            {
+                UnityEngine.Object.DestroyImmediate(go);
+            }
+        }
+
+        GameObject Add(string name)
+        {
+            GameObject go = new GameObject(name);
+            m_Objects.Add(go);
+            return go;
         }
 
         /// <summary>
@@ -30,11 +39,11 @@ namespace GLib.Tests.P004
         /// </summary>
         SaFen Dusting(string operateId)
         {
-            SaFen step = m_Scene.Add("SaFen").AddComponent<SaFen>();
+            SaFen step = Add("SaFen").AddComponent<SaFen>();
             step.m_OperateId = operateId;
-            step.m_S00_Plane = m_Scene.Add("Board");
+            step.m_S00_Plane = Add("Board");
             step.m_S00_Plane.AddComponent<P3dPaintableTexture>();
-            step.M_QiBan = m_Scene.Add("QiBan");
+            step.M_QiBan = Add("QiBan");
             return step;
         }
 
@@ -44,8 +53,12 @@ namespace GLib.Tests.P004
         /// </summary>
         void Begin(SaFen step, int taskId, string textures)
         {
-            TaskInfo row = Tasks.Row(taskId);
-            row.MaskTextureName = textures;
+            TaskInfo row = new TaskInfo
+            {
+                Id = taskId, TaskFaID = "", TaskDecribe = "", TaskModel = "", TaskModelId = "", TaskUseTool = "", TaskOperate = "0",
+                TaskOperateDate = "", TaskAnim = "", TaskAnimTime = "", TaskFinishOpera = "", TaskFinishOperaDate = "", TaskFollowUp = "",
+                FinishType = "", AssistantNPCID = "", RightAndWrongVoice = "", Scores = "0", TextureName = "", MaskTextureName = textures,
+            };
             foreach (string name in textures.Split(';'))
             {
                 P003Ui.Resource("Prefab/Texture/QiBanTexture/" + name + ".png", "");
@@ -63,7 +76,7 @@ namespace GLib.Tests.P004
         {
             P003Ui.Install();
             TestGame.Install();
-            m_Scene.Add("QiBanManager").AddComponent<QiBanManager>();
+            Add("QiBanManager").AddComponent<QiBanManager>();
             EngineLoop.RunFrame();
             SaFen first = Dusting("50");
             SaFen second = Dusting("60");
