@@ -22,13 +22,16 @@ namespace GLib.Tests.P006
         }
 
         /// <summary>
-        /// ProductConfig.ini's server address, language and release go into GHelp, with the
-        /// boot scene's craft.
+        /// ProductConfig.ini's server address and release go into GHelp as the file has them, with
+        /// its language (1, Chinese) and the boot scene's craft.
         /// </summary>
         [Fact]
         public void TheBootReadsProductConfigIntoGHelp()
         {
-            Assert.Equal(new[] { "127.0.0.1", "1", "Chinese", "1" }, BootDomain.RunShipped<BootRun>(m_Dir, "config"));
+            string[] read = BootDomain.RunShipped<BootRun>(m_Dir, "config");
+
+            Assert.Equal(read[0], read[1]);
+            Assert.Equal(new[] { "Chinese", "1" }, new[] { read[2], read[3] });
         }
 
         /// <summary>
@@ -53,7 +56,12 @@ namespace GLib.Tests.P006
             Frames.RunUntil(() => GlobalGame.Instance != null && GlobalGame.Instance.GameClient != null);
             if (job == "config")
             {
-                return new[] { GHelp.GetIP(), GHelp.GetReleaseVer().ToString(), Singleton<LuaguegaDate>.Instance.GetLuaguegaState().ToString(), ((int)GHelp.GetTechnology()).ToString() };
+                Dictionary<string, string> ini = new Dictionary<string, string>();
+                foreach (string line in System.IO.File.ReadAllLines(System.IO.Path.Combine(Application.streamingAssetsPath, "ProductConfig.ini")))
+                    if (line.Contains("="))
+                        ini[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
+                return new[] { ini["ServerIP"] + " " + ini["ReleaseVer"], GHelp.GetIP() + " " + GHelp.GetReleaseVer(),
+                    Singleton<LuaguegaDate>.Instance.GetLuaguegaState().ToString(), ((int)GHelp.GetTechnology()).ToString() };
             }
 
             IGameClient client = GlobalGame.Instance.GameClient;
