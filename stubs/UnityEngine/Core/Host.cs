@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (core: what the player window does for the user): the host hands the
 // user's clicks, typing, drags, mouse presses, keys and window focus to the engine, and Screen() prints
 // what the window would show. Each call reports on the console, and does nothing, when no active
-// object's path ends with the PATH it is given. Paths are object names from the root, joined by '/'.
+// object's path ends with the PATH it is given. Paths are object names from the root, joined by '/';
+// PATH[N] is the N-th object whose path ends so.
 // Click, Type, Set and Focus take effect at once; Hit and Key go through Input over the next two frames
 // (press, then release).
 using System;
@@ -22,14 +23,18 @@ namespace UnityEngine
 			return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 		}
 
-		// The first active object, in hierarchy order, whose path ends with `path` and that has a T.
+		// The first active object, in hierarchy order, whose path ends with `path` and that has a T;
+		// `path[N]` takes the N-th such object (objects cloned from one prefab share their path).
 		static T Find<T>(string path, string what) where T : Component
 		{
+			int n = 1, open = path.LastIndexOf('[');
+			if (path.EndsWith("]") && open > 0 && int.TryParse(path.Substring(open + 1, path.Length - open - 2), out n))
+				path = path.Substring(0, open);
 			foreach (GameObject root in PlayerLoop.Roots())
 				foreach (T c in root.GetComponentsInChildren<T>(false))
 				{
 					string p = PathOf(c.transform);
-					if (p == path || p.EndsWith("/" + path, StringComparison.Ordinal))
+					if ((p == path || p.EndsWith("/" + path, StringComparison.Ordinal)) && --n == 0)
 						return c;
 				}
 			Console.WriteLine("host: no active " + what + " at '" + path + "'");
