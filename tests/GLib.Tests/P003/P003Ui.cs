@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using GLib.Common;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 namespace GLib.Tests.P003
 {
@@ -63,7 +61,7 @@ namespace GLib.Tests.P003
     /// <summary>
     /// One game and one UI root for the test run (UIManager, the UI helper, the command handlers and
     /// the pools are singletons subscribed to that game's events), with an empty UI config as a file
-    /// in a Resources folder; and helpers that build windows and click.
+    /// in a Resources folder.
     /// </summary>
     public static class P003Ui
     {
@@ -117,44 +115,16 @@ namespace GLib.Tests.P003
         }
 
         /// <summary>
-        /// Adds the component to a new (or the given) object with its fields set before Awake runs,
-        /// as a prefab's serialized fields are.
+        /// Adds the component to the object with its fields set before Awake runs, as a prefab's
+        /// serialized fields are.
         /// </summary>
-        public static T Build<T>(GameObject go, Action<T> setFields) where T : Component
+        static T Build<T>(GameObject go, Action<T> setFields) where T : Component
         {
-            go = go ?? NewUiObject(typeof(T).Name);
             go.SetActive(false);
             T component = go.AddComponent<T>();
             setFields(component);
             go.SetActive(true);
             return component;
-        }
-
-        static GameObject NewUiObject(string name)
-        {
-            GameObject go = new GameObject(name);
-            go.AddComponent<RectTransform>();
-            return go;
-        }
-
-        public static GameObject Child(Component parent, string name)
-        {
-            GameObject go = NewUiObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
-
-        public static T Child<T>(Component parent, string name) where T : Component
-        {
-            return Child(parent, name).AddComponent<T>();
-        }
-
-        /// <summary>
-        /// The host's click on a UI object, through the event system's handler interfaces.
-        /// </summary>
-        public static void Click(Component target)
-        {
-            ExecuteEvents.Execute(target.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
         }
     }
 }
