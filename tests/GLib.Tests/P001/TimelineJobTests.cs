@@ -1,75 +1,52 @@
-using GLib.Client;
+using System;
 using GLib.Common;
 using GLib.Render;
-using GLib.Tests.P003;
 using UnityEngine;
+using UnityEngine.Playables;
 using Xunit;
 
 namespace GLib.Tests.P001
 {
     /// <summary>
-    /// J13, a timeline: the set-timeline handle command loads Prefab/Timeline/&lt;path&gt;, makes it
-    /// TimelineClient's main timeline and tells TimelineCtrl to play it; the command leaves the
-    /// queue when TimelineCtrl reports that timeline stopped.
+    /// J13, a timeline, on the shipped sample timeline (bundle 40, Prefab/Timeline/Intro): the
+    /// set-timeline handle command, queued on the booted program's command queue, loads it, makes
+    /// it TimelineClient's main timeline and tells TimelineCtrl to play it. (TimelineCtrl plays it
+    /// under CameraMgr's main camera, which no shipped object holds yet.)
     /// </summary>
-    public class TimelineJobTests
+    public class TimelineJobTests : IDisposable
     {
-        const string CameraRig = @"{ ""components"": [ { ""type"": ""GLib.Render.CameraMgr"", ""fields"": { ""m_DefaultMainCamera"": {""ref"": ""Rig/Holder/Camera""} } } ],
-          ""children"": [ { ""name"": ""Rig"", ""children"": [ { ""name"": ""Holder"", ""children"": [
-            { ""name"": ""Camera"", ""components"": [ { ""type"": ""UnityEngine.Camera"" } ] } ] } ] } ] }";
+        private readonly TempDir m_Dir = new TempDir();
 
-        const string Timeline = @"{ ""components"": [
-            { ""type"": ""UnityEngine.Playables.PlayableDirector"", ""fields"": { ""m_PlayableAsset"": {""asset"": ""Prefab/Timeline/IntroTimeline""} } },
-            { ""type"": ""GLib.Render.TimelineCtrl"" } ] }";
-
-        /// <summary>
-        /// The timeline, played under the main camera's rig, stops on the next frame (it has no
-        /// content); its stop ends the command, and the played object is gone.
-        /// </summary>
-        [Fact]
-        public void TheCommandPlaysTheTimelineAndEndsWhenItStops()
+        public void Dispose()
         {
-            TestGame game = P003Ui.Install();
-            CTimerManager timers = new CTimerManager();
-            timers.Create();
-            game.TimerManager = timers;
-            TimelineClient timelines = new TimelineClient();
-            game.TimelineClient = timelines;
-            P003Ui.Resource("Prefab/Timeline/IntroTimeline.asset", @"{ ""type"": ""UnityEngine.Timeline.TimelineAsset"" }");
-            P003Ui.Resource("Prefab/Timeline/Intro.prefab", Timeline);
-            P003Ui.Resource("Test/CameraRig.prefab", CameraRig);
-            if (CameraMgr.Instance == null)
-            {
-                UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Test/CameraRig"));
-            }
-            if (GlobalQualitySetting.Instance == null)
-            {
-                new GameObject("Quality").AddComponent<GlobalQualitySetting>();
-            }
-            GlobalQualitySetting.Instance.m_uiCamera = new GameObject("UI Camera").AddComponent<Camera>();
-            CHandleCommandManager commands = new CHandleCommandManager();
-            commands.Create();
-            IHandleCommand play = commands.getHandleCommandFactory().CreateCommand_SetTimeline(new SHandleCommand_SetTimeline { Path = "Intro" });
-            commands.appendCommandTail(play);
+            m_Dir.Dispose();
+        }
 
-            GameObject main = null;
-            Transform playedUnder = null;
-            Frames.RunUntil(() =>
-            {
-                timers.Dispatch();
-                if (main == null && timelines.GetMainTimeline() != null)
-                {
-                    main = timelines.GetMainTimeline();
-                    playedUnder = main.transform.parent;
-                }
-                return commands.GetHead() == null;
-            });
-            EngineLoop.RunFrame();
+        [Fact]
+        public void TheCommandLoadsTheTimelineAndAsksForItToPlay()
+        {
+            Assert.Equal(new[] { "Intro(Clone) IntroTimeline TimelineCtrl", "play Prefab/Timeline/Intro" }, BootDomain.RunShipped<TimelineRun>(m_Dir, ""));
+        }
+    }
 
-            Assert.Null(commands.GetHead());
-            Assert.False(ReferenceEquals(main, null));
-            Assert.Same(CameraMgr.Instance.GetDefaultMainCamera().transform.parent.parent, playedUnder);
-            Assert.True(main == null);
+    public class TimelineRun : BootDomain
+    {
+        protected override string[] Job(string job)
+        {
+            Start(ArtsCrafts.MakiE);
+            Frames.RunUntil(() => GlobalGame.Instance != null && GlobalGame.Instance.ControlManager != null && GlobalGame.Instance.TimelineClient != null);
+            EventLog play = new EventLog((byte)EventSrcType.S_Local, UI_Files.CreateTimeline);
+            IHandleCommandManager commands = GlobalGame.Instance.ControlManager.GetHandleCommandManager();
+
+            commands.appendCommandTail(commands.getHandleCommandFactory().CreateCommand_SetTimeline(new SHandleCommand_SetTimeline { Path = "Intro" }));
+            Frames.RunUntil(() => play.Fired.Count > 0);
+
+            GameObject main = GlobalGame.Instance.TimelineClient.GetMainTimeline();
+            return new[]
+            {
+                main.name + " " + main.GetComponent<PlayableDirector>().playableAsset.name + " " + main.GetComponent<TimelineCtrl>().GetType().Name,
+                "play " + ((opcode_timelineDef)play.Of(UI_Files.CreateTimeline)[0]).Path,
+            };
         }
     }
 }

@@ -95,8 +95,6 @@ namespace GLib.Tests.P003
             s_Game.TimerManager = null;
             s_Game.GameSDK = null;
             s_Game.ToolMgr = null;
-            s_Game.LuaManager = null;
-            s_Game.TimelineClient = null;
             s_Game.Tables.Tool = null;
             s_Game.Tables.EntityInfo = null;
             s_Game.Tables.ProcessIntrod = null;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using GLib.Common;
@@ -8,55 +9,78 @@ using Xunit;
 namespace GLib.Tests.P003
 {
     /// <summary>
-    /// J16, the take-photo window as its create command runs it (UICommandHandlerAsync shows the
-    /// window and hands it the command): the photo at the command's address is shown, saved by the
-    /// capture module as a PNG under the persistent data, and after the show time the window closes
-    /// and reports the result under "takePhotoCode".
+    /// J16 on the shipped windows (bundle 40, window ids 8001 and 8002 in UIAsyncConfig): the
+    /// program boots, and the window commands open them.
     /// </summary>
-    [Collection("GlobalGame")]
-    public class PhotoJobTests
+    public class PhotoJobTests : IDisposable
     {
-        const string WindowPrefab = @"{ ""rectTransform"": {}, ""components"": [
-            { ""type"": ""Canvas"" },
-            { ""type"": ""GLib.UI.TakePhotoWindow"", ""fields"": { ""m_blackBG"": {""ref"": ""Black""}, ""m_photo"": {""ref"": ""Photo""} } } ],
-          ""children"": [
-            { ""name"": ""Black"", ""rectTransform"": {}, ""components"": [ { ""type"": ""UnityEngine.UI.Image"" } ] },
-            { ""name"": ""Photo"", ""rectTransform"": {}, ""components"": [ { ""type"": ""UnityEngine.UI.Image"" } ] } ] }";
+        private readonly TempDir m_Dir = new TempDir();
 
+        public void Dispose()
+        {
+            m_Dir.Dispose();
+        }
+
+        /// <summary>
+        /// The take-photo command's window shows the photo at the command's address, saves it as a
+        /// PNG under the persistent data, and after the show time closes and reports
+        /// "takePhotoCode"; the phone-photo window's take-photo button closes that window.
+        /// </summary>
         [Fact]
         public void ThePhotoIsShownSavedAndClosedWithItsResult()
         {
-            TestGame game = P003Ui.Install();
-            CTimerManager timers = new CTimerManager();
-            timers.Create();
-            game.TimerManager = timers;
-            game.ControlManager = new CControlManager();
-            game.CoroutineHost = MonoBehaviourEX<GSpawnPool>.Instance;
-            // As the boot's _Manager prefab holds them: the coroutine holders, and the platform plug-in.
-            GameObject manager = GameObject.Find("_Manager(Clone)") ?? new GameObject("_Manager(Clone)");
-            if (MonoBehaviourEX<CoroutineHolderManager>.Instance == null)
-            {
-                manager.AddComponent<CoroutineHolderManager>();
-            }
-            Assert.NotNull(PluginPlatform.Instance.Plugin());
+            string[] seen = BootDomain.RunShipped<PhotoRun>(m_Dir, "");
+
+            Assert.Contains("window TakePhotoWindow(Clone)", seen[0]);
+            Assert.Contains("  Photo: image", seen[0]);
+            Assert.Equal("takePhotoCode", seen[1]);
+            Assert.Equal("closed", seen[2]);
+            Assert.Equal("PNG", seen[3]);
+            Assert.Contains("  Content/TakePhoto/Text: text \"拍照\"", seen[4]);
+            Assert.Equal("closed", seen[5]);
+        }
+    }
+
+    public class PhotoRun : BootDomain
+    {
+        protected override string[] Job(string job)
+        {
+            Start(ArtsCrafts.MakiE);
+            Frames.RunUntil(() => GlobalGame.Instance != null && GlobalGame.Instance.TimerManager != null && MonoBehaviourEX<UICommandHandlerAsync>.Instance != null);
+            List<string> seen = new List<string>();
             EventLog results = new EventLog(EVENT_SOURCE.EVENT_SOURCE_PLATFORM, ONLINE_EVENT.ONLINE_EVENT_TAKE_PHOTO_RESULT);
-            string saved = Path.Combine(Application.persistentDataPath, "Zalnolor");
-            string[] before = Directory.Exists(saved) ? Directory.GetFiles(saved) : new string[0];
-            string photo = Path.Combine(Path.GetTempPath(), "glib-photo-" + System.Guid.NewGuid().ToString("N") + ".png");
+            string photo = Path.Combine(Application.persistentDataPath, "..", "photo.png");
             File.WriteAllBytes(photo, new Texture2D(8, 6).EncodeToPNG());
-            P003Ui.Resource("UI/TakePhotoWindow.prefab", WindowPrefab);
-            TakePhotoWindow window = Object.Instantiate(Resources.Load<GameObject>("UI/TakePhotoWindow")).GetComponent<TakePhotoWindow>();
 
-            window.Show();
-            window.ShowWindow(new cmd_CreateTakePhotoWindow { url = photo, canSave = true, showTime = 1 });
-            Frames.RunUntil(() => { timers.Dispatch(); return results.Of(ONLINE_EVENT.ONLINE_EVENT_TAKE_PHOTO_RESULT).Count > 0; });
-            File.Delete(photo);
+            GHelp.sendUIAysncCommand((WindowModel)8001, (ushort)OpCodeClient.Gamelogic_CreateTakePhotoWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, 0,
+                new cmd_CreateTakePhotoWindow { aCommandState = AsyncCommandState.CreateCommmand, url = photo, canSave = true, showTime = 1 });
+            Frames.RunUntil(() => Shown("Photo: image"));
+            seen.Add(Screen());
+            Frames.RunUntil(() => results.Fired.Count > 0);
+            seen.Add(string.Join(",", results.Of(ONLINE_EVENT.ONLINE_EVENT_TAKE_PHOTO_RESULT)));
+            seen.Add(Screen().Contains("TakePhotoWindow") ? "open" : "closed");
+            string[] saved = Directory.GetFiles(Path.Combine(Application.persistentDataPath, "Zalnolor"), "*.png");
+            seen.Add(string.Join(",", Array.ConvertAll(saved, png => System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(png), 1, 3))));
 
-            Assert.Equal(new List<object> { "takePhotoCode" }, results.Of(ONLINE_EVENT.ONLINE_EVENT_TAKE_PHOTO_RESULT));
-            Assert.False(window != null && window.gameObject.activeSelf);
-            string png = Assert.Single(Directory.GetFiles(saved), f => System.Array.IndexOf(before, f) < 0);
-            Assert.Equal("PNG", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(png), 1, 3));
-            File.Delete(png);
+            GHelp.sendUIAysncCommand((WindowModel)8002, (ushort)OpCodeClient.Gamelogic_PortraitGetPhonePhotoWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, 0,
+                new portraitGetPhonePhoto_Create { aCommandState = AsyncCommandState.CreateCommmand });
+            Frames.RunUntil(() => Shown("Content/TakePhoto"));
+            seen.Add(Screen());
+            Host.Click("PortraitGetPhonePhotoWindow(Clone)/Content/TakePhoto");
+            seen.Add(Screen().Contains("PortraitGetPhonePhotoWindow") ? "open" : "closed");
+            return seen.ToArray();
+        }
+
+        private static bool Shown(string text)
+        {
+            return Screen().Contains(text);
+        }
+
+        private static string Screen()
+        {
+            StringWriter screen = new StringWriter();
+            Host.Screen(screen);
+            return screen.ToString();
         }
     }
 }

@@ -1,91 +1,99 @@
+using System;
 using System.Collections.Generic;
-using GLib.Client;
+using System.IO;
+using GLib;
 using GLib.Common;
-using GLib.Lua;
 using GLib.UI;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace GLib.Tests.P003
 {
     /// <summary>
-    /// J17, the embedded web page: the web view window opens the page with the app's parameters
-    /// appended, a page's script call goes on to the registered command as CTo_WebView_&lt;method&gt;,
-    /// and its CloseWindow call closes the window.
+    /// J17, the embedded web page, on the shipped web view window (bundle 40, window id 8003 in
+    /// UIAsyncConfig), loaded by the UI manager of the booted program.
     /// </summary>
-    public class WebViewJobTests
+    public class WebViewJobTests : IDisposable
     {
-        /// <summary>
-        /// The native web view in place of the plug-in's: it keeps the addresses it is asked to
-        /// load.
-        /// </summary>
-        public class PageView : UniWebViewWidget
-        {
-            public readonly List<string> Loaded = new List<string>();
+        private readonly TempDir m_Dir = new TempDir();
 
-            public override void LoadUrl(string url)
-            {
-                Loaded.Add(url);
-            }
+        public void Dispose()
+        {
+            m_Dir.Dispose();
         }
 
-        const string WindowPrefab = @"{ ""rectTransform"": {}, ""components"": [
-            { ""type"": ""Canvas"" },
-            { ""type"": ""GLib.UI.UniWebViewWindow"", ""fields"": { ""m_UniWebViewWidget"": {""ref"": ""View""}, ""m_TxtTitle"": {""ref"": ""Title""} } } ],
-          ""children"": [
-            { ""name"": ""View"", ""components"": [ { ""type"": ""GLib.Tests.P003.WebViewJobTests+PageView"" } ] },
-            { ""name"": ""Title"", ""rectTransform"": {}, ""components"": [ { ""type"": ""UnityEngine.UI.Text"" } ] } ] }";
-
+        /// <summary>
+        /// The window opens the page with the app's parameters appended and shows the title; a
+        /// page's script call goes on to the command CTo_WebView_&lt;method&gt;, and its
+        /// CloseWindow call closes the window.
+        /// </summary>
         [Fact]
         public void ThePageOpensWithTheAppParametersAndItsScriptCallsReachTheCommandsAndCloseIt()
         {
-            // As the boot does (LoadBootManager.Awake): the script-link splitting uses Api's buffer.
-            Api.Init();
-            if (GameObject.Find("_Manager(Clone)") == null)
+            string[] seen = BootDomain.RunShipped<WebViewRun>(m_Dir, "");
+
+            Assert.Contains("window UniWebViewWindow(Clone)", seen[0]);
+            Assert.Contains("  Title: text \"课程\"", seen[0]);
+            Assert.StartsWith("http://127.0.0.1:8004/lesson?id=3&radid=100&rsid=0&mac=" + SystemInfo.deviceUniqueIdentifier + "&ver=1.0.0&platform=", seen[1]);
+            Assert.EndsWith("&audstate=False&wechat=False&alipay=False&deviceId=&distinctId=&accountId=", seen[1]);
+            Assert.Equal("CTo_WebView_openLesson:7", seen[2]);
+            Assert.DoesNotContain("UniWebViewWindow", seen[3]);
+        }
+    }
+
+    public class WebViewRun : BootDomain
+    {
+        /// <summary>
+        /// The address the window reports (in its trace) that it opens.
+        /// </summary>
+        private class Opened : TraceListener
+        {
+            public volatile string Url;
+
+            public override void onTrace(DateTime time, string msg, EMTraceLevel level)
             {
-                new GameObject("_Manager(Clone)");
+                if (msg.StartsWith("UVM_当前打开的内嵌网页:"))
+                    Url = msg.Substring(msg.IndexOf(':') + 1);
             }
-            Assert.NotNull(PluginPlatform.Instance.Plugin());
-            TestGame game = P003Ui.Install();
-            CTimerManager timers = new CTimerManager();
-            timers.Create();
-            game.TimerManager = timers;
-            GameSDK sdk = new GameSDK();
-            sdk.Create();
-            sdk.GetUserInfo().access_token = "u-7";
-            game.GameSDK = sdk;
-            LuaManager lua = new LuaManager();
+        }
+
+        protected override string[] Job(string job)
+        {
+            Start(ArtsCrafts.MakiE);
+            Frames.RunUntil(() => GlobalGame.Instance != null && GlobalGame.Instance.LuaManager != null && TRACE.m_cTrace != null && UIManager.Instance != null);
+            List<string> seen = new List<string>();
+            Opened opened = new Opened();
+            TRACE.m_cTrace.AddListener(opened);
             List<string> calls = new List<string>();
-            lua.RegisterLuaCmd("CTo_WebView_openLesson", (key, p) => calls.Add(key + ":" + p.GetInt(0)), "web");
-            game.LuaManager = lua;
-            P003Ui.Resource("UI/WebView.prefab", WindowPrefab);
-            UniWebViewWindow window = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/WebView")).GetComponent<UniWebViewWindow>();
-            PageView view = window.GetComponentInChildren<PageView>();
-            Text title = window.GetComponentInChildren<Text>();
-            cmd_CreateWebViewData create = new cmd_CreateWebViewData
+            GlobalGame.Instance.LuaManager.RegisterLuaCmd("CTo_WebView_openLesson", (key, p) => calls.Add(key + ":" + p.GetInt(0)), "web");
+            UniWebViewWindow window = null;
+            UIManager.Instance.CreateAsyncWindow((WindowModel)8003, (parent, current) => window = ((GameObject)current).GetComponent<UniWebViewWindow>());
+            Frames.RunUntil(() => window != null);
+
+            window.CreateOver(new cmd_CreateWebViewData
             {
                 m_LoadUrl = "http://127.0.0.1:8004/lesson?id=3",
                 webViewBackType = WebViewBackType.None,
                 uniWebViewConfig = new UniWebViewConfig { m_IsShow = true, m_LayoutType = LayoutType.FullScreen, Title = "课程" },
-            };
-
-            window.CreateOver(create);
-
-            Assert.True(window.gameObject.activeSelf);
-            Assert.Equal("课程", title.text);
-            string url = Assert.Single(view.Loaded);
-            Assert.StartsWith("http://127.0.0.1:8004/lesson?id=3&radid=100&rsid=0&mac=" + SystemInfo.deviceUniqueIdentifier + "&ver=1.0.0&platform=", url);
-            Assert.EndsWith("&audstate=False&wechat=False&alipay=False&deviceId=u-7&distinctId=&accountId=", url);
-
+            });
+            seen.Add(Screen());
+            Frames.RunUntil(() => opened.Url != null);
+            seen.Add(opened.Url);
+            CUniWebView view = window.GetComponentInChildren<CUniWebView>();
             view.OnMessageReceived("uniwebview://lesson?method=openLesson&parame=7", "uniwebview", "lesson",
                 new Dictionary<string, string> { { "method", "openLesson" }, { "parame", "7" } });
             view.OnMessageReceived("uniwebview://close?method=CloseWindow", "uniwebview", "close",
                 new Dictionary<string, string> { { "method", "CloseWindow" } });
+            seen.Add(string.Join(",", calls));
+            seen.Add(Screen());
+            return seen.ToArray();
+        }
 
-            Assert.Equal(new[] { "CTo_WebView_openLesson:7" }, calls);
-            Assert.False(window.gameObject.activeSelf);
-            Assert.Equal("", title.text);
+        private static string Screen()
+        {
+            StringWriter screen = new StringWriter();
+            Host.Screen(screen);
+            return screen.ToString();
         }
     }
 }

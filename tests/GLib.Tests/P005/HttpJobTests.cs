@@ -122,61 +122,41 @@ namespace GLib.Tests.P005
             Assert.Equal(new List<string> { "error 401 " + api + "~token expired~invalid_token" }, caller.Calls);
         }
 
-        const string RecordPrefab = @"{ ""rectTransform"": {}, ""components"": [
-            { ""type"": ""GLib.UI.ComRecordWidget"", ""fields"": { ""m_TipsImage"": {""ref"": ""Tips""}, ""m_LeftRecordImage"": {""ref"": ""Left""},
-                ""m_RightRecordImage"": {""ref"": ""Right""}, ""m_RecordProgressImg"": {""ref"": ""Progress""},
-                ""m_listRecordingSprite"": [ {""asset"": ""Wave1.png""}, {""asset"": ""Wave2.png""} ] } } ],
-          ""children"": [
-            { ""name"": ""Tips"", ""rectTransform"": {}, ""components"": [ { ""type"": ""UnityEngine.UI.Image"" } ] },
-            { ""name"": ""Left"", ""rectTransform"": {}, ""components"": [ { ""type"": ""UnityEngine.UI.Image"" } ] },
-            { ""name"": ""Right"", ""rectTransform"": {}, ""components"": [ { ""type"": ""UnityEngine.UI.Image"" } ] },
-            { ""name"": ""Progress"", ""rectTransform"": {}, ""components"": [ { ""type"": ""UnityEngine.UI.Image"" } ] },
-            { ""name"": ""Button"", ""rectTransform"": {}, ""components"": [ { ""type"": ""GLib.UI.RecordControl"", ""fields"": { ""m_ComRecordWidget"": {""ref"": """"} } } ] } ] }";
-
         /// <summary>
-        /// J15: held down for more than the widget's two-second minimum, the record button records
-        /// from the microphone (silence, 16 kHz); let go, the take is saved as a wav under the
-        /// persistent data and posted as a form with the user's token, and the file id of the
-        /// reply reaches the caller with the take.
+        /// J15 without the record widget (no shipped window holds one): the voice manager records
+        /// from the microphone (silence, 16 kHz) and saves the take as a wav under the persistent
+        /// data; FileApi posts it as a form with the user's token, and the reply with the file id
+        /// reaches the caller under the address it was posted to.
         /// </summary>
         [Fact]
-        public void HeldRecordButtonUploadsTheTakeAsAWavAndHandsOnTheFileId()
+        public void RecordedTakeIsSavedAsAWavAndUploadedAndTheFileIdHandedOn()
         {
             Loopback.Answer(200, "{\"fileInfo\":{\"id\":\"f-9\"}}");
-            CTimerManager timers = new CTimerManager();
-            timers.Create();
-            m_Game.TimerManager = timers;
-            P003Ui.Resource("UI/RecordWidget.prefab", RecordPrefab);
-            GameObject widget = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/RecordWidget"));
-            List<string> back = new List<string>();
-            widget.GetComponent<GLib.UI.ComRecordWidget>().Init(new GLib.UI.ComRecordDef
-            {
-                isSaveRecord = true,
-                RecordOverBack = (id, take, clip) => back.Add(id + " " + take.Length + " " + clip.frequency),
-            });
-            GLib.UI.RecordControl button = widget.GetComponentInChildren<GLib.UI.RecordControl>();
+            Caller caller = new Caller();
 
-            button.OnPointerDown(null);
-            System.Diagnostics.Stopwatch held = System.Diagnostics.Stopwatch.StartNew();
-            Frames.RunUntil(() => { timers.Dispatch(); return held.Elapsed.TotalSeconds > 2.2; });
-            button.OnPointerUp(null);
+            GVoiceManager.Instance.StartRecording();
+            System.Threading.Thread.Sleep(1100);
+            GVoiceManager.Instance.StopRecording();
+            string name = GVoiceManager.Instance.Save();
+            string api = FileApi.Instance.SendSaveFileRes(name, FileTypeDef.FileType_Img, GVoiceManager.Instance.GetFileData(name), caller, false);
             Loopback.Request request = Loopback.Next();
-            Frames.RunUntil(() => back.Count > 0);
+            Frames.RunUntil(() => caller.Calls.Count > 0);
 
+            string saved = GVoiceManager.Instance.FindHaveVoice(name);
+            Assert.StartsWith(Path.Combine(Application.persistentDataPath, "Zalnolor/wav"), saved);
             Assert.Equal("POST /api/blob/file Bearer user-token", request.Method + " " + request.PathAndQuery + " " + request.Authorization);
             Dictionary<string, string> form = request.Form();
             Assert.Equal("course_resources", form["FileContainerName"]);
-            string name = form["File"].Substring(0, form["File"].IndexOf(':'));
             string wav = form["File"].Substring(name.Length + 1);
-            Assert.EndsWith(".wav", name);
-            Assert.Equal(File.ReadAllText(GVoiceManager.Instance.FindHaveVoice(name), Encoding.GetEncoding(28591)), wav);
+            Assert.Equal(name + ":" + File.ReadAllText(saved, Encoding.GetEncoding(28591)), form["File"]);
             Assert.Equal("RIFF", wav.Substring(0, 4));
             Assert.Equal("WAVE", wav.Substring(8, 4));
             int samples = BitConverter.ToInt32(Encoding.GetEncoding(28591).GetBytes(wav.Substring(40, 4)), 0) / 2;
-            Assert.InRange(samples, 16000 * 2, 16000 * 4);
+            Assert.InRange(samples, 16000, 16000 * 3);
             Assert.Equal(44 + samples * 2, wav.Length);
-            Assert.Equal(new List<string> { "f-9 " + wav.Length + " 16000" }, back);
-            File.Delete(GVoiceManager.Instance.FindHaveVoice(name));
+            Assert.Equal(new List<string> { "data " + caller.Text.Length + " " + api }, caller.Calls);
+            Assert.Equal("f-9", JsonUtility.FromJson<FileResDef>(caller.Text).fileInfo.id);
+            File.Delete(saved);
         }
 
         /// <summary>
