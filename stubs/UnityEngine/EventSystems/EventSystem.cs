@@ -2,7 +2,8 @@
 // data and the handler interfaces. The host's pointer (see Host) presses and releases over a UI object
 // as the input module hands it on: pointer down, up and click go to the handler interfaces of the
 // object or its nearest parent that has one. Graphics are not laid out, so a raycast finds nothing;
-// the pointer is over UI from a click on it until the host moves it over the scene.
+// the pointer is over UI (at the start, the boot's full-screen windows) until the host moves it over the
+// scene, and again from a click on UI.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -41,7 +42,7 @@ namespace UnityEngine.EventSystems
 			base.OnDisable();
 		}
 
-		internal static bool s_PointerOverUI;
+		internal static bool s_PointerOverUI = true;
 
 		public bool IsPointerOverGameObject()
 		{

@@ -38,6 +38,15 @@ namespace GLib.Tests.P002
         }
 
         /// <summary>
+        /// The scene's book (OpenBookUI): a press on it, from the main menu, opens the book window.
+        /// </summary>
+        [Fact]
+        public void APressOnTheBookOpensTheBookWindow()
+        {
+            Assert.Equal(new[] { "book window True" }, BootDomain.RunShipped<SceneRun>(m_Dir, "book"));
+        }
+
+        /// <summary>
         /// GHelp.SetCamera takes the DefaultTransform row: the rig turns and moves to its stop,
         /// then the caller's action runs.
         /// </summary>
@@ -83,6 +92,14 @@ namespace GLib.Tests.P002
                 Transform rig = HeroEntity.Instance.transform;
                 Log.Add(V(rig.position));
                 Log.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0} {1:0} {2:0}", rig.eulerAngles.x, rig.eulerAngles.y, rig.eulerAngles.z));
+                return;
+            }
+            if (job == "book")
+            {
+                Menu();
+                Frames.RunUntil(() => GameObject.Find("Book") != null);
+                Hit("Book");
+                Log.Add("book window " + (Until<BookWindow>(WindowModel.BookWindow) != null));
                 return;
             }
             // The blink opens again within its quarter second; the loading window closes once the

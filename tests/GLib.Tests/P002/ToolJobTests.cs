@@ -23,12 +23,13 @@ namespace GLib.Tests.P002
         /// <summary>
         /// The main menu's Tool button moves the camera to the tool stop and opens the tool and
         /// tool-detail windows; the tool wall holds every Tool row's model, each carrying its row;
-        /// a press on the brush puts a clone of it in hand, and the brush stays on the wall.
+        /// a press on the brush puts a clone of it in hand, the brush stays on the wall, and the
+        /// tool-detail window's label shows the brush's name (its ToolUIID's Language row).
         /// </summary>
         [Fact]
         public void ToolButtonShowsTheWallAndAPressOnAToolPutsItInHand()
         {
-            Assert.Equal(new[] { "camera 1.5 1.3 -1.5", "windows True True", "wall Brush 2, Spatula 3", "in hand Brush(Clone) 2 True, on wall Brush" },
+            Assert.Equal(new[] { "camera 1.5 1.3 -1.5", "windows True True", "wall Brush 2, Spatula 3", "in hand Brush(Clone) 2 True, on wall Brush", "detail 毛笔" },
                 BootDomain.RunShipped<ToolRun>(m_Dir, "tools"));
         }
     }
@@ -49,6 +50,7 @@ namespace GLib.Tests.P002
             Hit("Brush");
             ToolBase held = GlobalGame.Instance.ToolMgr.GetTool().GetComponent<ToolBase>();
             Log.Add("in hand " + held.name + " " + held.G_SelfTool.Id + " " + held.G_IsClone + ", on wall " + wall.GetChild(0).name);
+            Log.Add("detail " + UIManager.Instance.GetWindow<XiangQingWindow>(WindowModel.XiangQingWindo).m_text.text);
         }
     }
 }

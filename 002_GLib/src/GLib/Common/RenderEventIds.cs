@@ -77,14 +77,15 @@ namespace GLib.Common
     }
 
     /// <summary>
-    /// Events ToolBase sends about the tool in hand.
+    /// Events ToolBase sends about the tool in hand. ToolInfo, the tool's tip, is the tool detail
+    /// window's Event_ShowLabel.
     /// </summary>
     public enum RenderGameEvent
     {
         SetBoxInmage = 31040,
         GamePointPlay = 31041,
         CHangeOutLine = 31042,
-        ToolInfo = 31043,
+        ToolInfo = (int)GlobalEvent.Event_ShowLabel,
     }
 
     /// <summary>

@@ -763,7 +763,7 @@ namespace GLib.Render
             var toolManager = new ToolIdel();
             toolManager.info = G_SelfTool;
             toolManager.isOpen = isOpen;
-            GHelp.FireExecute((ushort)RenderGameEvent.ToolInfo, (byte)EventSrcType.LocalEventSource, 0, toolManager);
+            GHelp.FireExecute((ushort)RenderGameEvent.ToolInfo, (byte)EMSOURCE_TYPE.SOURCE_TYPE_UI, 0, toolManager);
 
         }
 
