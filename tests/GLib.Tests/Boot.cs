@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading;
 using GLib.Boot;
 using GLib.Common;
+using GLib.UI;
 using UnityEngine;
 
 namespace GLib.Tests
@@ -107,6 +108,45 @@ namespace GLib.Tests
             boot.SetActive(false);
             boot.AddComponent<LoadBootManager>().G_ArtsCrafts = craft;
             boot.SetActive(true);
+        }
+
+        /// <summary>
+        /// Runs the player loop for the given seconds of real time.
+        /// </summary>
+        protected static void Wait(double seconds)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            Frames.RunUntil(() => clock.Elapsed.TotalSeconds >= seconds);
+        }
+
+        /// <summary>
+        /// Runs the player loop until the window is open and shown.
+        /// </summary>
+        protected static T Until<T>(WindowModel model) where T : UIWindow
+        {
+            T window = null;
+            Frames.RunUntil(() => (window = UIManager.Instance.GetWindow<T>(model)) != null && window.gameObject.activeSelf);
+            return window;
+        }
+
+        /// <summary>
+        /// The main menu, with its buttons' listeners added (in Start, the frame after it opens).
+        /// </summary>
+        protected static void Menu()
+        {
+            GHelp.MainWindow();
+            Until<MainWindow>(WindowModel.MainWindow);
+            Frames.RunUntil(() => false, 2);
+        }
+
+        /// <summary>
+        /// What the screen shows now, as the host prints it.
+        /// </summary>
+        protected static string Screen()
+        {
+            StringWriter screen = new StringWriter();
+            Host.Screen(screen);
+            return screen.ToString();
         }
 
         /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
-using System.IO;
 using GLib.Common;
 using GLib.Render;
 using GLib.UI;
@@ -43,15 +41,6 @@ namespace GLib.Tests.P002
         }
 
         /// <summary>
-        /// Runs the player loop for the given seconds of real time.
-        /// </summary>
-        protected static void Wait(double seconds)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            Frames.RunUntil(() => clock.Elapsed.TotalSeconds >= seconds);
-        }
-
-        /// <summary>
         /// The host's press on a part or tool, and the time PC_Input takes before it casts its
         /// ray again.
         /// </summary>
@@ -60,30 +49,6 @@ namespace GLib.Tests.P002
             Host.Hit(path);
             Frames.RunUntil(() => !Host.InputPending);
             Wait(0.4);
-        }
-
-        /// <summary>
-        /// The main menu, with its buttons' listeners added (in Start, the frame after it opens).
-        /// </summary>
-        protected static void Menu()
-        {
-            GHelp.MainWindow();
-            Until<MainWindow>(WindowModel.MainWindow);
-            Frames.RunUntil(() => false, 2);
-        }
-
-        protected static T Until<T>(WindowModel model) where T : UIWindow
-        {
-            T window = null;
-            Frames.RunUntil(() => (window = UIManager.Instance.GetWindow<T>(model)) != null && window.gameObject.activeSelf);
-            return window;
-        }
-
-        protected void Screen()
-        {
-            StringWriter screen = new StringWriter();
-            Host.Screen(screen);
-            Log.Add(screen.ToString());
         }
 
         protected static string V(Vector3 v)

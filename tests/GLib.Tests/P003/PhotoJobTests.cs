@@ -75,12 +75,5 @@ namespace GLib.Tests.P003
         {
             return Screen().Contains(text);
         }
-
-        private static string Screen()
-        {
-            StringWriter screen = new StringWriter();
-            Host.Screen(screen);
-            return screen.ToString();
-        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using GLib;
 using GLib.Common;
 using GLib.UI;
@@ -87,13 +86,6 @@ namespace GLib.Tests.P003
             seen.Add(string.Join(",", calls));
             seen.Add(Screen());
             return seen.ToArray();
-        }
-
-        private static string Screen()
-        {
-            StringWriter screen = new StringWriter();
-            Host.Screen(screen);
-            return screen.ToString();
         }
     }
 }

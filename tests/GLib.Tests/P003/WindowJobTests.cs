@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using GLib.Common;
 using GLib.UI;
 using UnityEngine;
@@ -111,22 +110,22 @@ namespace GLib.Tests.P003
             {
                 GHelp.LogoWindow();
                 Until<LogoWindow>(WindowModel.LogoWindow);
-                Screen();
+                LogScreen();
                 Frames.RunUntil(() => UIManager.Instance.GetWindow<LogoWindow>(WindowModel.LogoWindow) == null);
-                Screen();
+                LogScreen();
             }
             else if (job == "menu")
             {
                 Menu();
                 Host.Click("MainWindow(Clone)/MakiE/Main/Question");
                 Until<QuestionWindow>(WindowModel.QuestionWindow);
-                Screen();
+                LogScreen();
                 Menu();
                 Host.Click("MainWindow(Clone)/MakiE/Main/StartMake");
-                Screen();
+                LogScreen();
                 Host.Click("MainWindow(Clone)/MakiE/Exam/StartExam");
                 Until<HelpWindow>(WindowModel.HelpWindow);
-                Screen();
+                LogScreen();
             }
             else if (job == "settings")
             {
@@ -137,10 +136,10 @@ namespace GLib.Tests.P003
                 Host.Set("SettingsWindow(Clone)/Panel/Music", "0.4");
                 GHelp.ScoresWindow();
                 Until<ScoresWindow>(WindowModel.ScoresWindow);
-                Screen();
+                LogScreen();
                 m_Screens[0] += GHelp.GetBGMusicValue().ToString(System.Globalization.CultureInfo.InvariantCulture);
                 Host.Click("SettingsWindow(Clone)/Panel/Language");
-                Screen();
+                LogScreen();
             }
             else
             {
@@ -150,34 +149,18 @@ namespace GLib.Tests.P003
                 Until<MessageBoxContainerWindow>(WindowModel.MessageBoxWindow);
                 Until<TipsWindow>(WindowModel.TipsWindow);
                 Until<WaitingWindow>(WindowModel.WaitingWin);
-                Screen();
+                LogScreen();
                 Host.Click("MessageBoxButton(Clone)");
                 GHelp.HideWait();
                 Frames.RunUntil(() => false, 2);
-                Screen();
+                LogScreen();
             }
             return m_Screens.ToArray();
         }
 
-        // The main menu, with its buttons' listeners added (in Start, the frame after it opens).
-        private static void Menu()
+        private void LogScreen()
         {
-            GHelp.MainWindow();
-            Until<MainWindow>(WindowModel.MainWindow);
-            Frames.RunUntil(() => false, 2);
-        }
-
-        private static void Until<T>(WindowModel model) where T : UIWindow
-        {
-            T window = null;
-            Frames.RunUntil(() => (window = UIManager.Instance.GetWindow<T>(model)) != null && window.gameObject.activeSelf);
-        }
-
-        private void Screen()
-        {
-            StringWriter screen = new StringWriter();
-            Host.Screen(screen);
-            m_Screens.Add(screen.ToString());
+            m_Screens.Add(Screen());
         }
     }
 }
