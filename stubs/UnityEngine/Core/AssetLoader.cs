@@ -5,7 +5,8 @@
 //   .prefab  a GameObject tree, JSON (below); loading it asks for a GameObject, or for a component of its root
 //   .asset   a ScriptableObject, JSON: {"type": "Namespace.Class", "fields": {<fields as below>}}
 //   .txt .bytes .json .xml .csv .lua .ini .html .htm .yaml: a TextAsset holding the file's bytes and text
-//   anything else (art: .png, .mat, .anim …) is a blank placeholder of the type asked for, named after the file.
+//   anything else (art: .png, .mat, .anim …) is a blank placeholder of the type asked for, named after the file;
+//   an AudioClip whose text is a number is that many seconds of silence.
 // A prefab object:
 //   { "name": "Boot",                       (default: the file name without extension)
 //     "active": true, "layer": 0, "tag": "Untagged",
@@ -25,6 +26,7 @@
 // .unity make a scene bundle. LoadAsset takes the full name, the file name, or either without extension.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -79,6 +81,9 @@ namespace UnityEngine
 				return so;
 			}
 			if (type.IsAbstract || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) return null;
+			float seconds;
+			if (type == typeof(AudioClip) && float.TryParse(Text(bytes).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				return AudioClip.Create(baseName, (int)(seconds * 1000), 1, 1000, false);
 			Object blank = (Object)SerializedFields.NewInstance(type);
 			blank.name = baseName;
 			return blank;
