@@ -1,7 +1,8 @@
 // Stand-in for Unity's audio (UnityEngine.AudioSource, AudioClip, AudioType, Microphone). Nothing is heard:
-// a source holds its clip and settings and plays it silently, looping or for the clip's length; a clip
-// holds its sample data; the microphone records silence.
+// a source holds its clip and settings and plays it (and its one-shots) silently, looping or for the clip's
+// length; a clip holds its sample data; the microphone records silence.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -93,6 +94,7 @@ namespace UnityEngine
 		public void Stop()
 		{
 			m_Playing = false;
+			m_OneShots.Clear();
 		}
 
 		public void Pause()
@@ -111,8 +113,20 @@ namespace UnityEngine
 			m_ResumedAt = Time.time;
 		}
 
+		// Clips played over the source by PlayOneShot, each with the time it ends.
+		private readonly List<KeyValuePair<AudioClip, float>> m_OneShots = new List<KeyValuePair<AudioClip, float>>();
+
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
+			if (clip != null)
+				m_OneShots.Add(new KeyValuePair<AudioClip, float>(clip, Time.time + clip.length));
+		}
+
+		// The one-shot clips not yet at their end.
+		internal List<AudioClip> OneShotsPlaying()
+		{
+			m_OneShots.RemoveAll(shot => shot.Value <= Time.time);
+			return m_OneShots.ConvertAll(shot => shot.Key);
 		}
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)

@@ -162,8 +162,14 @@ namespace UnityEngine
 						}
 				}
 			foreach (AudioSource source in Object.FindObjectsOfType<AudioSource>())
-				if (source.isActiveAndEnabled && source.isPlaying)
+			{
+				if (!source.isActiveAndEnabled)
+					continue;
+				if (source.isPlaying)
 					o.WriteLine("audio " + source.clip.name);
+				foreach (AudioClip shot in source.OneShotsPlaying())
+					o.WriteLine("audio " + shot.name);
+			}
 		}
 
 		// On one line: a line break shows as \n.
