@@ -24,7 +24,8 @@ namespace GLib.Tests.P002
         /// The main menu's Tool button moves the camera to the tool stop and opens the tool and
         /// tool-detail windows; the tool wall holds every Tool row's model, each carrying its row;
         /// a press on the brush puts a clone of it in hand, the brush stays on the wall, and the
-        /// tool-detail window's label shows the brush's name (its ToolUIID's Language row).
+        /// tool-detail window's label shows the brush's name (its ToolUIID's Language row); no
+        /// error is logged (each tool registers its press once).
         /// </summary>
         [Fact]
         public void ToolButtonShowsTheWallAndAPressOnAToolPutsItInHand()
@@ -36,6 +37,11 @@ namespace GLib.Tests.P002
 
     public class ToolRun : CraftRun
     {
+        protected override void Subscribe(IEventEngine events)
+        {
+            Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Error) Log.Add("error " + text); };
+        }
+
         protected override void Run(string job)
         {
             Menu();

@@ -10,7 +10,7 @@ namespace GLib.Tests.P003
 {
     /// <summary>
     /// J17, the embedded web page, on the shipped web view window (bundle 40, window id 8003 in
-    /// UIAsyncConfig), loaded by the UI manager of the booted program.
+    /// UIAsyncConfig), opened through the booted program's UIHelper.
     /// </summary>
     public class WebViewJobTests : IDisposable
     {
@@ -22,9 +22,9 @@ namespace GLib.Tests.P003
         }
 
         /// <summary>
-        /// The window opens the page with the app's parameters appended and shows the title; a
-        /// page's script call goes on to the command CTo_WebView_&lt;method&gt;, and its
-        /// CloseWindow call closes the window.
+        /// UIHelper.CreateWebViewWindow opens the window on the page with the app's parameters
+        /// appended and shows the title; a page's script call goes on to the command
+        /// CTo_WebView_&lt;method&gt;, and its CloseWindow call closes the window.
         /// </summary>
         [Fact]
         public void ThePageOpensWithTheAppParametersAndItsScriptCallsReachTheCommandsAndCloseIt()
@@ -59,22 +59,14 @@ namespace GLib.Tests.P003
         protected override string[] Job(string job)
         {
             Start(ArtsCrafts.MakiE);
-            Frames.RunUntil(() => GlobalGame.Instance != null && GlobalGame.Instance.LuaManager != null && TRACE.m_cTrace != null && UIManager.Instance != null);
+            Frames.RunUntil(() => GlobalGame.Instance != null && GlobalGame.Instance.LuaManager != null && TRACE.m_cTrace != null && MonoBehaviourEX<UICommandHandlerAsync>.Instance != null);
             List<string> seen = new List<string>();
             Opened opened = new Opened();
             TRACE.m_cTrace.AddListener(opened);
             List<string> calls = new List<string>();
             GlobalGame.Instance.LuaManager.RegisterLuaCmd("CTo_WebView_openLesson", (key, p) => calls.Add(key + ":" + p.GetInt(0)), "web");
-            UniWebViewWindow window = null;
-            UIManager.Instance.CreateAsyncWindow((WindowModel)8003, (parent, current) => window = ((GameObject)current).GetComponent<UniWebViewWindow>());
-            Frames.RunUntil(() => window != null);
-
-            window.CreateOver(new cmd_CreateWebViewData
-            {
-                m_LoadUrl = "http://127.0.0.1:8004/lesson?id=3",
-                webViewBackType = WebViewBackType.None,
-                uniWebViewConfig = new UniWebViewConfig { m_IsShow = true, m_LayoutType = LayoutType.FullScreen, Title = "课程" },
-            });
+            MonoBehaviourEX<UIHelper>.Instance.CreateWebViewWindow("http://127.0.0.1:8004/lesson?id=3", true, LayoutType.FullScreen, Vector2.zero, Vector2.zero, "课程", WebViewBackType.None);
+            UniWebViewWindow window = Until<UniWebViewWindow>((WindowModel)8003);
             seen.Add(Screen());
             Frames.RunUntil(() => opened.Url != null);
             seen.Add(opened.Url);

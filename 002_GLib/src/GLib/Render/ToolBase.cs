@@ -88,8 +88,9 @@ namespace GLib.Render
         private int ID;
 
         /// <summary>
-        /// One callback handles all four registered combinations. Each check runs on its own, so a
-        /// list that matches several types calls several handlers in the order written.
+        /// One callback handles all registered combinations. Each check runs on its own, so a
+        /// list that matches several types calls several handlers in the order written: the press
+        /// (EventPress, which IMPressAll2 is) shows the tip, then picks the tool.
         /// </summary>
         public virtual void OnPressDownExecute(List<EventType> eventTypes, EventCallBackParameter param)
         {
@@ -158,12 +159,12 @@ namespace GLib.Render
 
 
         /// <summary>
-        /// Press input is only delivered after RegPress is called. OnDestroy unregisters all four
-        /// types whether or not RegPress ran.
+        /// Press input is only delivered after RegPress is called. OnDestroy unregisters all three
+        /// types whether or not RegPress ran. IMPressAll2 is EventPress, so its one registration
+        /// serves both.
         /// </summary>
         public virtual void RegPress()
         {
-            GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.IMPressAll2);
             GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.EventPress);
             GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.EventRelease);
             GHelp.GetCombinactionManager().RegPressDownCombination(this.gameObject, this, EventType.EventDrag);
@@ -221,7 +222,6 @@ namespace GLib.Render
         }
         public virtual void OnDestroy()
         {
-            GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.IMPressAll2);
             GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.EventPress);
             GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.EventRelease);
             GHelp.GetCombinactionManager().UnRegPressDownCombination(this.gameObject, this, EventType.EventDrag);

@@ -49,6 +49,8 @@ namespace GLib.UI
             RegHandlerUI<cmd_CreateVideoWindow>((ushort)OpCodeClient.Gamelogic_CreateTakePhotoWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_CreateTakePhotoWindow));
             RegHandlerUI<portraitGetPhonePhoto_Create>((ushort)OpCodeClient.Gamelogic_PortraitGetPhonePhotoWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_PortraitGetPhonePhotoWindow));
             RegHandlerUI<cmd_CreateShareWindow>((ushort)OpCodeClient.CREATE_Share_WINDOW, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_openShareWindow));
+            RegHandlerUI<cmd_CreateWebViewData>(CS_COMMAND.CMD_WEBVIEW_SHOW_WEBBROWSER_WINDOW, (byte)ENUM_EVENT_SINK_SRC_TYPE.ENUM_EVENT_SINK_SRC_TYPE_DEFAULT, new CommandHandler(OnCommond_ShowWebBrowser));
+            RegHandlerUI<cmd_CreateWebViewData>((ushort)OpCodeClient.Gamelogic_WebViewWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenWebViewWindow));
 
             RegHandlerUI<cmd_MainWindow>((ushort)OpCodeClient.Gamelogic_MainWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenMainWindow));
             RegHandlerUI<cmd_TranslateWindow>((ushort)OpCodeClient.Gamelogic_TranslateWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_OpenTranslateWindow));
@@ -316,6 +318,33 @@ namespace GLib.UI
             ShareWindow win = window as ShareWindow;
             win.CreateOver(info);
 
+            return true;
+        }
+
+        /// <summary>
+        /// 打开网页 (UIHelper.CreateWebViewWindow). Its data goes back to the pool as soon as the fire
+        /// returns, so the web view window (window id 8003) is sent a copy.
+        /// </summary>
+        private bool OnCommond_ShowWebBrowser(object window, ushort cmdID, int nParam, string strParam, object ptrParam)
+        {
+            cmd_CreateWebViewData info = (cmd_CreateWebViewData)ptrParam;
+            cmd_CreateWebViewData copy = new cmd_CreateWebViewData();
+            copy.aCommandState = info.aCommandState;
+            copy.m_LoadUrl = info.m_LoadUrl;
+            copy.uniWebViewConfig = info.uniWebViewConfig;
+            copy.webViewBackType = info.webViewBackType;
+            GHelp.sendUIAysncCommand((WindowModel)8003, (ushort)OpCodeClient.Gamelogic_WebViewWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, 0, copy);
+            return true;
+        }
+
+        /// <summary>
+        /// 打开网页界面
+        /// </summary>
+        private bool OnCommond_OpenWebViewWindow(object window, ushort cmdID, int nParam, string strParam, object ptrParam)
+        {
+            cmd_CreateWebViewData info = (cmd_CreateWebViewData)ptrParam;
+            UniWebViewWindow win = window as UniWebViewWindow;
+            win.CreateOver(info);
             return true;
         }
 

@@ -42,6 +42,7 @@ namespace GLib.UI
         Gamelogic_LoginWindow = ViewLogicDef.EVENT_CREATE_LOGINWINDOW,
         RefreshWindow = 33003,
         HideActivity = 33004,
+        Gamelogic_WebViewWindow = 33005,
     }
 
     /// <summary>
