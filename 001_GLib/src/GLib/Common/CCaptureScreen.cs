@@ -205,16 +205,15 @@ namespace GLib.Common
             else
             {
                 // A capture already in progress fails the new request only when it supplied a
-                // callback, and the busy component is destroyed; the code then goes on to re-arm
-                // that destroyed component.
+                // callback; the busy component is left to finish its own capture.
                 if(capHelper.IsCapturing)
                 {
                     if(null != captureEndCallback)
                     {
-                        UnityEngine.GameObject.Destroy(capHelper);
                         captureEndCallback.OnCaptureScreenFailed(Api.NTR("已有截屏操作正在进行"));
                     }
                     //已有截屏操作正在进行
+                    return;
                 }
             }
             capHelper.capEnd = OnCapEnd;
