@@ -213,7 +213,7 @@ namespace GLib.Common
                 return;
 
             LinkedListNode<IHandleCommand> lastNode = list.Last;
-            while (lastNode.Previous != null && lastNode.Previous.Value.Equals(pCmd))
+            while (lastNode.Previous != null && !lastNode.Value.Equals(pCmd))
             {
                 LinkedListNode<IHandleCommand> node = lastNode;
                 lastNode = lastNode.Previous;
