@@ -50,6 +50,22 @@ namespace GLib.Tests.P001
         }
 
         [Fact]
+        public void ClearAfterReleasesEveryCommandBehindIt()
+        {
+            List<string> log = new List<string>();
+            Cmd a = new Cmd("A", log, false);
+            CHandleCommandQueue queue = new CHandleCommandQueue();
+            queue.pushBack(a);
+            queue.pushBack(new Cmd("B", log, false));
+            queue.pushBack(new Cmd("C", log, false));
+
+            queue.clearAfter(a);
+            queue.update();
+
+            Assert.Equal(new[] { "C.release", "B.release", "A.run", "A.update" }, log);
+        }
+
+        [Fact]
         public void CloseReleasesEveryQueuedCommandInOrder()
         {
             CTimerManager timers = new CTimerManager();

@@ -135,9 +135,10 @@ namespace GLib.Common
         public void clearAfter(IHandleCommand pCmd) 
         {
             LinkedListNode<IHandleCommand> node = m_vCommands.Last;
-            // The loop stops at the first node whose predecessor is not pCmd, so at most the last
-            // node is removed.
-            while (node != null && node.Previous != null && node.Previous.Value.Equals(pCmd))
+            LinkedListNode<IHandleCommand> target = m_vCommands.Find(pCmd);
+            // Removes every node after pCmd, walking back from the tail; nothing is removed if
+            // pCmd is not in the queue.
+            while (target != null && node != null && node != target)
             {
                 LinkedListNode<IHandleCommand> nodeTemp = node;
                 node = node.Previous;
