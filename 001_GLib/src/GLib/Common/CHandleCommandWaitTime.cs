@@ -12,11 +12,12 @@ namespace GLib.Common
 
         private bool m_isEnd = false;
         private float startTime;
+        private bool m_isStarted = false;
 
         public CHandleCommandWaitTime(SHandleCommand_WaitTime data)
         {
             m_fWaitTIme = ((float)data.nWaitTime) / 1000.0f;
-            // Timing starts at construction, not at first run, so time spent queued counts toward
+            // Timing is restarted at first run, so time spent queued does not count toward
             // the wait.
             startTime = Time.time;
         }
@@ -29,6 +30,11 @@ namespace GLib.Common
         }
         public bool run()
         {
+            if (!m_isStarted)
+            {
+                startTime = Time.time;
+                m_isStarted = true;
+            }
             float passTime = Time.time - startTime;
             if (passTime >= m_fWaitTIme)
             {
