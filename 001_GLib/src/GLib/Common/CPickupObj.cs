@@ -32,7 +32,11 @@ namespace GLib.Common
             if (uid == 0)
             {
                 IEntity entity = GHelp.GetEntityByUID(uid);
-                // Null hero or entity throws here; state changes only if the request starts.
+                if (entity == null)
+                {
+                    return;
+                }
+                // Null hero throws here; state changes only if the request starts.
                 if (CommonApi.StartOpenTreasureBox(GHelp.GetHero().GetStrGUID(), entity.GetStrGUID()))
                 {
                     this.uid = uid;
