@@ -42,6 +42,7 @@ namespace GLib.Common
         /// </summary>
         void OnRenderImage(RenderTexture src,RenderTexture dest)
         {
+            Graphics.Blit(src, dest);
             if(bCapturing == true)
             {
                 bool isFromRes = false;
