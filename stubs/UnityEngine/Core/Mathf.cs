@@ -66,7 +66,7 @@ namespace UnityEngine
 		}
 
 		// The signed turn in degrees, within (-180, 180], that takes current to target.
-		static float DeltaAngle(float current, float target)
+		public static float DeltaAngle(float current, float target)
 		{
 			float turn = Repeat(target - current + 180f, 360f) - 180f;
 			return turn == -180f ? 180f : turn;

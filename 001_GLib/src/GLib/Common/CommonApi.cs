@@ -299,9 +299,9 @@ namespace GLib.Common
 
                     bool IsInRot = false;
                     // Only portals whose bearing from the source is within 5 degrees of the
-                    // stepped point's bearing are candidates. The bearings are not wrapped at
+                    // stepped point's bearing are candidates. The difference is wrapped at
                     // ±180.
-                    if (Mathf.Abs((float)(a3 - a2)) <= 5)
+                    if (Mathf.Abs(Mathf.DeltaAngle((float)a2, (float)a3)) <= 5)
                     {
                         IsInRot = true;
                     }
