@@ -1539,7 +1539,7 @@ namespace GLib.Common
 
             }
             //计算出这个物体所有的模型的中心点
-            allPosition /= currLocation.GetComponentsInChildren<Transform>().Length - noActiveRendererCount;
+            allPosition /= Mathf.Max(1, allRenderers.Length - noActiveRendererCount);
 
             //Bounds包含了所有模型的长宽高
             Bounds centerBounds = new Bounds(allPosition, Vector3.zero);
@@ -1573,6 +1573,10 @@ namespace GLib.Common
                 if (child.parent.gameObject.activeSelf == true)
                 {
                     result = CheckParentsActive(child.parent);
+                }
+                else
+                {
+                    result = false;
                 }
             }
             return result;
@@ -2825,8 +2829,7 @@ namespace GLib.Common
         {
             // This uses the overlap formula: the sum of the two widths minus the span of the
             // union. Two 10-wide rects offset by 4 give 10 + 10 - 14 = 6. Rects that do not
-            // overlap give a negative extent, so the product can be negative, or positive if both
-            // axes are negative.
+            // overlap give a negative extent, which is clamped to 0, so the result is 0.
             float zxa = Math.Max(r1.xMax, r2.xMax);
             float zna = Math.Min(r1.xMin, r2.xMin);
             float zx = zxa - zna;
@@ -2839,7 +2842,7 @@ namespace GLib.Common
             float y1 = r1.yMax - r1.yMin;
             float y2 = r2.yMax - r2.yMin;
             float y3 = Mathf.Abs(y1) + Mathf.Abs(y2) - Mathf.Abs(zy);
-            return x3 * y3;
+            return Mathf.Max(x3, 0f) * Mathf.Max(y3, 0f);
         }
 
         public static int[] RandomNum(int m, int n)
