@@ -116,7 +116,7 @@ namespace GLib.Common
 
                     cmd_RotateAngle data = new cmd_RotateAngle()
                     {
-                        Angle = angle / (1f*m_timeCount),
+                        Angle = m_timeCount == 0f ? angle : angle / (1f*m_timeCount),
                         targetAngle = targetangle,
                         timeCount = timecount,
                     };
