@@ -82,6 +82,7 @@ namespace GLib.Common
             {
                 return true;
             }
+            m_fOverWaittingTime += Time.deltaTime;
             return false;
         }
 
