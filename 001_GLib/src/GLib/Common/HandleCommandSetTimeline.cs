@@ -49,6 +49,10 @@ namespace GLib.Common
 
         public bool run()
         {
+            if (m_mainObj == null)
+            {
+                m_fOverWaittingTime += Time.deltaTime;
+            }
             if (m_fOverWaittingTime >= m_fOverTime)
             {
                 m_isEnd = true;
