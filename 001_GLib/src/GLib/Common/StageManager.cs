@@ -192,9 +192,14 @@ namespace GLib.Common
                 GlobalGame.Instance.RenderViewProxy.sendControllerCommand((int)RenderProxyOperations.RPOT_LoadScene, 0, "", loadSceneInfo);
                 
                 // This loop has no timeout. If the load-finish event for this map id never
-                // arrives, the coroutine waits for good and the stage never ends.
+                // arrives, the coroutine waits until its entry is replaced or removed.
                 while (!stageData.bSceneLoaded)
                 {
+                    StageData curData = null;
+                    if (!m_tableStageData.TryGetValue(mapid, out curData) || curData != stageData)
+                    {
+                        yield break;
+                    }
                     yield return null;
                 }
                 yield return null;
@@ -217,10 +222,13 @@ namespace GLib.Common
                 yield return null;
 
                 OnStageEnd(stageData);
-                // The entry is removed only after the stage ends. A new OnUpdateFinish for the
-                // same map id replaces the entry earlier, and this coroutine keeps polling its own
-                // StageData object.
-                m_tableStageData.Remove(stageData.nMapID);
+                // The entry is removed only after the stage ends, and only if it is still this
+                // coroutine's own StageData object.
+                StageData endData = null;
+                if (m_tableStageData.TryGetValue(stageData.nMapID, out endData) && endData == stageData)
+                {
+                    m_tableStageData.Remove(stageData.nMapID);
+                }
             }
         }
 
