@@ -332,9 +332,9 @@ namespace GLib.Common
                 TRACE.ErrorLn("invalid UBB syntax!" + str);
                 return "";
             }
-            // The href starts at index 2, skipping two leading characters, and runs for index-1
-            // characters, so it may take in the ')' itself.
-            return string.Format("<a href='{0}'+>{1}</a>", str.Substring(2, index - 1), str.Substring(index + 1, str.Length - index - 1));
+            // The href starts at index 1, skipping the '(', and runs for index-1 characters, up to
+            // the ')'.
+            return string.Format("<a href='{0}'>{1}</a>", str.Substring(1, index - 1), str.Substring(index + 1, str.Length - index - 1));
         }
 
         // 富文本 设置字体大小
@@ -425,11 +425,15 @@ namespace GLib.Common
         public static string UBBCommand_Function(string str)
         {
             // The body looks like "name:(args)text", and full-width colons and commas are
-            // normalised first. Input without a colon leaves a single element, so indexing element
-            // 1 throws.
+            // normalised first. Input without a colon is rejected.
             str = str.Replace('：', ':');
             str = str.Replace('，', ',');
             string[] strParames = str.Split(':');
+            if (strParames.Length < 2)
+            {
+                TRACE.ErrorLn("invalid UBB syntax!" + str);
+                return "";
+            }
             int index = strParames[1].IndexOf(")");
             if (index < 0)
             {
@@ -446,6 +450,11 @@ namespace GLib.Common
             str = str.Replace('：', ':');
             str = str.Replace('，', ',');
             string[] strParames = str.Split(':');
+            if (strParames.Length < 2)
+            {
+                TRACE.ErrorLn("invalid UBB syntax!" + str);
+                return "";
+            }
             int index = strParames[1].IndexOf(")");
             if (index < 0)
             {
@@ -551,7 +560,7 @@ namespace GLib.Common
         /// alternatives leave group 1 empty, so UBBReplace drops those matches.
         /// </summary>
         static Regex r = new Regex(@"\[([a-zA-Z]+)\]([^\[]+)\[\/[a-zA-Z]+\]|(<br>)|(&nbsp)", RegexOptions.IgnoreCase | RegexOptions.Multiline);
-        static Regex r2 = new Regex(@"<a href='client::VoiceLink(.*)>(.*)<\/a>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        static Regex r2 = new Regex(@"<a href='client::VoiceLink(.*?)>(.*?)<\/a>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         static Regex r3 = new Regex(@"\[([a-zA-Z]+_+[a-zA-Z]+)\]([^\[]+)\[\/([a-zA-Z]+_+[a-zA-Z]+)\]", RegexOptions.IgnoreCase | RegexOptions.Multiline);
 
