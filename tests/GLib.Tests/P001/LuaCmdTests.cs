@@ -24,6 +24,19 @@ namespace GLib.Tests.P001
         }
 
         [Fact]
+        public void ASpaceBeforeTheClosingParenthesisStillEndsTheCall()
+        {
+            LuaManager lua = new LuaManager();
+            List<string> calls = new List<string>();
+            lua.RegisterLuaCmd("say", (key, p) => calls.Add(key + ":" + p.GetString(0)), "say");
+            lua.RegisterLuaCmd("moveto", (key, p) => calls.Add(key + ":" + p.GetInt(0)), "move");
+
+            Assert.True(lua.ClientRunScript("say(\"hi\" );moveto(3)"));
+
+            Assert.Equal(new[] { "say:hi", "moveto:3" }, calls);
+        }
+
+        [Fact]
         public void ASecondHandlerForTheSameCommandIsRefused()
         {
             LuaManager lua = new LuaManager();

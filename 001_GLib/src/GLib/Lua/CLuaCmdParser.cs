@@ -174,7 +174,7 @@ namespace GLib.Lua
                                 strParam = "";
                                 QuoteNum = 0;
                                 IsKuohao = false;
-                                if (ch1 == GT)
+                                if (ch == GT || ch1 == GT)
                                 {
                                     strFun = "";
                                     IsFunName = true;
