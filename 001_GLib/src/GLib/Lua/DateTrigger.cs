@@ -49,7 +49,7 @@ namespace GLib.Lua
             {
                 return;
             }
-            uint now = 0;
+            uint now = (uint)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
             uint deltime = now - m_nCheckTimer;
             // A gap of more than 60 and less than 600 units is stepped through in steps of 10, so
             // a skipped moment can still match. The loop stops at the first match.
@@ -80,7 +80,7 @@ namespace GLib.Lua
         private Boolean CheckTime(uint t)
         {
             // 转换时间格式
-            DateTime tm = new DateTime((Int64)t);
+            DateTime tm = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(t).ToLocalTime();
             // A negative field is a wildcard. For example hour 8, minute 0 and all others -1
             // matches 08:00 every day.
             if (m_nYear >= 0 && tm.Year != m_nYear) return false;
