@@ -45,6 +45,10 @@ namespace GLib.Lua
                 // here. With a count of 1 the result is 0 and the trigger is deleted after its
                 // first call.
                 uint remaintimes = (uint)m_nFireTimes - 1;
+                if (m_nFireTimes > 0)
+                {
+                    m_nFireTimes = (int)remaintimes;
+                }
                 GLib.Common.GHelp.ToLaDataByFunction(m_szCallFunc, m_nTriggerID);
                 if (remaintimes == 0)
                 {
