@@ -65,6 +65,10 @@ public class ChatGridEffectCell : MonoBehaviour, ITimerHandler
             else
             {
                 GHelp.KillTimer(GRIDEFFECTCELL_TIMERID, this);
+                if (m_TxtTime != null)
+                {
+                    m_TxtTime.gameObject.SetActive(true);
+                }
                 // Fires once per second, as many times as the given count of seconds.
                 GHelp.SetTimer(GRIDEFFECTCELL_TIMERID, 1000, this, value, "ChatGridEffectCell");
             }
