@@ -47,9 +47,9 @@ public class ExposeNode : PhysicNodeBase
         // The node's own property drag, gravity and constraints override the Vehicle's values
         // before the push.
         property.SetProperty(m_rig);
-        // The explosion radius is fixed at 10 here, so ExploseRadiu is not used.
+        // The explosion radius comes from ExploseRadiu.
         m_rig.AddExplosionForce(m_data.ExploseForce,
-            m_data.ExplosePos, m_data.UpForwardModifier,
-            10, mode);
+            m_data.ExplosePos, m_data.ExploseRadiu,
+            m_data.UpForwardModifier, mode);
     }
 }
