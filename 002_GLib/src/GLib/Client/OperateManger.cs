@@ -325,9 +325,9 @@ namespace GLib.Client
         /// </summary>
         public void ReleaseOrder()
         {
-            // Unlike ReleaseOperate, this clears without calling Release on the parts. It also
-            // clears in place, so it empties the list already stored in m_allOperates.
-            m_curOperates.Clear();
+            // Unlike ReleaseOperate, this clears without calling Release on the parts. A fresh
+            // list is assigned, so the list already stored in m_allOperates keeps its contents.
+            m_curOperates = new List<OperateBase>();
             m_OrderOperates.Clear();
         }
 
