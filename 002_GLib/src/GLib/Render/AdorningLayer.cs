@@ -126,7 +126,8 @@ namespace GLib.Render
         protected override void Start()
         {
             base.Start();
-            PreLoadAllAdornings();
+            if (preLoadAll)
+                PreLoadAllAdornings();
         }
 
         public AdorningGroup[] adorningGroups {
