@@ -188,7 +188,7 @@ namespace GLib.Render
             AdorningRecord tmpAdorningRecord;
             if (m_NeedLoadAdorningsRecord.TryGetValue(adorningData.id, out tmpAdorningRecord))
             {
-                if(tmpAdorningRecord.loaded && tmpAdorningRecord.referenceCount == 0 && tmpAdorningRecord.adorning != null){
+                if(!preload && tmpAdorningRecord.loaded && tmpAdorningRecord.referenceCount == 0 && tmpAdorningRecord.adorning != null){
                     tmpAdorningRecord.adorning.Show();
                 }
             }
@@ -279,7 +279,7 @@ namespace GLib.Render
                     }
                 }
                 yield return null;
-            } while (m_NeedLoadAdorningsRecord.Count == 0 || m_UnLoadedAdorningsRecord.Count > 0);
+            } while (loop);
         }
 
         /// <summary>
