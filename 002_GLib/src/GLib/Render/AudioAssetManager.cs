@@ -196,8 +196,8 @@ namespace GLib.Render
 
             if (source && source.isPlaying)
             {
-                // Only looping sources are paused; one-shot sounds are left to finish.
-                if ( pauseMusic.checkLoop && source.loop)
+                // With checkLoop, only looping sources are paused; one-shot sounds are left to finish.
+                if ( !pauseMusic.checkLoop || source.loop)
                 {
                     source.Pause();                    
                 }
@@ -499,7 +499,7 @@ namespace GLib.Render
                     // volume changes.
                     if (setAudioVolume.all)
                     {
-                        _SetAudioVolume(source, setAudioVolume.Tag);
+                        _SetAudioVolume(source, source.AudioTag1);
                     }
                 }
             }
@@ -620,8 +620,7 @@ namespace GLib.Render
 
         void PlayMusicClip(gamelogic_PlayMusic playMusic, AudioClip clip, string name, float pitch = 1f, int priority = 0)
         {
-            // musicVolume is computed here but not passed on; the source starts at
-            // playMusic.volume.
+            // The source starts at musicVolume, which includes the category volume and fade.
             var musicVolume = playMusic.volume * AudioPlayerPrefs.musicVolume;
             if (!playMusic.exludeMutiply)
             {
@@ -632,13 +631,13 @@ namespace GLib.Render
             var compTag = AudioTagComponent.Attach(gameObj);
             initCompTag(compTag, playMusic);
 
-            InitAudio(compTag.audioSource, clip, playMusic.volume, playMusic.loop, pitch, priority);
+            InitAudio(compTag.audioSource, clip, musicVolume, playMusic.loop, pitch, priority);
 
             if(playMusic.fadeInTime > 0)
             {
                 // Fade-in starts from silence up to the requested volume; the fade-out time of 0
                 // becomes the 0.5 s default in Start.
-                AudioFadeComponent.Create(gameObj, playMusic.fadeInTime, 0, playMusic.volume);
+                AudioFadeComponent.Create(gameObj, playMusic.fadeInTime, 0, musicVolume);
             }
 
             if (null != playMusic.followTransform)
