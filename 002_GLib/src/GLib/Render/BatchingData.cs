@@ -52,8 +52,10 @@ public class BatchingData
 
         public bool RemoveMesh(MeshFilter mf, Vector2 pos)
         {
-            if (m_MeshData.Remove(mf))
+            if (m_MeshData.TryGetValue(mf, out var originalMesh))
             {
+                m_MeshData.Remove(mf);
+                mf.sharedMesh = originalMesh;
                 m_UnCombinedMeshes.Remove(mf);
                 // Undoes the running mean. When the last mesh is removed, the center becomes the
                 // removed position.
