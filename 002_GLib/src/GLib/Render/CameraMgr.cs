@@ -178,8 +178,8 @@ namespace GLib.Render
                 updateCameraState( camera );
 
 				// The near plane is overridden only when m_CameraMode is CloseUp.
-				// SetMainCameraMode never writes m_CameraMode, so this branch depends on that
-				// field alone.
+				// SetMainCameraMode stores m_CameraMode, so the mode carries over to each new
+				// main camera.
 				if ( m_CameraMode == CameraMode.CloseUp )
 				{
 					m_MainCamera.nearClipPlane = DefaultNearClipPlaneForCloseUpMode;
@@ -320,6 +320,8 @@ namespace GLib.Render
 		/// <param name="mode"></param>
 		public void SetMainCameraMode( CameraMode mode )
 		{
+			m_CameraMode = mode;
+
 			if ( m_MainCamera != null )
 			{
 				switch ( mode )
