@@ -395,7 +395,8 @@ public class Task
         if (m_curTaskInfo.Branchline != 0 && string.IsNullOrEmpty(m_curTaskInfo.TaskModelId))
         {
             // Repeated completions of the same sub-task are counted once.
-            if (m_BranchLineID.Contains(ID)&&!m_BranchLineFinishID.Contains(ID))
+            bool isNewFinish = m_BranchLineID.Contains(ID) && !m_BranchLineFinishID.Contains(ID);
+            if (isNewFinish)
             {
                 m_BranchLineFinishID.Add(ID);
             }
@@ -431,7 +432,7 @@ public class Task
             // ordered sub-task ID advances it, whichever one it is.
             if (m_curTaskInfo.IsOrder != 0 && (m_curOperateNum + 1)  < m_OrderBrachLineId.Count)
             {
-                if (m_OrderBrachLineId.Contains(ID))
+                if (isNewFinish && m_OrderBrachLineId.Contains(ID))
                 {
                     m_curOperateNum++;
                     GlobalGame.Instance.OperateManger.GoNext(m_curOperateNum);
@@ -700,7 +701,7 @@ public class TaskManager : ITaskMgr, IEventExecuteSink
     public void LastTask()
     {
         // Only IDs above 1 step back.
-        if(m_CurTaskID > 1)
+        if(m_CurTaskID > 1 && m_TaskIndex > 0)
         {
             GlobalGame.Instance.OperateManger.LastTask();
             GlobalGame.Instance.OperateManger.ReleaseOperate();
