@@ -148,6 +148,8 @@ namespace GLib.Render
             //角色显示
             if (effectChanged)
             {
+                if (skinCtrl != null)
+                    UpdateSkinVisable();
                 UpdateEffectManagerVisable();
             }
 
