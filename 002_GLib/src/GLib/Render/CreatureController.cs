@@ -247,7 +247,7 @@ namespace GLib.Render
             // This waits until the FSM is assigned, because speed applied before the move part is
             // wired up would be lost. The speed is then applied again.
             yield return new WaitUntil(() => m_pFSM != null);
-            ccMovePart.SetMoveSpeed(speed);
+            if (ccMovePart != null) ccMovePart.SetMoveSpeed(speed);
         }
 
         public void SetMoveSpeed(float speed)
