@@ -60,8 +60,8 @@ namespace GLib.Render
         }
 
         /// <summary>
-        /// Hero only. Each tick that layer 0 is not in the death state, death is replayed on layer
-        /// 1.
+        /// Hero only. Each tick that neither layer 0 nor layer 1 is in the death state, death is
+        /// replayed on layer 1.
         /// </summary>
         public override void FixedUpdate()
         {
@@ -73,7 +73,7 @@ namespace GLib.Render
                 {
                     if (machine.isActiveAndEnabled && machine.isHero)
                     {
-                        if (!IsName(m_Action,machine.m_AnimatorCtrl))
+                        if (!IsName(m_Action,machine.m_AnimatorCtrl) && !machine.m_AnimatorCtrl.GetCurrentAnimatorStateInfo(1).IsName(m_Action))
                         {
                             machine.m_AnimatorCtrl.Play(m_Action, 1, -1.0f);
 
