@@ -14,11 +14,15 @@ namespace GLib.Render
             if (null == machine || machine.m_AnimatorCtrl == null || machine.m_AnimatorCtrl.runtimeAnimatorController == null)
                 return;
   
-            // The action plays only if layer 0 is already in that state, which restarts it;
-            // otherwise nothing is played.
+            // The action restarts if layer 0 is already in that state;
+            // otherwise it is played from the start.
             if (IsName(action, machine.m_AnimatorCtrl))
             {
                 machine.m_AnimatorCtrl.Play(action); 
+            }
+            else
+            {
+                machine.m_AnimatorCtrl.Play(action, 0, 0f);
             }
         }
 
