@@ -109,9 +109,8 @@ namespace GLib.Render
                 m_mainCamera.nearClipPlane = sceneCamera.nearClipPlane;
             }
 
-            // sceneCamera is read here without a null check, so a null camera must not reach this
-            // branch while CanMoveHero is true.
-            if (CanMoveHero)
+            // The hero is moved to the scene camera only when a scene camera is given.
+            if (CanMoveHero && sceneCamera != null)
             {
                 SEventHeroMove h = new SEventHeroMove();
                 h.vTragetPos = sceneCamera.transform.position;
