@@ -154,10 +154,9 @@ namespace GLib.Render
 		/// <returns></returns>
 		public System.Collections.IEnumerator SetCamAngle(Vector3 endAngle, System.Action action = null)
 		{
-			// Adds a tenth of the target angle each step; the loop ends only on exact equality, so
-			// it relies on the ten steps landing exactly on endAngle.
+			// Adds a tenth of the target angle each step, for ten steps.
 			Vector3 addAngle = endAngle / 10;//每次增加这么多角度
-			while (transform.localEulerAngles != endAngle)
+			for (int step = 0; step < 10; step++)
 			{
 				transform.localEulerAngles += addAngle;
 				yield return new WaitForSeconds(0.01f);
@@ -235,8 +234,8 @@ namespace GLib.Render
 					}
 				}
 			}
-			// Walking needs both stick axes non-zero, so input straight along one axis is ignored.
-			if (GHelp.GetCombinactionManager().m_RightScrollValue.x != 0 && GHelp.GetCombinactionManager().m_RightScrollValue.y != 0)
+			// Walking needs at least one stick axis non-zero.
+			if (GHelp.GetCombinactionManager().m_RightScrollValue.x != 0 || GHelp.GetCombinactionManager().m_RightScrollValue.y != 0)
 			{
 				// The direction helpers are flattened to yaw so movement stays horizontal.
 				m_Target.eulerAngles = new Vector3(0, m_Target.eulerAngles.y, 0);
