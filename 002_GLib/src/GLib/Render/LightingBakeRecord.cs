@@ -6,7 +6,7 @@ namespace GLib.Render
     [System.Serializable]
     public class LightingBakeRecord : MonoBehaviour
     {
-        [SerializeField]
+        [System.Serializable]
         public class BakedLightsData
         {
             public EnvironmentBase.EnvironmentType environmentType;
