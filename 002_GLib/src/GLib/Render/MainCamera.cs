@@ -288,7 +288,9 @@ public class MainCamera : MonoBehaviour, IEventExecuteSink
                     float currentAngle = m_Target.eulerAngles.y;
                     float myAngle = m_xRot;
                     myAngle = Mathf.SmoothDampAngle(myAngle, currentAngle, ref yVelocity, Time.smoothDeltaTime * 2.0f, 80.0f);
+                    m_xRot = myAngle;
                     Quaternion _fRotation = Quaternion.Euler(m_yRot, myAngle, 0);
+                    transform.rotation = _fRotation;
                     this.cameraRawPosition = m_Target.position + m_OffsetHero;
                     this.cameraRawPosition -= (_fRotation * Vector3.forward) * startingDistance;
 
