@@ -48,9 +48,9 @@ namespace GLib.Render
             //角色原本的朝向
             originalRotate = transform.localEulerAngles;
             startScale = transform.localScale;
-            // scale multiplies startScale, not the current size. With defaults, the first wheel-up
-            // makes it 0.55, so the model drops from full size to 0.55 times it.
-            scale = 0.5f;
+            // scale multiplies startScale, not the current size. It starts at 1, matching the
+            // shown size.
+            scale = 1f;
             cam = MonoBehaviourEX<GlobalQualitySetting>.Instance.UICamera;
         }
         /// <summary>
@@ -60,7 +60,7 @@ namespace GLib.Render
         {
             transform.localScale = startScale;
             transform.localEulerAngles = originalRotate;
-            scale = 0.5f;
+            scale = 1f;
         }
 
         public void OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext)
@@ -108,12 +108,12 @@ namespace GLib.Render
                     //物体左右旋转    
                     Vector3 axitAlongZ = Vector3.Cross(axi, Vector3.right);
                     // With the camera facing +Z, forward × right is (0, 1, 0), so a sideways drag
-                    // turns about world up. Forward × up is (-1, 0, 0), applied in the model's own
+                    // turns about world up. Forward × up is (-1, 0, 0), also applied in world
                     // space.
                     transform.Rotate(axitAlongZ, -Input.GetAxis("Mouse X") * rotateSpeed, Space.World);
                     //物体上下旋转  
                     Vector3 axitAlongX = Vector3.Cross(axi, Vector3.up);
-                    transform.Rotate(axitAlongX, -Input.GetAxis("Mouse Y") * rotateSpeed, Space.Self);
+                    transform.Rotate(axitAlongX, -Input.GetAxis("Mouse Y") * rotateSpeed, Space.World);
                 }
                 m_click = true;
             }
