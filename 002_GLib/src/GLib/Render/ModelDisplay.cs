@@ -232,6 +232,11 @@ namespace GLib.Render
                     max = z;
             }
 
+            if (!(max > 0f))
+            {
+                return 1;
+            }
+
             // With both defaults at 0.2 this branch can never be taken. A largest side of 0.8
             // gives 0.25 and one of 0.1 gives 2, so the side ends at 0.2 either way.
             if (max > ModelMinSize && max < ModelMaxSize)
