@@ -110,8 +110,8 @@ namespace GLib.Render
         }
         public void UnMount(int extID)
         {
-            // Without a skin root no unmount callbacks fire, but the record is removed anyway.
-            if (owner.skinCtrl.rootNode != null)
+            // Without a skin root or BipHorse no unmount callbacks fire, but the record is removed anyway.
+            if ((owner.skinCtrl != null && owner.skinCtrl.rootNode != null) || owner.BipHorse != null)
             {
 
                 Creature mount = MonoBehaviourEX<CreatureFactory>.Instance.GetCreature(extID);
