@@ -193,7 +193,8 @@ namespace GLib.Render {
 									agent.enabled = false;
 								}
 							}
-							agent.Move(velocity * Time.deltaTime);
+							if (agent.enabled)
+								agent.Move(velocity * Time.deltaTime);
 							if (m_pFSM.GetState ()== GLib.Common.EntityState.Stand)
 							{
 							    UpdateState (true);
