@@ -118,21 +118,22 @@ public class NavigationManager : GLib.Common.INavigationManager
 
         // The corner at index 0 is the start and is never moved; corners within 0.5 of an edge are
         // pushed 0.5 along the edge normal.
-        for (int i = 1; i < path.corners.Length; i++)
+        Vector3[] corners = path.corners;
+        for (int i = 1; i < corners.Length; i++)
         {
             NavMeshHit hit;
-            if (NavMesh.FindClosestEdge(path.corners[i], out hit, NavMesh.AllAreas))
+            if (NavMesh.FindClosestEdge(corners[i], out hit, NavMesh.AllAreas))
             {
                 if (hit.distance < sOffset)
-                    path.corners[i] = hit.position + hit.normal * sOffset;
+                    corners[i] = hit.position + hit.normal * sOffset;
             }
         }
 
         List<Vector3> lstPos = new List<Vector3>();
 
-        for (int i = 0; i < path.corners.Length; i++)
+        for (int i = 0; i < corners.Length; i++)
         {
-            lstPos.Add(path.corners[i]);
+            lstPos.Add(corners[i]);
         }
 
         //寻路距离长后，寻路路线Clear后，怪物会远距离抽风般的移动到目标点--故需要重新寻路
@@ -147,21 +148,22 @@ public class NavigationManager : GLib.Common.INavigationManager
                 NavMesh.CalculatePath(lstPos[nCount - 1], DestPos, NavMesh.AllAreas, tmpPath);
 
                 //再次设置偏移值
-                for (int i = 1; i < tmpPath.corners.Length; i++)
+                Vector3[] tmpCorners = tmpPath.corners;
+                for (int i = 1; i < tmpCorners.Length; i++)
                 {
                     NavMeshHit hit;
-                    if (NavMesh.FindClosestEdge(tmpPath.corners[i], out hit, NavMesh.AllAreas))
+                    if (NavMesh.FindClosestEdge(tmpCorners[i], out hit, NavMesh.AllAreas))
                     {
                         if (hit.distance < sOffset)
-                            tmpPath.corners[i] = hit.position + hit.normal * sOffset;
+                            tmpCorners[i] = hit.position + hit.normal * sOffset;
                     }
                 }
 
                 // Starts at 1 because the extension's first corner repeats the last corner already
                 // in the list.
-                for (int i = 1; i < tmpPath.corners.Length; i++)
+                for (int i = 1; i < tmpCorners.Length; i++)
                 {
-                    lstPos.Add(tmpPath.corners[i]);
+                    lstPos.Add(tmpCorners[i]);
                 }
             }
         }
