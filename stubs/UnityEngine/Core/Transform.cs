@@ -133,6 +133,14 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
+		// True when this is parent itself or lies anywhere beneath it.
+		public bool IsChildOf(Transform parent)
+		{
+			for (Transform p = this; !ReferenceEquals(p, null); p = p.m_Parent)
+				if (ReferenceEquals(p, parent)) return true;
+			return false;
+		}
+
 		public void SetParent(Transform parent)
 		{
 			SetParent(parent, true);

@@ -23,6 +23,7 @@ namespace GLib.Render
 
         //拖拽
         bool isdrage = false;
+        bool m_initialCaptured = false;
         Camera cam;
         GameObject go;
         Vector3 screenSpace;
@@ -38,11 +39,16 @@ namespace GLib.Render
             m_initialPosition = transform.localPosition;
             m_initialRotation = transform.localRotation;
             m_initialScale = transform.localScale;
+            m_initialCaptured = true;
             cam = Camera.main;
         }
 
         public void Reset()
         {
+            if (!m_initialCaptured)
+            {
+                return;
+            }
             transform.localPosition = m_initialPosition;
             transform.localRotation = m_initialRotation;
             transform.localScale = m_initialScale;
@@ -95,15 +101,15 @@ namespace GLib.Render
         }
         public void MoveDrag()
         {
-            // While not dragging, whatever collider is under the cursor becomes the drag target,
-            // even one on another object.
+            // While not dragging, a collider of this object or its children under the cursor makes
+            // this object the drag target.
             if (!isdrage)
             {
                 var ray = cam.ScreenPointToRay(Input.mousePosition);
-                if (Physics.Raycast(ray, out var hit))
+                if (Physics.Raycast(ray, out var hit) && hit.collider.transform.IsChildOf(transform))
                 {
                     Debug.DrawLine(ray.origin, hit.point, Color.red);
-                    go = hit.collider.gameObject;
+                    go = gameObject;
                     screenSpace = cam.WorldToScreenPoint(go.transform.position);
                     // The offset keeps the grab point under the cursor so the object does not jump
                     // to centre on the mouse.
