@@ -66,6 +66,15 @@ namespace GLib.Tests.P002
         {
             Assert.Equal(new[] { "piece True, camera 0 1.2 3.5, scores 32" }, BootDomain.RunShipped<TaskRun>(m_Dir, "showcase"));
         }
+
+        /// <summary>
+        /// The brush in hand lets the body step draw; a switch to the spatula takes that back.
+        /// </summary>
+        [Fact]
+        public void ASwitchToAWrongToolTakesBackTheDraw()
+        {
+            Assert.Equal(new[] { "draw with the brush True, then with the spatula False" }, BootDomain.RunShipped<TaskRun>(m_Dir, "wrongtool"));
+        }
     }
 
     public class TaskRun : CraftRun
@@ -118,6 +127,18 @@ namespace GLib.Tests.P002
                 return;
             }
             Making();
+            if (job == "wrongtool")
+            {
+                Hit("Lid");
+                OperateBase body = GameObject.Find("Body").GetComponent<OperateBase>();
+                Hit("Brush");
+                body.SetTool();
+                bool brush = body.m_CanDraw;
+                Hit("Spatula");
+                body.SetTool();
+                Log.Add("draw with the brush " + brush + ", then with the spatula " + body.m_CanDraw);
+                return;
+            }
             if (job == "nextlast")
             {
                 Hit("Lid");

@@ -110,6 +110,7 @@ namespace GLib.Render
             }
             if (tool != null && !string.IsNullOrEmpty(G_operateInfo.TaskUseTool))
             {
+                m_CanDraw = false;
                 // With a single allowed id, or a tool of type 2, the tool id must be one of the
                 // step's ids.
                 if(m_ToolIDs.Count==1|| tool.G_SelfTool.ToolType == 2)
