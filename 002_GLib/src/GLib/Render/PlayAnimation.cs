@@ -17,11 +17,16 @@ namespace GLib.Render
 
         /// <summary>
         /// Unity calls OnDestroy only with that exact spelling, so this method does not run on its
-        /// own and the subscription stays.
+        /// own; OnDestroy below calls it.
         /// </summary>
         private void onDestory()
         {
             GlobalGame.Instance.EventEngine.UnSubscibe(this, NTGlobal.EVENT_ID_ANIMATOR, ByClientScript, 0);
+        }
+
+        private void OnDestroy()
+        {
+            onDestory();
         }
 
         public void OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext)
