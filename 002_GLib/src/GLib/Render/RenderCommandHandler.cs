@@ -45,7 +45,7 @@ namespace GLib.Render
             RegHandler<gamelogic_SetAudioState>((ushort)GameLogicCMD.eCMD_SC_SetAudioState, (byte)EM_MESSAGE_TYPE.MT_NOTIFY, onCommand_SetAudioState, EM_MESSAGE_MODE.MODE_UI);
 
             //查询音频播放
-            RegHandler<gamelogic_SetAudioState>((ushort)GameLogicCMD.eCMD_SC_AudioIsPlay, (byte)EM_MESSAGE_TYPE.MT_NOTIFY, onCommand_AudioIsPlay, EM_MESSAGE_MODE.MODE_UI);
+            RegHandler<gamelogic_AudioIsPlay>((ushort)GameLogicCMD.eCMD_SC_AudioIsPlay, (byte)EM_MESSAGE_TYPE.MT_NOTIFY, onCommand_AudioIsPlay, EM_MESSAGE_MODE.MODE_UI);
 
             RegHandler<gamelogic_SetSoundVolume>((ushort)GameLogicCMD.eCMD_SC_SetAudioVolume, (byte)EM_MESSAGE_TYPE.MT_NOTIFY, onCommand_AudioVolunm, EM_MESSAGE_MODE.MODE_UI);
 
