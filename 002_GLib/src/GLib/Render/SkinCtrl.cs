@@ -155,6 +155,7 @@ public class SkinCtrl : MonoBehaviour
 		{
 			if (!this.m_PartLoadTasks.ContainsKey(skinData.partID))
 			{
+				m_SkeletonLoading = false;
 				BindUnAssembleParts();
 			}
 			return;
@@ -925,7 +926,7 @@ public class SkinCtrl : MonoBehaviour
 		}
 		if (m_Visable)
 		{
-			ReConnectPart(EntityParts.Wing);
+			DisConnectPart(EntityParts.Wing);
 		}
 	}
 
