@@ -1,4 +1,5 @@
 using GLib.Common;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -34,13 +35,13 @@ namespace GLib.Render
         }
 
         /// <summary>
-        /// Stops the current track, then sends a play event with asset id zero and a five second
-        /// fade-in; the tracked id stays zero, so pause and resume will skip this track.
+        /// Stops the current track, then plays the map's track with a five second fade-in and
+        /// records its id, so pause and resume can find this track.
         /// </summary>
         public static void ChangeSceneBgMusic(int mapId)
         {
-            // The map lookup only decides whether anything plays; the map's own music string is
-            // not read here.
+            // The map's music string gives the track id; a map with no music string leaves
+            // silence.
             IMapInfoCenter objCenter = GlobalGame.Instance.SchemeCenter.GetMapInfo();
             MapInfoDef objDef = objCenter.GetMapInfoByID(mapId);
             if (null == objDef)
@@ -49,8 +50,12 @@ namespace GLib.Render
                 return;
             }
             StopSceneMusic(m_sAudioAssetId);
+            if (string.IsNullOrEmpty(objDef.BackgroundMusic))
+            {
+                return;
+            }
             gamelogic_PlayMusic tEvent = GSpawnPool.Instance.GetObjectItem<gamelogic_PlayMusic>();
-            tEvent.audioAssetId = 0;                // 音乐ID
+            tEvent.audioAssetId = int.Parse(objDef.BackgroundMusic.Split('_')[0]);                // 音乐ID
             tEvent.fadeInTime = 5.0f;          // 音量渐入时间，在5秒内逐渐调到目标音量，小于等于0秒表示直接播放到目标音量
             tEvent.loop = true;                     // 是否循环播放
             tEvent.followListener = true;           // 是否跟随监听者
@@ -58,7 +63,7 @@ namespace GLib.Render
             tEvent.Tag2 = AudioTagClass.SceneBackground;                 // 音频类型2
             tEvent.volume = 0.5f;
             AudioAssetManager.Instance.PlayAudio(tEvent);
-            m_sAudioAssetId = 0;
+            m_sAudioAssetId = tEvent.audioAssetId;
             // The event goes back to the pool right after PlayAudio, so it must not be held on to
             // by the caller.
             GSpawnPool.Instance.RecycleObjectItemToCaches<gamelogic_PlayMusic>(tEvent);
@@ -101,7 +106,7 @@ namespace GLib.Render
             tEvent.followListener = true;           // 是否跟随监听者
             tEvent.Tag1 = AudioTagClass.AudioMusic;                 // 音频类型1
             tEvent.Tag2 = AudioTagClass.SceneBackground;                 // 音频类型2
-            tEvent.volume = float.Parse(sBgMusicIdList[1]);
+            tEvent.volume = float.Parse(sBgMusicIdList[1], CultureInfo.InvariantCulture);
             // Recorded before PlayAudio so pause, resume and the next map change can find this
             // track.
             m_sAudioAssetId = tEvent.audioAssetId;
