@@ -564,7 +564,7 @@ namespace GLib.Render
                     if (GetCanSetToolStatue(toolBase.G_SelfTool.Id))
                     {
 
-                        toolBase.G_Index = toolBase.GetIndex(G_SelfTool.Id);
+                        G_Index = GetIndex(toolBase.G_SelfTool.Id);
 
                         toolBase.SetToolStatue();
 
@@ -681,10 +681,9 @@ namespace GLib.Render
                                     if (HasChange)
                                     {
 
-                                        // The image looks at twice the vector from the camera to
-                                        // the image, taken as a world point. This is not a point
-                                        // on that line.
-                                        Vector3 lookAt = 2 * (m_Image.transform.position - MonoBehaviourEX<GlobalQualitySetting>.Instance.m_mainCamera.transform.position);
+                                        // The image looks at the point on the camera-to-image line
+                                        // as far beyond the image as the camera is before it.
+                                        Vector3 lookAt = 2 * m_Image.transform.position - MonoBehaviourEX<GlobalQualitySetting>.Instance.m_mainCamera.transform.position;
                                         m_Image.transform.LookAt(lookAt);
                                     }
                                     else
@@ -797,7 +796,7 @@ namespace GLib.Render
                             HasChange = false;
                             //执行不旋转
                             IsShow = false;
-                            transform.position = startPos;
+                            transform.localPosition = startPos;
                             transform.localEulerAngles = startRorate;
 
                         }
