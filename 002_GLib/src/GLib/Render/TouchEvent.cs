@@ -238,17 +238,17 @@ public class TouchEvent
     /// </summary>
     public bool IsTouchedBegin(int index)
     {
-        return myFinger[index].phase == TouchPhase.Began;
+        return myFinger[index] != null && myFinger[index].phase == TouchPhase.Began;
     }
 
     public bool IsTouchedMove(int index)
     {
-        return myFinger[index].phase == TouchPhase.Moved;
+        return myFinger[index] != null && myFinger[index].phase == TouchPhase.Moved;
     }
 
     public bool IsTouchedEnd(int index)
     {
-        return myFinger[index].phase == TouchPhase.Ended;
+        return myFinger[index] != null && myFinger[index].phase == TouchPhase.Ended;
     }
 
     public bool IsTouchedOnUILayer(int index)
@@ -326,9 +326,9 @@ public class TouchEvent
     }
 
     /// <summary>
-    /// Returns how far the line between the fingers turned since last frame, in degrees from 0 to
-    /// 360. For example, 350 to 10 gives -340, then passes through the wrap branch. Results under
-    /// 0.8 become 0.
+    /// Returns how far the line between the fingers turned since last frame, in degrees from -180
+    /// to 180. For example, 350 to 10 gives -340, which the wrap branch turns into 20. Results
+    /// under 0.8 become 0.
     /// </summary>
     private float CalculateAngle()
     {
@@ -346,17 +346,17 @@ public class TouchEvent
             fAngle2 = 360.0f - fAngle2;
         }
         float fResult = fAngle2 - fAngle1;
-        // Handles a turn across the 0/360 line. The sign follows which half-plane the vector
-        // crossed from.
+        // Handles a turn across the 0/360 line. The result is brought back into the range
+        // -180 to 180.
         if (Mathf.Abs(fResult) > 180)
         {
-            if (vV2.y < 0 && vV1.y > 0)
+            if (fResult < 0)
             {
-                fResult = fAngle1 + fAngle2;
+                fResult = fResult + 360.0f;
             }
-            else if (vV2.y > 0 && vV1.y < 0)
+            else
             {
-                fResult = -(fAngle1 + fAngle2);
+                fResult = fResult - 360.0f;
             }
         }
         if (Mathf.Abs(fResult) < m_fRotAccuracy)
