@@ -32,13 +32,15 @@ namespace GLib.Render {
         }
 
         void OnCollisionEnter(Collision collision) {
-            // Collisions are handled only in TriggerOperationCollision mode. The other object must
-            // carry a Creature, or GetComponent returns null and reading its state machine throws.
+            // Collisions are handled only in TriggerOperationCollision mode. Objects that do not
+            // carry a Creature are ignored.
             if (m_TriggerMode == TriggerMode.Collision) {
                 if (collision != null) {
                     Creature creature = collision.gameObject.GetComponent<Creature>();
-                    TriggerOperationEnter(creature.stateMachine.entityID);
-                    m_IsPlayAnimat = true;
+                    if (creature != null) {
+                        TriggerOperationEnter(creature.stateMachine.entityID);
+                        m_IsPlayAnimat = true;
+                    }
                 }
             }
         }
