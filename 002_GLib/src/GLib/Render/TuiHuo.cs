@@ -9,9 +9,9 @@ namespace GLib.Render
         public GameObject m_go1;
 
         /// <summary>
-        /// Static, so it is shared by every TuiHuo. The last Init's value applies to all instances.
+        /// Per instance, so each TuiHuo keeps the value from its own Init.
         /// </summary>
-        private static string m_TaskOperateDate;
+        private string m_TaskOperateDate;
         public bool IsShow;
         public override void Init(TaskInfo info)
         {
@@ -115,6 +115,11 @@ namespace GLib.Render
                     {
                         SetOutLine(true);
                         IsShow = true;
+                    }
+                    else
+                    {
+                        SetOutLine(false);
+                        IsShow = false;
                     }
                     break;
             }
