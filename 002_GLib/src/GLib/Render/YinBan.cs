@@ -19,8 +19,7 @@ namespace GLib.Render
         {
             base.Init(info);
             toolID = info.TaskUseTool;
-            // The cover is optional here, although OperateEnd and Release call it without a null
-            // check.
+            // The cover is optional here, and OperateEnd and Release also check it before use.
             if (m_YinBan != null)
             {
                 m_YinBan.SetActive(true);
@@ -39,7 +38,10 @@ namespace GLib.Render
 
         public override void OperateEnd(bool isSuccess)
         {
-            m_YinBan.SetActive(false);
+            if (m_YinBan != null)
+            {
+                m_YinBan.SetActive(false);
+            }
             SetOutLine(false);
             base.OperateEnd(isSuccess);
         }
@@ -80,7 +82,10 @@ namespace GLib.Render
 
         public override void Release()
         {
-            m_YinBan.SetActive(false);
+            if (m_YinBan != null)
+            {
+                m_YinBan.SetActive(false);
+            }
             base.Release();
             SetOutLine(false);
         }
