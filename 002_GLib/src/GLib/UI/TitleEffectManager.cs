@@ -156,8 +156,8 @@ namespace GLib.UI
                         }
                         else
                         {
-                            // Data changed while becoming hidden. A visible effect is only hidden,
-                            // but a hidden one is flagged for rebuild, so the next show recreates
+                            // Data changed while becoming hidden. A visible effect is hidden, and
+                            // either way the slot is flagged for rebuild, so the next show recreates
                             // it.
                             if (m_TitleVisibles[i])
                             {
@@ -165,6 +165,7 @@ namespace GLib.UI
                                 {
                                     m_TitleEffects[i].SetVisable(false);
                                 }
+                                m_TitleCreated[i] = false;
                             }
                             else
                             {
