@@ -47,7 +47,7 @@ public abstract class ItemBase
 			if ("scale".Equals(kv.Key, System.StringComparison.CurrentCultureIgnoreCase))
 			{ 
 				// A value that fails to parse sets the scale to 0, not 1.
-				float.TryParse(kv.Value, out m_Scale);
+				float.TryParse(kv.Value, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out m_Scale);
 			}
 		}
 	}
