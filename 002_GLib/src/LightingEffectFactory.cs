@@ -550,6 +550,12 @@ public class LightingEffectFactory : Singleton<LightingEffectFactory>
         //实例化特效Prefab
         GameObject newPrefab = GameObject.Instantiate<GameObject>(OriginalPrefab);
 
+        if (null == EffectCacheRoot)
+        {
+            EffectCacheRoot = new GameObject();
+            EffectCacheRoot.name = "LightingEffectCache";
+            GameObject.DontDestroyOnLoad(EffectCacheRoot);
+        }
         newPrefab.transform.SetParent(EffectCacheRoot.transform, false);
         newPrefab.transform.position = Vector3.one * 99900;
 
