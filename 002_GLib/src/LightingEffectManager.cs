@@ -28,6 +28,7 @@ public class LightingEffectManager : MonoBehaviour
 	private List<ulong> m_LoadingEffectNeedToStopIDs;
     private List<int> m_UnloadedEffect;
     protected GameObject m_CustomSrcObject;
+    private Dictionary<LightingEffect, Coroutine> m_DelayCloseTasks = new Dictionary<LightingEffect, Coroutine>();
 
     void Awake()
     {
@@ -202,9 +203,12 @@ public class LightingEffectManager : MonoBehaviour
             //! nFeedbackID只做为资源ID的补充, 比如相同资源但是缩放的大小不同需要在效果内部执行Add和RemoveLighting以便保留最后一个效果
             if (effect.getID() == nID &&( nFeedbackID == 0 || effect.param.nFeedbackID == nFeedbackID))
             {
+                // A delayed removal already running for this effect is kept, so it stays the one
+                // that is stopped when the effect ends.
                 if (effect.DelayDestroyTick > 0)
                 {
-                    StartCoroutine(DelayFunc(effect));
+                    if (!m_DelayCloseTasks.ContainsKey(effect))
+                        m_DelayCloseTasks[effect] = StartCoroutine(DelayFunc(effect));
                 }
                 else
                 {
@@ -237,10 +241,24 @@ public class LightingEffectManager : MonoBehaviour
         effect.needClose = true;
     }
 
+    private void StopDelayClose(LightingEffect effect)
+    {
+        Coroutine delayTask;
+        if (m_DelayCloseTasks.TryGetValue(effect, out delayTask))
+        {
+            if (delayTask != null)
+            {
+                StopCoroutine(delayTask);
+            }
+            m_DelayCloseTasks.Remove(effect);
+        }
+    }
+
     public void clearEffect()
     {
         foreach (LightingEffect effet in mEffectList)
         {
+            StopDelayClose(effet);
             effet.Close();
             effet.Restore();
 
@@ -272,7 +290,7 @@ public class LightingEffectManager : MonoBehaviour
         clearEffect();
 
         m_RTTMode = false;
-        m_EffectsVisable = false;
+        m_EffectsVisable = true;
 		m_CustomSrcObject = null;
     }
 
@@ -308,6 +326,7 @@ public class LightingEffectManager : MonoBehaviour
                 // Restore runs before RecycleLightEffect, so the instance goes back to the pool
                 // already restored.
                 mEffectList.Remove(effect);
+                StopDelayClose(effect);
                 effect.Restore();
                 LightingEffectFactory.Instance.RecycleLightEffect(effect.nID, effect);
             }
@@ -334,10 +353,9 @@ public class LightingEffectManager : MonoBehaviour
             int mask = 1 << LayerMask.NameToLayer("Default");
             Ray ray = new Ray(pos + new Vector3(0f, 0.5f, 0f), new Vector3(0, -1, 0));
             RaycastHit hit;
-            // The hit result is not checked. If nothing is hit within 100 units, hit.point stays
-            // at its default of Vector3.zero.
-            Physics.Raycast(ray, out hit, 100, mask);
-            pos = hit.point;
+            // If nothing is hit within 100 units, pos keeps the requested position.
+            if (Physics.Raycast(ray, out hit, 100, mask))
+                pos = hit.point;
         }
 
         var instanceObj = LightingEffectFactory.Instance.createDefaultInstance(instanceName, pos);
@@ -355,8 +373,8 @@ public class LightingEffectManager : MonoBehaviour
             int mask = 1 << LayerMask.NameToLayer("Default");
             Ray ray = new Ray(pos + new Vector3(0f, 0.5f, 0f), new Vector3(0, -1, 0));
             RaycastHit hit;
-            Physics.Raycast(ray, out hit, 100, mask);
-            pos = hit.point;
+            if (Physics.Raycast(ray, out hit, 100, mask))
+                pos = hit.point;
         }
 
         LightingEffectFactory.Instance.createSkinInstance(skinID, pos, (entity) =>
@@ -463,6 +481,6 @@ public class LightingEffectManager : MonoBehaviour
 /// </summary>
 private int m_IndexCount = 0;
 private bool m_RTTMode = false;
-private bool m_EffectsVisable = false;
+private bool m_EffectsVisable = true;
 #endregion
 }
