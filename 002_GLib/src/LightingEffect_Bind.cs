@@ -341,6 +341,7 @@ public class LightingEffect_Bind : LightingEffect
         if (bindTargetToSource && m_effectObject != null)
         {
             m_effectObject.transform.rotation = m_effectObjectOrgRotation;
+            m_effectObject = null;
         }
 
         // The pool may refuse the object, in which case it is destroyed. The reference is cleared
