@@ -289,7 +289,7 @@ public class LightingEffect_Fly : LightingEffect
 			// on. Any later arrival ends the flight.
 			if (continueFlyAfterReached && !m_ReachedTargetPos) {
 				m_ReachedTargetPos = true;
-				mTargetPos += dir * flySpeed * (effectLiveTick - GLib.Api.GetTickCount());
+				mTargetPos += dir.normalized * flySpeed * ((mEndTick - GLib.Api.GetTickCount()) / 1000.0f);
 			} else {
 				objTransform.position = mTargetPos;
 				if (destroyWhenReached)
