@@ -62,8 +62,8 @@ public class PhysicNodeBase : MonoBehaviour
 
         float delta_time = Time.fixedDeltaTime;
 
-        CheckBegin(delta_time);
-        CheckEnd(delta_time);
+        if (CheckBegin(delta_time))
+            CheckEnd(delta_time);
     }
 
     private bool CheckBegin(float deltaTime)
@@ -92,8 +92,7 @@ public class PhysicNodeBase : MonoBehaviour
             return false;
 
 
-        // Checked before adding time, so with duration 0 the node ends on the step after it
-        // begins.
+        // Checked before adding time, so with duration 0 the node ends on the step it begins.
         if (m_fPlayTime >= duration)
         {
             m_bIsPlay = false;
