@@ -16,6 +16,8 @@ public class SimpleImage : Image
 
     protected override void OnTransformParentChanged()
     {
+        base.OnTransformParentChanged();
+
         // An idle or disabled image is not registered again with the new canvas.
         if (!IsActive())
             return;
@@ -32,6 +34,10 @@ public class SimpleImage : Image
         if (idle)
         {
             GraphicRegistry.UnregisterGraphicForCanvas(canvas, this);
+        }
+        else
+        {
+            base.OnBeforeTransformParentChanged();
         }
     }
 }
