@@ -16,6 +16,7 @@ public class SimpleText : Text
 
     protected override void OnTransformParentChanged()
     {
+        base.OnTransformParentChanged();
         // An idle or disabled text is not registered again with the new canvas.
         if (!IsActive())
             return;
@@ -27,8 +28,9 @@ public class SimpleText : Text
 
     protected override void OnBeforeTransformParentChanged()
     {
-        // Only idle texts are removed from the old canvas before reparenting; active ones rely on
-        // the base handling.
+        // All texts are removed from the old canvas before reparenting by the base handling; idle
+        // ones are also removed explicitly.
+        base.OnBeforeTransformParentChanged();
         if (idle)
         {
             GraphicRegistry.UnregisterGraphicForCanvas(canvas, this);
