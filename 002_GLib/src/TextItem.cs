@@ -234,6 +234,8 @@ public class TextItem : ItemBase
 		m_BgFontID = -1;
 		m_FontSize = -1;
 		m_BgImgID = null;
+		m_FgColor = null;
+		m_BgColor = null;
 	}
 
 	#region 文字配置组合
