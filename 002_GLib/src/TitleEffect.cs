@@ -91,6 +91,11 @@ public class TitleEffect
 
             m_Container = null;
         }
+        else if (m_VerticalContainerRequest != null)
+        {
+            m_VerticalContainerRequest.Cancel();
+            m_VerticalContainerRequest = null;
+        }
     }
 
     private IEnumerator CreateAsync(string dataStr, int idx)
