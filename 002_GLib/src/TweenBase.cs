@@ -85,10 +85,11 @@ public abstract class TweenBase : AnimBase
 
     /// <summary>
     /// This clears the init flag so the next Play rebuilds the ease function from easeType. The
-    /// pEase argument itself is not applied.
+    /// pEase argument is stored in easeType first.
     /// </summary>
     public void ChangeFunc(Effect.Interpolate.EaseType pEase)
     {
+        easeType = pEase;
         m_IsInited = false;
     }
 
