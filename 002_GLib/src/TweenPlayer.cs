@@ -110,6 +110,7 @@ public class TweenPlayer : MonoBehaviour, IEffectPlayer
     public void Cancel()
     {
         StopTween();
+        isPlaying = false;
     }
 
     /// <summary>
@@ -227,6 +228,7 @@ public class TweenPlayer : MonoBehaviour, IEffectPlayer
         // Without a time limit, onFinished fires only through Stop.
         if (timeLimit)
         {
+            CancelInvoke("OnPlayFinished");
             Invoke("OnPlayFinished", m_Duration);
         }
     }
