@@ -255,8 +255,8 @@ public class TweenSequence : MonoBehaviour, IEffectPlayer
 
 
     /// <summary>
-    /// Restarts from the first node. It does not clear m_IsCurrentNodeTweenPlaying, which is reset
-    /// only on a node change or by Stop.
+    /// Restarts from the first node. It also clears m_IsCurrentNodeTweenPlaying, so the first node
+    /// starts again.
     /// </summary>
     public void Play()
     {
@@ -264,6 +264,7 @@ public class TweenSequence : MonoBehaviour, IEffectPlayer
         isPlaying = true;
         m_CurrentNodePastTime = 0;
         m_CurrentPlayNodeIndex = 0;
+        m_IsCurrentNodeTweenPlaying = false;
     }
 
     /// <summary>
