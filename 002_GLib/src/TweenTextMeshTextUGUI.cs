@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 [AddComponentMenu("Tween/UI/Tween TextMesh Text UGUI")]
 public class TweenTextMeshTextUGUI : FloatPropertyTween
@@ -34,7 +35,7 @@ public class TweenTextMeshTextUGUI : FloatPropertyTween
         {
             curValue = value;
             // The default float format decides the characters, so a value of 12.5 gives "12.5".
-            valStr = value.ToString();
+            valStr = value.ToString(CultureInfo.InvariantCulture);
             var valueStr = "";
             for (var i = 0; i < valStr.Length; i++)
             {
