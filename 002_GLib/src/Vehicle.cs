@@ -123,6 +123,10 @@ public class Vehicle : MonoBehaviour
         {
             Sleep();
         }
+        else
+        {
+            WakeUp();
+        }
     }
 
     void OnDestroy()
@@ -133,6 +137,9 @@ public class Vehicle : MonoBehaviour
     public void AddNode(PhysicNodeBase node)
     {
         actions.Add(node);
+        // A node that registers after WakeUp (its Awake runs after this one's) gets the body too.
+        if (!m_bSleep)
+            node.Attach(m_rig);
     }
 
     public void RemoveNode(PhysicNodeBase node)
@@ -211,17 +218,18 @@ public class Vehicle : MonoBehaviour
         // create rigidbody
         if (null == m_rig)
         {
-                m_rig = gameObject.AddComponent<Rigidbody>();
+            m_rig = gameObject.AddComponent<Rigidbody>();
+        }
 
-                SetPhysicProperty(m_rig);
-                //related with the mother rigbody
-                for (int j = 0; j < actions.Count; j++)
-                {
-                    actions[j].Attach(m_rig);
-                }
+        SetPhysicProperty(m_rig);
+        //related with the mother rigbody
+        for (int j = 0; j < actions.Count; j++)
+        {
+            actions[j].Attach(m_rig);
         }
 
         m_bSleep = false;
+        this.enabled = true;
 
         m_fTimePlayed = 0.0f;
     }
