@@ -32,7 +32,7 @@ public class VehicleManager : MonoBehaviour
 
     private void Awake()
     {
-
+        Instance = this;
     }
 
     /// <summary>
