@@ -89,7 +89,7 @@ public static class ZMath
 
     public static bool IsPointInRect(Vector2 point, Vector2 center, float halfWidth, float halfHeight)
     {
-        if (point.x < center.x || point.y < center.y || point.x > center.x + halfWidth || point.y > center.y + halfHeight)
+        if (point.x < center.x - halfWidth || point.y < center.y - halfHeight || point.x > center.x + halfWidth || point.y > center.y + halfHeight)
             return false;
         return true;
     }
@@ -343,7 +343,7 @@ public static class ZMath
                 float rtYAngleHuDu = rtYAngle * Mathf.Deg2Rad;
                 float yCos = Mathf.Cos(rtYAngleHuDu);
                 float ySin = Mathf.Sin(rtYAngleHuDu);
-                Vector3 extents = new Vector3(yCos * bottomRadius, 0, ySin * bottomRadius);
+                Vector3 extents = new Vector3(Mathf.Abs(yCos) * bottomRadius, 0, Mathf.Abs(ySin) * bottomRadius);
                 // The forward direction for yaw θ is (sin θ, 0, cos θ), so the centre is pushed
                 // one range along it.
                 Vector3 offset = new Vector3(ySin * radius, 0, yCos * radius);
