@@ -146,9 +146,9 @@ internal class CVacantWindowRecycle
                 {
                     WindowViewItem pSubItem = null;
                     m_diWindowsTab.TryGetValue(subModel, out pSubItem);
-                    // A sub model missing from the table leaves pSubItem null, and calling IsReady
-                    // on it then throws.
-                    if (!pSubItem.IsReady())
+                    // A sub model missing from the table leaves pSubItem null, and it then counts
+                    // as not ready.
+                    if (pSubItem == null || !pSubItem.IsReady())
                     {
                         return false;
                     }
