@@ -104,9 +104,9 @@ public class ComContentSizeFitter : MonoBehaviour
     {
         fWidth = 0;
         fHeight = 0;
-        // In list mode iCount is every entry, active or not, while the fallback counts only active
-        // children. iCount sets how many spacing gaps are added.
-        iCount = listChicdRectTran.Count;
+        // In both modes iCount counts only active children. iCount sets how many spacing gaps are
+        // added.
+        iCount = 0;
 
         if (listChicdRectTran != null && listChicdRectTran.Count > 0)
         {
@@ -117,6 +117,7 @@ public class ComContentSizeFitter : MonoBehaviour
                     RectTransform childTran = child.transform as RectTransform;
                     if (childTran.gameObject.activeSelf)
                     {
+                        iCount++;
                         // Nested fitters resize first so their sizeDelta is current when summed. A
                         // fitter reachable from its own list would recurse without end.
                         ChangeChildContentSizeFitter(child);
