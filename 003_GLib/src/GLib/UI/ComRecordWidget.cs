@@ -424,6 +424,10 @@ namespace GLib.UI
         {
             // Clears the state and all four timers so a pooled cell does not tick on an earlier
             // recording.
+            if (m_isRecording)
+            {
+                Singleton<GVoiceManager>.Instance.StopRecording();
+            }
             m_RecordTime = 0;
             m_isRecording = false;
             m_NowTipTime = 0;
