@@ -84,7 +84,7 @@ namespace GLib.UI
         public override void Show()
         {
             base.Show();
-            g_IsAnimationFinish = false;
+            g_IsAnimationFinish = !m_isUserAnimation;
             if (m_isUserAnimation)
             {
                 if (m_animationState == Common_AnimationState.None)
@@ -110,7 +110,7 @@ namespace GLib.UI
         public override void Hide(bool destory = false)
         {
             m_IsHidding = true;
-            g_IsAnimationFinish = false;
+            g_IsAnimationFinish = !m_isUserAnimation;
             m_animationState = Common_AnimationState.None;
             base.Hide(false);
             UICommonWindow mainWindow = m_MainWindow;
