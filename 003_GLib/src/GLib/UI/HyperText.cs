@@ -208,6 +208,8 @@ namespace GLib.UI
 			}
 			if (_dirty)
 			{
+				if (m_listShowImage != null)
+					ClearExtraImages();
 				CreateTag();
 				_dirty = false;
 			}
