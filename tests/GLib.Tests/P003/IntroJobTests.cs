@@ -36,6 +36,15 @@ namespace GLib.Tests.P003
                 "page 莳绘是以漆为胶, on 0",
             }, BootDomain.RunShipped<IntroRun>(m_Dir, "intro"));
         }
+
+        /// <summary>
+        /// The first page holds one page of text, 416 characters, not all the text from its start.
+        /// </summary>
+        [Fact]
+        public void ThePageHoldsOnePageOfText()
+        {
+            Assert.Equal(new[] { "length 416" }, BootDomain.RunShipped<IntroRun>(m_Dir, "length"));
+        }
     }
 
     public class IntroRun : CraftRun
@@ -54,6 +63,11 @@ namespace GLib.Tests.P003
             IntroduceWindow window = Until<IntroduceWindow>(WindowModel.IntroduceWindow);
             Frames.RunUntil(() => window.m_PageDotsParent.GetComponentsInChildren<PageDots>().Length == 2 && window.m_NextPageBtn.gameObject.activeSelf
                 && window.m_PageDotsParent.GetComponentsInChildren<PageDots>()[0].m_On.gameObject.activeSelf);
+            if (job == "length")
+            {
+                Log.Add("length " + window.m_MainText.text.Length);
+                return;
+            }
             Log.Add("menu " + menu.gameObject.activeSelf + ", " + Page(window).Replace(", on", ", dots " + window.m_PageDotsParent.childCount + ", on")
                 + ", next " + window.m_NextPageBtn.gameObject.activeSelf + ", back " + window.m_BackPageBtn.gameObject.activeSelf);
             Host.Click("IntroduceWindow(Clone)/NextPage/Button");

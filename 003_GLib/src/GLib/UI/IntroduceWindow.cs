@@ -86,7 +86,13 @@ namespace GLib.UI
 
         public void Init(int ID)
         {
+            if (m_PageDots != null)
+            {
+                RemoveCell();
+            }
             m_PageDots = new List<PageDots>();
+            m_GetText = false;
+            m_GetDots = false;
             m_TmpS = new List<string>();
             if (m_MainText)
             {
@@ -163,13 +169,12 @@ namespace GLib.UI
 
         public void GetText(string text)
         {
-            // Each page holds the text from its start offset to the end, not just m_TextCount
-            // characters; with 900 chars and 416 per page, page 1 starts at 416 and page 2 at 832,
-            // 68 chars long.
+            // Each page holds at most m_TextCount characters from its start offset; with 900 chars
+            // and 416 per page, page 1 starts at 416 and page 2 at 832, 68 chars long.
             m_PageTexts = new string[m_MaxPage];
             for (int i = 0; i < m_MaxPage; i++)
             {
-                m_PageTexts[i] = text.Substring(m_PageTextIndex, text.Length - m_PageTextIndex);
+                m_PageTexts[i] = text.Substring(m_PageTextIndex, Mathf.Min(m_TextCount, text.Length - m_PageTextIndex));
                 m_PageTextIndex += m_TextCount;
             }
         }
