@@ -85,7 +85,7 @@ namespace GLib.UI
         {
             if (m_nowLoginType != stage)
             {
-                m_nowOverTime = 0;
+                m_nowOverTime = Api.GetTickCount();
                 m_nowLoginType = stage;
             }
         }
