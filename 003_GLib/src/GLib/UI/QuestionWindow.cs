@@ -63,6 +63,13 @@ namespace GLib.UI
                 GHelp.SetTaskType(ISTaskType.Question);
             // Fresh collections on every init, so answers from an earlier run are not scored
             // again.
+            if (m_SingleQuestion != null)
+            {
+                foreach (var item in m_SingleQuestion)
+                {
+                    Destroy(item.gameObject);
+                }
+            }
             m_SingleQuestion = new List<SingleQuestion>();
             m_QuestionAnswer = new Dictionary<int, List<int>>();
             m_Answes = new List<int>();
@@ -189,14 +196,14 @@ namespace GLib.UI
                 string[] answerString = m_QuestionInfos[ques.Key - 1].QuestionAnswer.Split(';');
                 // A question whose options were all deselected still has an empty list and counts
                 // as wrong.
-                if (ques.Value.Count == 0)
+                if (ques.Value.Count == 0 || ques.Value.Count != answerString.Length)
                 {
                     isSure = false;
                 }
                 // Chosen options are compared with the answer list position by position, so the
-                // order of selection matters. With a single-answer key, only the first choice is
-                // compared.
-                for (int i = 0; i < ques.Value.Count; i++)
+                // order of selection matters. A choice count that differs from the answer list
+                // counts as wrong.
+                for (int i = 0; i < ques.Value.Count && i < answerString.Length; i++)
                 {
                     if (ques.Value[i].ToString() != answerString[i])
                     {

@@ -56,7 +56,7 @@ namespace GLib.UI
         {
             if (!GHelp.GetQuiz()) return;
             // Only a newly selected option calls Click, which clears the sibling options so one
-            // choice stays per question.
+            // choice stays per single-answer question.
             m_Click = !m_Click;
             ChooseIm.gameObject.SetActive(m_Click);
             if (m_Click)

@@ -101,6 +101,11 @@ namespace GLib.UI
         /// </summary>
         private void ChangeClickBtn(int index)
         {
+            // A question with several answers keeps every choice.
+            if (m_SelfQues.QuestionAnswer.Contains(";"))
+            {
+                return;
+            }
             for (int i = 0; i < m_SingleQuestion.Count; i++)
             {
                 if (i != index)
