@@ -37,18 +37,23 @@ namespace GLib.UI
                 {
                     case LuaguegaState.Chinese:
                         m_QuestionDec.text = lang.Chinese.Replace("。", ".");
-                        // Localised text must have the form "number.text" after 。 is turned into
-                        // '.'; text with no dot throws at index 1, and text after a second dot is
-                        // dropped.
-                        string[] ChinString = m_QuestionDec.text.Split('.');
-                        m_QuestionNum.text = ChinString[0];
-                        m_QuestionDec.text = ChinString[1];
+                        // Localised text has the form "number.text" after 。 is turned into
+                        // '.'; only the first dot separates, and text with no dot is shown whole.
+                        string[] ChinString = m_QuestionDec.text.Split(new char[] { '.' }, 2);
+                        if (ChinString.Length > 1)
+                        {
+                            m_QuestionNum.text = ChinString[0];
+                            m_QuestionDec.text = ChinString[1];
+                        }
                         break;
                     case LuaguegaState.English:
                         m_QuestionDec.text = lang.English.Replace("。", ".");
-                        string[] EngString = m_QuestionDec.text.Split('.');
-                        m_QuestionNum.text = EngString[0];
-                        m_QuestionDec.text = EngString[1];
+                        string[] EngString = m_QuestionDec.text.Split(new char[] { '.' }, 2);
+                        if (EngString.Length > 1)
+                        {
+                            m_QuestionNum.text = EngString[0];
+                            m_QuestionDec.text = EngString[1];
+                        }
                         break;
                 }
             }
