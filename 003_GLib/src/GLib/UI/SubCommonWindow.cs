@@ -93,9 +93,10 @@ namespace GLib.UI
             else
             {
                 m_animationState = Common_AnimationState.None;
+                m_IsHidding = false;
                 if (OnFinished != null)
                 {
-                    // Reports the current showing flag, which Show itself does not change.
+                    // Reports the current showing flag, which Show has just set to showing.
                     OnFinished(!m_IsHidding);
                 }
             }
