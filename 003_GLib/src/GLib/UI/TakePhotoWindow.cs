@@ -159,7 +159,7 @@ namespace GLib.UI
         }
 
         /// <summary>
-        /// On failure with canSave off, nothing hides the window or fires the result event.
+        /// On failure the window hides and the result event fires, with saving on or off.
         /// </summary>
         public void OnCaptureScreenFailed(string errorString)
         {
@@ -167,6 +167,7 @@ namespace GLib.UI
             {
                 SavePhoto(null);
             }
+            ShowPhoto(null);
         }
     }
 }
