@@ -20,6 +20,10 @@ namespace GLib.UI
         /// bounces for 0.8 s and then rests 1 s.
         /// </summary>
         private int m_nextMoveTime = 1;
+        /// <summary>
+        /// Raised on each ShowWindow so that a bounce chain started earlier does not reschedule itself.
+        /// </summary>
+        private int m_moveVersion = 0;
         public void Awake()
         {
             gWindowSorting = Window_Sorting.TipsSortingFinger;
@@ -50,6 +54,8 @@ namespace GLib.UI
         public void ShowWindow(TipsFingerInfo data)
         {
             m_data = data;
+            m_moveVersion++;
+            CancelInvoke("StartMove");
             if (tween != null)
             {
                 tween.enabled = false;
@@ -129,6 +135,7 @@ namespace GLib.UI
             // itself.
             if(m_data != null)
             {
+                int moveVersion = m_moveVersion;
                 switch (m_data.direction)
                 {
                     case 0:
@@ -143,7 +150,8 @@ namespace GLib.UI
                                     {
                                         PropertyTween<float>.Tween<TweenPositionY>(m_finger.gameObject, nextY, norY, 0.2f, 0, () =>
                                         {
-                                            Invoke("StartMove", m_nextMoveTime);
+                                            if (moveVersion == m_moveVersion)
+                                                Invoke("StartMove", m_nextMoveTime);
                                         });
                                     });
                                 });
@@ -166,7 +174,8 @@ namespace GLib.UI
                                     {
                                         PropertyTween<float>.Tween<TweenPositionX>(m_finger.gameObject, nextX, norX, 0.2f, 0, () =>
                                         {
-                                            Invoke("StartMove", m_nextMoveTime);
+                                            if (moveVersion == m_moveVersion)
+                                                Invoke("StartMove", m_nextMoveTime);
                                         });
                                     });
                                 });
@@ -186,7 +195,8 @@ namespace GLib.UI
                                     {
                                         PropertyTween<float>.Tween<TweenPositionX>(m_finger.gameObject, nextX, norX, 0.2f, 0, () =>
                                         {
-                                            Invoke("StartMove", m_nextMoveTime);
+                                            if (moveVersion == m_moveVersion)
+                                                Invoke("StartMove", m_nextMoveTime);
                                         });
                                     });
                                 });
