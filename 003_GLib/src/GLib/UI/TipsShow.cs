@@ -132,8 +132,7 @@ namespace GLib.UI
                 {
                     GHelp.StopMusic(m_AudioID, AudioTagClass.TaskAudio, 0);
                 }
-                // With Luaguega_Non the value stays empty, and Kind 1 then reads index 0 of an
-                // empty array.
+                // With Luaguega_Non the value stays empty, and Kind 1 then shows no text.
                 switch (Singleton<LuaguegaDate>.Instance.luaguega)
                 {
                     case LuaguegaState.none:
@@ -154,7 +153,7 @@ namespace GLib.UI
                     m_talks = value.ToCharArray();
                     // Only the first character is shown at once; Update appends the rest every
                     // m_timerInterval seconds.
-                    m_TipsText.text = m_talks[m_idx].ToString();
+                    m_TipsText.text = m_talks.Length > 0 ? m_talks[m_idx].ToString() : "";
                     m_curTimer = 0;
                     m_startTextEffect = true;
                 }
