@@ -55,13 +55,13 @@ namespace GLib.UI
             
             Vector2 offsetToOriginal = localPointerPosition- originalLocalPointerPosition;
             
-            // Horizontal width is the current width in pixels. With panleSize.x 400 at scale 1.2,
-            // that is 480.
-            float curPanleXscale = panleSize.x * panelRectTransform.localScale.x;
+            // Horizontal width is the width in pixels when the pointer went down. With panleSize.x 400
+            // at scale 1.2, that is 480.
+            float curPanleXscale = panleSize.x * originalSizeDelta.x;
             float curPanleYscale = panleSize.y * panelRectTransform.localScale.y;
             
-            // Pointer offset is added to the current scaled width, then divided by the base width.
-            // Dragging 40 units with 480 current gives (480+40)/400 = 1.3.
+            // Pointer offset is added to the scaled width at pointer down, then divided by the base width.
+            // Dragging 40 units with 480 at pointer down gives (480+40)/400 = 1.3.
             float targetScale = ((isleftScaleMax ? -offsetToOriginal.x: offsetToOriginal.x) +curPanleXscale)/panleSize.x;
             if (targetScale <= minScale)
             {
@@ -76,6 +76,7 @@ namespace GLib.UI
             setScale.y = targetScale;
             setScale.z = targetScale;
             panelRectTransform.localScale = setScale;
+            sizeCoefficient = targetScale;
             if (moveScript == null)
             {
                 // The TextureDrag is looked up once, among the siblings under this handle's
