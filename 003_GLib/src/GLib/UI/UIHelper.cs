@@ -409,7 +409,7 @@ namespace GLib.UI
         {
             if (!string.IsNullOrEmpty(strIconName))
             {
-                UICommonFunc.GetIcon(strIconName, "", imgIcon, gameObject, false, (string path, Sprite sp) =>
+                UICommonFunc.GetIcon(strIconName, "", imgIcon, obj, bNativeSize, (string path, Sprite sp) =>
                 {
                     if (actionBack != null)
                     {
