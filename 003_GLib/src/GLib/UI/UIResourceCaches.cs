@@ -248,7 +248,7 @@ namespace GLib.UI
         {
             // With isForce the window's paths are released at once; otherwise recycling only
             // starts once more than m_MaxCacheCount distinct paths are counted, and then it
-            // releases windows idle for over REGULAR_RECYC_TIME seconds.
+            // releases windows hidden over REGULAR_RECYC_TIME seconds ago and destroyed since.
             delModel.Clear();
             if (isForce)
             {
@@ -265,6 +265,10 @@ namespace GLib.UI
             }
             else
             {
+                if (m_windowCachesPath.ContainsKey(win) && !m_VacantReourceRecycle.ContainsKey(win))
+                {
+                    m_VacantReourceRecycle.Add(win, Time.realtimeSinceStartup);
+                }
                 if (m_CachePathRefCount.Keys.Count > m_MaxCacheCount)
                 {
                     float nowTime = Time.realtimeSinceStartup;
@@ -273,8 +277,9 @@ namespace GLib.UI
                     foreach (var pair in m_VacantReourceRecycle)
                     {
                         // Example: an entry stamped at 100.0 s is eligible once
-                        // realtimeSinceStartup passes 110.0 s.
-                        if (nowTime - pair.Value > REGULAR_RECYC_TIME)
+                        // realtimeSinceStartup passes 110.0 s. A window that still has its view
+                        // item is only hidden and keeps its resources for its next show.
+                        if (nowTime - pair.Value > REGULAR_RECYC_TIME && UIManager.Instance.GetWindowItem(pair.Key) == null)
                         {
                             List<string> caches = null;
                             if (m_windowCachesPath.TryGetValue(pair.Key, out caches))
