@@ -30,7 +30,7 @@ namespace GLib.UI
             commonWin.m_InitiativeRemov.Clear();
             if (commonWin.m_windowContainer.transform.childCount > 0)
             {
-                for (int i = 0; i < commonWin.m_windowContainer.transform.childCount; i++)
+                for (int i = commonWin.m_windowContainer.transform.childCount - 1; i >= 0; i--)
                 {
                     Transform tmp_trans = commonWin.m_windowContainer.transform.GetChild(i);
                     UIWindow tmp_win = tmp_trans.GetComponent<UIWindow>();
