@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using GLib;
 using GLib.Common;
 using GLib.UI;
@@ -23,7 +24,8 @@ namespace GLib.Tests.P003
 
         /// <summary>
         /// UIHelper.CreateWebViewWindow opens the window on the page with the app's parameters
-        /// appended and shows the title; a page's script call goes on to the command
+        /// appended and shows the title, and the trace names the page without them (they carry the
+        /// user's access token); a page's script call goes on to the command
         /// CTo_WebView_&lt;method&gt;, and its CloseWindow call closes the window.
         /// </summary>
         [Fact]
@@ -37,6 +39,7 @@ namespace GLib.Tests.P003
             Assert.EndsWith("&audstate=False&wechat=False&alipay=False&deviceId=&distinctId=&accountId=", seen[1]);
             Assert.Equal("CTo_WebView_openLesson:7", seen[2]);
             Assert.DoesNotContain("UniWebViewWindow", seen[3]);
+            Assert.Equal("http://127.0.0.1:8004/lesson?id=3", seen[4]);
         }
     }
 
@@ -69,7 +72,7 @@ namespace GLib.Tests.P003
             UniWebViewWindow window = Until<UniWebViewWindow>((WindowModel)8003);
             seen.Add(Screen());
             Frames.RunUntil(() => opened.Url != null);
-            seen.Add(opened.Url);
+            seen.Add((string)typeof(UniWebViewWindow).GetField("m_LoadUrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window));
             CUniWebView view = window.GetComponentInChildren<CUniWebView>();
             view.OnMessageReceived("uniwebview://lesson?method=openLesson&parame=7", "uniwebview", "lesson",
                 new Dictionary<string, string> { { "method", "openLesson" }, { "parame", "7" } });
@@ -77,6 +80,7 @@ namespace GLib.Tests.P003
                 new Dictionary<string, string> { { "method", "CloseWindow" } });
             seen.Add(string.Join(",", calls));
             seen.Add(Screen());
+            seen.Add(opened.Url);
             return seen.ToArray();
         }
     }

@@ -134,10 +134,10 @@ namespace GLib.UI
             }
 
             //加上参数标识
+            TRACE.TraceLn(string.Format("UVM_当前打开的内嵌网页:{0}", strUrl));
             strUrl = GetOpenWebUrl(strUrl);
 
             m_LoadUrl = strUrl;
-            TRACE.TraceLn(string.Format("UVM_当前打开的内嵌网页:{0}", strUrl));
             // m_LoadUrl keeps the address with the parameters added, so passing it back in here
             // would add the same parameters a second time.
             m_UniWebViewWidget.LoadUrl(strUrl);
@@ -146,7 +146,7 @@ namespace GLib.UI
         /// <summary>
         /// Builds the address the page is opened with. The separator is "&amp;" when the address
         /// already holds a "?", otherwise "?", so "a.com/p" becomes "a.com/p?radid=..." and
-        /// "a.com/p?x=1" becomes "a.com/p?x=1&amp;radid=...". Values are not URL-encoded, and the
+        /// "a.com/p?x=1" becomes "a.com/p?x=1&amp;radid=...". Only the device id is URL-encoded, and the
         /// last two parameters are always sent empty.
         /// </summary>
         private string GetOpenWebUrl(string strUrl)
@@ -158,7 +158,7 @@ namespace GLib.UI
                 PluginPlatform.Instance.Plugin().Radid(), PluginPlatform.Instance.Plugin().Rsid(), 
                 PluginPlatform.Instance.Plugin().GetMac(), ProductConfig.Version, ResUtil.GetCurrentPlatformName(),
                 GHelp.GetAudState(), GHelp.GetPhoneHaveWeChatApp(), GHelp.GetPhoneHaveAlipayApp(), 
-                GlobalGame.Instance.GameSDK.GetUserInfo()?.access_token?.Trim(), string.Empty, string.Empty);
+                Uri.EscapeDataString(GlobalGame.Instance.GameSDK.GetUserInfo()?.access_token?.Trim() ?? string.Empty), string.Empty, string.Empty);
             
             return urlPath;
         }
@@ -406,7 +406,7 @@ namespace GLib.UI
         /// <param name="url"></param>
         public void PageFinishedBack(int statusCode, string url)
         {
-            TRACE.TraceLn(string.Format("WebView_网页加载完成:statusCode={0};url={1}",statusCode,url));
+            TRACE.TraceLn(string.Format("WebView_网页加载完成:statusCode={0};url={1}",statusCode,url?.Split('?')[0]));
             
         }
 
