@@ -204,9 +204,9 @@ namespace GLib.UI
                         // Raises the label 30 units above the cursor in canvas-local space, so it
                         // does not sit under the pointer.
                         m_RectBtn.anchoredPosition = new Vector2(localPos.x, localPos.y + 30);
-                        // t.info is dereferenced here before the null test below, so a null info
-                        // throws before reaching it.
-                        if (t.info.ToolUIID != 0)
+                        m_Click.gameObject.SetActive(true);
+                        // A null info skips the label text and is handled by the null test below.
+                        if (t.info != null && t.info.ToolUIID != 0)
                         {
                             switch (Common.LuaguegaDate.Instance.GetLuaguegaState())
                             {
@@ -316,8 +316,13 @@ namespace GLib.UI
                 m_MaxPage += 1;
             }
             m_PageTexts = new string[m_MaxPage];            
-            for (int index = 0; index < m_MaxPage; index++)
+            for (int index = 0; count < m_ToolDec.Length; index++)
             {
+                if (index >= m_PageTexts.Length)
+                {
+                    Array.Resize(ref m_PageTexts, index + 1);
+                    m_MaxPage = index + 1;
+                }
                 // Only full pages with text left after them look for a break; the last piece takes
                 // the remainder.
                 if (count + m_TextCount < m_ToolDec.Length)
@@ -352,6 +357,7 @@ namespace GLib.UI
                 else
                 {
                     m_PageTexts[index] = m_ToolDec.Substring(count, m_ToolDec.Length - count);
+                    count = m_ToolDec.Length;
                 }
             }
             m_PageIndex = 0;//第几页
