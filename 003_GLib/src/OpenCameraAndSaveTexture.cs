@@ -100,6 +100,7 @@ public class OpenCameraAndSaveTexture : UIWindow, IEventExecuteSink, ICaptureScr
         GHelp.GetEventEngine().UnSubscibe(this, (ushort)GEventID.BK_CLOSE_CARMERA, (byte)EMFSrcType.UI, 0);
         GHelp.GetEventEngine().UnSubscibe(this, GEventID.OPEN_SAVE_IMAGE,   (byte)EMFSrcType.UI, 0);
         GHelp.GetEventEngine().UnSubscibe(this, GEventID.CLOSE_GAME_SAVE_IMAGE,   (byte)EMFSrcType.UI, 0);
+        StopCamera();
     }
     #endregion
 
@@ -294,7 +295,7 @@ public class OpenCameraAndSaveTexture : UIWindow, IEventExecuteSink, ICaptureScr
     /// <summary> 检查路径 </summary>
     private    void  CheckCashPath()                                                                                                                                                  //储存路径     TA_IOS专版
     {
-        string path = cashPath;
+        string path = Application.platform == RuntimePlatform.IPhonePlayer ? iosPath : cashPath;
         if (!System.IO.Directory.Exists(path))
         {
             System.IO.DirectoryInfo dirInfo = System.IO.Directory.CreateDirectory(path);
