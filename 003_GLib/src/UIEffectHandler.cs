@@ -7,7 +7,7 @@ using GLib.Common;
 /// </summary>
 public class UIEffectHandler : MonoBehaviour ,IOrderInLayerListener
 {
-    private int m_CurrentBaseSortingOrder;
+    private int m_CurrentBaseSortingOrder = int.MinValue;
 
     private Renderer[] m_Renderers;
     private int[] m_OriginRendererSortingOrders;
@@ -60,7 +60,7 @@ public class UIEffectHandler : MonoBehaviour ,IOrderInLayerListener
     {
         var ParentCanvas = GetComponentInParent<Canvas>(); 
         // Only runs when the parent order changes. Example: parent 100 and a renderer authored at
-        // 2 gives 103. The base starts at 0, so a parent at 0 never triggers an update.
+        // 2 gives 103. The base starts below any valid order, so the first call always updates.
         if(null != ParentCanvas && ParentCanvas.sortingOrder != m_CurrentBaseSortingOrder)
         {
             m_CurrentBaseSortingOrder = ParentCanvas.sortingOrder;
