@@ -370,8 +370,8 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
     }
 
     /// <summary>
-    /// Returns false only when the model has no config. In every other case a load is started, the
-    /// callback is queued, or it runs straight away.
+    /// Returns false when the model has no config or its window is cached without a view item. In
+    /// every other case a load is started, the callback is queued, or it runs straight away.
     /// </summary>
     public bool CreateAsyncWindow(WindowModel loadModel, WindowLoadCall callback, Vector3 targetPosition, bool visableWhenCreate = false, Transform target3DParent = null)
     {
@@ -440,6 +440,11 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
                         callback(pWinItem.m_parentGameobject, pWinItem.m_gameobject);
                     }
                 }
+            }
+            else
+            {
+                TRACE.ErrorLn(String.Format("Can't find the WindowViewItem of Model:{0}", loadModel));
+                return false;
             }
         }
 
