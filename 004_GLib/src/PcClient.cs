@@ -121,9 +121,8 @@ public class PcClient : MonoBehaviour, IEventExecuteSink, IDragHandler
             GHelp.RecycleObjectItemEx(obj);
         }
 
-        // Arrays are compared by reference, and GetComponents returns a new array per call, so
-        // this differs on every frame with a hit.
-        if (_currentIEventCallback != _lastIEventCallback)
+        // Arrays are compared element by element, since GetComponents returns a new array per call.
+        if (!CompareEqualIEventCallbacks(_currentIEventCallback, _lastIEventCallback))
         {
             if (_currentIEventCallback != null && _currentIEventCallback.Length != 0)
             {
@@ -221,6 +220,24 @@ public class PcClient : MonoBehaviour, IEventExecuteSink, IDragHandler
         }
         #endregion
         return IEvents;
+    }
+
+    private bool CompareEqualIEventCallbacks(IEventCallback[] before, IEventCallback[] after)
+    {
+        int beforeLen = before == null ? 0 : before.Length;
+        int afterLen = after == null ? 0 : after.Length;
+        if (beforeLen != afterLen)
+        {
+            return false;
+        }
+        for (int i = 0; i < beforeLen; ++i)
+        {
+            if (!CompareEqualIEventCallback(before[i], after[i]))
+            {
+                return false;
+            }
+        }
+        return true;
     }
 
     private bool CompareEqualIEventCallback(IEventCallback before, IEventCallback after)
