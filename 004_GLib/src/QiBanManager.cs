@@ -60,8 +60,7 @@ public class QiBanManager : MonoBehaviour, IEventExecuteSink
             {
                 return;
             }
-            // Throws if curTaskID was set by an event whose board was never registered or after
-            // Clear emptied the dictionary.
+            // Throws if curTaskID was set by an event whose board was never registered.
             m_PaintableTextures[curTaskID].GetComponent<P3dPaintableTexture>().Clear();
         }
         else if (wEventID == (ushort)GameEvent.GaQipanStepBack)
@@ -104,7 +103,7 @@ public class QiBanManager : MonoBehaviour, IEventExecuteSink
     }
     public void Clear()
     {
-         // Every board is cleared before the map is emptied; curTaskID stays as it was.
+         // Every board is cleared before the map is emptied; curTaskID is reset to no task.
          foreach (KeyValuePair<int, GameObject> a in m_PaintableTextures)
         {
             P3dPaintableTexture texture = a.Value.GetComponent<P3dPaintableTexture>();
@@ -118,5 +117,6 @@ public class QiBanManager : MonoBehaviour, IEventExecuteSink
             }
         }
         m_PaintableTextures.Clear();
+        curTaskID = 0;
     }
 }
