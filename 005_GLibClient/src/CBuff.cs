@@ -142,6 +142,10 @@ namespace GLib.Client
             {
                 uint dwEffectID = (uint)it;
                 game.schemes.BuffEffect.Types.Item pBuffEffectInfo = GlobalGame.Instance.SchemeCenter.GetSchemeEffect().GetEffectSchemeInfo(dwEffectID);
+                if (pBuffEffectInfo == null)
+                {
+                    continue;
+                }
                 // The flash ID is added even when Build returns null. The flash list can therefore
                 // be longer than the effect list.
                 m_listFlashID.Add((uint)pBuffEffectInfo.SpecialEffect);
