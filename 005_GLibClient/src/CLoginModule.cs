@@ -247,6 +247,8 @@ namespace GLib.Client
 				case LoginState.WaitLogin:
 					m_bIsLogining = false;
 					m_bIsRegistering = false;
+					m_bVerifySucc = false;
+					m_bVerifyFail = false;
 					break;
 				case LoginState.Connect:
 					// Without a socket, the whole connect and verify path is skipped and login
@@ -458,11 +460,11 @@ namespace GLib.Client
 					}
 					break;
 				case LoginState.SDKLogin:
-				// On timeout this only logs; the state stays SDKLogin and the warning repeats
-				// every frame.
+				// On timeout this logs once and returns to WaitLogin.
 				if(Time.realtimeSinceStartup - m_fLoginStateTime[(int)LoginState.SDKLogin] > SDK_LOGIN_TIMEOUT)
 				{
 					TRACE.WarningLn("LoginModule::OnLoginStateUpdate 平台账号登录超时" );
+					SetLoginState(LoginState.WaitLogin);
 				}
 				else if(GlobalGame.Instance.GameSDK.GetResult() == EMGameSDKResult.Failed)
 				{
@@ -632,8 +634,7 @@ namespace GLib.Client
 		void OnLoginExit()
 		{			
 			SetLoginState(LoginState.Idle);
-			// The verify flags are only cleared here, so within one stay in Login a flag set by an
-			// earlier reply stays set.
+			// The verify flags are cleared here and on each entry to WaitLogin.
 			m_bVerifySucc = false;
 		   	m_bVerifyFail = false;
 		}

@@ -118,5 +118,27 @@ namespace GLib.Tests.P005
             Assert.True(login.CheckLoginStateIsWaitLogin());
             Assert.Equal("", PlayerPrefs.GetString("AccessToken"));
         }
+
+        /// <summary>
+        /// A login after a refused one waits for its own reply: the earlier refusal is not read
+        /// again.
+        /// </summary>
+        [Fact]
+        public void LoginAfterARefusedAuthenticationWaitsForItsOwnReply()
+        {
+            CLoginModule login = new CLoginModule();
+            CNetManager net = Gateway(login);
+            net.OnRecv(Packets.Make(1, 50, new ServerInfoResponse { AuthenticateRequest = true }).GetByte());
+            net.OnRecv(Packets.Make(1, 52, new AuthenticateResponse { Result = AuthenticateResult.Error }).GetByte());
+            login.FixedUpdate();
+            login.FixedUpdate();
+
+            net.OnRecv(Packets.Make(1, 50, new ServerInfoResponse { AuthenticateRequest = true }).GetByte());
+            login.FixedUpdate();
+            net.OnRecv(Packets.Make(1, 52, new AuthenticateResponse { Result = AuthenticateResult.Success }).GetByte());
+            login.FixedUpdate();
+
+            Assert.True(login.IsLoginFinished());
+        }
     }
 }
