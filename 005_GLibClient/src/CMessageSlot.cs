@@ -33,8 +33,8 @@ namespace GLib.Client
             /// </summary>
             public int ByteSize()
             {
-                SVoteSinkInfo o = new SVoteSinkInfo(null, "");
-                return listVoteSink.Count * System.Runtime.InteropServices.Marshal.SizeOf(o) + 1;
+                // Two references a sink: the sink and its description.
+                return listVoteSink.Count * 2 * System.IntPtr.Size + 1;
             }
         }
 
@@ -210,6 +210,13 @@ namespace GLib.Client
                     SVoteSinkInfo info = pVoteList[i];
                     if (info.pSink == pVoteSink)
                     {
+                        SExecuteSinkInfo pFiringInfo = null;
+                        if (m_vectorExecuteSink.TryGetValue(nMapIndex, out pFiringInfo) && pFiringInfo != null && pFiringInfo.nEndFlag == 1)
+                        {
+                            info.pSink = null;
+                            list.bRemoveFlag = true;
+                            break;
+                        }
                         // 设置订阅表中的值为-1
                         pVoteList.RemoveAt(i);
 
@@ -294,7 +301,7 @@ namespace GLib.Client
             }
 
             // 删除记录
-            if (pSinkInfo.pSink != null)
+            if (pSinkInfo.pSink != null && pSinkInfo.pSink == pExecuteSink)
             {
                 // 设置订阅表中的值为-1
                 m_vectorExecuteSink.Remove(nMapIndex);
@@ -448,15 +455,13 @@ namespace GLib.Client
         }
 
         /// <summary>
-        /// Approximate memory estimate. It uses slot 0 as a sample list, but slot numbers start at
-        /// 1.
+        /// Approximate memory estimate. It uses the first vote list as a sample for all of them.
         /// </summary>
         public int ByteSize()
         {
-            int nSize = System.Runtime.InteropServices.Marshal.SizeOf(m_nMsgIDSinkTable);
-            if (m_vectorVoteSink.Count > 0) { nSize += m_vectorVoteSink[0].ByteSize() * m_vectorVoteSink.Count; }
-            SExecuteSinkInfo o = new SExecuteSinkInfo(null, "");
-            nSize += m_vectorExecuteSink.Count * System.Runtime.InteropServices.Marshal.SizeOf(o);
+            int nSize = m_nMsgIDSinkTable.Length * sizeof(int);
+            foreach (SVoteSinkList sample in m_vectorVoteSink.Values) { nSize += sample.ByteSize() * m_vectorVoteSink.Count; break; }
+            nSize += m_vectorExecuteSink.Count * (2 * System.IntPtr.Size + sizeof(int));
             nSize += 8;
             return nSize;
         }
