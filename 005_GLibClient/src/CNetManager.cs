@@ -394,14 +394,16 @@ namespace GLib.Client
                 case ConnectState.ConnectTimeOut:
                     // This re-enters Connect only while fewer Connect entries than
                     // m_dwReconnectTimes have happened since the last Idle. For example, with the
-                    // default 10 and 10 entries, the state stays in ConnectTimeOut, and only
-                    // Connect() or Close can move it on.
+                    // default 10 and 10 entries, the attempt ends: the connecting flag is cleared
+                    // and the state moves to Close and then back to Idle.
                     if (m_bTimeOutReconnectFlag && m_nConnectStateEnterNum[(int)ConnectState.Connect] < m_dwReconnectTimes)
                     {
                         SetConnectState(ConnectState.Connect);
                     }
                     else
                     {
+                        m_Connecting = false;
+                        SetConnectState(ConnectState.Close);
                     }
                     break;
                 case ConnectState.Connected:
