@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using GLib.Common;
 using Game.Entity;
@@ -346,8 +347,8 @@ namespace GLib.Client
 
             MCSyncPos_CS protoMessage = new MCSyncPos_CS();
             // The position travels as "x:y:z" text under the key SyncPosition, formatted with the
-            // current culture, so the decimal separator depends on the locale.
-            string strValue = string.Format("{0}:{1}:{2}",
+            // invariant culture, so the decimal separator does not depend on the locale.
+            string strValue = string.Format(CultureInfo.InvariantCulture, "{0}:{1}:{2}",
                 m_pTank.GetPosition().x, m_pTank.GetPosition().y, m_pTank.GetPosition().z);
             protoMessage.Properties.Add("SyncPosition", strValue);
             protoMessage.TargetId = m_pTank.GetStrGUID();
