@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using GLib.Client;
@@ -85,15 +86,15 @@ namespace GLib.Client
                 if (data.Length >= 3)
                 {
                     _ToolInfo.IsChange = true;
-                    // float.Parse uses the current culture and throws on a bad number, which
+                    // float.Parse uses the invariant culture and throws on a bad number, which
                     // aborts the whole load.
-                    _ToolInfo.ChangePos = new Vector3(float.Parse(data[0]), float.Parse(data[1]), float.Parse(data[2]));
+                    _ToolInfo.ChangePos = new Vector3(float.Parse(data[0], CultureInfo.InvariantCulture), float.Parse(data[1], CultureInfo.InvariantCulture), float.Parse(data[2], CultureInfo.InvariantCulture));
                 }
                 // Rotation has no flag of its own; IsChange is set only by the position cell.
                 string[] data1 = pCSVReader.GetString(nRecord, index++, "", true).Replace(@"(", "").Replace(@")", "").Split(';');
                 if (data1.Length >= 3)
                 {
-                    _ToolInfo.ChangeRot = new Vector3(float.Parse(data1[0]), float.Parse(data1[1]), float.Parse(data1[2]));
+                    _ToolInfo.ChangeRot = new Vector3(float.Parse(data1[0], CultureInfo.InvariantCulture), float.Parse(data1[1], CultureInfo.InvariantCulture), float.Parse(data1[2], CultureInfo.InvariantCulture));
                 }
                 // Add throws on a duplicate tool id.
                 m_ToolInfo.Add(_ToolInfo.Id, _ToolInfo);

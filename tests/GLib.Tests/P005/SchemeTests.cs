@@ -79,5 +79,30 @@ namespace GLib.Tests.P005
             Assert.Equal(1.5f, item.ModelScale);
             Assert.Null(effects.GetEffectSchemeInfo(6));
         }
+
+        /// <summary>
+        /// The tool table's positions are written with a dot, whatever the system's locale.
+        /// </summary>
+        [Fact]
+        public void ToolPositionIsReadWithADotUnderACommaLocale()
+        {
+            m_Root.Table((int)GHelp.GetTechnology() + "/Tool",
+                "Id,ToolStep,ToolModelId,ToolName,ToolType,CollaborationID,ToolDecID,ToolImagePath,ToolPosID,ToolUIID,ChangePos,ChangeRot",
+                "2,1,202,brush,6,,5011,,0,5021,(0.5;1;-2.25),(0;90.5;0)");
+            CTool tools = new CTool();
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.True(Load(tools));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Equal(new UnityEngine.Vector3(0.5f, 1f, -2.25f), tools.GetToolInfoByID(2).ChangePos);
+            Assert.Equal(new UnityEngine.Vector3(0f, 90.5f, 0f), tools.GetToolInfoByID(2).ChangeRot);
+        }
     }
 }
