@@ -56,6 +56,7 @@ namespace GLib.Client.Entity
 			if (((person != null) 
 						&& person.IsHero())) {
 				GLib.Common.GlobalGame.Instance.TimerManager.RemoveTimer(this, ((int)(C3DMoveManager.TimerDef.TimerID_Check)));
+				this.m_bStartTimer = false;
 			}
 			this.m_pMaster = null;
 			this.m_nLastSendTick = 0;
@@ -314,7 +315,7 @@ namespace GLib.Client.Entity
 			MCSyncPos_CS pMessage = new MCSyncPos_CS();
 			// The path points are not serialized. Only the master's current position is sent, as a
 			// string of the form "x:y:z".
-			string syncPosition = string.Format("{0}:{1}:{2}", this.m_pMaster.GetPosition().x, this.m_pMaster.GetPosition().y, this.m_pMaster.GetPosition().z);
+			string syncPosition = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}:{1}:{2}", this.m_pMaster.GetPosition().x, this.m_pMaster.GetPosition().y, this.m_pMaster.GetPosition().z);
 			pMessage.Properties.Add("SyncPosition", syncPosition);
 			pMessage.TargetId = this.m_pMaster.GetStrGUID();
 			SGameMsgHead header = default(SGameMsgHead);
