@@ -53,8 +53,8 @@ namespace GLib.Client.Entity
             m_szTitle = "";
             m_szName = string.Empty;
             m_EntityClass = new CEntityClass();
-            // Property IDs index this array directly. GetNumProp range-checks the ID, but
-            // SetNumProp and SetStrProp do not, so an ID of 100 or more throws there.
+            // Property IDs index this array directly. GetNumProp and SetStrProp range-check the
+            // ID, but SetNumProp does not, so an ID of 100 or more throws there.
             m_nNumProp = new int[100];
             // Slot 0 is never filled, because AddEntityPart accepts part IDs from 1 to 9 only.
             m_pEntityPart = new IEntityPart[10];
@@ -202,16 +202,17 @@ namespace GLib.Client.Entity
                 }
                 else if (m_entitiyType == EMEntityType.typeWall)
                 {
-                    // m_wallInfo and m_pitfallInfo are never assigned in this class. The WALL and
-                    // PITFALL branches therefore throw NullReferenceException unless those fields
-                    // are set elsewhere.
-                    if (m_wallInfo.ShowHP == 1) cEntityFactory.addFlag(m_nEntityViewID, (uint)EntityShowFlag.SHOW_OTHER_HP);
-                    if (m_wallInfo.ShowName == 1) cEntityFactory.addFlag(m_nEntityViewID, (uint)EntityShowFlag.SHOW_NAME);
+                    // m_wallInfo and m_pitfallInfo are taken from the config item for this
+                    // entity type and config ID.
+                    m_wallInfo = GetConfigInfo() as game.schemes.Wall.Types.Item;
+                    if (m_wallInfo != null && m_wallInfo.ShowHP == 1) cEntityFactory.addFlag(m_nEntityViewID, (uint)EntityShowFlag.SHOW_OTHER_HP);
+                    if (m_wallInfo != null && m_wallInfo.ShowName == 1) cEntityFactory.addFlag(m_nEntityViewID, (uint)EntityShowFlag.SHOW_NAME);
                 }
                 else if (m_entitiyType == EMEntityType.typePitfall)
                 {
-                    if (m_pitfallInfo.ShowHP == 1) cEntityFactory.addFlag(m_nEntityViewID, (uint)EntityShowFlag.SHOW_OTHER_HP);
-                    if (m_pitfallInfo.ShowName == 1) cEntityFactory.addFlag(m_nEntityViewID, (uint)EntityShowFlag.SHOW_NAME);
+                    m_pitfallInfo = GetConfigInfo() as game.schemes.Pitfall.Types.Item;
+                    if (m_pitfallInfo != null && m_pitfallInfo.ShowHP == 1) cEntityFactory.addFlag(m_nEntityViewID, (uint)EntityShowFlag.SHOW_OTHER_HP);
+                    if (m_pitfallInfo != null && m_pitfallInfo.ShowName == 1) cEntityFactory.addFlag(m_nEntityViewID, (uint)EntityShowFlag.SHOW_NAME);
                 }
                 else
                 {
@@ -333,6 +334,10 @@ namespace GLib.Client.Entity
         }
         public bool SetStrProp(uint dwPropID, string pszValue)
         {
+            if (dwPropID >= 100)
+            {
+                return false;
+            }
             int nPropValue = 0;
             GHelp.ConvertEntityPropInt((eEntityProp)dwPropID, pszValue, ref nPropValue);
             m_nNumProp[dwPropID] = nPropValue;
