@@ -64,10 +64,13 @@ namespace GLib.Client.Entity
 
         public override bool SetStrProp(uint dwPropID, string pszValue)
         {
+            // As in SetNumProp, IDs at or above PROPERTY_ALL_COUNT are ignored.
+            if (dwPropID >= (uint)EntityProp.PROPERTY_ALL_COUNT)
+            {
+                return false;
+            }
             int nValue = 0;
             GHelp.ConvertEntityPropInt((eEntityProp)dwPropID, pszValue, ref nValue);
-            // Unlike SetNumProp, there is no bounds check here. An ID at or above
-            // PROPERTY_ALL_COUNT throws.
             m_nNumProp[dwPropID] = nValue;
             return true;
         }
