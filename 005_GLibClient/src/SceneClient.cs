@@ -237,11 +237,14 @@ public class SceneClient:ISceneClient, IMessageHandler, IEventExecuteSink
         public void OnMessage(SGameMsgHead head, CPacketRecv package)
         {
             // The payload is a length prefix followed by that many bytes, and it is read before
-            // the switch, so every case sees the same buffer.
+            // the switch, so every case except chat sees the same buffer.
             int nLen = 0;
-            package.Pop(out nLen);
-            byte[] pbyMessage;
-            package.ReadByteBuffer(out pbyMessage, nLen);
+            byte[] pbyMessage = null;
+            if (head.wKeyAction != (ushort)MsgSceneAction.PlayerChat)
+            {
+                package.Pop(out nLen);
+                package.ReadByteBuffer(out pbyMessage, nLen);
+            }
 
             switch (head.wKeyAction)
             {
