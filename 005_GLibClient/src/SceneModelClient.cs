@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using GLib.Common;
 using UnityEngine;
 using game.proto;
@@ -182,8 +183,8 @@ namespace GLib.Client
             {
                 int i = 0;
                 string[] EntityTypes = sceneData.sDMoudle.Split(';');
-                // The three lists are split by ';' and paired by index; pos and isFinish need at
-                // least as many entries as the model list.
+                // The three lists are split by ';' and paired by index; pos, and isFinish unless
+                // it is empty, need at least as many entries as the model list.
                 string[] pos = sceneData.sModulePos.Split(';');
                 string[] isFinish = sceneData.sIsSceneLoadFinish.Split(';');
                 if (!string.IsNullOrEmpty(sceneData.sIsSceneLoadFinish))
@@ -209,13 +210,13 @@ namespace GLib.Client
                     LoadSceneObjs[sceneData.strSceneName].Add(producedEntityID);
                     c.bNotGround = false;
                     c.nEntityID = (uint)producedEntityID;
-                    c.fPosition_x = float.Parse(parm[0]);
-                    c.fPosition_y = float.Parse(parm[1]);
-                    c.fPosition_z = float.Parse(parm[2]);
+                    c.fPosition_x = float.Parse(parm[0], CultureInfo.InvariantCulture);
+                    c.fPosition_y = float.Parse(parm[1], CultureInfo.InvariantCulture);
+                    c.fPosition_z = float.Parse(parm[2], CultureInfo.InvariantCulture);
                     GHelp.sendEntityCommand((uint)producedEntityID, (int)ENTITY_CMD_VALUE.CMD_VALUE_RIGIDBODY_SYNC, 0, "", c);
                     // Only models with flag 1 hold back scene completion until their entity
                     // reports that it has loaded.
-                    if (int.Parse(isFinish[i]) == 1)
+                    if (!string.IsNullOrEmpty(sceneData.sIsSceneLoadFinish) && int.Parse(isFinish[i]) == 1)
                     {
                         if (!m_Entitys.Contains(producedEntityID))
                         {
