@@ -326,14 +326,18 @@ namespace GLib
         }
 
 
+        private static Random s_Random = null;
+
         //取随机数
         public static int RangeRand(int min, int max)
         {
             long tick = DateTime.Now.Ticks;
-            // The seed ORs the low and high 32 bits of the tick count, and a new Random is built
-            // on each call, so calls within the same tick return the same value. max is exclusive,
+            // The seed ORs the low and high 32 bits of the tick count at the first call, and that
+            // one Random serves every later call. max is exclusive,
             // and min > max throws ArgumentOutOfRangeException.
-            Random ran = new Random((int)(tick & 0xffffffffL) | (int)(tick >> 32));
+            if (s_Random == null)
+                s_Random = new Random((int)(tick & 0xffffffffL) | (int)(tick >> 32));
+            Random ran = s_Random;
             return ran.Next(min, max);
         }
 
@@ -341,9 +345,9 @@ namespace GLib
         public static string GetMacAddress()
         {
             string SerialNumber = "";
-            // Because IsMobilePlatform includes WindowsPlayer, a Windows build always gets
-            // "nomacaddress". Only the editor and other desktop platforms read real interfaces.
-            if (IsMobilePlatform())
+            // Android and iOS builds get "nomacaddress". Windows and other desktop platforms read
+            // real interfaces.
+            if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
             {
                 return "nomacaddress";
             }
@@ -520,11 +524,10 @@ namespace GLib
                 }
             }
 
-            nRow = nArr.GetUpperBound(0) > nRow ? nRow : nArr.GetUpperBound(0);
-            nCol = nArr.GetUpperBound(1) > nRow ? nCol : nArr.GetUpperBound(1);
+            nRow = nArr.Length > nRow ? nRow : nArr.Length;
             for (int i = 0; i < nRow; i++)
             {
-                for (int j = 0; j < nCol; j++)
+                for (int j = 0; j < nCol && j < nArr[i].Length; j++)
                 {
                     nArr[i][j] = nVal;
                 }
@@ -538,8 +541,8 @@ namespace GLib
                 CreateArr2D<T>(out nArr, nRow, nCol);
             }
 
-            nRow = nArr.GetUpperBound(0) > nRow ? nRow : nArr.GetUpperBound(0);
-            nCol = nArr.GetUpperBound(1) > nCol ? nCol : nArr.GetUpperBound(1);
+            nRow = nArr.GetLength(0) > nRow ? nRow : nArr.GetLength(0);
+            nCol = nArr.GetLength(1) > nCol ? nCol : nArr.GetLength(1);
             for (int i = 0; i < nRow; i++)
             {
                 for (int j = 0; j < nCol; j++)
@@ -556,9 +559,9 @@ namespace GLib
                 CreateArr3D<T>(out nArr, nRow, nCol, nDepth);
             }
 
-            nRow = nArr.GetUpperBound(0) > nRow ? nRow : nArr.GetUpperBound(0);
-            nCol = nArr.GetUpperBound(1) > nCol ? nCol : nArr.GetUpperBound(1);
-            nDepth = nArr.GetUpperBound(2) > nDepth ? nDepth : nArr.GetUpperBound(2);
+            nRow = nArr.GetLength(0) > nRow ? nRow : nArr.GetLength(0);
+            nCol = nArr.GetLength(1) > nCol ? nCol : nArr.GetLength(1);
+            nDepth = nArr.GetLength(2) > nDepth ? nDepth : nArr.GetLength(2);
             for (int i = 0; i < nRow; i++)
             {
                 for (int j = 0; j < nCol; j++)
@@ -727,8 +730,7 @@ namespace GLib
 
                 byte[] des_data = StructToBytes(src_obj);
                 Array.Clear(des_data, 0, rawsize);
-                IntPtr des_ptr = Marshal.UnsafeAddrOfPinnedArrayElement(des_data, 0);
-                Marshal.Copy(src_data, 0, des_ptr, rawsize);
+                Buffer.BlockCopy(src_data, 0, des_data, 0, rawsize);
                 new_obj = BytesToStruct(des_data, src_obj.GetType());
             }
             catch
@@ -745,13 +747,12 @@ namespace GLib
             try
             {
                 byte[] des_data = StructToBytes(des_obj1);
-                IntPtr des_ptr = Marshal.UnsafeAddrOfPinnedArrayElement(des_data, 0);
                 byte[] src_data = StructToBytes(src_obj2);
 
                 // Copies the shorter of the two byte images of src over des. The result has src's
                 // type, and des_obj1 comes back unchanged on failure.
                 int len = des_data.Length > src_data.Length ? src_data.Length : des_data.Length;
-                Marshal.Copy(src_data, 0, des_ptr, len);
+                Buffer.BlockCopy(src_data, 0, des_data, 0, len);
                 des_obj1 = BytesToStruct(des_data, src_obj2.GetType());
             }
             catch
@@ -1255,11 +1256,11 @@ namespace GLib
             if (Year < 0) return false;
             if (Week < 1) return false;
 
-            // Jan 1 plus Week*7 days, then back to that week's Monday, with Sunday counted as 7.
-            // For 2024, week 1 gives Jan 8 to Jan 14. Year 0 passes the check, but the DateTime
+            // Jan 1 plus (Week-1)*7 days, then back to that week's Monday, with Sunday counted as 7.
+            // For 2024, week 1 gives Jan 1 to Jan 7. Year 0 passes the check, but the DateTime
             // constructor throws for it.
             DateTime date = new DateTime(Year, 1, 1);
-            date = date.AddDays(Week * 7);
+            date = date.AddDays((Week - 1) * 7);
             BgnDate = date.AddDays(1 - (int)(date.DayOfWeek == 0 ? 7 : (int)date.DayOfWeek));
             EndDate = BgnDate.AddDays(6);
             return true;
