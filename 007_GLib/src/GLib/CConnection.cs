@@ -122,6 +122,9 @@ namespace GLib
             catch (System.Exception ex)
             {
                 TRACE.ErrorLn("CConnection::Connect catch a exception ex=" + ex.Message);
+                m_bIsConnecting = false;
+                ClientSocket.Close();
+                return false;
             }
             return true;
         }
@@ -212,6 +215,7 @@ namespace GLib
 
             m_Socket = null;
             m_bConnected = false;
+            ResetRecvBuff();
         }
         
         public bool IsConnected()
@@ -295,6 +299,14 @@ namespace GLib
 
                 m_bConnected = false;
             }
+            catch (ObjectDisposedException ex)
+            {
+                TRACE.WarningLn("CConnection::OnSendData socket closed " + ex.Message);
+            }
+            catch (NullReferenceException ex)
+            {
+                TRACE.WarningLn("CConnection::OnSendData connection released " + ex.Message);
+            }
         }
 
         private void OnRecvData(IAsyncResult iar)
@@ -337,12 +349,13 @@ namespace GLib
                 }
                 else
                 {
-                    if (nLen <= MAX_NET_PACKAGE_SIZE)
+                    for (int nOffset = 0; nOffset < nLen; nOffset += MAX_NET_PACKAGE_SIZE)
                     {
-                        byte[] data = new byte[nLen];
+                        int nChunk = Math.Min(MAX_NET_PACKAGE_SIZE, nLen - nOffset);
+                        byte[] data = new byte[nChunk];
                         // The data is copied because the next receive overwrites m_RecvData. Reads
-                        // longer than MAX_NET_PACKAGE_SIZE are dropped without an event.
-                        Array.Copy(m_RecvData, data, nLen);
+                        // longer than MAX_NET_PACKAGE_SIZE are pushed in pieces of at most that size.
+                        Array.Copy(m_RecvData, nOffset, data, 0, nChunk);
                         m_InfoList.PushRecvData(data);
                     }
                 }
@@ -362,6 +375,14 @@ namespace GLib
                 }
 
                 m_bConnected = false;
+            }
+            catch (ObjectDisposedException ex)
+            {
+                TRACE.WarningLn("CConnection::OnRecvData socket closed " + ex.Message);
+            }
+            catch (NullReferenceException ex)
+            {
+                TRACE.WarningLn("CConnection::OnRecvData connection released " + ex.Message);
             }
         }
 
