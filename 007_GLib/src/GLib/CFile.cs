@@ -51,8 +51,9 @@ namespace GLib
         {
             if (m_fileStream != null)
             {
-                m_streamWriter.Write(info);
                 m_streamWriter.Flush();
+                m_fileStream.Write(info, 0, info.Length);
+                m_fileStream.Flush();
             }
         }
 
@@ -212,11 +213,19 @@ namespace GLib
         public static void Move(string sourceFileName, string destFileName)
         {
             byte[] pData;
-            // Copy, then delete, so the source is removed only after it was read; a failed write
-            // is not detected before the delete.
+            // Copy, then delete, so the source is removed only after it was read and written;
+            // a failed write keeps the source.
             if (ReadAllBytes(sourceFileName, out pData))
             {
-                WriteAllBytes(destFileName, pData);
+                try
+                {
+                    File.WriteAllBytes(destFileName, pData);
+                }
+                catch (Exception e)
+                {
+                    TRACE.WarningLn(e.ToString());
+                    return;
+                }
                 File.Delete(sourceFileName);
             }
         }
