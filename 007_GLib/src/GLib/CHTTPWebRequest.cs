@@ -80,9 +80,10 @@ namespace GLib
 			catch (Exception ex)
 			{
 				TRACE.ErrorLn(string.Format("CUnityWebRequest ReceivedDataStream Fail:{0}, m_strFileUrl={1}", ex.Message, m_strFileUrl));
+				return false;
 			}
 
-			// Returns true even when setup threw, so CHttp cannot release the request on that
+			// Setup failures return false above, so CHttp can release the request on that
 			// failure.
 			return true;
 		}
@@ -94,14 +95,17 @@ namespace GLib
 
 		IEnumerator OnCoroutine()
 		{
-			yield return m_pWebRequest.SendWebRequest();
+			UnityWebRequest request = m_pWebRequest;
+			yield return request.SendWebRequest();
+			if (request != m_pWebRequest)
+				yield break;
 			if (m_pWebRequest != null)
 			{
 				TRACE.TraceLn("Http RessponseCode:" + m_pWebRequest.responseCode.ToString() + " url:" + m_strFileUrl);
 
-				// Only 401 to 499 and code 0 are reported here; 400 and 5xx are reported from
-				// ReceiveByteData while data arrives.
-				bool clientError = m_pWebRequest.responseCode > 400 && m_pWebRequest.responseCode < 500;
+				// Codes 400 and above and code 0 are reported here when ReceiveByteData has not
+				// already reported them while data arrived.
+				bool clientError = m_pWebRequest.responseCode >= 400;
 				if (m_pHandler != null && (clientError || m_pWebRequest.responseCode == 0))
 				{
 					m_pHandler.OnError((uint)m_pWebRequest.responseCode, string.Format("{0}~{1}", m_strFileUrl, m_pWebRequest.error));
@@ -223,7 +227,7 @@ namespace GLib
 
 		private void ReceiveComplete()
 		{
-			if (null != m_pHandler)
+			if (null != m_pHandler && (null == m_pWebRequest || m_pWebRequest.responseCode < 400))
 			{
 				// Completion sends an empty buffer; the data was already delivered through
 				// OnDataStream.
