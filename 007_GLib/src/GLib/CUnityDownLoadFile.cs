@@ -33,10 +33,10 @@ namespace GLib
             {
                 // The whole file is held in memory before any of it is written.
                 yield return webRequest.SendWebRequest();
-                if (webRequest.isNetworkError)
+                if (webRequest.isNetworkError || webRequest.isHttpError)
                 {
                     Debug.LogError(webRequest.error);
-                    // HTTP error statuses are not caught here, so an error page body would be
+                    // Network errors and HTTP error statuses both stop here, so nothing is
                     // saved as the file.
                     yield break;
                 }
@@ -58,10 +58,12 @@ namespace GLib
                         while ((readBytes = memory.Read(buffer, 0, buffer.Length)) > 0)
                         {
                             file.Write(buffer, 0, readBytes);
+                            currentNum += readBytes;
+                            currentProgress = (decimal)currentNum / length;
                             if(DownLoadingBack != null)
                             {
-                                // currentNum and currentProgress are never advanced and are always
-                                // passed as 0.
+                                // currentNum and currentProgress are advanced after each chunk
+                                // is written.
                                 DownLoadingBack(length, currentNum, currentProgress);
                             }
                             yield return null;
