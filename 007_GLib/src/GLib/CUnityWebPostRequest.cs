@@ -42,8 +42,7 @@ namespace GLib
 		}
 		/// <summary>
 		/// Sends one POST. A raw body makes it a JSON request; otherwise the WWWForm is posted.
-		/// Returns false only when the request object cannot be created; an exception while setting
-		/// up is logged and still returns true.
+		/// Returns false when the request object cannot be created or setting it up throws.
 		/// </summary>
 		public bool Request(EMHTTP_METHOD RequestType, string strFileUrl, HTTP_Response_Handler handler, WWWForm data,string Authorization ="",byte[] bodyRaw = null,string boundary = null)
 		{
@@ -120,6 +119,7 @@ namespace GLib
 			catch (Exception e)
 			{
 				TRACE.ErrorLn(string.Format("CUnityWebRequest ReceivedDataStream Fail:{0}, m_strFileUrl={1}", e.Message, m_strFileUrl));
+				return false;
 			}
 			return true;
 		}
@@ -130,19 +130,22 @@ namespace GLib
 		/// </summary>
 		private IEnumerator OnCoroutine()
         {
-			yield return m_pWebRequest.SendWebRequest();
+			UnityWebRequest request = m_pWebRequest;
+			yield return request.SendWebRequest();
+			// A request released by ReceiveByteData may already serve a new request of the pooled
+			// object.
+			if (request != m_pWebRequest)
+				yield break;
 			if (m_pWebRequest != null)
 			{
 				TRACE.TraceLn("Http RessponseCode:" + m_pWebRequest.responseCode + " url:" + m_strFileUrl);
-				// Only 401 to 499 and 0 are reported here; 400, 500 and above, and other failures
-				// are reported from ReceiveByteData when a body arrives.
-				if (m_pHandler != null && ((m_pWebRequest.responseCode > 400 && m_pWebRequest.responseCode < 500) || m_pWebRequest.responseCode == 0))
+				// 400 and above and 0 are reported here; when a body arrives for 400 or 500 and above,
+				// ReceiveByteData reports it and releases first, and this coroutine stops above.
+				if (m_pHandler != null && (m_pWebRequest.responseCode >= 400 || m_pWebRequest.responseCode == 0))
 				{
 					m_pHandler.OnError((uint)m_pWebRequest.responseCode, string.Format("{0}~{1}", m_strFileUrl,m_pWebRequest.error));
 				}
 			}
-			// Release is a no-op when ReceiveByteData already released, since the request is then
-			// null.
 			Release();
 		}
 
