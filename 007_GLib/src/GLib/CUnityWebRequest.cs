@@ -100,9 +100,10 @@ namespace GLib
             catch (Exception ex)
             {
                 TRACE.ErrorLn(string.Format("CUnityWebRequest ReceivedDataStream Fail:{0}, m_strFileUrl={1}", ex.Message, m_strFileUrl));
+                return false;
             }
 
-            // Returns true even when setup threw, so CHttp cannot release the request on that
+            // Setup failures return false above, so CHttp can release the request on that
             // failure.
             return true;
         }
@@ -115,14 +116,17 @@ namespace GLib
         IEnumerator OnCoroutine()
 		{
 			// After the send, m_pWebRequest may already be null if ReceiveByteData hit an error
-			// and released the request.
-			yield return m_pWebRequest.SendWebRequest();
+			// and released the request, or belong to a new request of the pooled object.
+			UnityWebRequest request = m_pWebRequest;
+			yield return request.SendWebRequest();
+			if (request != m_pWebRequest)
+				yield break;
             if(m_pWebRequest != null)
             {
                 TRACE.TraceLn("Http RessponseCode:" + m_pWebRequest.responseCode.ToString() + " url:" + m_strFileUrl);
 
                 // Only 401 to 499 and code 0 are reported here; 400 and 5xx are reported from
-                // ReceiveByteData as data arrives.
+                // ReceiveByteData as data arrives, or from ReceiveComplete when the body is empty.
                 if (m_pHandler != null && (m_pWebRequest.responseCode > 400 && m_pWebRequest.responseCode < 500 || m_pWebRequest.responseCode == 0))
                 {
                     m_pHandler.OnError((uint)m_pWebRequest.responseCode, string.Format("{0}~{1}", m_strFileUrl, m_pWebRequest.error));
@@ -260,6 +264,11 @@ namespace GLib
 		{
 			if(null != m_pHandler)
 			{
+				if (null != m_pWebRequest && (m_pWebRequest.responseCode == 400 || m_pWebRequest.responseCode >= 500))
+				{
+					m_pHandler.OnError((uint)m_pWebRequest.responseCode, string.Format("{0}~{1}~{2}", m_strFileUrl, "", ""));
+					return;
+				}
 				// Completion sends an empty buffer; the data was already delivered through
 				// OnDataStream.
 				m_pHandler.OnResponse(new byte[0],(uint)0,m_strFileUrl);
