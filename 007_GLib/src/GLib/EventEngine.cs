@@ -319,9 +319,9 @@ namespace GLib
                     //找到删除对象的处理单元
                     if (unsubscibelist[i].pSink == pSink)
                     {
-                        // A sink that is still inside its own call is only flagged; the private
+                        // While any Fire is in progress the sink is only flagged; the private
                         // Fire removes it once its call count drops to zero.
-                        if (unsubscibelist[i].m_nCallCount == 0)
+                        if (unsubscibelist[i].m_nCallCount == 0 && m_nFireLayerNum == 0)
                         {
                             //可以直接删除
                             unsubscibelist.RemoveAt(i);

@@ -109,5 +109,24 @@ namespace GLib.Tests.P007
             Assert.Equal(new object[] { "a" }, once.Calls);
             Assert.Equal(new object[] { "a", "b" }, next.Calls);
         }
+
+        [Fact]
+        public void ASinkThatUnsubscribesAnEarlierSinkWhileCalledLeavesTheNextOneCalled()
+        {
+            CEventEngine engine = new CEventEngine();
+            Sink first = new Sink();
+            Sink second = new Sink();
+            Sink third = new Sink();
+            second.OnCall = () => engine.UnSubscibe((IEventExecuteSink)first, EVENT, SRC, 0);
+            engine.Subscibe((IEventExecuteSink)first, EVENT, SRC, 0, "first");
+            engine.Subscibe((IEventExecuteSink)second, EVENT, SRC, 0, "second");
+            engine.Subscibe((IEventExecuteSink)third, EVENT, SRC, 0, "third");
+
+            engine.FireExecute(EVENT, SRC, 0, "a");
+            engine.FireExecute(EVENT, SRC, 0, "b");
+
+            Assert.Equal(new object[] { "a" }, first.Calls);
+            Assert.Equal(new object[] { "a", "b" }, third.Calls);
+        }
     }
 }
