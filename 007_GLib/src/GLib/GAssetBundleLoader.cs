@@ -138,7 +138,8 @@ namespace GLib
 
             if (assetBundleCaches.TryGetValue(assetBundle, out cache))
             {
-                cache.assetBundle.Unload(true);
+                if (cache.assetBundle != null)
+                    cache.assetBundle.Unload(true);
                 assetBundleCaches.Remove(assetBundle);
             }
         }
