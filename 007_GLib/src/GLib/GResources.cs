@@ -56,9 +56,11 @@ namespace GLib
         public static void Release()
         {
             s_ResLoader.ClearCaches();
-            // ms_InitedOrIniting stays true here, so a later Init or InitSync will not set a new
+            // ms_InitedOrIniting is cleared here, so a later Init or InitSync sets a new
             // loader.
             s_ResLoader = null;
+            ms_InitedOrIniting = false;
+            s_Inited = false;
         }
 
         public static bool Exists(string path)
