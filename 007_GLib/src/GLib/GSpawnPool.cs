@@ -535,15 +535,17 @@ namespace GLib {
             yield return GetItemPrefabAsyncTask(path, itemCache, priority);
 
             if ((!itemCache.removed) && (itemCache.srcObject != null)) {
-                TItem tmpItem = null;
+                List<TItem> tmpItems = new List<TItem>();
                 int loadedAmountCurrentFrame = 0;
                 for (int i = 0; i < amount; i++) {
-                    tmpItem = itemCache.GetItem();
-                    itemCache.AddItem(tmpItem, false);
+                    tmpItems.Add(itemCache.GetItem());
                     if (++loadedAmountCurrentFrame > amountPerFrame) {
                         loadedAmountCurrentFrame = 0;
                         yield return null;
                     }
+                }
+                for (int i = 0; i < tmpItems.Count; i++) {
+                    itemCache.AddItem(tmpItems[i], false);
                 }
             }
         }
@@ -730,6 +732,9 @@ namespace GLib {
                 else if (createWhenNoIdleItemExist) {
                     retItem = CreateItem(parent);
                     countAll++;
+                    if (onItemCreated != null && retItem != null) {
+                        onItemCreated(retItem);
+                    }
                 }
                 lastGetInstanceTime = Time.time;
                 return retItem;
@@ -887,6 +892,9 @@ namespace GLib {
                 else if (createWhenNoIdleItemExist) {
                     countAll++;
                     retItem = new T();
+                    if (onItemCreated != null) {
+                        onItemCreated(retItem);
+                    }
                 }
                 return retItem as T;
             }
