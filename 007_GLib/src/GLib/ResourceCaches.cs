@@ -134,6 +134,7 @@ namespace GLib
             {
                 //移除引用计数器里面的记录
                 m_ReferenceCounter.RemoveRecord(key);
+                m_Caches.Remove(key);
                 GResources.UnLoad(key);
             }
 
