@@ -409,6 +409,7 @@ namespace GLib
                 // premise is present, nCurrentIndex stays 0 and the first config is used.
                 for (int i = 0; i < m_strList.Count; ++i)
                 {
+                    if (string.IsNullOrEmpty(m_strList[i])) continue;
                     if (GetAssetBundleListData(int.Parse(m_strList[i])) == null)
                     {
                         if (!int.TryParse(m_TempstrList[i], out nCurrentIndex))
