@@ -97,13 +97,18 @@ namespace GLib
 
             // Only one BeginSend is in flight at a time; the send-finish callback picks up the
             // next queued message.
-            if (IsSendingMsg())
-                return;
+            LogInfo logInfo;
+            lock (m_sendQuene)
+            {
+                if (IsSendingMsg())
+                    return;
 
-            if (GetMsgEnqueueCount() == 0)
-                return;
+                if (GetMsgEnqueueCount() == 0)
+                    return;
 
-            LogInfo logInfo = MsgDequene();
+                logInfo = MsgDequene();
+                SetSendFlag(true);
+            }
 
             byte[] data = System.Text.Encoding.UTF8.GetBytes(logInfo.text);
 
@@ -162,6 +167,10 @@ namespace GLib
                 StartSend();
             }
             catch (SocketException)
+            {
+
+            }
+            catch (ObjectDisposedException)
             {
 
             }
