@@ -112,7 +112,10 @@ namespace GLib
             {
                 if (listener != null)
                 {
-                    m_ListenerList.Add(listener);
+                    lock (m_guard)
+                    {
+                        m_ListenerList.Add(listener);
+                    }
                 }
             }
 
@@ -124,13 +127,16 @@ namespace GLib
                     return false;
                 }
 
-                for (int i = m_ListenerList.Count - 1; i >= 0; i--)
+                lock (m_guard)
                 {
-                    // Listeners match by GetID, and only the last match is removed.
-                    if (m_ListenerList[i].GetID() == listener.GetID())
+                    for (int i = m_ListenerList.Count - 1; i >= 0; i--)
                     {
-                        m_ListenerList.RemoveAt(i);
-                        return true;
+                        // Listeners match by GetID, and only the last match is removed.
+                        if (m_ListenerList[i].GetID() == listener.GetID())
+                        {
+                            m_ListenerList.RemoveAt(i);
+                            return true;
+                        }
                     }
                 }
                 return false;
@@ -139,12 +145,15 @@ namespace GLib
             //移除所有监听器
             public void RemoveAllListener()
             {
-                foreach (TraceListener listener in m_ListenerList)
+                lock (m_guard)
                 {
-                    listener.Close();
-                }
+                    foreach (TraceListener listener in m_ListenerList)
+                    {
+                        listener.Close();
+                    }
 
-                m_ListenerList.Clear();
+                    m_ListenerList.Clear();
+                }
             }
             // 线程处理函数，20ms
             public void run()
@@ -169,15 +178,21 @@ namespace GLib
 
                     if (all != null)
                     {
+                        TraceListener[] listeners;
+                        lock (m_guard)
+                        {
+                            listeners = m_ListenerList.ToArray();
+                        }
+
                         for (int i = 0; i < all.Length; i++)
                         {
                             msg = all[i];
 
-                            // m_ListenerList is read here without a lock, while AddListener and
-                            // RemoveListener change it from other threads.
-                            for (int j = 0; j < m_ListenerList.Count; j++)
+                            // A copy of m_ListenerList taken under m_guard is read here, while
+                            // AddListener and RemoveListener change the list from other threads.
+                            for (int j = 0; j < listeners.Length; j++)
                             {
-                                m_ListenerList[j].onTrace(msg.m_time, msg.m_string, msg.m_level);
+                                listeners[j].onTrace(msg.m_time, msg.m_string, msg.m_level);
                             }
                         }
                     }
