@@ -83,7 +83,10 @@ namespace GLib{
 			if ((m_requset.error!= null ||  m_requset.responseCode >= 400))
 			{
 				isSend = true;
-				ReceiveDataEvent(this, new UnityWebRequestReceiveArgs(data, dataLength));
+				if (ReceiveDataEvent != null)
+				{
+					ReceiveDataEvent(this, new UnityWebRequestReceiveArgs(data, dataLength));
+				}
 			}
 			else
 			{
