@@ -25,17 +25,21 @@ public class KeyBasedPriorityQueue<TKey, TValue>
     /// </summary>
     public void EnQueue(int priority, TKey key, TValue value)
     {
+        Remove(key);
         LinkedListNode<KeyValuePair<TKey, TValue>> node = m_PriorityQueue.EnQueue(priority, new KeyValuePair<TKey, TValue>(key, value));
         m_DataMap[key] = node;
     }
 
     /// <summary>
-    /// On an empty queue this returns the default pair and removes the default key from the map.
+    /// On an empty queue this returns the default pair and removes the default key from the map when it is not null.
     /// </summary>
     public KeyValuePair<TKey, TValue> DeQueue()
     {
         KeyValuePair<TKey, TValue> value = m_PriorityQueue.DeQueue();
-        m_DataMap.Remove(value.Key);
+        if (value.Key != null)
+        {
+            m_DataMap.Remove(value.Key);
+        }
         return value;
     }
 
