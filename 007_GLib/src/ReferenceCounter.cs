@@ -226,6 +226,7 @@ public class ReferenceCounter<T>
         if (!referenceRecord.TryGetValue(key, out rd))
         {
             rd = m_ReferenceDataPool.Get();
+            referenceRecord.Add(key, rd);
         }
 
         rd.removeMode = mode;
