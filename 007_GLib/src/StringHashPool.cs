@@ -15,9 +15,13 @@ public class StringHashPool
         m_ConflitHashes = new HashSet<int>();
         Dictionary<int, string> hashPool = new Dictionary<int, string>();
         List<string> tempList = new List<string>(strs.Length);
+        HashSet<string> seenStrs = new HashSet<string>();
         for (int i = 0; i < strs.Length; i++)
         {
-            tempList.Add(strs[i]);
+            if (seenStrs.Add(strs[i].ToLower()))
+            {
+                tempList.Add(strs[i]);
+            }
         }
 
         int offset = 0;
