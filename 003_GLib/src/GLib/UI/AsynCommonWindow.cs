@@ -93,7 +93,7 @@ namespace GLib.UI
             commonWin.m_InitiativeRemov.Clear();
             if (commonWin.m_windowContainer.transform.childCount > 0)
             {
-                for (int i = 0; i < commonWin.m_windowContainer.transform.childCount; i++)
+                for (int i = commonWin.m_windowContainer.transform.childCount - 1; i >= 0; i--)
                 {
                     Transform child = commonWin.m_windowContainer.transform.GetChild(i);
                     UIWindow view = child.GetComponent<UIWindow>();
