@@ -153,8 +153,8 @@ namespace GLib.Common
             {
                 return;
             }
-            // The position is sent as "x:y:z" in the current culture's number format.
-            string pos = string.Format("{0}:{1}:{2}", pEntity.GetPosition().x,
+            // The position is sent as "x:y:z" with a dot as the decimal separator.
+            string pos = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}:{1}:{2}", pEntity.GetPosition().x,
                 pEntity.GetPosition().y,
                 pEntity.GetPosition().z);
             msg.Properties.Add("SyncPosition",pos );
