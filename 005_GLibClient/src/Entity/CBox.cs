@@ -338,6 +338,10 @@ namespace GLib.Client.Entity
         /// 
         public bool SetStrProp(UInt32 dwPropID, string pszValue)
         {
+            if (dwPropID >= (UInt32)PROPDATA_CONST.PROPDATA_MAX)
+            {
+                return false;
+            }
             int _value = 0;
             GHelp.ConvertEntityPropInt((game.common.eEntityProp)dwPropID, pszValue, ref _value);
             m_nNumProp[dwPropID] = _value;

@@ -37,8 +37,8 @@ namespace GLib.Client.Entity
         public void Init()
         {
             m_EntityClass = new CEntityClass();
-            // Property IDs index this array directly, so an ID must be below 100. A larger ID
-            // passed to SetStrProp throws IndexOutOfRangeException.
+            // Property IDs index this array directly, so an ID must be below 100; SetStrProp
+            // ignores a larger one.
             m_nNumProp = new int[100];
             for (int i = 0; i < m_nNumProp.Length; ++i)
             {
@@ -141,6 +141,10 @@ namespace GLib.Client.Entity
         public int GetNumProp(uint dwPropID) { return 0; }
         public bool SetStrProp(uint dwPropID, string pszValue)
         {
+            if (dwPropID >= 100)
+            {
+                return false;
+            }
             int nPropValue = 0;
             GHelp.ConvertEntityPropInt((eEntityProp)dwPropID, pszValue, ref nPropValue);
             // A value that fails to convert leaves nPropValue at 0, so 0 is stored.

@@ -281,6 +281,10 @@ namespace GLib.Client.Entity
 
         public bool SetStrProp(uint dwPropID, string pszValue)
         {
+            if (dwPropID >= (uint)EntityProp.PROPERTY_ALL_COUNT)
+            {
+                return false;
+            }
             int nValue = 0;
             GHelp.ConvertEntityPropInt((eEntityProp)dwPropID, pszValue, ref nValue);
             m_nNumProp[dwPropID] = nValue;
