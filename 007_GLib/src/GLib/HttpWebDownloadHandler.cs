@@ -64,7 +64,10 @@ namespace GLib
 
 			// The array passed on is the reused buffer; only the first dataLength bytes are valid
 			// and they are overwritten by the next chunk.
-			ReceiveDataEvent(this,new UnityWebRequestReceiveArgs(data,dataLength));
+			if (ReceiveDataEvent != null)
+			{
+				ReceiveDataEvent(this,new UnityWebRequestReceiveArgs(data,dataLength));
+			}
 			return true;
 		}
 
