@@ -211,11 +211,11 @@ public class UniWebViewWidget : MonoBehaviour
     }
     public virtual void OnPageStarted(string url)
     {
-        TRACE.TraceLn(string.Format("WebView_当前打开的内嵌网页是：{0}", url));
+        TRACE.TraceLn(string.Format("WebView_当前打开的内嵌网页是：{0}", url?.Split('?')[0]));
     }
     public virtual void OnPageFinished(int statusCode, string url)
     {
-        TRACE.TraceLn(string.Format("WebView_打开的网页加载完成,statusCode：{0},url：{1}", statusCode, url));
+        TRACE.TraceLn(string.Format("WebView_打开的网页加载完成,statusCode：{0},url：{1}", statusCode, url?.Split('?')[0]));
         if (m_PageFinishedBack != null)
         {
             m_PageFinishedBack(statusCode, url);
