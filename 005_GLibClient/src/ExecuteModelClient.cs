@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using GLib.Common;
 using UnityEngine;
 
@@ -54,7 +55,7 @@ namespace GLib.Client
         public static Vector3 Parse(string str)
         {
             string[] arr = str.Split(';');
-            return new Vector3(float.Parse(arr[0]), float.Parse(arr[1]), float.Parse(arr[2]));
+            return new Vector3(float.Parse(arr[0], CultureInfo.InvariantCulture), float.Parse(arr[1], CultureInfo.InvariantCulture), float.Parse(arr[2], CultureInfo.InvariantCulture));
         }
 
         private float DirToRotation(string Direction)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -1739,9 +1740,9 @@ namespace GLib.Common
             // non-numeric field throws.
             if (tStrVec.Length >= 3)
             {
-                nVec.X = float.Parse(tStrVec[0]);
-                nVec.Y = float.Parse(tStrVec[1]);
-                nVec.Z = float.Parse(tStrVec[2]);
+                nVec.X = float.Parse(tStrVec[0], CultureInfo.InvariantCulture);
+                nVec.Y = float.Parse(tStrVec[1], CultureInfo.InvariantCulture);
+                nVec.Z = float.Parse(tStrVec[2], CultureInfo.InvariantCulture);
             }
 
             return nVec;
@@ -1758,9 +1759,9 @@ namespace GLib.Common
             Vector3 nVec = Vector3.zero;
             if (tStrVec.Length >= 3)
             {
-                nVec.x = float.Parse(tStrVec[0]);
-                nVec.y = float.Parse(tStrVec[1]);
-                nVec.z = float.Parse(tStrVec[2]);
+                nVec.x = float.Parse(tStrVec[0], CultureInfo.InvariantCulture);
+                nVec.y = float.Parse(tStrVec[1], CultureInfo.InvariantCulture);
+                nVec.z = float.Parse(tStrVec[2], CultureInfo.InvariantCulture);
 
             }
 
