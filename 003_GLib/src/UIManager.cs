@@ -181,14 +181,14 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
         }
     }
 
-    public void LaDataInit(int tKey, string tPath)
+    public void LuaDataInit(int tKey, string tPath)
     {
-        LaDataInit(tKey, tPath,"","");
+        LuaDataInit(tKey, tPath,"","");
     }
 
-    public void LaDataInit(int tKey, string tPath, string parentKey, string parentPath)
+    public void LuaDataInit(int tKey, string tPath, string parentKey, string parentPath)
     {
-        LaDataInit(tKey, tPath, parentKey, parentPath, "");
+        LuaDataInit(tKey, tPath, parentKey, parentPath, "");
     }
 
     /// <summary>
@@ -197,7 +197,7 @@ public class UIManager : MonoBehaviourEX<UIManager>, IEventExecuteSink
     /// parent's config. If the parent is unknown, nothing is registered. Enum.Parse throws when
     /// parentKey or rootParentModel is not a WindowModel name.
     /// </summary>
-    public void LaDataInit(int tKey, string tPath, string parentKey, string parentPath, string rootParentModel)
+    public void LuaDataInit(int tKey, string tPath, string parentKey, string parentPath, string rootParentModel)
     {
         WindowModel tempModel = (WindowModel)tKey;
 

@@ -44,7 +44,7 @@ public class UIWindow : MonoBehaviour
     [NonSerialized]
     public bool gShowing = false;
 
-    public bool sendLaLayer = false;
+    public bool sendLuaLayer = false;
 
     protected bool m_bAutoRecycle = true;
     protected bool m_isForce = false;
@@ -154,9 +154,9 @@ public class UIWindow : MonoBehaviour
 
         MonoBehaviourEX<UIManager>.Instance.ShowWindow(gameObject);
 
-        if (this.sendLaLayer)
+        if (this.sendLuaLayer)
         {
-            GHelp.ToLaDataByFunction("LaUIWindowManager.Show", gameObject,gCurrentModel.ToString());
+            GHelp.ToLuaDataByFunction("LuaUIWindowManager.Show", gameObject,gCurrentModel.ToString());
         }
     }
 
@@ -180,9 +180,9 @@ public class UIWindow : MonoBehaviour
 
         gShowing = false;
 
-        if (this.sendLaLayer)
+        if (this.sendLuaLayer)
         {
-            GHelp.ToLaDataByFunction("LaUIWindowManager.Hide", gameObject,gCurrentModel.ToString());
+            GHelp.ToLuaDataByFunction("LuaUIWindowManager.Hide", gameObject,gCurrentModel.ToString());
         }
     }
 

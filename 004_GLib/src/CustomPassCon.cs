@@ -17,12 +17,12 @@ public class CustomPassCon : MonoBehaviour, IEventExecuteSink
     bool Begin;
     void Start()
     {
-        GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaPCFindSpraySite,(byte)EMEngineEvent.EE_LaEvent,0);
+        GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaPCFindSpraySite,(byte)EMEngineEvent.EE_LuaEvent,0);
         GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaSprayFinish, (byte)EMEngineEvent.EE_GameEvent, 0);
     }
     private void OnDestroy()
     {
-        GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaPCFindSpraySite, (byte)EMEngineEvent.EE_LaEvent, 0);
+        GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaPCFindSpraySite, (byte)EMEngineEvent.EE_LuaEvent, 0);
         GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaSprayFinish, (byte)EMEngineEvent.EE_GameEvent, 0);
     }
     void IEventExecuteSink.OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext)

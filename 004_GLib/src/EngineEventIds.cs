@@ -7,7 +7,7 @@ namespace GLib.Common
     /// </summary>
     public enum EMEngineEvent
     {
-        EE_LaEvent = (int)EMSOURCE_TYPE.SOURCE_TYPE_SYSTEM,
+        EE_LuaEvent = (int)EMSOURCE_TYPE.SOURCE_TYPE_SYSTEM,
         EE_GameEvent = (int)EMSOURCE_TYPE.SOURCE_TYPE_SYSTEM,
     }
 }

@@ -10,11 +10,11 @@ public class LightManager : MonoBehaviour, IEventExecuteSink
     public GameObject m_Light;
     void Start()
     {
-        GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaPCSprayLight, (byte)EMEngineEvent.EE_LaEvent, 0);
+        GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaPCSprayLight, (byte)EMEngineEvent.EE_LuaEvent, 0);
     }
     private void OnDestroy()
     {
-        GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaPCSprayLight, (byte)EMEngineEvent.EE_LaEvent, 0);
+        GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaPCSprayLight, (byte)EMEngineEvent.EE_LuaEvent, 0);
     }
     public void OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext)
     {

@@ -15,22 +15,22 @@ public class QiBanManager : MonoBehaviour, IEventExecuteSink
     void Start()
     {
         
-        GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaChangePaintableTexture, (byte)EMEngineEvent.EE_LaEvent, 0);
-        GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaChangePaintableCleanAll, (byte)EMEngineEvent.EE_LaEvent, 0);
+        GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaChangePaintableTexture, (byte)EMEngineEvent.EE_LuaEvent, 0);
+        GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaChangePaintableCleanAll, (byte)EMEngineEvent.EE_LuaEvent, 0);
         GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaExit, (byte)EMEngineEvent.EE_GameEvent, 0);//教学回顾清空
         GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaQipanStepBack, (byte)EMEngineEvent.EE_GameEvent, 0);
         GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaQipanStepNext, (byte)EMEngineEvent.EE_GameEvent, 0);
-        GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaChangePaintableTextureURL, (byte)EMEngineEvent.EE_LaEvent, 0);
+        GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.GaChangePaintableTextureURL, (byte)EMEngineEvent.EE_LuaEvent, 0);
         m_PaintableTextures = new Dictionary<int, GameObject>();
     }
     private void OnDestroy()
     {
-        GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaChangePaintableTexture, (byte)EMEngineEvent.EE_LaEvent, 0);
-        GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaChangePaintableCleanAll, (byte)EMEngineEvent.EE_LaEvent, 0);
+        GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaChangePaintableTexture, (byte)EMEngineEvent.EE_LuaEvent, 0);
+        GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaChangePaintableCleanAll, (byte)EMEngineEvent.EE_LuaEvent, 0);
         GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaExit, (byte)EMEngineEvent.EE_GameEvent, 0);
         GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaQipanStepBack, (byte)EMEngineEvent.EE_GameEvent, 0);
         GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaQipanStepNext, (byte)EMEngineEvent.EE_GameEvent, 0);
-        GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaChangePaintableTextureURL, (byte)EMEngineEvent.EE_LaEvent, 0);
+        GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.GaChangePaintableTextureURL, (byte)EMEngineEvent.EE_LuaEvent, 0);
     }
     public void OnExecute(ushort wEventID, byte bSrcType, uint dwSrcID, object pContext)
     {

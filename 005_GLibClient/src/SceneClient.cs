@@ -332,7 +332,7 @@ public class SceneClient:ISceneClient, IMessageHandler, IEventExecuteSink
                 default:
                     //所有客户端协议发给cientscene
 
-                    GHelp.ToLaDataByFunction("OnSceneMessage", new object[] { head, pbyMessage });
+                    GHelp.ToLuaDataByFunction("OnSceneMessage", new object[] { head, pbyMessage });
                     break;
             }
         }

@@ -101,7 +101,7 @@ namespace GLib.Client
                 default:
                     // Unknown actions go to the script side with the header and bytes, so new
                     // actions need no change here.
-                    GHelp.ToLaDataByFunction("OnTaskMessage", new object[] { head, buf });
+                    GHelp.ToLuaDataByFunction("OnTaskMessage", new object[] { head, buf });
                     break;
             }
         }

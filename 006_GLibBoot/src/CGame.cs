@@ -62,7 +62,7 @@ namespace GLib.Boot
         private IVoiceControl m_voiceControl = null;
         private ISceneModelClient m_sceneModelClient = null;
         private IMessageBoxCallBack m_messageBoxCallBack = null;
-        private ILaHttpClient m_laHttpClient = null;
+        private ILuaHttpClient m_luaHttpClient = null;
         private ITimelineClient m_timelineClient = null;
         private IToolMgr m_toolMgr = null;
         private ITechnoMgr m_technoMagr = null;
@@ -103,7 +103,7 @@ namespace GLib.Boot
         public INavigationManager NavigationManager { get => m_NavigationManager; }
         public IEffectViewManager EffectViewManager { get => m_EffectViewManager; }
         public IMessageBoxCallBack MessageBoxCallBack { get => m_messageBoxCallBack; }
-        public ILaHttpClient LaHttpClient { get => m_laHttpClient; }
+        public ILuaHttpClient LuaHttpClient { get => m_luaHttpClient; }
         public ITimelineClient TimelineClient => m_timelineClient;
         public IToolMgr ToolMgr => m_toolMgr;
         public ITechnoMgr TechnoMgr => m_technoMagr;
@@ -198,7 +198,7 @@ namespace GLib.Boot
             m_voiceControl = new CVoiceControl();
 
             m_messageBoxCallBack = gameObject.AddComponent<CMessageBoxCallBack>();
-            m_laHttpClient = new LaHttpClient();
+            m_luaHttpClient = new LuaHttpClient();
             m_timelineClient = new TimelineClient();
 
             m_toolMgr = new ToolManager();
@@ -264,7 +264,7 @@ namespace GLib.Boot
             Reg("BuffEffectClient", m_effctClient, GameState.Game);
             Reg("NavigationManager", m_NavigationManager, GameState.Game);
             Reg("AssemblingClient", m_executeModelClient, GameState.Game);
-            Reg("LaHttpClient", m_laHttpClient, GameState.Game);
+            Reg("LuaHttpClient", m_luaHttpClient, GameState.Game);
             Reg("TimelineClient", m_timelineClient, GameState.Game);
             Reg("ButtonControler", m_buttonControl, GameState.Game);
             Reg("LoadingControler", m_loadingControl, GameState.Game);

@@ -1,5 +1,5 @@
 // Stand-in for the web services the client calls over HTTP (written from the client's callers:
-// JLSDKDev, LoginWindow, LoginManager, LaHttpClient, FileApi): the login server's token endpoint
+// JLSDKDev, LoginWindow, LoginManager, LuaHttpClient, FileApi): the login server's token endpoint
 // (LoginServerApi) and its SMS code, the service entry and app navigations of a cluster, and the file
 // blob store (upload, download info, download). The SMS code is printed on the console, standing in
 // for the phone; uploads are kept in the data folder.

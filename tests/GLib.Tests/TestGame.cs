@@ -56,7 +56,7 @@ namespace GLib.Tests
         public IExecuteModelClient ExecuteModelClient { get { return null; } }
         public IUILoader UILoader { get { return null; } }
         public IMessageBoxCallBack MessageBoxCallBack { get { return null; } }
-        public ILaHttpClient LaHttpClient { get { return null; } }
+        public ILuaHttpClient LuaHttpClient { get { return null; } }
         public ITimelineClient TimelineClient { get; set; }
         public IButtonControl ButtonControl { get { return null; } }
         public ILoadingControler LoadingControler { get { return null; } }

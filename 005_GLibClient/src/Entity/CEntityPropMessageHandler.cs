@@ -88,7 +88,7 @@ namespace GLib.Client.Entity
                     package.ReadByteBuffer(out arr, nLen);  //使用包的情况下不要直接读封包不然封包读取位置会错误
                     // Unknown key actions go to the script side with the header and raw body
                     // bytes, undecoded.
-                    GHelp.ToLaDataByFunction("OnEntityMessage", new object[] { head, arr});
+                    GHelp.ToLuaDataByFunction("OnEntityMessage", new object[] { head, arr});
                     break;
             }
         }

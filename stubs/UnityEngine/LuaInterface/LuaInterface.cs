@@ -4,7 +4,7 @@
 // MoonSharp Script, and tolua's C-API stack (LuaGetTop/LuaSetTop/LuaPop, Push, LuaCreateTable,
 // LuaSetTable, CheckLuaTable) is a list of MoonSharp values with the same index rules (1 is the
 // bottom, -1 the top). Files are found in the search paths (AddSearchPath), then as given;
-// Require loads a dotted module name ("Common.MainLa" is Common/MainLa.lua) once.
+// Require loads a dotted module name ("Common.MainLua" is Common/MainLua.lua) once.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -8,8 +8,8 @@ using Xunit;
 namespace GLib.Tests.P004
 {
     /// <summary>
-    /// J18, Lua scripts: once the UI manager is up, CToLa (on the _Manager prefab) loads the main
-    /// script Common.MainLa from its search path; LeftShift+Return opens the open-file dialog and
+    /// J18, Lua scripts: once the UI manager is up, CToLua (on the _Manager prefab) loads the main
+    /// script Common.MainLua from its search path; LeftShift+Return opens the open-file dialog and
     /// runs the script chosen there in the same Lua state.
     /// </summary>
     public class LuaScriptJobTests : IDisposable
@@ -24,11 +24,11 @@ namespace GLib.Tests.P004
         [Fact]
         public void TheBootLoadsTheMainScriptAndLeftShiftReturnRunsTheChosenOne()
         {
-            m_Dir.Write("Scripts/pick.lua", "print('pick.lua sees LaUIManager: ' .. tostring(LaUIManager ~= nil))\n");
+            m_Dir.Write("Scripts/pick.lua", "print('pick.lua sees LuaUIManager: ' .. tostring(LuaUIManager ~= nil))\n");
 
             string[] log = BootDomain.RunShipped<LuaRun>(m_Dir, Path.Combine(m_Dir.Dir, "Scripts/pick.lua"));
 
-            Assert.Equal(new[] { "MainLa: main script loaded", "pick.lua sees LaUIManager: true" }, log);
+            Assert.Equal(new[] { "MainLua: main script loaded", "pick.lua sees LuaUIManager: true" }, log);
         }
     }
 
@@ -42,7 +42,7 @@ namespace GLib.Tests.P004
             List<string> log = new List<string>();
             Application.logMessageReceived += (text, stack, type) =>
             {
-                if (text.Contains("MainLa") || text.Contains("pick.lua"))
+                if (text.Contains("MainLua") || text.Contains("pick.lua"))
                     log.Add(text);
             };
             Start(ArtsCrafts.MakiE);

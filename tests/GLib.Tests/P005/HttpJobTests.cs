@@ -83,7 +83,7 @@ namespace GLib.Tests.P005
         [Fact]
         public void WebApiCallGetsTheServiceEntryWithTheBearerToken()
         {
-            new LaHttpClient().Response("entry", EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB, WebURL.ServiceEntry + "dev", null, "user-token");
+            new LuaHttpClient().Response("entry", EMHTTP_METHOD.EHHTTP_METHOD_UNITYWEB, WebURL.ServiceEntry + "dev", null, "user-token");
 
             Loopback.Request request = Loopback.Next();
             Assert.Equal("GET", request.Method);

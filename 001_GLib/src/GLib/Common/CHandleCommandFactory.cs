@@ -131,9 +131,9 @@ namespace GLib.Common
             return new HandleCommandUIGuide(param);
         }
 
-        public IHandleCommand CreateCommand_LaCommonEx(SHandleCommand_LaCommonEx param)
+        public IHandleCommand CreateCommand_LuaCommonEx(SHandleCommand_LuaCommonEx param)
         {
-            return new HandleCommandLaCommonEx(param);
+            return new HandleCommandLuaCommonEx(param);
         }
     }
 

@@ -825,7 +825,7 @@ namespace GLib.Common
         public Vector3 scale;
     }
 
-    public class cmd_laEx : cmd_EntityView
+    public class cmd_luaEx : cmd_EntityView
     {
         public Dictionary<string, string> property = new Dictionary<string, string>();
     }

@@ -2577,11 +2577,11 @@ namespace GLib.Common
             return GlobalGame.Instance.LuaManager;
         }
 
-        public static void ToLaDataByFunction(string func, params System.Object[] data)
+        public static void ToLuaDataByFunction(string func, params System.Object[] data)
         {
         }
 
-        public static void LaDoString(string str)
+        public static void LuaDoString(string str)
         {
         }
 

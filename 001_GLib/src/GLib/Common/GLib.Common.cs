@@ -176,7 +176,7 @@ namespace GLib.Common
         SetTimeline,
         UIGuide,
         OpenTinyMap,
-        LaCommonEx,
+        LuaCommonEx,
         Max,
     }
     public struct EffectViewExtraInfo

@@ -44,7 +44,7 @@ namespace GLib.Common
         ISceneClient SceneClient { get; }
         IUILoader UILoader { get; }
         IMessageBoxCallBack MessageBoxCallBack { get; }
-        ILaHttpClient LaHttpClient { get; }
+        ILuaHttpClient LuaHttpClient { get; }
         ITimelineClient TimelineClient { get; }
         IButtonControl ButtonControl { get; } 
         ILoadingControler LoadingControler { get; }

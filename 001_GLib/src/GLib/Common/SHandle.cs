@@ -297,7 +297,7 @@ namespace GLib.Common
     /// <summary>
     /// 脚本客户端访问方法
     /// </summary>
-    public struct SHandleCommand_LaCommonEx
+    public struct SHandleCommand_LuaCommonEx
     {
         /// <summary>
         /// The name must match a method on the handling class.

@@ -143,7 +143,7 @@ namespace GLib.Lua
             //执行Lua回调
             if (wEventID == subscriber_eventid && bSrcType == subscriber_sourcetype)
             {
-                GLib.Common.GHelp.ToLaDataByFunction(subscriber_func, wEventID, bSrcType, dwSrcID, pContext);
+                GLib.Common.GHelp.ToLuaDataByFunction(subscriber_func, wEventID, bSrcType, dwSrcID, pContext);
             }
         }
         public void SetID(int id) { m_nTriggerID = id; }

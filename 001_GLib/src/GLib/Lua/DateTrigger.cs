@@ -93,7 +93,7 @@ namespace GLib.Lua
 
             // 通知脚本函数
             m_dwLastCheck = (uint)Api.GetTickCount();
-            GLib.Common.GHelp.ToLaDataByFunction(m_szCallFunc, m_nTriggerID);
+            GLib.Common.GHelp.ToLuaDataByFunction(m_szCallFunc, m_nTriggerID);
             return true;
         }
         public void SetID(int id)

@@ -190,14 +190,14 @@ namespace GLib.Lua
         }
         public bool DispatchLuaCmd(string strKey, CLuaParam CParam)
         {
-            // An unregistered command is forwarded to GHelp.ToLaDataByFunction with its arguments
+            // An unregistered command is forwarded to GHelp.ToLuaDataByFunction with its arguments
             // as strings, and still returns false.
             if (!m_LunCmdHandler.ContainsKey(strKey))
             {
                 object[] mParam;
                 object[] strParam = CluaParamToString(CParam);
                 mParam = strParam;
-                GHelp.ToLaDataByFunction(strKey, mParam);
+                GHelp.ToLuaDataByFunction(strKey, mParam);
                 return false;
             }
             try

@@ -49,7 +49,7 @@ namespace GLib.Lua
                 {
                     m_nFireTimes = (int)remaintimes;
                 }
-                GLib.Common.GHelp.ToLaDataByFunction(m_szCallFunc, m_nTriggerID);
+                GLib.Common.GHelp.ToLuaDataByFunction(m_szCallFunc, m_nTriggerID);
                 if (remaintimes == 0)
                 {
                     // Deletion releases the trigger, which kills its timer.

@@ -86,7 +86,7 @@ namespace GLib.UI
                 default:
                     // Action types not handled here are passed back to Lua through
                     // OnLuaMessageBoxCall.
-                    GHelp.ToLaDataByFunction("OnLuaMessageBoxCall", MessageActionType, uAction, nButtonID);
+                    GHelp.ToLuaDataByFunction("OnLuaMessageBoxCall", MessageActionType, uAction, nButtonID);
                     break;
             }
         }

@@ -316,7 +316,7 @@ namespace GLib.UI
         /// </summary>
         /// <param name="path"></param>
         /// <returns></returns>
-        public Sprite LaGetResource(GameObject current, string path)
+        public Sprite LuaGetResource(GameObject current, string path)
         {
             return GetResource<Sprite>(current, path);
         }
@@ -326,12 +326,12 @@ namespace GLib.UI
         /// <param name="path"></param>
         /// <param name="data"></param>
         /// <returns></returns>
-        public bool LaGetResource(GameObject current, string path, ref Sprite data)
+        public bool LuaGetResource(GameObject current, string path, ref Sprite data)
         {
             return GetResource<Sprite>(current, path, ref data);
         }
         //异步加载
-        public void LaGetResourceAsync(GameObject current, string path, LaOnAsyncLoadFinish callback)
+        public void LuaGetResourceAsync(GameObject current, string path, LuaOnAsyncLoadFinish callback)
         {
             // Passes the loaded sprite, or null on failure, through to the caller's callback.
             GetResourceAsync<Sprite>(current, path, (string p, Sprite asset) =>
@@ -345,7 +345,7 @@ namespace GLib.UI
             });
         }
 
-        public delegate void LaOnAsyncLoadFinish(string path, Sprite r);
+        public delegate void LuaOnAsyncLoadFinish(string path, Sprite r);
         #endregion
     }
 }

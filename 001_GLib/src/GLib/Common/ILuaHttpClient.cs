@@ -7,7 +7,7 @@ namespace GLib.Common
     /// <summary>
     /// 与后台服务器交互的模块接口
     /// </summary>
-	public interface ILaHttpClient : IModule
+	public interface ILuaHttpClient : IModule
 	{
 		/// <summary>
 		/// 响应分析服务器数据

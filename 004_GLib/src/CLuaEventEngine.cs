@@ -4,14 +4,14 @@ using GLib.Common;
 using LuaInterface;
 
 /// <summary>
-/// Placeholder engine: registration and data calls do nothing, and only IsSupportLa reports real
+/// Placeholder engine: registration and data calls do nothing, and only IsSupportLua reports real
 /// state.
 /// </summary>
-public class CLaEventEngine : ILaEventEngine
+public class CLuaEventEngine : ILuaEventEngine
 {
     private List<int> m_SavaIDList = new List<int>();
 
-    public ILaEventEngine Create()
+    public ILuaEventEngine Create()
     {
         // Returns null rather than a new instance.
         return null;
@@ -27,43 +27,43 @@ public class CLaEventEngine : ILaEventEngine
       
     }
 
-    public List<int> GetLaInteractive()
+    public List<int> GetLuaInteractive()
     {
         // Returns the live list; nothing here ever adds to it, so it stays empty.
         return m_SavaIDList;
     }
 
-    public void LaData(string data)
+    public void LuaData(string data)
     {
        
     }
 
-    public void LaDataByFunction(string function,params object[] data)
+    public void LuaDataByFunction(string function,params object[] data)
     {
        
     }
 
-    public void LaDoString(string szFunc)
+    public void LuaDoString(string szFunc)
     {
         
     }
 
-    public void LaEventByID(params object[] data)
+    public void LuaEventByID(params object[] data)
     {
         
     }
 
-    public bool IsSupportLa()
+    public bool IsSupportLua()
     {
-        return MonoBehaviourEX<CToLa>.Instance.GlobalLa != null;
+        return MonoBehaviourEX<CToLua>.Instance.GlobalLua != null;
     }
 
-    public bool LaFunctionExist(string tFunction)
+    public bool LuaFunctionExist(string tFunction)
     {
         return false;
     }
 
-    public void SetLaInteractive(int eventID)
+    public void SetLuaInteractive(int eventID)
     {
        
     }

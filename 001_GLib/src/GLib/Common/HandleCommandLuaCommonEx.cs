@@ -6,24 +6,24 @@ namespace GLib.Common
     /// CTo_HandleCommand_Manager. Those handlers control completion through SetFinish, SetEnd and
     /// the waiting-time accessors.
     /// </summary>
-    public class HandleCommandLaCommonEx : IHandleCommand
+    public class HandleCommandLuaCommonEx : IHandleCommand
     {
-        private SHandleCommand_LaCommonEx m_data;
+        private SHandleCommand_LuaCommonEx m_data;
         private bool m_isEnd = false;
         private float m_fOverWaittingTime;
         private float m_fOverTime = 2f;
         private bool m_isFinish = false;
-        public HandleCommandLaCommonEx(SHandleCommand_LaCommonEx data)
+        public HandleCommandLuaCommonEx(SHandleCommand_LuaCommonEx data)
         {
             m_data = data;
             // The constructor already calls into the script side with the data and this instance.
-            GlobalToLa.Instance.LaDataByFunction("CTo_HandleCommand_Manager.OnInit",new object[]{m_data,this});
+            GlobalToLua.Instance.LuaDataByFunction("CTo_HandleCommand_Manager.OnInit",new object[]{m_data,this});
             
         }
 
         public virtual EHandleCommandType GetTypeEX()
         {
-            return EHandleCommandType.LaCommonEx;
+            return EHandleCommandType.LuaCommonEx;
         }
         public virtual CommandsType GetCommandType()
         {
@@ -35,7 +35,7 @@ namespace GLib.Common
             m_isEnd = false;
             m_isFinish = false;
             m_fOverWaittingTime = 0;
-            GlobalToLa.Instance.LaDataByFunction("CTo_HandleCommand_Manager.OnRelease", new object[] { m_data, this });
+            GlobalToLua.Instance.LuaDataByFunction("CTo_HandleCommand_Manager.OnRelease", new object[] { m_data, this });
 
         }
 
@@ -72,13 +72,13 @@ namespace GLib.Common
                 m_isEnd = true;
                 return false;
             }
-            GlobalToLa.Instance.LaDataByFunction("CTo_HandleCommand_Manager.OnRun", new object[] { m_data, this });
+            GlobalToLua.Instance.LuaDataByFunction("CTo_HandleCommand_Manager.OnRun", new object[] { m_data, this });
             return false;
         }
 
         public void update()
         {
-            GlobalToLa.Instance.LaDataByFunction("CTo_HandleCommand_Manager.OnUpdate", new object[] { m_data, this });
+            GlobalToLua.Instance.LuaDataByFunction("CTo_HandleCommand_Manager.OnUpdate", new object[] { m_data, this });
         }
         public bool finish()
         {
@@ -86,7 +86,7 @@ namespace GLib.Common
         }
         public void OnPause()
         {
-            GlobalToLa.Instance.LaDataByFunction("CTo_HandleCommand_Manager.OnPause", new object[] { m_data, this });
+            GlobalToLua.Instance.LuaDataByFunction("CTo_HandleCommand_Manager.OnPause", new object[] { m_data, this });
         }
     }
 }

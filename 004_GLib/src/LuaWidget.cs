@@ -3,10 +3,10 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Sends every Unity lifecycle callback to the Lua LaWidgetManager, keyed by widgetName, so the
+/// Sends every Unity lifecycle callback to the Lua LuaWidgetManager, keyed by widgetName, so the
 /// widget's behaviour lives in script.
 /// </summary>
-public class LaWidget : MonoBehaviour
+public class LuaWidget : MonoBehaviour
 {
     public string widgetName;
 
@@ -25,22 +25,22 @@ public class LaWidget : MonoBehaviour
 
     private void Awake()
     {
-        CLaHelp.GetFunction("LaWidgetManager.OnAwake", widgetName, this);
+        CLuaHelp.GetFunction("LuaWidgetManager.OnAwake", widgetName, this);
     }
 
     void Start()
     {
-        CLaHelp.GetFunction("LaWidgetManager.OnStart", widgetName, this);
+        CLuaHelp.GetFunction("LuaWidgetManager.OnStart", widgetName, this);
     }
 
     public void OnEnable()
     {
-        CLaHelp.GetFunction("LaWidgetManager.OnEnable", widgetName, this);
+        CLuaHelp.GetFunction("LuaWidgetManager.OnEnable", widgetName, this);
     }
 
     public void OnDisable()
     {
-        CLaHelp.GetFunction("LaWidgetManager.OnDisable", widgetName, this);
+        CLuaHelp.GetFunction("LuaWidgetManager.OnDisable", widgetName, this);
     }
 
     public void Update()
@@ -48,24 +48,24 @@ public class LaWidget : MonoBehaviour
         // The per-frame Lua call only happens once bStartUpdate is set, so idle widgets make no
         // call into Lua each frame.
         if (!bStartUpdate) return;
-        CLaHelp.GetFunction("LaWidgetManager.OnUpdate", widgetName, this);
+        CLuaHelp.GetFunction("LuaWidgetManager.OnUpdate", widgetName, this);
     }
 
     public void OnDestroy()
     {
-        CLaHelp.GetFunction("LaWidgetManager.OnDestroy", widgetName, this);
+        CLuaHelp.GetFunction("LuaWidgetManager.OnDestroy", widgetName, this);
     }
     public void AnimationEvent(string eventData)
     {
-        CLaHelp.GetFunction("LaWidgetManager.AnimationEvent", widgetName, this, eventData);
+        CLuaHelp.GetFunction("LuaWidgetManager.AnimationEvent", widgetName, this, eventData);
     }
 
     //向lua拷贝所有控件
-    public void FillControlToLa(LuaFunction func)
+    public void FillControlToLua(LuaFunction func)
     {
-        LuaTable laScript = CLaHelp.FillLaList(Labels, Images, Buttons, Toggles, ScrollRects, Objects, RefS, ComExS, MateS, ParamS);
+        LuaTable luaScript = CLuaHelp.FillLuaList(Labels, Images, Buttons, Toggles, ScrollRects, Objects, RefS, ComExS, MateS, ParamS);
         // The callback runs only when a table was built.
-        if (laScript != null)
-            func.Call(laScript);
+        if (luaScript != null)
+            func.Call(luaScript);
     }
 }

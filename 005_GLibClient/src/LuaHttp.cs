@@ -5,17 +5,17 @@ namespace GLib.Client
     /// Sends one web request through CHttp and handles the responses itself. Every response
     /// callback is empty, so replies are dropped.
     /// </summary>
-    public class LaHttp : HTTP_Response_Handler
+    public class LuaHttp : HTTP_Response_Handler
     {
         private string m_http_keyName;      // 请求名称
         private EMHTTP_METHOD m_httpMethod; // 类型
 
-        public LaHttp()
+        public LuaHttp()
         {
 
         }
 
-        ~LaHttp()
+        ~LuaHttp()
         {
         }
 

@@ -7,44 +7,44 @@ namespace GLib.Common
 	/// <summary>
 	/// Sends data and calls into the Lua side.
 	/// </summary>
-	public interface ILaEventEngine
+	public interface ILuaEventEngine
 	{
 
 		/// <summary>
 		/// 直接发送Lua字符串
 		/// </summary>
 		/// <param name="data"></param>
-		void LaData(string data);
+		void LuaData(string data);
 
 		/// <summary>
 		/// 需要函数名和参数  如果自定义函数需要自己加引号  例如
 		/// 自定义函数 string nnp = "nnp"
-		/// LaDataByFunction("DoB", nnp);
+		/// LuaDataByFunction("DoB", nnp);
 		/// </summary>
 		/// <param name="function"></param>
 		/// <param name="data"></param>
-		void LaDataByFunction(string function, params object[] data);
+		void LuaDataByFunction(string function, params object[] data);
 
 		/// <summary>
 		/// Runs a raw Lua string.
 		/// </summary>
-		void LaDoString(string szFunc);
-		void LaEventByID(params object[] data);
+		void LuaDoString(string szFunc);
+		void LuaEventByID(params object[] data);
 
 
 		/// <summary>
-		/// Records an interactive event ID; GetLaInteractive returns the recorded IDs.
+		/// Records an interactive event ID; GetLuaInteractive returns the recorded IDs.
 		/// </summary>
-		void SetLaInteractive(int eventID);
+		void SetLuaInteractive(int eventID);
 
-		List<int> GetLaInteractive();
+		List<int> GetLuaInteractive();
 
 		/// <summary>
 		/// Check this before calling a function that may not exist.
 		/// </summary>
-		bool LaFunctionExist(string tFunction);
+		bool LuaFunctionExist(string tFunction);
 
-		bool IsSupportLa();
+		bool IsSupportLua();
 
 
 

@@ -3,7 +3,7 @@ using LuaInterface;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class LaWindow : UIWindow
+public class LuaWindow : UIWindow
 {
     public string windowName;
 
@@ -32,29 +32,29 @@ public class LaWindow : UIWindow
         }
         // Every later Lua call uses windowName as its key, so it must be settled here before
         // OnAwake goes out.
-        CLaHelp.GetFunction("LaUIManager.OnAwake", windowName, this);
+        CLuaHelp.GetFunction("LuaUIManager.OnAwake", windowName, this);
     }
 
     public void Start()
     {
-        CLaHelp.GetFunction("LaUIManager.OnStart", windowName, this);
+        CLuaHelp.GetFunction("LuaUIManager.OnStart", windowName, this);
     }
 
     public void OnEnable()
     {
-        CLaHelp.GetFunction("LaUIManager.OnEnable", windowName, this);
+        CLuaHelp.GetFunction("LuaUIManager.OnEnable", windowName, this);
     }
 
     public void OnDisable()
     {
-        CLaHelp.GetFunction("LaUIManager.OnDisable", windowName, this);
+        CLuaHelp.GetFunction("LuaUIManager.OnDisable", windowName, this);
     }
 
     public override void Show()
     {
         // Showing is routed to Lua instead of the base window. BaseShow is the only path to the
         // base Show.
-        CLaHelp.GetFunction("LaUIManager.Show", windowName, this);
+        CLuaHelp.GetFunction("LuaUIManager.Show", windowName, this);
     }
 
     public override void BaseShow() 
@@ -65,13 +65,13 @@ public class LaWindow : UIWindow
     public override void Hide(bool destory = false)
     {
         // Lua gets OnHide before base.Hide runs, while the window is still in its pre-hide state.
-        CLaHelp.GetFunction("LaUIManager.OnHide", windowName, this, destory);
+        CLuaHelp.GetFunction("LuaUIManager.OnHide", windowName, this, destory);
         base.Hide(destory);
     }
 
     public void OnDestroy()
     {
-        CLaHelp.GetFunction("LaUIManager.OnDestroy", windowName, this);
+        CLuaHelp.GetFunction("LuaUIManager.OnDestroy", windowName, this);
     }
 
     public void Update()
@@ -81,20 +81,20 @@ public class LaWindow : UIWindow
 
         int nTick = GLib.Api.GetTickCount();
         m_nLastUpdate = nTick;
-        CLaHelp.GetFunction("LaUIManager.OnUpdate", windowName, this);
+        CLuaHelp.GetFunction("LuaUIManager.OnUpdate", windowName, this);
     }
 
     //向lua拷贝所有控件
-    public void FillControlToLa(LuaFunction func)
+    public void FillControlToLua(LuaFunction func)
     {
         // Windows have no ParamS list, so that slot is passed as null.
-        LuaTable laScript = CLaHelp.FillLaList(Labels, Images, Buttons, Toggles, ScrollRects, Objects, RefS, ComExS, MateS, null);
-        if (laScript != null)
-            func.Call(laScript);
+        LuaTable luaScript = CLuaHelp.FillLuaList(Labels, Images, Buttons, Toggles, ScrollRects, Objects, RefS, ComExS, MateS, null);
+        if (luaScript != null)
+            func.Call(luaScript);
     }
 
     public void OnFastEvent(uint dwEventID, object pContext = null, uint dwNum1 = 0, uint dwNum2 = 0, uint dwNum3 = 0)
     {
-        CLaHelp.GetFunction("LaUIManager.OnFastEvent", windowName, this, dwEventID , pContext , dwNum1 , dwNum2, dwNum3);
+        CLuaHelp.GetFunction("LuaUIManager.OnFastEvent", windowName, this, dwEventID , pContext , dwNum1 , dwNum2, dwNum3);
     }
 }

@@ -5,13 +5,13 @@ namespace GLib.Client
     /// <summary>
     /// Module wrapper. Its only work is Response, which starts a request.
     /// </summary>
-    public class LaHttpClient : GLib.Common.ILaHttpClient
+    public class LuaHttpClient : GLib.Common.ILuaHttpClient
     {
-        public LaHttpClient()
+        public LuaHttpClient()
         {
         }
 
-        ~LaHttpClient()
+        ~LuaHttpClient()
         {
         }
 
@@ -43,12 +43,12 @@ namespace GLib.Client
         }
 
         /// <summary>
-        /// A new LaHttp is made for each call, so concurrent requests do not share key or method
+        /// A new LuaHttp is made for each call, so concurrent requests do not share key or method
         /// state.
         /// </summary>
         public void Response(string keyName, EMHTTP_METHOD requestType, string szUrl, WWWForm data = null, string Authorization = "", byte[] bodyRaw = null)
         {
-            LaHttp request = new LaHttp();
+            LuaHttp request = new LuaHttp();
             request.SendWebMessage(keyName, requestType, szUrl, data, Authorization, bodyRaw);
         }
 

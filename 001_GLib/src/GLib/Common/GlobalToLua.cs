@@ -3,19 +3,19 @@ using System.Collections.Generic;
 
 namespace GLib.Common
 {
-public static class GlobalToLa
+public static class GlobalToLua
     {
-        public static ILaEventEngine Instance;
+        public static ILuaEventEngine Instance;
 
-        public static void SetToLa(ILaEventEngine la)
+        public static void SetToLua(ILuaEventEngine lua)
         {
-            Instance = la;
+            Instance = lua;
         }
     }
 
-    public class LaPBInfo
+    public class LuaPBInfo
     {
-        public LaPBInfo()
+        public LuaPBInfo()
         {
             m_paramsFlag = new List<string>();
             m_params = new List<string>();

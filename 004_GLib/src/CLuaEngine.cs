@@ -14,7 +14,7 @@ using SimpleJSON;
 using GLib.Render;
 using Google.Protobuf;
 
-public static class CLaHelp
+public static class CLuaHelp
 {
     /// <summary>
     /// Returns without loading and without recording when the Lua state is absent. Otherwise the
@@ -23,25 +23,25 @@ public static class CLaHelp
     /// </summary>
     public static void LoadFile(string path, bool isRepuire = false)
     {
-        if(!MonoBehaviourEX<CToLa>.Instance || null == MonoBehaviourEX<CToLa>.Instance.GlobalLa)
+        if(!MonoBehaviourEX<CToLua>.Instance || null == MonoBehaviourEX<CToLua>.Instance.GlobalLua)
         {
             return;
         }
         LoadFileData.Add(path);
         if (isRepuire)
         {
-            MonoBehaviourEX<CToLa>.Instance.GlobalLa.Require(path);            
+            MonoBehaviourEX<CToLua>.Instance.GlobalLua.Require(path);            
         }
         else
-            MonoBehaviourEX<CToLa>.Instance.GlobalLa.DoFile(path);
+            MonoBehaviourEX<CToLua>.Instance.GlobalLua.DoFile(path);
     }
 
     /// <summary>
-    /// Has no guard, so it requires the CToLa instance and its Lua state to exist.
+    /// Has no guard, so it requires the CToLua instance and its Lua state to exist.
     /// </summary>
     public static void DoString(string func)
     {
-        MonoBehaviourEX<CToLa>.Instance.GlobalLa.DoString(func);
+        MonoBehaviourEX<CToLua>.Instance.GlobalLua.DoString(func);
     }
 
     /// <summary>
@@ -51,14 +51,14 @@ public static class CLaHelp
     /// </summary>
     public static void GetFunction(string funcName, params object[] data)
     {
-        if (!MonoBehaviourEX<CToLa>.Instance || null == MonoBehaviourEX<CToLa>.Instance.GlobalLa)
+        if (!MonoBehaviourEX<CToLua>.Instance || null == MonoBehaviourEX<CToLua>.Instance.GlobalLua)
         {
             return;
         }
-        LuaFunction func = MonoBehaviourEX<CToLa>.Instance.GlobalLa.GetFunction(funcName, true);
+        LuaFunction func = MonoBehaviourEX<CToLua>.Instance.GlobalLua.GetFunction(funcName, true);
 		if(func == null)
 		{
-			throw new LuaException(string.Format("CLaHelp GetFunction error= '{0}'", funcName));
+			throw new LuaException(string.Format("CLuaHelp GetFunction error= '{0}'", funcName));
 		}
 	    if(data != null)
 	    {
@@ -74,15 +74,15 @@ public static class CLaHelp
 		func.Dispose ();
 	}
 
-    public delegate void LaLoadTextFinish(string path, TextAsset r);
+    public delegate void LuaLoadTextFinish(string path, TextAsset r);
 
     public static List<string> LoadFileData = new List<string>();
 
     // Create Param for Lua
-    public static LuaTable FillLaList(Text[] Labels, Image[] Images, Button[] Buttons, Toggle[] Toggles, ScrollRect[] ScrollRects,
+    public static LuaTable FillLuaList(Text[] Labels, Image[] Images, Button[] Buttons, Toggle[] Toggles, ScrollRect[] ScrollRects,
        GameObject[] Objects, ResourceRef[] RefS, SComponentEx[] ComExS, Material[] MateS, SParamEx[] ParamS = null)
     {
-        LuaState pState = MonoBehaviourEX<CToLa>.Instance.GlobalLa;
+        LuaState pState = MonoBehaviourEX<CToLua>.Instance.GlobalLua;
         if (null == pState)
         {
             return null;
@@ -160,7 +160,7 @@ public static class CLaHelp
                 string tName = Path.GetFileName(tObj.path);
                 if(tName == null || string.IsNullOrEmpty(tName))
                 {
-                    throw new LuaException(string.Format("CLaHelp FillLaList error= '{0}'", tObj.path));
+                    throw new LuaException(string.Format("CLuaHelp FillLuaList error= '{0}'", tObj.path));
                 }
                 tClass.SetValue(tName, tObj);
             }
@@ -271,32 +271,32 @@ public static class CLaHelp
     }
 
     // 注册交互事件
-    public static void RegLaInteractiveID(int eventID)
+    public static void RegLuaInteractiveID(int eventID)
     {
-        if(!MonoBehaviourEX<CToLa>.Instance)
+        if(!MonoBehaviourEX<CToLua>.Instance)
         {
             return;
         }
-        MonoBehaviourEX<CToLa>.Instance.GetLaEventEngine.SetLaInteractive(eventID);
+        MonoBehaviourEX<CToLua>.Instance.GetLuaEventEngine.SetLuaInteractive(eventID);
     }
 
     // 设置全局事件处理器，方便lua Helper里的RegLaEvent调用
     public static void RegGlobalEvent(int dEvent, EMSOURCE_TYPE eType, string info)
     {
         // Values are truncated to ushort and byte. An event ID of 65536 becomes 0.
-        MonoBehaviourEX<CToLa>.Instance.GetLaEventEngine.RegEvent((ushort)dEvent, (byte)eType, info);
+        MonoBehaviourEX<CToLua>.Instance.GetLuaEventEngine.RegEvent((ushort)dEvent, (byte)eType, info);
     }
 
 	public static void UnRegGlobalEvent(int dEvent, EMSOURCE_TYPE eType)
 	{
-		MonoBehaviourEX<CToLa>.Instance.GetLaEventEngine.UnRegEvent((ushort)dEvent, (byte)eType);
+		MonoBehaviourEX<CToLua>.Instance.GetLuaEventEngine.UnRegEvent((ushort)dEvent, (byte)eType);
 	}
 
 	/// <summary>
 	/// Hands func a pooled list of the requested element type. Types not listed here do nothing.
-	/// The list should go back through LaListRelease with the same type.
+	/// The list should go back through LuaListRelease with the same type.
 	/// </summary>
-	public static void LaListInit(System.Type t, LuaFunction func)
+	public static void LuaListInit(System.Type t, LuaFunction func)
     {
         if(func != null)
         {
@@ -335,7 +335,7 @@ public static class CLaHelp
     /// The type must match the list's element type, or the cast throws. Unlisted types are ignored,
     /// and their list is not returned to any pool.
     /// </summary>
-    public static void LaListRelease(System.Type t, object o)
+    public static void LuaListRelease(System.Type t, object o)
     {
         if (t == typeof(Vector3))
         {
@@ -398,13 +398,13 @@ public static class CLaHelp
     }
 
     /// <summary>
-    /// Only _data[0] and _data[1] are read; LaPBInfo writes the body itself.
+    /// Only _data[0] and _data[1] are read; LuaPBInfo writes the body itself.
     /// </summary>
     public static void SendMessageEx(params object[] _data)
     {
         CPacketSend temp = new CPacketSend();
         temp.Push((SGameMsgHead)_data[0]);
-        ((LaPBInfo)_data[1]).GetPacketData(temp);
+        ((LuaPBInfo)_data[1]).GetPacketData(temp);
         GlobalGame.Instance.NetManager.SendMessage(temp);
     }
 
@@ -725,7 +725,7 @@ public static class CLaHelp
     }
 
     // Load the text asset about lua
-    public static void LoadAsyncTextAsset(string path, LaLoadTextFinish callback)
+    public static void LoadAsyncTextAsset(string path, LuaLoadTextFinish callback)
     {
         // The callback always runs, receiving the path and either the asset or null.
         GetResourceAsync<TextAsset>(path, (p, asset) =>
@@ -803,17 +803,17 @@ public static class CLaHelp
 
 
 
-public class CToLa : MonoBehaviourEX<CToLa>
+public class CToLua : MonoBehaviourEX<CToLua>
 {
-    private LuaState m_la = null;
+    private LuaState m_lua = null;
     private bool isInit = false;
     [System.NonSerialized]
-    public string gLaSuffix = ".bytes";
-    private CLaEventEngine m_eventEngine;
+    public string gLuaSuffix = ".bytes";
+    private CLuaEventEngine m_eventEngine;
 
-    public LuaState GlobalLa
+    public LuaState GlobalLua
     {
-        get { return m_la; }
+        get { return m_lua; }
     }
 
     public override void Awake()
@@ -823,10 +823,10 @@ public class CToLa : MonoBehaviourEX<CToLa>
         // ".lua".
         if(MonoBehaviourEX<GLib.Boot.LoadBootManager>.Instance.m_LoadMode != LoadMode.ModeAssetBundle)
         {
-            gLaSuffix = ".lua";
+            gLuaSuffix = ".lua";
         }
     }
-    public CLaEventEngine GetLaEventEngine
+    public CLuaEventEngine GetLuaEventEngine
     {
         get
         {
@@ -835,7 +835,7 @@ public class CToLa : MonoBehaviourEX<CToLa>
     }
     void GenSearchPath()
     {
-        m_la.AddSearchPath(Application.dataPath + "/GResources/Lua/LuaScript");
+        m_lua.AddSearchPath(Application.dataPath + "/GResources/Lua/LuaScript");
     }
 
     void Start()
@@ -844,7 +844,7 @@ public class CToLa : MonoBehaviourEX<CToLa>
     }
     IEnumerator StartLauncher()
     {
-        m_la = new LuaState();
+        m_lua = new LuaState();
         GenSearchPath();
         yield return null;     
         StartCoroutine(RegEventAsync());
@@ -856,7 +856,7 @@ public class CToLa : MonoBehaviourEX<CToLa>
         {
             if(MonoBehaviourEX<UIManager>.Instance != null)
             {
-                CLaHelp.LoadFile("Common.MainLa", true);
+                CLuaHelp.LoadFile("Common.MainLua", true);
                 isInit = true;
             }
             yield return null;
@@ -876,17 +876,17 @@ public class CToLa : MonoBehaviourEX<CToLa>
             yield return null;
         } while (pEventEngine == null);
 
-        m_eventEngine = new CLaEventEngine();
-        GlobalToLa.SetToLa(m_eventEngine);
+        m_eventEngine = new CLuaEventEngine();
+        GlobalToLua.SetToLua(m_eventEngine);
         StartCoroutine(CheckUIManager());
     }
 
     public void Update()
     {
-        if (m_la != null)
+        if (m_lua != null)
         { 
             // Runs every frame while a Lua state exists.
-            m_la.CheckTop();
+            m_lua.CheckTop();
         }
         // 刷新LUA脚本
         if (Input.GetKey(KeyCode.LeftShift) && Input.GetKeyDown(KeyCode.Return))
@@ -911,20 +911,20 @@ public class CToLa : MonoBehaviourEX<CToLa>
                 // Removing the file title from the full path leaves its folder. The folder is on
                 // the search path only while the chosen script runs.
                 string sPath = open.file.Replace(open.fileTitle, "");
-                m_la.AddSearchPath(sPath);
-                MonoBehaviourEX<CToLa>.Instance.GlobalLa.LuaDoFile(open.file);
-                m_la.RemoveSeachPath(sPath);
+                m_lua.AddSearchPath(sPath);
+                MonoBehaviourEX<CToLua>.Instance.GlobalLua.LuaDoFile(open.file);
+                m_lua.RemoveSeachPath(sPath);
             }
         }
     }
 
     void OnApplicationQuit()
     {
-        if (m_la != null)
+        if (m_lua != null)
         {
             // Nulling the state after disposal stops Update from checking it.
-            m_la.Dispose();
-            m_la = null;
+            m_lua.Dispose();
+            m_lua = null;
         }
     }
     // Debug.
@@ -946,9 +946,9 @@ public class CToLa : MonoBehaviourEX<CToLa>
             if (WindowDll.GetOpenFileName(open))
             {
                 string sPath = open.file.Replace(open.fileTitle, "");
-                m_la.AddSearchPath(sPath);
-                MonoBehaviourEX<CToLa>.Instance.GlobalLa.LuaDoFile(open.file);
-                m_la.RemoveSeachPath(sPath);
+                m_lua.AddSearchPath(sPath);
+                MonoBehaviourEX<CToLua>.Instance.GlobalLua.LuaDoFile(open.file);
+                m_lua.RemoveSeachPath(sPath);
             }           
         }
     }
