@@ -14,7 +14,7 @@ namespace GLib.Boot
     public class LoadBootManager : MonoBehaviourEX<LoadBootManager>
     {
         static readonly string _LOAD_GAMEMANAGER_PATH = "Prefab/Boot/_Manager";
-        LuaguegaState G_NowLanguage;
+        LanguageState G_NowLanguage;
        
         public LoadMode m_LoadMode = LoadMode.ModeAssetBundle;
         public ArtsCrafts G_ArtsCrafts = ArtsCrafts.ART_TEST;
@@ -111,7 +111,7 @@ namespace GLib.Boot
             // Language must be an integer string; a missing key gives the empty default and
             // int.Parse throws, ending this coroutine before any settings are pushed.
             string lang = Singleton<ProductIni>.Instance.GetString("Language", "");
-            G_NowLanguage = (LuaguegaState)int.Parse(lang);
+            G_NowLanguage = (LanguageState)int.Parse(lang);
             #endregion
 
             #region Set Progect ini
@@ -130,7 +130,7 @@ namespace GLib.Boot
             GHelp.SetLoginUrl(m_loginServerApi);
 
             GHelp.SetTechnology(G_ArtsCrafts);
-            GHelp.SetLanguague(G_NowLanguage);
+            GHelp.SetLanguage(G_NowLanguage);
             #endregion
         }
 

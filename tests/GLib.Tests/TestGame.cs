@@ -120,7 +120,7 @@ namespace GLib.Tests
         public Option GetOption(int ID) { Option row; Options.TryGetValue(ID, out row); return row; }
 
         public ITaskInfo GetTaskInfo() { return this; }
-        public ILanguage GetLanguega() { return this; }
+        public ILanguage GetLanguage() { return this; }
         public IQuestion GetQuestion() { return this; }
         IOption ISchemeCenter.GetOption() { return this; }
 

@@ -152,7 +152,7 @@ namespace GLib.Client.Scheme
         /// <summary>
         /// 多语言
         /// </summary>
-        private CLanguage m_Languega;
+        private CLanguage m_Language;
         /// <summary>
         /// 工具
         /// </summary>
@@ -231,9 +231,9 @@ namespace GLib.Client.Scheme
             return m_IntroConfigCenter;
         }
 
-        public ILanguage GetLanguega()
+        public ILanguage GetLanguage()
         {
-            return m_Languega;
+            return m_Language;
         }
 
         public ITool GetTool()
@@ -877,7 +877,7 @@ namespace GLib.Client.Scheme
             m_DefaultConfigCenter = new DefaultConfigCenter();
             m_InstallExerciseCenter = new InstallExerciseCenter();
             m_IntroConfigCenter = new IntroConfigCenter();
-            m_Languega = new CLanguage();
+            m_Language = new CLanguage();
             m_cTool = new CTool();
             m_cProcessIntrod = new CProcessIntrod();
             m_uiText = new CUIText();
@@ -910,7 +910,7 @@ namespace GLib.Client.Scheme
             //实体脚本
             Reg("实体加载", m_schemeEntity, GameState.Game,2.0f, false);
             //多语言
-            Reg("语言配置:m_Languega", m_Languega);
+            Reg("语言配置:m_Language", m_Language);
             //工具
             Reg("语言配置:m_cTool", m_cTool);
             //引导句子

@@ -100,7 +100,7 @@ namespace GLib.Tests.P003
             s_Game.Tables.Language.Clear();
             s_Game.Tables.Questions.Clear();
             s_Game.Tables.Options.Clear();
-            Singleton<LuaguegaDate>.Instance.SetLuaguegaState(LuaguegaState.Chinese);
+            Singleton<LanguageData>.Instance.SetLanguageState(LanguageState.Chinese);
             return s_Game;
         }
 

@@ -104,7 +104,7 @@ namespace GLib.Tests.P003
             Start(ArtsCrafts.MakiE);
             // The window commands and the Language table are in once the client modules are made.
             Frames.RunUntil(() => GlobalGame.Instance != null && GlobalGame.Instance.SchemeCenter != null
-                && GlobalGame.Instance.SchemeCenter.GetLanguega() != null && GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(1013) != null
+                && GlobalGame.Instance.SchemeCenter.GetLanguage() != null && GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(1013) != null
                 && MonoBehaviourEX<UICommandHandlerAsync>.Instance != null);
             if (job == "splash")
             {

@@ -61,7 +61,7 @@ namespace GLib.Tests.P006
                     if (line.Contains("="))
                         ini[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
                 return new[] { ini["ServerIP"] + " " + ini["ReleaseVer"], GHelp.GetIP() + " " + GHelp.GetReleaseVer(),
-                    Singleton<LuaguegaDate>.Instance.GetLuaguegaState().ToString(), ((int)GHelp.GetTechnology()).ToString() };
+                    Singleton<LanguageData>.Instance.GetLanguageState().ToString(), ((int)GHelp.GetTechnology()).ToString() };
             }
 
             IGameClient client = GlobalGame.Instance.GameClient;

@@ -211,9 +211,9 @@ namespace GLib.Common
         /// 新艺术专用方法
         /// </summary>
         /// <param name="crafts"></param>
-        public static void SetLanguague(LuaguegaState state)
+        public static void SetLanguage(LanguageState state)
         {
-            Singleton<LuaguegaDate>.Instance.SetLuaguegaState(state);
+            Singleton<LanguageData>.Instance.SetLanguageState(state);
         }
 
         public static void SetLayoutModel(LayoutModel layoutModel)

@@ -19,7 +19,7 @@ namespace GLib.Common
         ISchemeEffect GetSchemeEffect();
         IInstallExerciseCenter GetInstallExercise();
         IIntroConfigCenter GetIntroConfig();
-        ILanguage GetLanguega();
+        ILanguage GetLanguage();
         ITool GetTool();
         IProcessIntrod GetProcessIntrod();
         IUIText GetUIText();

@@ -711,8 +711,8 @@ namespace GLib.Common
         EVENT_AVATARPOSE = 29085, //鼠标姿态
         EVENT_CAMERAID = 29086, //切换摄像机
         EVENT_HIDEBUT = 29087, //隐藏返回脚本发送时候隐藏的UI
-        EVENT_CHANGE_LUAGUEGA = 29088, //中英语切换入口
-        EVENT_CHANGE_LUAGUEGAAFTER = 29089, //中英语切换完事
+        EVENT_CHANGE_LANGUAGE = 29088, //中英语切换入口
+        EVENT_CHANGE_LANGUAGEAFTER = 29089, //中英语切换完事
         EVENT_CREATE_LOGINWINDOW = 29090, //创建登录窗口
         EVENT_CREATE_MAINWINDOW = 29091, //创建主界面窗口事件 
         EVENT_CREATE_TRANSLATEWINDOW = 29092, //创建翻译主界面窗口事件

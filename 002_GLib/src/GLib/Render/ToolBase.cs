@@ -645,21 +645,21 @@ namespace GLib.Render
                         if (m_ToolName != null)
                         {
 
-                            switch (Singleton<LuaguegaDate>.Instance.GetLuaguegaState())
+                            switch (Singleton<LanguageData>.Instance.GetLanguageState())
                             {
-                                case LuaguegaState.none:
+                                case LanguageState.none:
                                     {
                                         break;
                                     }
-                                case LuaguegaState.Chinese:
+                                case LanguageState.Chinese:
                                     {
                                         m_ToolName.text = G_SelfTool.ToolName;
                                         m_ToolName.fontSize = m_StartSize;
                                         break;
                                     }
-                                case LuaguegaState.English:
+                                case LanguageState.English:
                                     {
-                                        m_ToolName.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(G_SelfTool.ToolUIID).English;
+                                        m_ToolName.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(G_SelfTool.ToolUIID).English;
                                         // English text is drawn at two thirds of the start size.
                                         m_ToolName.fontSize = m_StartSize / 1.5f;
                                         break;
@@ -715,13 +715,13 @@ namespace GLib.Render
                         if (m_ToolName != null)
                         {
 
-                            switch (Singleton<LuaguegaDate>.Instance.GetLuaguegaState())
+                            switch (Singleton<LanguageData>.Instance.GetLanguageState())
                             {
-                                case LuaguegaState.none:
+                                case LanguageState.none:
                                     {
                                         break;
                                     }
-                                case LuaguegaState.Chinese:
+                                case LanguageState.Chinese:
                                     {
                                         m_ToolName.text = G_SelfTool.ToolName;
                                         // Fixed sizes are used here in place of m_StartSize.
@@ -736,9 +736,9 @@ namespace GLib.Render
                                         }
                                         break;
                                     }
-                                case LuaguegaState.English:
+                                case LanguageState.English:
                                     {
-                                        m_ToolName.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(G_SelfTool.ToolUIID).English;
+                                        m_ToolName.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(G_SelfTool.ToolUIID).English;
                                         m_ToolName.fontSize = 0.22f;
                                         if (SetObj)
                                         {

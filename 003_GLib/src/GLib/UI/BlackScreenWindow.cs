@@ -29,9 +29,9 @@ namespace GLib.UI
             m_fenAngles = 0;
             // Only Chinese and English are handled; any other language state leaves m_Text with
             // its previous text.
-            switch (Singleton<LuaguegaDate>.Instance.GetLuaguegaState())
+            switch (Singleton<LanguageData>.Instance.GetLanguageState())
             {
-                case LuaguegaState.Chinese:
+                case LanguageState.Chinese:
                     {
                         switch (GHelp.GetTechnology())
                         {
@@ -40,30 +40,30 @@ namespace GLib.UI
                                    // Text ID 1012 is used for MakingEntanta and 2012 for
                                    // RuanTuoLuo, so the leading digit of the ID follows the
                                    // technique.
-                                   m_Text.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(1012).Chinese;
+                                   m_Text.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(1012).Chinese;
                                 }
                                 break;
                             case ArtsCrafts.RuanTuoLuo:
                                 {
-                                    m_Text.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(2012).Chinese;
+                                    m_Text.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(2012).Chinese;
                                 }
                                 break;
                         }
                     }
                     break;
 
-                case LuaguegaState.English:
+                case LanguageState.English:
                     {
                         switch (GHelp.GetTechnology())
                         {
                             case ArtsCrafts.MakingEntanta:
                                 {
-                                    m_Text.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(1012).English;
+                                    m_Text.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(1012).English;
                                 }
                                 break;
                             case ArtsCrafts.RuanTuoLuo:
                                 {
-                                    m_Text.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(2012).English;
+                                    m_Text.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(2012).English;
                                 }
                                 break;
                         }

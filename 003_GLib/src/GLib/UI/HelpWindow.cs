@@ -88,20 +88,20 @@ namespace GLib.UI
         }
 
         /// <summary>
-        /// NoLuaguega and unknown states leave both pages as they were, so neither may be shown
+        /// none and unknown states leave both pages as they were, so neither may be shown
         /// before a language is chosen.
         /// </summary>
         public void SetHelpUI()
         {
-            switch (LuaguegaDate.Instance.GetLuaguegaState())
+            switch (LanguageData.Instance.GetLanguageState())
             {
-                case LuaguegaState.none:
+                case LanguageState.none:
                     break;
-                case LuaguegaState.Chinese:
+                case LanguageState.Chinese:
                     m_Help_C.SetActive(true);
                     m_Help_E.SetActive(false);
                     break;
-                case LuaguegaState.English:
+                case LanguageState.English:
                     m_Help_C.SetActive(false);
                     m_Help_E.SetActive(true);
                     break;

@@ -43,11 +43,11 @@ namespace GLib.UI
         {
             if (m_NorImage != null)
             {
-                switch (Singleton<LuaguegaDate>.Instance.GetLuaguegaState())
+                switch (Singleton<LanguageData>.Instance.GetLanguageState())
                 {
-                    case LuaguegaState.English:
+                    case LanguageState.English:
                         break;
-                    case LuaguegaState.Chinese:
+                    case LanguageState.Chinese:
                         // A missing sprite leaves the current one in place instead of clearing the
                         // image.
                         if (ChineseSp)
@@ -55,7 +55,7 @@ namespace GLib.UI
                             m_NorImage.sprite = ChineseSp;
                         }
                         break;
-                    case LuaguegaState.English1:
+                    case LanguageState.English1:
                         if (EnglishSp)
                         {
                             m_NorImage.sprite = EnglishSp;

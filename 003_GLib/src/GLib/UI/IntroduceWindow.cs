@@ -108,7 +108,7 @@ namespace GLib.UI
                         TRACE.ErrorLn("表格中未配置此ID信息：" + data.Id.ToString(), null);
                         return;
                     }
-                    m_SelfInfo = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(uiTextInfo.TextID);
+                    m_SelfInfo = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(uiTextInfo.TextID);
                     if (m_SelfInfo == null)
                     {
                         TRACE.ErrorLn("表格中未配置此文本信息：" + m_MainText.text, null);
@@ -370,12 +370,12 @@ namespace GLib.UI
         {
             if (m_SelfInfo != null)
             {
-                switch (Singleton<LuaguegaDate>.Instance.GetLuaguegaState())
+                switch (Singleton<LanguageData>.Instance.GetLanguageState())
                 {
                     // The English state changes nothing; only Chinese and English1 set text.
-                    case LuaguegaState.English:
+                    case LanguageState.English:
                         break;
-                    case LuaguegaState.Chinese:
+                    case LanguageState.Chinese:
                         // Table text stores line breaks as the literal "/n", turned into real
                         // newlines here.
                         m_MainText.text = m_SelfInfo.Chinese.Replace("/n", "\n");
@@ -384,7 +384,7 @@ namespace GLib.UI
                         RemoveCell();
                         SetChineseText();
                         break;
-                    case LuaguegaState.English1:
+                    case LanguageState.English1:
                         m_MainText.text = m_SelfInfo.English.Replace("/n", "\n");
                         RemoveCell();
                         SetEnglishText();

@@ -480,9 +480,9 @@ namespace GLib.UI
 
             // Only Chinese and English are handled. Any other state keeps the current layout and
             // font settings.
-            switch (LuaguegaDate.Instance.GetLuaguegaState())
+            switch (LanguageData.Instance.GetLanguageState())
             {
-                case LuaguegaState.Chinese:
+                case LanguageState.Chinese:
                     {
                         m_EnglishGame.SetActive(false);
                         m_ChieseGame.SetActive(true);
@@ -494,7 +494,7 @@ namespace GLib.UI
                         m_EReturnBtn.gameObject.SetActive(false);
                     }
                     break;
-                case LuaguegaState.English:
+                case LanguageState.English:
                     {
                         m_ChieseGame.SetActive(false);
                         m_EnglishGame.SetActive(true);

@@ -77,12 +77,12 @@ namespace GLib.UI
             m_Scores.gameObject.SetActive(false);
             m_ScrollViewC.SetActive(false);
             m_ScrollViewE.SetActive(false);
-            switch (Singleton<LuaguegaDate>.Instance.luaguega)
+            switch (Singleton<LanguageData>.Instance.language)
             {
-                case LuaguegaState.Chinese:
+                case LanguageState.Chinese:
                     m_ScrollViewC.SetActive(true);
                     break;
-                case LuaguegaState.English:
+                case LanguageState.English:
                     m_ScrollViewE.SetActive(true);
                     break;
             }
@@ -131,12 +131,12 @@ namespace GLib.UI
         public void LoadQuestion(QuestionInfo question)
         {
             SingleQuestion quesfand = null;
-            switch (Singleton<LuaguegaDate>.Instance.luaguega)
+            switch (Singleton<LanguageData>.Instance.language)
             {
-                case LuaguegaState.Chinese:
+                case LanguageState.Chinese:
                     quesfand = Instantiate(m_SingleQuesC, m_ContentC);
                     break;
-                case LuaguegaState.English:
+                case LanguageState.English:
                     quesfand = Instantiate(m_SingleQuesE, m_ContentE);
                     break;
             }
@@ -313,12 +313,12 @@ namespace GLib.UI
                             Destroy(item.gameObject);
                         }
                         m_SingleQuestion.Clear();
-                        switch (Singleton<LuaguegaDate>.Instance.luaguega)
+                        switch (Singleton<LanguageData>.Instance.language)
                         {
-                            case LuaguegaState.Chinese:
+                            case LanguageState.Chinese:
                                 m_ScrollViewC.SetActive(true);
                                 break;
-                            case LuaguegaState.English:
+                            case LanguageState.English:
                                 m_ScrollViewE.SetActive(true);
                                 break;
                         }
@@ -364,27 +364,27 @@ namespace GLib.UI
         /// </summary>
         public void ChangeLangue()
         {
-            switch (Singleton<LuaguegaDate>.Instance.GetLuaguegaState())
+            switch (Singleton<LanguageData>.Instance.GetLanguageState())
             {
-                case LuaguegaState.Chinese:
+                case LanguageState.Chinese:
                     switch (GHelp.GetTechnology())
                     {
                         case ArtsCrafts.TPEC:
-                            m_QueName.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(1016).Chinese;
+                            m_QueName.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(1016).Chinese;
                             break;
                         case ArtsCrafts.Craft:
-                            m_QueName.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(2016).Chinese;
+                            m_QueName.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(2016).Chinese;
                             break;
                     }
                     break;
-                case LuaguegaState.English:
+                case LanguageState.English:
                     switch (GHelp.GetTechnology())
                     {
                         case ArtsCrafts.TPEC:
-                            m_QueName.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(1016).English;
+                            m_QueName.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(1016).English;
                             break;
                         case ArtsCrafts.Craft:
-                            m_QueName.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(2016).English;
+                            m_QueName.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(2016).English;
                             break;
                     }
                     break;

@@ -67,9 +67,9 @@ namespace GLib.UI
 
         public void ChangeLangue()
         {
-            switch (Singleton<LuaguegaDate>.Instance.GetLuaguegaState())
+            switch (Singleton<LanguageData>.Instance.GetLanguageState())
             {
-                case LuaguegaState.Chinese:
+                case LanguageState.Chinese:
                     {
                         // English text uses the smaller size 30 because it runs longer than
                         // Chinese.
@@ -78,31 +78,31 @@ namespace GLib.UI
                         {
                             case ArtsCrafts.MakingEntanta:
                                 {
-                                    m_UIText.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(1013).Chinese;
+                                    m_UIText.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(1013).Chinese;
                                 }
                                 break;
                             case ArtsCrafts.RuanTuoLuo:
                                 {
-                                    m_UIText.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(2013).Chinese;
+                                    m_UIText.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(2013).Chinese;
                                 }
                                 break;
                         }
                     }
                     break;
 
-                case LuaguegaState.English:
+                case LanguageState.English:
                     {
                         m_UIText.fontSize = 30;
                         switch (GHelp.GetTechnology())
                         {
                             case ArtsCrafts.MakingEntanta:
                                 {
-                                    m_UIText.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(1013).English;
+                                    m_UIText.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(1013).English;
                                 }
                                 break;
                             case ArtsCrafts.RuanTuoLuo:
                                 {
-                                    m_UIText.text = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(2013).English;
+                                    m_UIText.text = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(2013).English;
                                 }
                                 break;
                         }

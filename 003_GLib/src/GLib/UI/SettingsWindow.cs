@@ -84,18 +84,18 @@ namespace GLib.UI
         public void ClickCTOE()
         {
             // The language is taken from which flag is visible, so the flags must match the
-            // LuaguegaDate state when the window opens.
+            // LanguageData state when the window opens.
             if (m_Chinese.active)
             {
                 m_Chinese.SetActive(false);
                 m_En.SetActive(true);
-                Singleton<LuaguegaDate>.Instance.SetLuaguegaState(LuaguegaState.English);
+                Singleton<LanguageData>.Instance.SetLanguageState(LanguageState.English);
             }
             else
             {
                 m_Chinese.SetActive(true);
                 m_En.SetActive(false);
-                Singleton<LuaguegaDate>.Instance.SetLuaguegaState(LuaguegaState.Chinese);
+                Singleton<LanguageData>.Instance.SetLanguageState(LanguageState.Chinese);
             }
             // LangueChange fires after the state is set, so listeners such as ScoresWindow read
             // the new language.

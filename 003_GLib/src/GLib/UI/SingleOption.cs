@@ -33,13 +33,13 @@ namespace GLib.UI
             // questionID -1 means OptionDec is shown as raw text instead of a language entry id.
             if (questionID!=-1)
             {
-                var lang = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(LanguageId);
-                switch (Singleton<LuaguegaDate>.Instance.luaguega)
+                var lang = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(LanguageId);
+                switch (Singleton<LanguageData>.Instance.language)
                 {
-                    case LuaguegaState.Chinese:
+                    case LanguageState.Chinese:
                         m_OptionDec.text = lang.Chinese.Replace("。", ".");
                         break;
-                    case LuaguegaState.English:
+                    case LanguageState.English:
                         m_OptionDec.text = lang.English.Replace("。", ".");
                         break;
                 }

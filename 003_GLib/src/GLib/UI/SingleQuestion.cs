@@ -32,10 +32,10 @@ namespace GLib.UI
                 lanIdA = -1;
             if (lanIdA != -1)
             {
-                var lang = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(lanIdA);
-                switch (Singleton<LuaguegaDate>.Instance.luaguega)
+                var lang = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(lanIdA);
+                switch (Singleton<LanguageData>.Instance.language)
                 {
-                    case LuaguegaState.Chinese:
+                    case LanguageState.Chinese:
                         m_QuestionDec.text = lang.Chinese.Replace("。", ".");
                         // Localised text has the form "number.text" after 。 is turned into
                         // '.'; only the first dot separates, and text with no dot is shown whole.
@@ -46,7 +46,7 @@ namespace GLib.UI
                             m_QuestionDec.text = ChinString[1];
                         }
                         break;
-                    case LuaguegaState.English:
+                    case LanguageState.English:
                         m_QuestionDec.text = lang.English.Replace("。", ".");
                         string[] EngString = m_QuestionDec.text.Split(new char[] { '.' }, 2);
                         if (EngString.Length > 1)

@@ -31,7 +31,7 @@ namespace GLib.UI
                     TRACE.ErrorLn("表格中未配置此ID信息：" + TextID.ToString(), null);
                     return;
                 }
-                m_SelfInfo = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(uiTextInfo.TextID);
+                m_SelfInfo = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(uiTextInfo.TextID);
                 if (m_SelfInfo == null)
                 {
                     TRACE.ErrorLn("表格中未配置此文本信息：" + m_tmpText.text, null);
@@ -70,14 +70,14 @@ namespace GLib.UI
         {
             if (m_SelfInfo != null)
             {
-                switch (Singleton<LuaguegaDate>.Instance.GetLuaguegaState())
+                switch (Singleton<LanguageData>.Instance.GetLanguageState())
                 {
-                    case LuaguegaState.English:
+                    case LanguageState.English:
                         break;
-                    case LuaguegaState.Chinese:
+                    case LanguageState.Chinese:
                         m_tmpText.text = m_SelfInfo.Chinese;
                         break;
-                    case LuaguegaState.English1:
+                    case LanguageState.English1:
                         m_tmpText.text = m_SelfInfo.English;
                         break;
                     default:

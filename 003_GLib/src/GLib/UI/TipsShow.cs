@@ -121,7 +121,7 @@ namespace GLib.UI
         {
             m_idx = 0;
             string value = "";
-            LanguageInfo languageInfo = GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(m_AssistantNpcDef.talk);
+            LanguageInfo languageInfo = GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(m_AssistantNpcDef.talk);
             if (languageInfo == null)
             {
                 TRACE.ErrorLn("无对应文本信息：" + m_AssistantNpcDef.talk.ToString());
@@ -132,16 +132,16 @@ namespace GLib.UI
                 {
                     GHelp.StopMusic(m_AudioID, AudioTagClass.TaskAudio, 0);
                 }
-                // With Luaguega_Non the value stays empty, and Kind 1 then shows no text.
-                switch (Singleton<LuaguegaDate>.Instance.luaguega)
+                // With none the value stays empty, and Kind 1 then shows no text.
+                switch (Singleton<LanguageData>.Instance.language)
                 {
-                    case LuaguegaState.none:
+                    case LanguageState.none:
                         break;
-                    case LuaguegaState.Chinese:
+                    case LanguageState.Chinese:
                         value = languageInfo.Chinese;
                         m_TipsText.fontSize = 32;
                         break;
-                    case LuaguegaState.English:
+                    case LanguageState.English:
                         value = languageInfo.English;
                         m_TipsText.fontSize = 25;
                         break;

@@ -81,9 +81,9 @@ namespace GLib.UI
         /// </summary>
         public void ChangeLangue()
         {
-            switch (LuaguegaDate.Instance.GetLuaguegaState())
+            switch (LanguageData.Instance.GetLanguageState())
             {
-                case LuaguegaState.Chinese:
+                case LanguageState.Chinese:
                     m_CReturnBtn.gameObject.SetActive(true);
                     m_EReturnBtn.gameObject.SetActive(false);
                     if (GHelp.GetTechnology() == ArtsCrafts.Single)
@@ -94,7 +94,7 @@ namespace GLib.UI
                         m_ETool.gameObject.SetActive(false);
                     }
                     break;
-                case LuaguegaState.English:
+                case LanguageState.English:
                     m_CReturnBtn.gameObject.SetActive(false);
                     m_EReturnBtn.gameObject.SetActive(true);
                     if (GHelp.GetTechnology() == ArtsCrafts.Single)

@@ -35,19 +35,19 @@ namespace GLib.UI
         }
 
         /// <summary>
-        /// Shows the button for the current language; NoLuaguega and unknown states change nothing.
+        /// Shows the button for the current language; none and unknown states change nothing.
         /// </summary>
         public void GetStartLanguage()
         {
-            switch (LuaguegaDate.Instance.GetLuaguegaState())
+            switch (LanguageData.Instance.GetLanguageState())
             {
-                case LuaguegaState.none:
+                case LanguageState.none:
                     break;
-                case LuaguegaState.Chinese:
+                case LanguageState.Chinese:
                     m_Set_C.gameObject.SetActive(true);
                     m_Set_E.gameObject.SetActive(false);
                     break;
-                case LuaguegaState.English:
+                case LanguageState.English:
                     m_Set_C.gameObject.SetActive(false);
                     m_Set_E.gameObject.SetActive(true);
                     break;

@@ -73,7 +73,7 @@ namespace GLib.UI
     {
         public const ushort CREATE_TOOL = (ushort)OpCodeClient.Gamelogic_ToolWindow;
         public const ushort CREATE_NPCDIALOG = (ushort)OpCodeClient.Gamelogic_NPCDialogueWindow;
-        public const ushort LangueChange = (ushort)ViewLogicDef.EVENT_CHANGE_LUAGUEGAAFTER;
+        public const ushort LangueChange = (ushort)ViewLogicDef.EVENT_CHANGE_LANGUAGEAFTER;
         public const ushort WIRE_JUQING = 33011;
         public const ushort SET_MUSIC = 33012;
         public const ushort HIDE_MYWINDOW = 33013;
@@ -436,7 +436,7 @@ namespace GLib.Common
         Event_ShowLabel = 33121,
         Event_HideLabel = 33122,
         Event_IdelToolShow = 33123,
-        Event_ToolIdelIntro = ViewLogicDef.EVENT_CHANGE_LUAGUEGAAFTER,
+        Event_ToolIdelIntro = ViewLogicDef.EVENT_CHANGE_LANGUAGEAFTER,
         GOrderEvent_ID_ChangeGizmosState = 33124,
         GamePlay_PacForTool = 33125,
         GamePlay_InsertTool = 33126,

@@ -104,17 +104,17 @@ namespace GLib.UI
                         // re-render the same tool after a language switch even if another label
                         // was shown since.
                         m_curToolInfo = m_ToolInfo;
-                        switch (Common.LuaguegaDate.Instance.GetLuaguegaState())
+                        switch (Common.LanguageData.Instance.GetLanguageState())
                         {
-                            case Common.LuaguegaState.none:
+                            case Common.LanguageState.none:
 
                                 break;
-                            case Common.LuaguegaState.Chinese:
-                                m_ToolDec = GLib.Common.GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(m_curToolInfo.ToolDecID).Chinese;
+                            case Common.LanguageState.Chinese:
+                                m_ToolDec = GLib.Common.GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(m_curToolInfo.ToolDecID).Chinese;
                                 SteTextNumC();
                                 break;
-                            case Common.LuaguegaState.English:
-                                m_ToolDec = GLib.Common.GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(m_curToolInfo.ToolDecID).English;
+                            case Common.LanguageState.English:
+                                m_ToolDec = GLib.Common.GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(m_curToolInfo.ToolDecID).English;
                                 SteTextNumE();
                                 break;
                         }
@@ -208,19 +208,19 @@ namespace GLib.UI
                         // A null info skips the label text and is handled by the null test below.
                         if (t.info != null && t.info.ToolUIID != 0)
                         {
-                            switch (Common.LuaguegaDate.Instance.GetLuaguegaState())
+                            switch (Common.LanguageData.Instance.GetLanguageState())
                             {
-                                case Common.LuaguegaState.none:
+                                case Common.LanguageState.none:
 
                                     break;
-                                case Common.LuaguegaState.Chinese:
-                                    m_text.text = GLib.Common.GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(t.info.ToolUIID).Chinese;
+                                case Common.LanguageState.Chinese:
+                                    m_text.text = GLib.Common.GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(t.info.ToolUIID).Chinese;
                                     // Chinese uses a larger font than English (24 versus 16) for
                                     // the same label area.
                                     m_text.fontSize = 24.0f;
                                     break;
-                                case Common.LuaguegaState.English:
-                                    m_text.text = GLib.Common.GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(t.info.ToolUIID).English;
+                                case Common.LanguageState.English:
+                                    m_text.text = GLib.Common.GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(t.info.ToolUIID).English;
                                     m_text.fontSize = 16.0f;
                                     break;
                             }
@@ -253,17 +253,17 @@ namespace GLib.UI
                     if (m_curToolInfo == null) return;
                     if (GLib.Common.ToolShowStatues.Instance.GetToolShowState() == Common.ToolShowStatue.ToolIdel)
                     {
-                        switch (Common.LuaguegaDate.Instance.GetLuaguegaState())
+                        switch (Common.LanguageData.Instance.GetLanguageState())
                         {
-                            case Common.LuaguegaState.none:
+                            case Common.LanguageState.none:
 
                                 break;
-                            case Common.LuaguegaState.Chinese:
-                                m_ToolDec = GLib.Common.GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(m_curToolInfo.ToolDecID).Chinese;
+                            case Common.LanguageState.Chinese:
+                                m_ToolDec = GLib.Common.GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(m_curToolInfo.ToolDecID).Chinese;
                                 SteTextNumC();
                                 break;
-                            case Common.LuaguegaState.English:
-                                m_ToolDec = GLib.Common.GlobalGame.Instance.SchemeCenter.GetLanguega().GetLanguageInfoByID(m_curToolInfo.ToolDecID).English;
+                            case Common.LanguageState.English:
+                                m_ToolDec = GLib.Common.GlobalGame.Instance.SchemeCenter.GetLanguage().GetLanguageInfoByID(m_curToolInfo.ToolDecID).English;
                                 SteTextNumE();
                                 break;
                         }

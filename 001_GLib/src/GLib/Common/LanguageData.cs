@@ -5,16 +5,16 @@ using GLib.Common;
 namespace GLib.Common
 {
     //当前用户选择的语种
-    public class LuaguegaDate:Singleton<LuaguegaDate>
+    public class LanguageData:Singleton<LanguageData>
     {
-        public LuaguegaState luaguega = LuaguegaState.Chinese;
-        public void SetLuaguegaState(LuaguegaState state)
+        public LanguageState language = LanguageState.Chinese;
+        public void SetLanguageState(LanguageState state)
         {
-            luaguega = state;
+            language = state;
         }
-        public LuaguegaState GetLuaguegaState()
+        public LanguageState GetLanguageState()
         {
-            return luaguega;
+            return language;
         }
          
     }

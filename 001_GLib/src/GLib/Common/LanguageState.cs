@@ -1,6 +1,6 @@
 namespace GLib.Common
 {
-    public enum LuaguegaState
+    public enum LanguageState
     {
         /// <summary>
         /// Zero means no language has been selected.
