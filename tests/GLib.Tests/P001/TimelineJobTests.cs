@@ -8,7 +8,7 @@ using Xunit;
 namespace GLib.Tests.P001
 {
     /// <summary>
-    /// J13, a timeline, on the shipped sample timeline (bundle 40, Prefab/Timeline/Intro): the
+    /// A timeline, on the shipped sample timeline (bundle 40, Prefab/Timeline/Intro): the
     /// set-timeline handle command, queued on the booted program's command queue, loads it, makes
     /// it TimelineClient's main timeline and tells TimelineCtrl to play it under the rig's camera
     /// (CameraMgr); when it stops, TimelineCtrl says so and the command leaves the queue.

@@ -6,7 +6,7 @@ using Xunit;
 namespace GLib.Tests.P001
 {
     /// <summary>
-    /// J15's clean-up: when the game starts, CVoiceControl deletes the recorded wavs that are seven
+    /// The recordings' clean-up: when the game starts, CVoiceControl deletes the recorded wavs that are seven
     /// days old or more and keeps the newer ones.
     /// </summary>
     [Collection("GlobalGame")]

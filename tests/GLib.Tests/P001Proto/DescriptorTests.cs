@@ -36,7 +36,7 @@ namespace GLib.Tests.P001Proto
             typeof(game.schemes.Buff), typeof(game.scene.Scene_UpdatePlayerNickName_SC), typeof(game.scene.TaskInfo),
             typeof(Game.Entity.Entity_CreateEntity), typeof(game.common.PBVec3), typeof(game.scene.Skill_UseSkill),
             typeof(Game.Messages.AuthenticateRequest),
-            // the generated files of the first commit
+            // the generated files that the tree held before protoc ran
             typeof(SExecuteAction_Move_SC), typeof(TipsInfo), typeof(Game.Entity.MCMoveTo_CS),
             typeof(Game.Entity.Entity_EndTreasureBox_SC), typeof(Game.Entity.Entity_Move), typeof(Game.Entity.Entity_AddBuff_SC),
             typeof(Game.Entity.Expend_CS), typeof(game.scene.Scene_CreateScene_CS_Reply), typeof(game.scene.Scene_EnterScene_CS),

@@ -8,7 +8,7 @@ using Xunit;
 namespace GLib.Tests.P002
 {
     /// <summary>
-    /// J3 the first scene and J12 the camera stops, on the shipped sample: each test boots the
+    /// The first scene and the camera stops, on the shipped sample: each test boots the
     /// program as Unity starts it, craft MakiE.
     /// </summary>
     public class SceneJobTests : IDisposable

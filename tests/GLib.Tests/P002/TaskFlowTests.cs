@@ -11,7 +11,7 @@ using Xunit;
 namespace GLib.Tests.P002
 {
     /// <summary>
-    /// J7 the step-by-step task and J9 the scores and finished piece, on the shipped sample: the
+    /// The step-by-step task and the scores and finished piece, on the shipped sample: the
     /// user's clicks and presses go in through the host, as a user at a PC gives them.
     /// </summary>
     public class TaskFlowTests : IDisposable

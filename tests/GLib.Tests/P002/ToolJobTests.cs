@@ -9,7 +9,7 @@ using Xunit;
 namespace GLib.Tests.P002
 {
     /// <summary>
-    /// J6, the tools, on the shipped sample.
+    /// The tools, on the shipped sample.
     /// </summary>
     public class ToolJobTests : IDisposable
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace GLib.Tests.P003
 {
     /// <summary>
-    /// J5, the process introduction, on the shipped sample: the main menu's Introduce button
+    /// The process introduction, on the shipped sample: the main menu's Introduce button
     /// opens the introduction of ProcessIntroduction row 1004, whose text (UIText, Language)
     /// runs over two pages.
     /// </summary>

@@ -9,7 +9,7 @@ using Xunit;
 namespace GLib.Tests.P003
 {
     /// <summary>
-    /// J16 on the shipped windows (bundle 40, window ids 8001 and 8002 in UIAsyncConfig): the
+    /// The photo windows, shipped (bundle 40, window ids 8001 and 8002 in UIAsyncConfig): the
     /// program boots, and the window commands open them.
     /// </summary>
     public class PhotoJobTests : IDisposable

@@ -10,7 +10,7 @@ using Xunit;
 namespace GLib.Tests.P003
 {
     /// <summary>
-    /// J8, the quiz, on the shipped sample.
+    /// The quiz, on the shipped sample.
     /// </summary>
     public class QuestionWindowTests : IDisposable
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace GLib.Tests.P003
 {
     /// <summary>
-    /// J17, the embedded web page, on the shipped web view window (bundle 40, window id 8003 in
+    /// The embedded web page, on the shipped web view window (bundle 40, window id 8003 in
     /// UIAsyncConfig), opened through the booted program's UIHelper.
     /// </summary>
     public class WebViewJobTests : IDisposable

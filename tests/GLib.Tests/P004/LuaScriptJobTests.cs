@@ -8,7 +8,7 @@ using Xunit;
 namespace GLib.Tests.P004
 {
     /// <summary>
-    /// J18, Lua scripts: once the UI manager is up, CToLua (on the _Manager prefab) loads the main
+    /// Lua scripts: once the UI manager is up, CToLua (on the _Manager prefab) loads the main
     /// script Common.MainLua from its search path; LeftShift+Return opens the open-file dialog and
     /// runs the script chosen there in the same Lua state.
     /// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace GLib.Tests.P004
 {
     /// <summary>
-    /// J12, the PC rig's view (the shipped Prefab/Boot/XRRig_PC): AreaHelp, started by the rig,
+    /// The PC rig's view (the shipped Prefab/Boot/XRRig_PC): AreaHelp, started by the rig,
     /// takes the scene scripts' view events, and PcClient orbits the main camera on a drag.
     /// </summary>
     public class RigTests : IDisposable

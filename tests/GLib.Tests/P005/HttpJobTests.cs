@@ -123,7 +123,7 @@ namespace GLib.Tests.P005
         }
 
         /// <summary>
-        /// J15 without the record widget (no shipped window holds one): the voice manager records
+        /// Voice recording without the record widget (no shipped window holds one): the voice manager records
         /// from the microphone (silence, 16 kHz) and saves the take as a wav under the persistent
         /// data; FileApi posts it as a form with the user's token, and the reply with the file id
         /// reaches the caller under the address it was posted to.

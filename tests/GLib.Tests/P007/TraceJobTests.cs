@@ -7,7 +7,7 @@ using Xunit;
 namespace GLib.Tests.P007
 {
     /// <summary>
-    /// J20, the log: CTraceModule sends the program's trace to User/log.html, one line per message
+    /// The log: CTraceModule sends the program's trace to User/log.html, one line per message
     /// in its level's colour.
     /// </summary>
     public class TraceJobTests
