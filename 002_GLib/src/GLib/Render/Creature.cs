@@ -253,7 +253,7 @@ namespace GLib.Render
 
             MonoBehaviourEX<EntityFactory>.Instance.AddLoadModelSkinFinish(this);
             m_SkinIsLoadFinish = true;
-            GLib.Common.GHelp.FireExecute((ushort)20546, (byte)2, 0u, entity.ID);
+            GLib.Common.GHelp.FireExecute((ushort)GLib.Common.ViewLogicDef.EVENT_ENTITY_LOAD_FINISH, (byte)GLib.Common.EMEventSource.EVENTSOURCE_LOGIC, 0u, entity.ID);
         }
         
         private void OnSkinPartChanged(GLib.Common.EntityParts part, GameObject gameObject)

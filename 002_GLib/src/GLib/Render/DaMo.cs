@@ -67,7 +67,7 @@ namespace GLib.Render
                             LoadButtomMaterial("Mat_QiBan_S09_Silver");
                         }
 
-                        GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, (byte)2, (uint)id, NewName);
+                        GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, ByClientScript, (uint)id, NewName);
                     }
                 }
 

@@ -332,14 +332,14 @@ namespace GLib.Render
 
                 RotateByWhickFigure(0, !m_IsTouchedOnUILayer);
 
-                // A release with no rotation during the drag fires command 18040 and clears the
-                // fly-joystick flag.
+                // A release with no rotation during the drag fires GVIEWCMD_ADD_POINTDYNAMIC_UI and
+                // clears the fly-joystick flag.
                 if (IsTouchedEnd(0) && hasRotateCamera == false)
                 {
                  
                     m_bFlyJoy = false;
                     cmd_Base data = GHelp.GetObjectItem<cmd_Base>();
-                    GHelp.FireExecute((ushort)18040, (byte)4, 0, data);
+                    GHelp.FireExecute((ushort)ViewLogicDef.GVIEWCMD_ADD_POINTDYNAMIC_UI, (byte)EMSOURCE_TYPE.SOURCE_TYPE_UI, 0, data);
                 }
 
             }

@@ -68,7 +68,7 @@ namespace GLib.Render
         public void CameraMove()
         {
             m_Wan.SetActive(false);
-            GHelp.FireExecute(NTGlobal.EVENT_ID_YUANLIU, (byte)2, 0, "");
+            GHelp.FireExecute(NTGlobal.EVENT_ID_YUANLIU, NTGlobal.ByClientScript, 0, "");
             // Camera 13 shows the flow; the return to camera 10 then triggers OperateEnd.
             GHelp.SetCamera(13, 1, true, MoveHover, 5f);
         }
@@ -98,7 +98,7 @@ namespace GLib.Render
             SetOutLine(false);
             // Release hides the filled bowl and fires HUIFU so other parts of the scene can undo
             // the flow.
-            GHelp.FireExecute(NTGlobal.EVENT_ID_HUIFU, (byte)2, 0, "");
+            GHelp.FireExecute(NTGlobal.EVENT_ID_HUIFU, NTGlobal.ByClientScript, 0, "");
         }
     }
 }

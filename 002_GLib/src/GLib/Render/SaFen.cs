@@ -29,11 +29,11 @@ namespace GLib.Render
                 var Names = info.MaskTextureName.Split(';');
                 if (GHelp.GetRed())
                 {
-                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, (byte)2, (uint)info.Id, Names[0]);
+                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, ByClientScript, (uint)info.Id, Names[0]);
                 }
                 else
                 {
-                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, (byte)2, (uint)info.Id, Names[1]);
+                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, ByClientScript, (uint)info.Id, Names[1]);
                 }
             }
             m_S00_Plane.SetActive(true);
@@ -123,7 +123,7 @@ namespace GLib.Render
                         SwitchQiBan();
                         // Forwards a ZUPANG event after the material swap so listeners see the new
                         // board.
-                        GHelp.FireExecute(NTGlobal.EVENT_ID_ZUPANG, (byte)2, 0, "");
+                        GHelp.FireExecute(NTGlobal.EVENT_ID_ZUPANG, ByClientScript, 0, "");
                     }
                     break;
 
@@ -137,14 +137,14 @@ namespace GLib.Render
                         // bool.
                         if (!(bool)pContext)
                         {
-                            GHelp.FireExecute(OprateID, (byte)2, 600, m_S00_Plane);
+                            GHelp.FireExecute(OprateID, ByClientScript, 600, m_S00_Plane);
                             if (GHelp.GetRed())
                             {
-                                GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, (byte)2, 600, "T_QiBan_S02_Red_D");
+                                GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, ByClientScript, 600, "T_QiBan_S02_Red_D");
                             }
                             else
                             {
-                                GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, (byte)2, 600, "T_QiBan_S02_Black_D");
+                                GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, ByClientScript, 600, "T_QiBan_S02_Black_D");
                             }
                         }
                         m_S00_Plane.SetActive(!(bool)pContext);

@@ -152,12 +152,12 @@ namespace GLib.Render
                 var _Color = GHelp.GetQiBanAligneds();
                 if (1 == _Color)
                 {
-                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, (byte)2, (uint)id, Names[0]);
+                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, ByClientScript, (uint)id, Names[0]);
                     LoadButtomMaterial("Mat_QiBan_S03_Gold_Clean");
                 }
                 else if (2 == _Color)
                 {
-                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, (byte)2, (uint)id, Names[1]);
+                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, ByClientScript, (uint)id, Names[1]);
                     LoadButtomMaterial("Mat_QiBan_S03_Silver_Clean");
                 }
             }
@@ -167,12 +167,12 @@ namespace GLib.Render
                 var _Color = GHelp.GetQiBanAligneds();
                 if (1 == _Color)
                 {
-                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, (byte)2, (uint)id, Names[0]);
+                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, ByClientScript, (uint)id, Names[0]);
                     LoadButtomMaterial("Mat_QiBan_S07_Gold_Clean");
                 }
                 else if (2 == _Color)
                 {
-                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, (byte)2, (uint)id, Names[1]);
+                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, ByClientScript, (uint)id, Names[1]);
                     LoadButtomMaterial("Mat_QiBan_S07_Silver_Clean");
                 }
             }
@@ -182,12 +182,12 @@ namespace GLib.Render
                 var _Color = GHelp.GetQiBanAligneds();
                 if (1 == _Color)
                 {
-                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, (byte)2, (uint)id, Names[0]);
+                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, ByClientScript, (uint)id, Names[0]);
                     LoadButtomMaterial("Mat_QiBan_S13_Gold_GClean");
                 }
                 else if (2 == _Color)
                 {
-                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, (byte)2, (uint)id, Names[1]);
+                    GHelp.FireExecute(NTGlobal.EVENT_ID_SWITCH, ByClientScript, (uint)id, Names[1]);
                     LoadButtomMaterial("Mat_QiBan_S13_Silver_SClean");
                 }
             }

@@ -140,7 +140,7 @@ namespace GLib.Render
                         }
 
                     }
-                    GHelp.FireExecute(NTGlobal.EVENT_ID_ZUPANG, (byte)2, 0, "");
+                    GHelp.FireExecute(NTGlobal.EVENT_ID_ZUPANG, ByClientScript, 0, "");
                     break;
             }
         }

@@ -66,7 +66,7 @@ namespace GLib.Render
             GlobalGame.Instance.ToolMgr.ToolShou(ToolId, false);
 
             // Tells HuaGaoMove to hide its line now that the paste is applied.
-            GHelp.FireExecute(NTGlobal.EVENT_ID_HUAGAOMOVE, (byte)2, 0, "");
+            GHelp.FireExecute(NTGlobal.EVENT_ID_HUAGAOMOVE, ByClientScript, 0, "");
         }
 
         public override void StartStatus()
