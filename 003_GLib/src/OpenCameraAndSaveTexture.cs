@@ -139,7 +139,7 @@ public class OpenCameraAndSaveTexture : UIWindow, IEventExecuteSink, ICaptureScr
     public    void  BackBtnClick()
     {
         Hide(true);
-        GHelp.FireExecute(GEventID.LEAVE_FPS_GAME, (byte)4, 0, false);
+        GHelp.FireExecute(GEventID.LEAVE_FPS_GAME, (byte)EMFSrcType.UI, 0, false);
         // Releases the camera device after the window is hidden.
         StopCamera();
          

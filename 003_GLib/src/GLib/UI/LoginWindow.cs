@@ -96,8 +96,8 @@ namespace GLib.UI
         {
             gWindowSorting = Window_Sorting.LogoWindow;
             m_bAutoRecycle = false;
-            GlobalGame.Instance.EventEngine.Subscibe(this, (ushort) 24,(byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_SYSTEM, 0, "RegisterSuccess");
-            GlobalGame.Instance.EventEngine.Subscibe(this, (ushort) 25,(byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_SYSTEM, 0, "LoginSuccess");
+            GlobalGame.Instance.EventEngine.Subscibe(this, (ushort) EGameEvent.RegisterSucceed,(byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_SYSTEM, 0, "RegisterSuccess");
+            GlobalGame.Instance.EventEngine.Subscibe(this, (ushort) EGUIEvent.Login,(byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_SYSTEM, 0, "LoginSuccess");
             GlobalGame.Instance.EventEngine.Subscibe(this, (ushort) EGUIEvent.OpenMain,(byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_SYSTEM, 0, "打开MainWindow");
             GlobalGame.Instance.EventEngine.Subscibe(this, (ushort) EGameEvent.GetCityInfo,(byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_GAME, 0, "获取机器人数据完成 关闭登录界面");
             GlobalGame.Instance.EventEngine.Subscibe(this, (ushort) EGameEvent.DelayLoginSucceed,(byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_GAME, 0, "关闭登录界面");
@@ -1125,9 +1125,9 @@ namespace GLib.UI
 
         public void OnDestroy()
         {
-            GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort) 24,
+            GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort) EGameEvent.RegisterSucceed,
                 (byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_SYSTEM, 0);
-            GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort) 25,
+            GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort) EGUIEvent.Login,
                 (byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_SYSTEM, 0);
             GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort) EGUIEvent.OpenMain,
                 (byte)EM_GLOBAL_EVENT_SRC_TYPE.EGEST_SYSTEM, 0);

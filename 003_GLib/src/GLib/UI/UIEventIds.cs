@@ -145,10 +145,10 @@ namespace GLib.UI
     }
 
     /// <summary>
-    /// Login window events: Login and RegisterSucceed are DGlobalEvent's login-success and
-    /// register-ok events LoginWindow subscribes by number (25 and 24); Relogin, fired when a login
-    /// button is clicked, is the event GameSDK clears its user on; OpenMain, on which the login
-    /// window closes, is LoginManager's login-finished event.
+    /// Login window events: Login is DGlobalEvent's login-success event, which LoginWindow
+    /// subscribes to together with the register-ok event EGameEvent.RegisterSucceed; Relogin, fired
+    /// when a login button is clicked, is the event GameSDK clears its user on; OpenMain, on which
+    /// the login window closes, is LoginManager's login-finished event.
     /// </summary>
     public enum EGUIEvent
     {
@@ -180,8 +180,8 @@ namespace GLib.UI
     /// <summary>
     /// Events of LoginManager. The scene-ready, connect and reconnect events are the client's
     /// (EVENTID) ones, fired with the logic source; LoginSuccess is the login-success event
-    /// LoginWindow takes by number (25), which the login module fires when the account login has
-    /// succeeded and it goes on to the game server.
+    /// LoginWindow takes as EGUIEvent.Login, which the login module fires when the account login
+    /// has succeeded and it goes on to the game server.
     /// </summary>
     public enum SocketEventType
     {
