@@ -3,8 +3,8 @@ using GLib.Common;
 namespace GLib.Boot
 {
     /// <summary>
-    /// Source type of the boot's game events. GameClient fires its state change as source 2, the
-    /// system source, and StateManagerModule listens under this name.
+    /// Source type of the boot's game events, the system source. GameClient fires its state change
+    /// under this name and StateManagerModule listens under it.
     /// </summary>
     public enum EEventSource
     {

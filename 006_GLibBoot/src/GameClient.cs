@@ -109,8 +109,8 @@ namespace GLib.Boot
             if (eventEngine != null)
             {
                 // Event 45 means logout and 46 means login; see OnExecute.
-                eventEngine.Subscibe(this, (ushort)45, (byte)2, 0U, "EntityClient::Create");
-                eventEngine.Subscibe(this, (ushort)46, (byte)2, 0U, "EntityClient::Create");
+                eventEngine.Subscibe(this, (ushort)45, (byte)EEventSource.VES_GAME, 0U, "EntityClient::Create");
+                eventEngine.Subscibe(this, (ushort)46, (byte)EEventSource.VES_GAME, 0U, "EntityClient::Create");
             }
             return true;
         }
@@ -122,8 +122,8 @@ namespace GLib.Boot
             IEventEngine eventEngine = GHelp.GetEventEngine();
             if (eventEngine == null)
                 return;
-            eventEngine.UnSubscibe(this, (ushort)45, (byte)2, 0U);
-            eventEngine.UnSubscibe(this, (ushort)46, (byte)2, 0U);
+            eventEngine.UnSubscibe(this, (ushort)45, (byte)EEventSource.VES_GAME, 0U);
+            eventEngine.UnSubscibe(this, (ushort)46, (byte)EEventSource.VES_GAME, 0U);
         }
 
         public void FixedUpdate()
@@ -180,7 +180,7 @@ namespace GLib.Boot
             data.nNewState = (int)nState;
             // Listeners hear of the change only after OnEnter has finished. A nested SetState from
             // LogOut fires its own event first.
-            GlobalGame.Instance.EventEngine.FireExecute((ushort)2, (byte)2, 0U, data);
+            GlobalGame.Instance.EventEngine.FireExecute((ushort)EGameEvent.EVENT_GAME_STATE_CHANGE, (byte)EEventSource.VES_GAME, 0U, data);
             return true;
         }
 
