@@ -315,7 +315,7 @@ namespace GLib
             // is measured as a local wall-clock value. A negative span makes Convert.ToUInt64
             // throw OverflowException.
             double dTotalsec = (CurZoneTime - System.DateTime.Parse("1970-01-01")).TotalSeconds;
-            return (ulong)Convert.ToUInt64(dTotalsec);
+            return Convert.ToUInt64(dTotalsec);
         }
 
         public static int GetCurZoneTimeSec()

@@ -103,7 +103,7 @@ namespace GLib.Common
             SGameMsgHead head = default(SGameMsgHead);
             head.SrcEndPoint = (int)EM_EndPointType.EM_EndPointClient;
             head.DestEndPoint = (int)EM_EndPointType.EM_EndPointSelf;
-            head.wKeyModule = (int)ModuleID.MODULE_AVATAR;
+            head.wKeyModule = ModuleID.MODULE_AVATAR;
             head.wKeyAction = (int)AvatarMessage.MSG_ACTION_CALC;
 
             // Points are packed and replayed into the creature as MSG_ACTION_CALC before the view
@@ -131,7 +131,7 @@ namespace GLib.Common
 
             bool bJoyControl = pEntityFactory.IsJoyStickCtrol();
 
-            IPerson p = (IPerson)GlobalGame.Instance.EntityClient.GetHero();
+            IPerson p = GlobalGame.Instance.EntityClient.GetHero();
             if (p == null) return;
 
             I3DMoveManager pMoveManager = p.Get3DMoveManager();

@@ -426,7 +426,7 @@ namespace GLib.Common
         static float m_Scores = 0;
         public static void AddScores(float scores)
         {
-            m_Scores += (float)scores;
+            m_Scores += scores;
         }
         public static void SetScore()
         {
@@ -2538,7 +2538,7 @@ namespace GLib.Common
         {
             long i = 1;
             foreach (byte b in System.Guid.NewGuid().ToByteArray())
-                i *= ((int)b + 1);
+                i *= b + 1;
             // The product of (byte + 1) over all 16 GUID bytes overflows long and wraps unless
             // checked arithmetic is on. The current tick count is then subtracted and the result
             // printed in hex, so the string can carry a leading minus sign.

@@ -37,7 +37,7 @@ namespace GLib.Common
                 return false;
             }
 
-            IEntity entity = GlobalGame.Instance.EntityClient.Get(this.m_uidEntity) as IEntity;
+            IEntity entity = GlobalGame.Instance.EntityClient.Get(this.m_uidEntity);
             if (entity != null)
             {
                 /* 等待目标对象创建 */
