@@ -114,7 +114,7 @@ public class DisplayInfoManager : MonoBehaviourEX<DisplayInfoManager>
             uiDisplayInfo.onViewCreated = OnUIDisplayInfoViewCreated;
             
             m_UIDisplayInfos.Add(uiDisplayInfo);
-            displayInfo = uiDisplayInfo as CreatureDisplayInfo;
+            displayInfo = uiDisplayInfo;
         }
         else
         {
@@ -124,7 +124,7 @@ public class DisplayInfoManager : MonoBehaviourEX<DisplayInfoManager>
             {
                 m_SceneDisplayInfos.Add(sceneDisplayInfo);
             }
-            displayInfo = sceneDisplayInfo as CreatureDisplayInfo;
+            displayInfo = sceneDisplayInfo;
         }
         // 放在字典中是为了方便寻找。
         m_DisplayInfos.Add(ev.ID, displayInfo);

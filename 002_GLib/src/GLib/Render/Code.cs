@@ -50,13 +50,13 @@ public class YinFang : OperateBase
     {
         base.SubEvent();
 
-        GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.XQ_ZhenBan_Show, (byte)GameEngine.EventEngineTypes.SrcType_User, (uint)0, "");
+        GlobalGame.Instance.EventEngine.Subscibe(this, (ushort)GameEvent.XQ_ZhenBan_Show, (byte)GameEngine.EventEngineTypes.SrcType_User, 0, "");
     }
 
     public override void UnSubEvent()
     {
         base.UnSubEvent();
-        GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.XQ_ZhenBan_Show, (byte)GameEngine.EventEngineTypes.SrcType_User, (uint)0);
+        GlobalGame.Instance.EventEngine.UnSubscibe(this, (ushort)GameEvent.XQ_ZhenBan_Show, (byte)GameEngine.EventEngineTypes.SrcType_User, 0);
 
     }
 
@@ -518,9 +518,9 @@ public class TaskManager : ITaskMgr, IEventExecuteSink
         m_AllTask = new Dictionary<int, TaskInfo>();
         m_TaskFinish = new List<int>();
         m_TaskBegining = new List<int>();
-        GHelp.GetEventEngine().Subscibe(this, (ushort)GameEvent.Task_BeginAction, (byte)EMSOURCE_TYPE.SOURCE_TYPE_UI, (uint)0, "");
-        GHelp.GetEventEngine().Subscibe(this, (ushort)GameEvent.Task_FinishAction, (byte)EventEngineTypes.SrcType_User, (uint)0, "");
-        GHelp.GetEventEngine().Subscibe(this, (ushort)GameEvent.SY_Task_Finish, (byte)EventEngineTypes.SrcType_User, (uint)0, "");
+        GHelp.GetEventEngine().Subscibe(this, (ushort)GameEvent.Task_BeginAction, (byte)EMSOURCE_TYPE.SOURCE_TYPE_UI, 0, "");
+        GHelp.GetEventEngine().Subscibe(this, (ushort)GameEvent.Task_FinishAction, (byte)EventEngineTypes.SrcType_User, 0, "");
+        GHelp.GetEventEngine().Subscibe(this, (ushort)GameEvent.SY_Task_Finish, (byte)EventEngineTypes.SrcType_User, 0, "");
         return true;
     }
 
@@ -656,7 +656,7 @@ public class TaskManager : ITaskMgr, IEventExecuteSink
     {
       
         m_IsTaskBegin = false;
-        GlobalGame.Instance.EventEngine.FireExecute((ushort)GameEvent.Task_FinalyFinish, (byte)EventEngineTypes.SrcType_User, (uint)0, null);
+        GlobalGame.Instance.EventEngine.FireExecute((ushort)GameEvent.Task_FinalyFinish, (byte)EventEngineTypes.SrcType_User, 0, null);
        
 
         // A Running task type opens the showcase; any other type opens the question window with 1.

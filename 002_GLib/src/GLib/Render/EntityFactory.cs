@@ -137,9 +137,9 @@ namespace GLib.Render
             {
                 eventEngine.Subscibe(this, (ushort)(GLib.Common.EVENT_TYPE.ET_CLOSE_SENCELOADING), (byte)(GLib.Common.EVENT_SRC_TYPE.EST_SCENEINSTANCE), 0, "EntityFactory::Create");
                 eventEngine.Subscibe(this, (ushort)(GLib.Common.EVENT_TYPE.ET_NOTIFY_SENCE_LOADED), (byte)(GLib.Common.EVENT_SRC_TYPE.EST_SCENEINSTANCE), 0, "EntityFactory::Create");
-                eventEngine.Subscibe(this, (ushort)(GLib.Common.EVENT_TYPE.ET_REQUEST_REENTER_SCENE_ARREIVED), (byte)(GLib.Common.EVENT_SRC_TYPE.EST_SCENEINSTANCE), (uint)0, "EntityFactory::Create");
+                eventEngine.Subscibe(this, (ushort)(GLib.Common.EVENT_TYPE.ET_REQUEST_REENTER_SCENE_ARREIVED), (byte)(GLib.Common.EVENT_SRC_TYPE.EST_SCENEINSTANCE), 0, "EntityFactory::Create");
                 eventEngine.Subscibe(this, (ushort)GLib.Common.EVENT_TYPE.ET_NET_SCENE_INFO,
-                                (byte)GLib.Common.EVENT_SRC_TYPE.EST_SCENEINSTANCE, (uint)0,
+                                (byte)GLib.Common.EVENT_SRC_TYPE.EST_SCENEINSTANCE, 0,
                                 "EntityFactory::Create");
                 eventEngine.Subscibe(this, (ushort)(GLib.Common.EVENT_TYPE.ET_PERSON_CHANGE_MAP_END),
                                     (byte)(GLib.Common.EVENT_SRC_TYPE.EST_NET), 0, "重置场景通知");
@@ -178,10 +178,10 @@ namespace GLib.Render
                                         (byte)(GLib.Common.EVENT_SRC_TYPE.EST_SCENEINSTANCE), 0);
                 eventEngine.UnSubscibe(this,
                                         (ushort)(GLib.Common.EVENT_TYPE.ET_REQUEST_REENTER_SCENE_ARREIVED),
-                                        (byte)(GLib.Common.EVENT_SRC_TYPE.EST_SCENEINSTANCE), (uint)0);
+                                        (byte)(GLib.Common.EVENT_SRC_TYPE.EST_SCENEINSTANCE), 0);
                 eventEngine.UnSubscibe(this,
                                     (ushort)GLib.Common.EVENT_TYPE.ET_NET_SCENE_INFO,
-                                    (byte)GLib.Common.EVENT_SRC_TYPE.EST_SCENEINSTANCE, (uint)0);
+                                    (byte)GLib.Common.EVENT_SRC_TYPE.EST_SCENEINSTANCE, 0);
                 eventEngine.UnSubscibe(this,
                                     (ushort)(GLib.Common.EVENT_TYPE.ET_PERSON_CHANGE_MAP_END),
                                     (byte)(GLib.Common.EVENT_SRC_TYPE.EST_NET), 0);
@@ -324,7 +324,7 @@ namespace GLib.Render
                 {
                     // 物件不需要延迟
                 }
-                else if (cm.GetState() != (EntityState)EntityState.Dead)
+                else if (cm.GetState() != EntityState.Dead)
                 {
                 }
                 else if (ev.Type == EMEntityType.typeMonster || ev.Type == EMEntityType.typeHero || ev.Type == EMEntityType.GUARD)

@@ -594,7 +594,7 @@ namespace GLib.Render
             GHelp.sendEntityCommand(m_SelfEntity.ID, (int)CommandID.COMMAND_CREATURE_PLAY_ANIMATION, 0, "", pAnim);
             if (isSetTimer)
             {
-                int togettime = (int)(time * 1000);
+                int togettime = time * 1000;
                 GHelp.SetTimer(1, togettime, this, 1, "动画播放完成");
             }
 
