@@ -44,7 +44,7 @@ public class OpenCameraAndSaveTexture : UIWindow, IEventExecuteSink, ICaptureScr
         // persistent-data path is set here.
         iosPath = Application.persistentDataPath + "/Zalnolor/";
         SetAutoRecycle(false);
-        GHelp.GetEventEngine().Subscibe(this, (ushort)GEventID.BK_CLOSE_CARMERA, (byte)EMFSrcType.UI, 0, String.Empty);
+        GHelp.GetEventEngine().Subscibe(this, GEventID.BK_CLOSE_CARMERA, (byte)EMFSrcType.UI, 0, String.Empty);
         GHelp.GetEventEngine().Subscibe(this, GEventID.OPEN_SAVE_IMAGE,   (byte)EMFSrcType.UI, 0, "拍照保存");
         GHelp.GetEventEngine().Subscibe(this, GEventID.CLOSE_GAME_SAVE_IMAGE,   (byte)EMFSrcType.UI, 0, "关闭拍照窗口");
         cameraType = CameraType.BackCamera;
@@ -97,7 +97,7 @@ public class OpenCameraAndSaveTexture : UIWindow, IEventExecuteSink, ICaptureScr
     {
         // Mirrors the three subscriptions in Awake with the same ids, so the event engine stops
         // calling a destroyed object.
-        GHelp.GetEventEngine().UnSubscibe(this, (ushort)GEventID.BK_CLOSE_CARMERA, (byte)EMFSrcType.UI, 0);
+        GHelp.GetEventEngine().UnSubscibe(this, GEventID.BK_CLOSE_CARMERA, (byte)EMFSrcType.UI, 0);
         GHelp.GetEventEngine().UnSubscibe(this, GEventID.OPEN_SAVE_IMAGE,   (byte)EMFSrcType.UI, 0);
         GHelp.GetEventEngine().UnSubscibe(this, GEventID.CLOSE_GAME_SAVE_IMAGE,   (byte)EMFSrcType.UI, 0);
         StopCamera();
@@ -124,7 +124,7 @@ public class OpenCameraAndSaveTexture : UIWindow, IEventExecuteSink, ICaptureScr
                     Hide(true);                                                                                                                                                         //关闭拍照窗口界面                          
                 }
                 break;
-            case (ushort)GEventID.BK_CLOSE_CARMERA:
+            case GEventID.BK_CLOSE_CARMERA:
                 {
                     Hide(true);
                 }

@@ -730,7 +730,7 @@ public static class CLuaHelp
         // The callback always runs, receiving the path and either the asset or null.
         GetResourceAsync<TextAsset>(path, (p, asset) =>
         {
-            var srcAsset = (TextAsset)asset;
+            var srcAsset = asset;
             if (null != srcAsset)
             {
                 callback(p, srcAsset);

@@ -162,7 +162,7 @@ namespace GLib.UI
 							Image img = goEmoji.GetComponent<Image>();
 							RectTransform rt = goEmoji.transform as RectTransform;
 
-							UIHelper.Instance.SetFillImageSprite((int) tagData.Id,img);
+							UIHelper.Instance.SetFillImageSprite(tagData.Id,img);
 
 							m_listShowImage.Add(img);
 							rt.sizeDelta = new Vector2(tagData.Width, tagData.Height);

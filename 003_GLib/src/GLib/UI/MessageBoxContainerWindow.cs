@@ -132,7 +132,7 @@ namespace GLib.UI
             m_winPositionId = m_containerDic.Count;
             int targetSerialNum = 0;
             targetSerialNum = m_winPositionId % m_winPositionNum;
-            if (targetSerialNum > (int)((m_winPositionNum + 1) / 2) - 1)
+            if (targetSerialNum > (m_winPositionNum + 1) / 2 - 1)
             {
                 targetSerialNum = m_winPositionNum - 1 - targetSerialNum;
             }

@@ -186,7 +186,7 @@ namespace GLib.UI
             var notificationDef = new NotificationStopTopElementDef();
             notificationDef.ContentTxt = notification.text;
             notificationDef.TxtColor = notification.color;
-            notificationDef.Icon = (EMFInfoIcon)notification.icon;
+            notificationDef.Icon = notification.icon;
             notificationDef.OverBack = TipOverBack;
             notificationDef.RecycleKeyID = nelement.gameObject.GetInstanceID().ToString();
             nelement.Init(this, notificationDef);
