@@ -110,7 +110,7 @@ namespace GLib.Client
             }
 
             // 效果模块
-            IEffectClient pEffectClient = GHelp.GetEffectClient() as IEffectClient;
+            IEffectClient pEffectClient = GHelp.GetEffectClient();
             if (pEffectClient == null)
             {
                 return false;

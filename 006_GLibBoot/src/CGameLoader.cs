@@ -203,7 +203,7 @@ namespace GLib.Boot
             int count = 0;
             for (int i = 0; i < m_Loading.Count; i++)
             {
-                SModuleLoadInfo info = m_Loading[i] as SModuleLoadInfo;
+                SModuleLoadInfo info = m_Loading[i];
                 if (info.m_nState == nState)
                 {
                     count++;
@@ -217,7 +217,7 @@ namespace GLib.Boot
             int count = 0;
             for (int i = 0; i < m_LoadInfo.Count; i++)
             {
-                SModuleLoadInfo info = m_LoadInfo[i] as SModuleLoadInfo;
+                SModuleLoadInfo info = m_LoadInfo[i];
                 if (info.m_nState == nState)
                 {
                     count++;
@@ -239,7 +239,7 @@ namespace GLib.Boot
 
             for (int i = 0; i < m_LoadInfo.Count; i++)
             {
-                SModuleLoadInfo info = m_LoadInfo[i] as SModuleLoadInfo;
+                SModuleLoadInfo info = m_LoadInfo[i];
                 if (info.nPreLoadState == nState)
                 {
                     if (info.m_nState != EMModuleCreateState.Success)
@@ -265,7 +265,7 @@ namespace GLib.Boot
             int nLoadCount = 1;
             for (int i = 0; i < m_LoadInfo.Count; i++)
             {
-                SModuleLoadInfo info = m_LoadInfo[i] as SModuleLoadInfo;
+                SModuleLoadInfo info = m_LoadInfo[i];
                 if (info.nPreLoadState == nState)
                 {
                     nCount++;
@@ -347,7 +347,7 @@ namespace GLib.Boot
             int nHave = 0;
             for (int i = 0; i < m_LoadInfo.Count; i++)
             {
-                SModuleLoadInfo info = m_LoadInfo[i] as SModuleLoadInfo;
+                SModuleLoadInfo info = m_LoadInfo[i];
                 if (info.m_nState != EMModuleCreateState.Success)
                 {
                     nHave++;
@@ -365,7 +365,7 @@ namespace GLib.Boot
         {
             for (int i = 0; i < m_LoadInfo.Count; i++)
             {
-                SModuleLoadInfo info = m_LoadInfo[i] as SModuleLoadInfo;
+                SModuleLoadInfo info = m_LoadInfo[i];
 
                 // Only None, Create and Wait sit below Loading, so running or finished modules are
                 // never started twice.
@@ -393,7 +393,7 @@ namespace GLib.Boot
         {
             for (int i = 0; i < m_LoadInfo.Count; i++)
             {
-                SModuleLoadInfo info = m_LoadInfo[i] as SModuleLoadInfo;
+                SModuleLoadInfo info = m_LoadInfo[i];
                 if ((int)info.m_nState < (int)EMModuleCreateState.Loading)
                 {
                     {
@@ -495,7 +495,7 @@ namespace GLib.Boot
                     // Iterates backwards so RemoveAt(i) does not skip entries.
                     for (int i = m_Loading.Count - 1; i >= 0; i--)
                     {
-                        SModuleLoadInfo info = m_Loading[i] as SModuleLoadInfo;
+                        SModuleLoadInfo info = m_Loading[i];
                         bool bContinue = false;
                         switch (info.m_nState)
                         {

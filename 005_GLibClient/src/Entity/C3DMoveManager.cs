@@ -136,7 +136,7 @@ namespace GLib.Client.Entity
 				// Latency is capped at 300 ms, or at 90 ms for a two-point path. Example: an
 				// offset of 200 ms with latency 150 ms on a two-point path gives 0.2 + 0.09 = 0.29
 				// s.
-				int _threshold = ((int)(C3DMoveManager.MOVE_CHECK_INTERVAL));
+				int _threshold = C3DMoveManager.MOVE_CHECK_INTERVAL;
 				if ((vPath.Count == 2)) {
 					_threshold = 90;
 				}
@@ -195,7 +195,7 @@ namespace GLib.Client.Entity
 			int nNow = Api.GetTickCount();
 			if (((nNow 
 						- this.m_nLastSendTick) 
-						< ((int)(C3DMoveManager.MOVE_CHECK_INTERVAL)))) {
+						< C3DMoveManager.MOVE_CHECK_INTERVAL)) {
 				return;
 			}
 			this.SendPosSynMessage(GLib.Common.EMJoystickCmd.Joystick_Cmd_MOVE);

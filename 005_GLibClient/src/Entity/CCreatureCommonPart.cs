@@ -177,7 +177,7 @@ namespace GLib.Client.Entity
 			pPerson.SetDeathState(true);
 			GLib.Common.GHelp.sendEntityCommand(this.m_pMaster.GetEntityViewID(), ((int)(GLib.Common.DataDef.EntityCmd.ECmdID_Death)), 0, "", null);
 			// Only the hero's queued handle commands are cleared.
-			if ((((object)(this.m_pMaster)) == ((object)(GLib.Common.GHelp.GetHero())))) {
+			if ((this.m_pMaster == GLib.Common.GHelp.GetHero())) {
 				GLib.Common.IHandleCommandManager pHandleCommandManager = GLib.Common.GlobalGame.Instance.ControlManager.GetHandleCommandManager();
 				pHandleCommandManager.clear();
 			}

@@ -61,12 +61,12 @@ namespace GLib.Client.Entity
             m_pSkillPart = new Dictionary<long, IEntityPart>();
             m_3DMoveManager = new C3DMoveManager();
 
-            for (int i = 0; i < (int)m_nNumProp.Length; ++i)
+            for (int i = 0; i < m_nNumProp.Length; ++i)
             {
                 m_nNumProp[i] = 0;
             }
 
-            for (int i = 0; i < (int)m_pEntityPart.Length; ++i)
+            for (int i = 0; i < m_pEntityPart.Length; ++i)
             {
                 m_pEntityPart[i] = null;
             }
