@@ -164,8 +164,7 @@ public class LightingEffectFactory : Singleton<LightingEffectFactory>
         string path;
         if (mLightingEffectPathList.TryGetValue(nID, out path))
         {
-            int num = LightingEffectFactory.EffectObjectCacheNum;
-            GSpawnPool.Instance.SetScriptableObjectItemMaxAmount(path, num, false);
+            GSpawnPool.Instance.SetScriptableObjectItemMaxAmount(path, EffectObjectCacheNum, false);
             ZAsyncRequest<UnityEngine.Object> req = GSpawnPool.Instance.GetScriptableObjectItemAsync<LightingEffect>(path, priority);
             yield return req;
 

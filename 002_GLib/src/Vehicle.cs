@@ -95,17 +95,15 @@ public class Vehicle : MonoBehaviour
 
     public bool VehicleHasTagNode(string tag)
     {
-        bool flag = false;
         for (int i = 0; i < actions.Count; i++)
         {
             if (actions[i].eventTag == tag)
             {
-                flag = true;
-                return flag;
+                return true;
             }
         }
 
-        return flag;
+        return false;
 
     }
 

@@ -19,8 +19,7 @@ namespace GLib.Common
             set
             {
                 _soundEnabled = value;
-                int value2 = value ? 1 : 0;
-                PlayerPrefs.SetInt(ConfigControlDef.ConfigOptionBool.SoundOn.ToString(), value2);
+                PlayerPrefs.SetInt(ConfigControlDef.ConfigOptionBool.SoundOn.ToString(), value ? 1 : 0);
             }
         }
 
@@ -29,8 +28,7 @@ namespace GLib.Common
             set
             {
                 _musicEnabled = value;
-                int value2 = value ? 1 : 0;
-                PlayerPrefs.SetInt(ConfigControlDef.ConfigOptionBool.MusicOn.ToString(), value2);
+                PlayerPrefs.SetInt(ConfigControlDef.ConfigOptionBool.MusicOn.ToString(), value ? 1 : 0);
             }
         }
         public static float musicVolume {

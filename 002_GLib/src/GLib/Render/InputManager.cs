@@ -245,7 +245,6 @@ namespace GLib.Render
                 {
                     if (mHandlers.ContainsKey((int)InputEventType.jostickpos))
                     {
-                        InputEvent param2 = new InputEvent();
                         param.m_EventMode = InputEventType.jostickpos;
                         mHandlers[(int)InputEventType.jostickpos].OnUpdate(param);
                     }

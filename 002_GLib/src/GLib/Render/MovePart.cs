@@ -68,8 +68,7 @@ namespace GLib.Render {
 			// difference.
 			m_Arrive.x = end.x - start.x;
 			m_Arrive.y = end.z - start.z;
-			float num3 = m_Arrive.magnitude;
-			return num3 < MIN_FLOAT_DIS;
+			return m_Arrive.magnitude < MIN_FLOAT_DIS;
 		}
 		public float getHeight(float x, float z, float h, bool bFlyModel = false)
 		{
