@@ -263,9 +263,9 @@ namespace GLib.Boot
                         if (this.fNow < this.m_fLastCheckTime[1] + this.m_fIntervalTime[1])
                             break;
                         this.m_fLastCheckTime[1] = this.fNow;
-                        bool flag1 = MonoBehaviourEX<CGame>.Instance.GameLoader.IsLoadFinish(GameState.Login, 1f);
-                        bool isEnd = this.m_Init.IsEnd;
-                        if (flag1 && isEnd)
+                        bool loginModulesLoaded = MonoBehaviourEX<CGame>.Instance.GameLoader.IsLoadFinish(GameState.Login, 1f);
+                        bool initEnded = this.m_Init.IsEnd;
+                        if (loginModulesLoaded && initEnded)
                         {
                             this.SetState(GameState.Login);
                             break;
@@ -278,9 +278,9 @@ namespace GLib.Boot
                         if (this.fNow < this.m_fLastCheckTime[3] + this.m_fIntervalTime[3])
                             break;
                         this.m_fLastCheckTime[3] = this.fNow;
-                        bool flag2 = MonoBehaviourEX<CGame>.Instance.GameLoader.IsLoadFinish(GameState.Game, 1f);
-                        bool isEnd1 = this.m_Login.IsEnd;
-                        if (flag2 && isEnd1)
+                        bool gameModulesLoaded = MonoBehaviourEX<CGame>.Instance.GameLoader.IsLoadFinish(GameState.Game, 1f);
+                        bool loginEnded = this.m_Login.IsEnd;
+                        if (gameModulesLoaded && loginEnded)
                         {
                             this.SetState(GameState.Game);
                             break;
