@@ -2831,19 +2831,19 @@ namespace GLib.Common
             // This uses the overlap formula: the sum of the two widths minus the span of the
             // union. Two 10-wide rects offset by 4 give 10 + 10 - 14 = 6. Rects that do not
             // overlap give a negative extent, which is clamped to 0, so the result is 0.
-            float zxa = Math.Max(r1.xMax, r2.xMax);
-            float zna = Math.Min(r1.xMin, r2.xMin);
-            float zx = zxa - zna;
-            float x1 = r1.xMax - r1.xMin;
-            float x2 = r2.xMax - r2.xMin;
-            float x3 = Mathf.Abs(x1) + Mathf.Abs(x2) - Mathf.Abs(zx);
-            float zya = Math.Max(r1.yMax, r2.yMax);
-            float zyn = Math.Min(r1.yMin, r2.yMin);
-            float zy = zya - zyn;
-            float y1 = r1.yMax - r1.yMin;
-            float y2 = r2.yMax - r2.yMin;
-            float y3 = Mathf.Abs(y1) + Mathf.Abs(y2) - Mathf.Abs(zy);
-            return Mathf.Max(x3, 0f) * Mathf.Max(y3, 0f);
+            float unionMaxX = Math.Max(r1.xMax, r2.xMax);
+            float unionMinX = Math.Min(r1.xMin, r2.xMin);
+            float unionWidth = unionMaxX - unionMinX;
+            float width1 = r1.xMax - r1.xMin;
+            float width2 = r2.xMax - r2.xMin;
+            float overlapWidth = Mathf.Abs(width1) + Mathf.Abs(width2) - Mathf.Abs(unionWidth);
+            float unionMaxY = Math.Max(r1.yMax, r2.yMax);
+            float unionMinY = Math.Min(r1.yMin, r2.yMin);
+            float unionHeight = unionMaxY - unionMinY;
+            float height1 = r1.yMax - r1.yMin;
+            float height2 = r2.yMax - r2.yMin;
+            float overlapHeight = Mathf.Abs(height1) + Mathf.Abs(height2) - Mathf.Abs(unionHeight);
+            return Mathf.Max(overlapWidth, 0f) * Mathf.Max(overlapHeight, 0f);
         }
 
         public static int[] RandomNum(int m, int n)
