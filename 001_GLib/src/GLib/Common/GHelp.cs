@@ -2554,19 +2554,19 @@ namespace GLib.Common
             // Convert.ToInt32 rounds to the nearest whole second, with ties going to even. For
             // example 90500 ms becomes 90.5 s, which rounds to 90 and shows as "01:30". Hours roll
             // past 24 into Days and are not shown.
-            TimeSpan ts1 = new TimeSpan(0, 0, Convert.ToInt32(timeValue));
+            TimeSpan span = new TimeSpan(0, 0, Convert.ToInt32(timeValue));
             string timeString = "";
-            if (ts1.Hours > 0)
+            if (span.Hours > 0)
             {
-                timeString = ts1.Hours.ToString("00") + ":" + ts1.Minutes.ToString("00") + ":" + ts1.Seconds.ToString("00");
+                timeString = span.Hours.ToString("00") + ":" + span.Minutes.ToString("00") + ":" + span.Seconds.ToString("00");
             }
-            if (ts1.Hours == 0 && ts1.Minutes > 0)
+            if (span.Hours == 0 && span.Minutes > 0)
             {
-                timeString = ts1.Minutes.ToString("00") + ":" + ts1.Seconds.ToString("00");
+                timeString = span.Minutes.ToString("00") + ":" + span.Seconds.ToString("00");
             }
-            if (ts1.Hours == 0 && ts1.Minutes == 0)
+            if (span.Hours == 0 && span.Minutes == 0)
             {
-                timeString = "00:" + ts1.Seconds.ToString("00");
+                timeString = "00:" + span.Seconds.ToString("00");
             }
 
             return timeString;
@@ -2644,14 +2644,14 @@ namespace GLib.Common
             }
             TimeIntData tIntData = new TimeIntData();
             DateTime d = new System.DateTime(1970, 1, 1);
-            DateTime TwotimeInt = d.AddSeconds((double)timeStamp);
-            tIntData.year = TwotimeInt.Year;
-            tIntData.month = TwotimeInt.Month;
-            tIntData.day = TwotimeInt.Day;
-            tIntData.hour = TwotimeInt.Hour;
-            tIntData.minute = TwotimeInt.Minute;
-            tIntData.second = TwotimeInt.Second;
-            tIntData.weekStr = CaculateWeekDay(TwotimeInt.DayOfWeek);
+            DateTime dateTime = d.AddSeconds((double)timeStamp);
+            tIntData.year = dateTime.Year;
+            tIntData.month = dateTime.Month;
+            tIntData.day = dateTime.Day;
+            tIntData.hour = dateTime.Hour;
+            tIntData.minute = dateTime.Minute;
+            tIntData.second = dateTime.Second;
+            tIntData.weekStr = CaculateWeekDay(dateTime.DayOfWeek);
             return tIntData;
         }
 
