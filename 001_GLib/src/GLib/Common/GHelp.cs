@@ -3421,32 +3421,32 @@ namespace GLib.Common
         /// CameraCapture scanBack = GameObject.Find("imgMask").GetComponent<CameraCapture>();Rect(Screen.width / 3, Screen.height / 4, Screen.width / 2, Screen.height / 2
         /// int[] pixels=scanBack.CaptureCameraToIArray(this.camera,new Rect(0,0,128,128))
         /// </summary>
-        /// <param name="tex1"></param>
-        /// <param name="pixels2"></param>
-        public static void Compare(Texture2D tex1, Color32[] pixels2, int tyep = 1, int taskid = 0)
+        /// <param name="capture"></param>
+        /// <param name="referencePixels"></param>
+        public static void Compare(Texture2D capture, Color32[] referencePixels, int mode = 1, int taskid = 0)
         {
             // Both images are compared index by index, so the capture is first resized to 128x128,
-            // which is 16384 pixels. pixels2 must have no more entries than that, or pixels[i]
+            // which is 16384 pixels. referencePixels must have no more entries than that, or pixels[i]
             // goes out of range.
-            tex1 = ResizeTexture2D(tex1, 128, 128);
-            Color32[] pixels = tex1.GetPixels32();
+            capture = ResizeTexture2D(capture, 128, 128);
+            Color32[] pixels = capture.GetPixels32();
             int success = 0;
-            int num = 0;
-            for (int i = 0; i < pixels2.Length; i++)
+            int referenceCount = 0;
+            for (int i = 0; i < referencePixels.Length; i++)
             {
-                // Only pixels whose red channel is 0 in the reference count toward the total. Type
-                // 1 counts a match where the capture has any alpha; type 2 counts a match where
+                // Only pixels whose red channel is 0 in the reference count toward the total. Mode
+                // 1 counts a match where the capture has any alpha; mode 2 counts a match where
                 // alpha is below 50.
-                if (pixels2[i].r == 0)
+                if (referencePixels[i].r == 0)
                 {
-                    if (tyep == 1)
+                    if (mode == 1)
                     {
                         if (pixels[i].a != 0)
                         {
                             success++;
                         }
                     }
-                    if (tyep == 2)
+                    if (mode == 2)
                     {
                         if (pixels[i].a < 50)
                         {
@@ -3454,14 +3454,14 @@ namespace GLib.Common
                         }
                     }
                   
-                  num++;
+                  referenceCount++;
                 }
             }
             // Percentage of reference pixels (those with red == 0) that the resized capture
             // matches; for example 70 matches out of 100 reference pixels gives 70, which clears
-            // the 50 threshold. If no reference pixel has red == 0, num is 0 and the float
+            // the 50 threshold. If no reference pixel has red == 0, referenceCount is 0 and the float
             // division yields NaN, which fails the >= 50 test, so no score is added.
-            float value = (((float)success / (float)num) * 100);
+            float value = (((float)success / (float)referenceCount) * 100);
             if (value >= 50)
             {
                 // AddTaskScores keeps only the first score stored per task, so repeated
