@@ -327,24 +327,24 @@ namespace GLib.UI
                 // the remainder.
                 if (count + m_TextCount < m_ToolDec.Length)
                 {
-                    string textCount = m_ToolDec.Substring(count, m_TextCount);
-                    bool istrue = false;
-                    int num = 0;
-                    num = textCount.Length - 1;
+                    string pageText = m_ToolDec.Substring(count, m_TextCount);
+                    bool foundSpace = false;
+                    int breakIndex = 0;
+                    breakIndex = pageText.Length - 1;
                     // Scans back through at most the last 19 characters for a space. The page is
                     // cut just before it, so the space begins the next page.
-                    for (; num > textCount.Length - 20; num--)
+                    for (; breakIndex > pageText.Length - 20; breakIndex--)
                     {
-                        if (textCount[num] == ' ')
+                        if (pageText[breakIndex] == ' ')
                         {
-                            istrue = true;
+                            foundSpace = true;
                             break;
                         }
                     }
-                    if (istrue)
+                    if (foundSpace)
                     {
-                        m_PageTexts[index] = m_ToolDec.Substring(count, num);
-                        count += num;
+                        m_PageTexts[index] = m_ToolDec.Substring(count, breakIndex);
+                        count += breakIndex;
                     }
                     else
                     {
