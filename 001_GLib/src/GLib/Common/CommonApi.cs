@@ -286,22 +286,22 @@ namespace GLib.Common
                 pos.z = pos.z + float.Parse(Distance) * angle.z;
                 List<IEntity> list = new List<IEntity>();
                 GlobalGame.Instance.EntityClient.GetEntityWorld().GetEntityByType(EMEntityType.typePortal, ref list);
-                IEntity MinEentity = null;
+                IEntity nearestPortal = null;
                 float MinDis = 9999.0f;
                
-                double l2 = Math.Atan2((double)(pos.z - sourcePos.z), (double)(pos.x - sourcePos.x));
+                double stepBearing = Math.Atan2((double)(pos.z - sourcePos.z), (double)(pos.x - sourcePos.x));
                 // Converts radians to degrees.
-                double a2 = l2 * 57.29577951308232;
+                double stepBearingDeg = stepBearing * 57.29577951308232;
                 foreach (var item in list)
                 {
-                    double l3 = Math.Atan2((double)(item.GetPosition().z - sourcePos.z), (double)(item.GetPosition().x - sourcePos.x));
-                    double a3 = l3 * 57.29577951308232;
+                    double portalBearing = Math.Atan2((double)(item.GetPosition().z - sourcePos.z), (double)(item.GetPosition().x - sourcePos.x));
+                    double portalBearingDeg = portalBearing * 57.29577951308232;
 
                     bool IsInRot = false;
                     // Only portals whose bearing from the source is within 5 degrees of the
                     // stepped point's bearing are candidates. The difference is wrapped at
                     // ±180.
-                    if (Mathf.Abs(Mathf.DeltaAngle((float)a2, (float)a3)) <= 5)
+                    if (Mathf.Abs(Mathf.DeltaAngle((float)stepBearingDeg, (float)portalBearingDeg)) <= 5)
                     {
                         IsInRot = true;
                     }
@@ -314,15 +314,15 @@ namespace GLib.Common
                         // stepped point wins, and only within 9999 units.
                         if (Dis <= MinDis&&DisM>0.5f)
                         {
-                            MinEentity = item;
+                            nearestPortal = item;
                             MinDis = Dis;
                         }
                     }
                    
                 }
-                if (MinEentity!=null)
+                if (nearestPortal!=null)
                 {
-                    pos = MinEentity.GetPosition();
+                    pos = nearestPortal.GetPosition();
                 }
             }
             else
