@@ -337,7 +337,7 @@ namespace GLib.Client
         /// <returns></returns>
         public List<GLib.Render.OperateBase> GetLastOperateBases()
         {
-            int num = 0;
+            int matchedSetIndex = 0;
             for (int i = 0; i < m_allOperates.Count; i++)
             {
                 for (int j = 0; j < m_allOperates[i].Count; j++)
@@ -346,15 +346,15 @@ namespace GLib.Client
                     // the last matching set wins.
                     if (m_allOperates[i][j].G_operateInfo.Id == m_curOperates[0].G_operateInfo.Id)
                     {
-                        num = i;
+                        matchedSetIndex = i;
                     }
                 }
             }
             // Index 0 returns null in two cases: when the match is the first set, and when nothing
             // matched, so callers cannot tell them apart.
-            if (num != 0)
+            if (matchedSetIndex != 0)
             {
-                return m_allOperates[num - 1];
+                return m_allOperates[matchedSetIndex - 1];
             }
             return null;
         }
