@@ -291,7 +291,7 @@ namespace GLib
                         // entries flagged for removal.
                         if (!subscibeInfo.m_bPressDownRemoveFlag && subscibeInfo.m_obj)
                         {
-                            bool flag = false;
+                            bool hasRayEvent = false;
 
                             for (int k = 0; k < key.Key.Count; k++)
                             {
@@ -300,11 +300,11 @@ namespace GLib
                                 // the subscriber's object.
                                 if((int)key.Key[k] < 100)
                                 {
-                                    flag = true;
+                                    hasRayEvent = true;
                                     break;
                                 }
                             }
-                            if (m_eventTypeRays.Count > 0 && flag)
+                            if (m_eventTypeRays.Count > 0 && hasRayEvent)
                             {
                                 foreach (var items in m_eventTypeRays)
                                 {
@@ -391,7 +391,7 @@ namespace GLib
 		{
             SSubscibeInfo<ICombinactionExecuteSink, GameObject> subscibeInfo = new SSubscibeInfo<ICombinactionExecuteSink, GameObject>(sink, obj);
 
-            bool flag = true;
+            bool isNewRegistration = true;
 
             List<EventType> eventTypeList = new List<EventType>();
 
@@ -409,7 +409,7 @@ namespace GLib
                     {
                         if (key.Value[i].m_obj == obj)
                         {
-                            flag = false;
+                            isNewRegistration = false;
 
                             string str = string.Format("{0}:重复注册", obj.gameObject.name);
 
@@ -424,7 +424,7 @@ namespace GLib
                     }
                 }
             }
-            if (flag)
+            if (isNewRegistration)
             {
                 List<SSubscibeInfo<ICombinactionExecuteSink, GameObject>> _subscibeonfos = new List<SSubscibeInfo<ICombinactionExecuteSink, GameObject>>();
 
@@ -494,7 +494,7 @@ namespace GLib
 		{
             SSubscibeInfo<ICombinactionExecuteSink, GameObject> subscibeInfo = new SSubscibeInfo<ICombinactionExecuteSink, GameObject>(sink, obj);
 
-            bool flag = true;
+            bool isNewRegistration = true;
             foreach (var key in m_RegPressUpEventTypeDic)
             {
                 if (key.Key == eventType)
@@ -503,7 +503,7 @@ namespace GLib
                     {
                         if (key.Value[i].m_obj == obj)
                         {
-                            flag = false;
+                            isNewRegistration = false;
 
                             Debug.LogError(string.Format("{0}:重复注册,{1}", obj.gameObject.name, eventType));
 
@@ -512,7 +512,7 @@ namespace GLib
                     }
                 }
             }
-			if (flag)
+			if (isNewRegistration)
             {
                 List<SSubscibeInfo<ICombinactionExecuteSink, GameObject>> _subscibeonfos = new List<SSubscibeInfo<ICombinactionExecuteSink, GameObject>>();
                 _subscibeonfos.Add(subscibeInfo);
