@@ -45,25 +45,25 @@ namespace GLib.Render
         /// </summary>
         public void Get<T>(string name, ref T t)
         {
-            object outt = null;
+            object value = null;
             if(string.IsNullOrEmpty(name) == false && Args != null)
             {
-                if(Args.TryGetValue(name, out outt))
+                if(Args.TryGetValue(name, out value))
                 {
-                    t = (T)outt;
+                    t = (T)value;
                 }
             }
         }
 
         public T Get<T>(string name)
         {
-            object outt = null;
+            object value = null;
             if (string.IsNullOrEmpty(name) == false && Args != null)
             {
-                Args.TryGetValue(name, out outt);
+                Args.TryGetValue(name, out value);
             }
             // A missing key or a stored null yields default(T).
-            return outt != null ? (T)outt : default(T);
+            return value != null ? (T)value : default(T);
         }
 
         private Dictionary<string, object> Args = null;
