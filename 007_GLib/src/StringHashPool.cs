@@ -27,15 +27,15 @@ public class StringHashPool
         int offset = 0;
         while (tempList.Count > 0)
         {
-            string str1 = tempList[0];
+            string str = tempList[0];
             offset = 0;
             // Each string tries offset 0 first and then 1, 2, ... until it finds a free hash.
-            int hash = Hash(str1, offset++);
+            int hash = Hash(str, offset++);
             //发生冲突则hash2算法计算
             while (hashPool.ContainsKey(hash))
             {
                 //记录冲突
-                Debug.Log("Conflict detected! str1:" + str1 + ";str2:" + hashPool[hash] + ";hash:" + hash.ToString());
+                Debug.Log("Conflict detected! str1:" + str + ";str2:" + hashPool[hash] + ";hash:" + hash.ToString());
                 //第二种算法
                 if (!m_ConflitHashes.Contains(hash))
                 {
@@ -48,10 +48,10 @@ public class StringHashPool
                     // value from the set alone.
                     m_ConflitHashes.Add(hash);
                 }
-                hash = Hash(str1, offset++);
+                hash = Hash(str, offset++);
             }
-            hashPool.Add(hash, str1);
-            tempList.Remove(str1);
+            hashPool.Add(hash, str);
+            tempList.Remove(str);
         }
     }
 
