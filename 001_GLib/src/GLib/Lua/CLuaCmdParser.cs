@@ -49,14 +49,14 @@ namespace GLib.Lua
                 char ch = strText[i];
                 // '~' marks positions past the end, so the lookahead never indexes outside the
                 // string.
-                char ch1 = '~';  char ch2 = '~';  char ch3 = '~';
+                char nextCh = '~';  char afterNextCh = '~';  char prevCh = '~';
 
                 if (i + 1 < Length)
-                    ch1 = strText[i + 1];
+                    nextCh = strText[i + 1];
                 if (i + 2 < Length)
-                    ch2 = strText[i + 2];
+                    afterNextCh = strText[i + 2];
                 if (i > 0)
-                    ch3 = text[i - 1];
+                    prevCh = text[i - 1];
 
                 if (IsFunName)
                 {
@@ -132,12 +132,12 @@ namespace GLib.Lua
                         {
                             QuoteNum++;
 
-                            if (startSin == ch && (ch1 == SPACE || ch1 == COMMA))
+                            if (startSin == ch && (nextCh == SPACE || nextCh == COMMA))
                             {
                                 IsKuohao = true;
                                 continue;
                             }
-                            else if ((IsKuohao && (ch1 == COMMA || ch1 == GT)) || (ch1 == GT || ch2 == SEMICOLON))
+                            else if ((IsKuohao && (nextCh == COMMA || nextCh == GT)) || (nextCh == GT || afterNextCh == SEMICOLON))
                             {
                                 cParam = lstParams[strFun];
                                 strParam = strParam.Trim();
@@ -147,7 +147,7 @@ namespace GLib.Lua
                                 i++;
                                 IsKuohao = false;
 
-                                if (ch1 == GT)
+                                if (nextCh == GT)
                                 {
                                     strFun = "";
                                     IsFunName = true;
@@ -155,7 +155,7 @@ namespace GLib.Lua
                                 }
                                 continue;
                             }
-                            else if (!IsKuohao && (ch == QUOTE || ch == QUOTE2) && startSin != ch && ch1 == SPACE)
+                            else if (!IsKuohao && (ch == QUOTE || ch == QUOTE2) && startSin != ch && nextCh == SPACE)
                             {
                                 IsKuohao = true;
                                 continue;
@@ -174,7 +174,7 @@ namespace GLib.Lua
                                 strParam = "";
                                 QuoteNum = 0;
                                 IsKuohao = false;
-                                if (ch == GT || ch1 == GT)
+                                if (ch == GT || nextCh == GT)
                                 {
                                     strFun = "";
                                     IsFunName = true;
