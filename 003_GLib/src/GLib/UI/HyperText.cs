@@ -239,9 +239,9 @@ namespace GLib.UI
 			zero.y = (textAnchorPivot.y == 0f) ? rect.yMin : rect.yMax;
 			IList<UIVertex> verts = cachedTextGenerator.verts;
 			float unitsPerPixel = 1 / pixelsPerUnit;
-			int num = verts.Count;
+			int vertCount = verts.Count;
 			toFill.Clear();
-			if (num > 0)
+			if (vertCount > 0)
 			{
 				// First char.
 				Vector2 old = new Vector2(verts[0].position.x, verts[0].position.y) * unitsPerPixel;
@@ -254,7 +254,7 @@ namespace GLib.UI
 
 				// We have to special case zero so that -0 will not be used.
 				bool pixelAdjusted = zeroOffset != Vector2.zero;
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < vertCount; i++)
 				{
 					// Equivalent to i % 4. A quad is only complete, and only emitted, on its
 					// fourth vertex.
