@@ -771,8 +771,8 @@ namespace GLib {
             }
 
             public bool IsUnused() {
-                int num = m_IdleInstances == null ? 0 : m_IdleInstances.Count;
-                return countAll - num == 0;
+                int idleCount = m_IdleInstances == null ? 0 : m_IdleInstances.Count;
+                return countAll - idleCount == 0;
             }
 
             public void Update() {
