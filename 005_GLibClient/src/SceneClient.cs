@@ -109,8 +109,8 @@ public class SceneClient:ISceneClient, IMessageHandler, IEventExecuteSink
                         {
                             // The context of the reconnect event is a bool; only a true value
                             // starts scene recovery.
-                            bool s = (bool)pContext;
-                            if (s)
+                            bool reconnected = (bool)pContext;
+                            if (reconnected)
                             {
                                 ProductModel pm = ProductGlobal.Instance.GetProductGlobal();
                                 TRACE.TraceLn("NetReconnecd:" + pm);
