@@ -456,8 +456,8 @@ namespace GLib.Boot
         {
             if (m_IntoTimeSpan.HasValue)
             {
-                TimeSpan timeSpan = new TimeSpan(DateTime.Now.Ticks);
-                TimeSpan transcurro = timeSpan.Subtract((TimeSpan)m_IntoTimeSpan).Duration();
+                TimeSpan now = new TimeSpan(DateTime.Now.Ticks);
+                TimeSpan elapsed = now.Subtract((TimeSpan)m_IntoTimeSpan).Duration();
             }
         }
 
