@@ -631,14 +631,14 @@ public static class CLuaHelp
                 }
                 if(canFindPortals.Count > 0)
                 {
-                    float f = Vector3.Distance(GHelp.GetHero().GetPosition(), canFindPortals[0].GetPosition());
+                    float nearestDistance = Vector3.Distance(GHelp.GetHero().GetPosition(), canFindPortals[0].GetPosition());
                     int index = 0;
                     for (int i = 0; i < canFindPortals.Count; i++)
                     {
-                        float temp = Vector3.Distance(GHelp.GetHero().GetPosition(), canFindPortals[i].GetPosition());
-                        if(temp < f)
+                        float distance = Vector3.Distance(GHelp.GetHero().GetPosition(), canFindPortals[i].GetPosition());
+                        if(distance < nearestDistance)
                         {
-                            f = temp;
+                            nearestDistance = distance;
                             index = i;
                         }
                     }
@@ -669,10 +669,10 @@ public static class CLuaHelp
                                         int _index = 0;
                                         for (int i = 0; i < cfPort.Count; i++)
                                         {
-                                            float temp = Vector3.Distance(GHelp.GetHero().GetPosition(), cfPort[i].GetPosition());
-                                            if (temp < _dis)
+                                            float distance = Vector3.Distance(GHelp.GetHero().GetPosition(), cfPort[i].GetPosition());
+                                            if (distance < _dis)
                                             {
-                                                _dis = temp;
+                                                _dis = distance;
                                                 _index = i;
                                             }
                                         }
