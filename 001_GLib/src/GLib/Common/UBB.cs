@@ -519,25 +519,25 @@ namespace GLib.Common
         {
             List<string> listStr = new List<string>(); 
             string strTemp = strContent.Replace("</a>", "|");
-            string[] temp = strTemp.Split('|');
-            if (temp != null && temp.Length > 0)
+            string[] segments = strTemp.Split('|');
+            if (segments != null && segments.Length > 0)
             {
-                foreach (var tt in temp)
+                foreach (var segment in segments)
                 {
-                    if (!string.IsNullOrEmpty(tt))
+                    if (!string.IsNullOrEmpty(segment))
                     {
-                        int index = tt.IndexOf("href='");
+                        int hrefStart = segment.IndexOf("href='");
                         // The check uses > 0 rather than > -1, so an anchor whose href appears at
                         // the very start of a segment is skipped.
-                        if (index > 0)
+                        if (hrefStart > 0)
                         {
                             string strHref = string.Empty;
-                            int index2 = tt.IndexOf("'>");
-                            if (index < index2)
+                            int hrefEnd = segment.IndexOf("'>");
+                            if (hrefStart < hrefEnd)
                             {
                                 // The six characters skipped are the length of the text href='
                                 // itself.
-                                strHref = tt.Substring(index + 6, index2 - index - 6);
+                                strHref = segment.Substring(hrefStart + 6, hrefEnd - hrefStart - 6);
                                 if (strHref.IndexOf("reg_") > -1)
                                 {
                                     GHelp.HtmlItemClick(strHref);
