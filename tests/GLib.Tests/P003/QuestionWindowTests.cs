@@ -37,6 +37,15 @@ namespace GLib.Tests.P003
                 "added 2",
             }, BootDomain.RunShipped<QuizRun>(m_Dir, "quiz"));
         }
+
+        /// <summary>
+        /// Question 2 has two answers: both can be chosen, and with both it is right (2 points).
+        /// </summary>
+        [Fact]
+        public void AQuestionWithTwoAnswersIsRightWithBoth()
+        {
+            Assert.Equal("added 2", BootDomain.RunShipped<QuizRun>(m_Dir, "both").Last());
+        }
     }
 
     public class QuizRun : CraftRun
@@ -55,6 +64,14 @@ namespace GLib.Tests.P003
             Log.Add("title " + window.m_QueName.text + ", questions " + string.Join(" ", questions.Select(q => q.m_QuestionDec.text))
                 + ", options " + string.Join(" ", options.Select(o => o.m_OptionDec.text)));
             float before = GHelp.GetScores();
+            if (job == "both")
+            {
+                Click(options[2].m_ClickBtn);
+                Click(options[3].m_ClickBtn);
+                Host.Click("QuestionWindow(Clone)/ScrollC/End");
+                Log.Add("added " + (GHelp.GetScores() - before));
+                return;
+            }
             Click(options[0].m_ClickBtn);
             Click(options[4].m_ClickBtn);
             Host.Click("QuestionWindow(Clone)/ScrollC/Check");
