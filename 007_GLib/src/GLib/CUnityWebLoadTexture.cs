@@ -72,10 +72,10 @@ namespace GLib
             if (w.isNetworkError || w.isHttpError)
             {
                 TRACE.ErrorLn("Load Texture error:" + path);
-                CallbackAll(path, null);
-                // Removed on failure so a later call retries; waiting callbacks have already
-                // received null.
+                // Removed on failure before the waiting callbacks receive null, so a later call,
+                // one of theirs too, retries.
                 m_textures.Remove(path);
+                CallbackAll(path, null);
             }
             else
             {
@@ -88,20 +88,20 @@ namespace GLib
         }
 
         /// <summary>
-        /// Calls every waiter for the path once, then drops the list so later callers hit the cache
-        /// directly.
+        /// Drops the path's list, so later callers hit the cache directly, then calls every waiter
+        /// on it once.
         /// </summary>
         private void CallbackAll(string path, Texture2D texture)
         {
             List<System.Action<Texture2D>> _waitList = null;
             if (m_waits.TryGetValue(path, out _waitList))
             {
+                m_waits.Remove(path);
                 foreach (System.Action<Texture2D> call in _waitList)
                 {
                     call.Invoke(texture);
                 }
                 _waitList.Clear();
-                m_waits.Remove(path);
             }
         }
     }
