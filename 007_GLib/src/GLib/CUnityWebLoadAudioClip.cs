@@ -79,9 +79,9 @@ namespace GLib
             if (w.isNetworkError || w.isHttpError)
             {
                 TRACE.ErrorLn("Load Texture error:" + path);
-                CallbackAll(path, null);
-                // Removing the entry lets a later call try again; waiters were already given null.
+                // Removing the entry first lets a later call, a waiter's too, try again.
                 m_AudioClips.Remove(path);
+                CallbackAll(path, null);
             }
             else
             {
@@ -99,12 +99,12 @@ namespace GLib
             List<System.Action<AudioClip>> _waitList = null;
             if (m_waits.TryGetValue(path, out _waitList))
             {
+                m_waits.Remove(path);
                 foreach (System.Action<AudioClip> call in _waitList)
                 {
                     call.Invoke(texture);
                 }
                 _waitList.Clear();
-                m_waits.Remove(path);
             }
         }
     }

@@ -42,5 +42,23 @@ namespace GLib.Tests.P007
 
             Assert.Equal(new[] { "first True", "second True" }, calls);
         }
+
+        /// <summary>
+        /// A caller told that the clip failed asks for it again, and is told of that load too.
+        /// </summary>
+        [Fact]
+        public void AnAudioClipAskedForAgainFromItsFailureCallbackIsAnswered()
+        {
+            string path = MissingFile(".wav");
+            List<string> calls = new List<string>();
+            CUnityWebLoadAudioClip.Instance.LoadFileAudioClip(path, AudioType.WAV, first =>
+            {
+                calls.Add("first " + (first == null));
+                CUnityWebLoadAudioClip.Instance.LoadFileAudioClip(path, AudioType.WAV, second => calls.Add("second " + (second == null)));
+            });
+            Frames.RunUntil(() => calls.Count == 2, 200);
+
+            Assert.Equal(new[] { "first True", "second True" }, calls);
+        }
     }
 }
