@@ -108,10 +108,9 @@ namespace GLib.Boot
             m_courseServerApi = Singleton<ProductIni>.Instance.GetString("CourseServerApi", "");
             m_sceneServerApi = Singleton<ProductIni>.Instance.GetString("SceneServerApi", "");
             m_loginServerApi = Singleton<ProductIni>.Instance.GetString("LoginServerApi", "");
-            // Language must be an integer string; a missing key gives the empty default and
-            // int.Parse throws, ending this coroutine before any settings are pushed.
+            // Language is an integer string; a missing key or another value gives none.
             string lang = Singleton<ProductIni>.Instance.GetString("Language", "");
-            G_NowLanguage = (LanguageState)int.Parse(lang);
+            G_NowLanguage = int.TryParse(lang, out int nLang) ? (LanguageState)nLang : LanguageState.none;
             #endregion
 
             #region Set Progect ini

@@ -69,7 +69,7 @@ namespace GLib.Tests
         /// <summary>
         /// The checkout's Data folder, found upwards from the test assembly.
         /// </summary>
-        static string ShippedData()
+        public static string ShippedData()
         {
             for (string d = AppDomain.CurrentDomain.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
                 if (File.Exists(Path.Combine(d, "Data/StreamingAssets/ProductConfig.ini")))

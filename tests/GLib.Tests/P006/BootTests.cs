@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using GLib.Boot;
 using GLib.Common;
 using UnityEngine;
@@ -32,6 +33,29 @@ namespace GLib.Tests.P006
 
             Assert.Equal(read[0], read[1]);
             Assert.Equal(new[] { "Chinese", "1" }, new[] { read[2], read[3] });
+        }
+
+        /// <summary>
+        /// A ProductConfig.ini without a Language line still has its server address and release
+        /// go into GHelp, with no language chosen.
+        /// </summary>
+        [Fact]
+        public void AProductConfigWithoutALanguageStillGoesIntoGHelp()
+        {
+            string data = BootDomain.ShippedData();
+            foreach (string file in Directory.GetFiles(data, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(m_Dir.Dir, file.Substring(data.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            string ini = Path.Combine(m_Dir.Dir, "StreamingAssets/ProductConfig.ini");
+            File.WriteAllLines(ini, Array.FindAll(File.ReadAllLines(ini), line => !line.StartsWith("Language=")));
+
+            string[] read = BootDomain.Run<BootRun>(m_Dir, "config");
+
+            Assert.Equal(read[0], read[1]);
+            Assert.Equal("none", read[2]);
         }
 
         /// <summary>
