@@ -49,6 +49,10 @@ namespace GLib
         //如果已经开始执行，不会进入到这个函数中
         public void OnCanceled()
         {
+            // The cancel is passed on first so the load task releases its reference and its
+            // loading mark, and a caller asking again loads anew.
+            m_AssetLoadTask.OnCanceled();
+
             //执行回调
             if (m_OnAssetLoaded != null)
             {
