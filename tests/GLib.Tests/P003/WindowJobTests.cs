@@ -90,6 +90,19 @@ namespace GLib.Tests.P003
             Assert.DoesNotContain("window MessageBoxContainerWindow(Clone)", screens[1]);
             Assert.DoesNotContain("window WaitingWindow(Clone)", screens[1]);
         }
+
+        /// <summary>
+        /// A tip element shown without an icon, then set up again for a tip with the green icon,
+        /// shows that icon.
+        /// </summary>
+        [Fact]
+        public void ATipElementReusedForATipWithAnIconShowsIt()
+        {
+            string[] screens = Run(m_Dir, "tips");
+
+            Assert.DoesNotContain("  Container/Stop(Clone)/Item/Icon", screens[0]);
+            Assert.Contains("  Container/Stop(Clone)/Item/Icon: image TipTrue", screens[1]);
+        }
     }
 
     /// <summary>
@@ -139,6 +152,19 @@ namespace GLib.Tests.P003
                 LogScreen();
                 m_Screens[0] += GHelp.GetBGMusicValue().ToString(System.Globalization.CultureInfo.InvariantCulture);
                 Host.Click("SettingsWindow(Clone)/Panel/Language");
+                LogScreen();
+            }
+            else if (job == "tips")
+            {
+                GHelp.addSystemTipsWithIcon("请等待");
+                TipsWindow tips = Until<TipsWindow>(WindowModel.TipsWindow);
+                LogScreen();
+                // What the pool does with a recycled element: set it up again for the next tip.
+                NotificationStopTopElementDef def = new NotificationStopTopElementDef();
+                def.ContentTxt = "网络正常";
+                def.Icon = EMFInfoIcon.Icon_True;
+                def.OverBack = tips.TipOverBack;
+                tips.NotificationQueue.Peek().Init(tips, def);
                 LogScreen();
             }
             else

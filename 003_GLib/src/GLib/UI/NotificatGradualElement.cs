@@ -31,16 +31,18 @@ namespace GLib.UI
             {
                 //不显示
                 case EMFInfoIcon.None:
-                    // The icon is only ever hidden here and never shown again, so a pooled element
-                    // reused with an icon stays hidden.
+                    // Hidden here and shown again by the icon cases, so a pooled element reused
+                    // with an icon shows it.
                     m_Icon.gameObject.SetActive(false);
                     break;
                 case EMFInfoIcon.Icon_True:
                     // m_IconSpr must hold at least two sprites. Index 0 is red and index 1 is
                     // green.
+                    m_Icon.gameObject.SetActive(true);
                     m_Icon.sprite = m_IconSpr[1];
                     break;
                 case EMFInfoIcon.Icon_False:
+                    m_Icon.gameObject.SetActive(true);
                     m_Icon.sprite = m_IconSpr[0];
                     break;
                 default:
