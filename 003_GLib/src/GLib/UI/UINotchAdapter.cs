@@ -44,9 +44,9 @@ namespace GLib.UI
                     {
                         case IXAdapter_Type.AllOrientation://横竖屏都需要适配
                             //判断横竖屏
-                            if (GHelp.GetLayoutModel() == LayoutModel.VerticalModel)
+                            if (GHelp.GetLayoutModel() == LayoutModel.AcrossModel)
                             {
-                                // Portrait insets the left edge by 88. Other layouts pull the top
+                                // Landscape insets the left edge by 88. Portrait pulls the top
                                 // edge down by 88.
                                 ret.offsetMin = new Vector2(m_AdapterLeftOrRight, 0);
                                 ret.offsetMax = new Vector2(0, 0);
