@@ -41,6 +41,15 @@ namespace GLib.Tests.P003
             Assert.DoesNotContain("UniWebViewWindow", seen[3]);
             Assert.Equal("http://127.0.0.1:8004/lesson?id=3", seen[4]);
         }
+
+        /// <summary>
+        /// A script call's values go to the command as its arguments, a time with its ':' too.
+        /// </summary>
+        [Fact]
+        public void AScriptCallsValuesReachTheCommandAsItsArguments()
+        {
+            Assert.Equal("CTo_WebView_openLesson:7,12:30", BootDomain.RunShipped<WebViewRun>(m_Dir, "time")[0]);
+        }
     }
 
     public class WebViewRun : BootDomain
@@ -67,13 +76,19 @@ namespace GLib.Tests.P003
             Opened opened = new Opened();
             TRACE.m_cTrace.AddListener(opened);
             List<string> calls = new List<string>();
-            GlobalGame.Instance.LuaManager.RegisterLuaCmd("CTo_WebView_openLesson", (key, p) => calls.Add(key + ":" + p.GetInt(0)), "web");
+            GlobalGame.Instance.LuaManager.RegisterLuaCmd("CTo_WebView_openLesson", (key, p) => calls.Add(key + ":" + p.GetInt(0) + (p.Count > 1 ? "," + p.GetString(1) : "")), "web");
             MonoBehaviourEX<UIHelper>.Instance.CreateWebViewWindow("http://127.0.0.1:8004/lesson?id=3", true, LayoutType.FullScreen, Vector2.zero, Vector2.zero, "课程", WebViewBackType.None);
             UniWebViewWindow window = Until<UniWebViewWindow>((WindowModel)8003);
             seen.Add(Screen());
             Frames.RunUntil(() => opened.Url != null);
             seen.Add((string)typeof(UniWebViewWindow).GetField("m_LoadUrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window));
             CUniWebView view = window.GetComponentInChildren<CUniWebView>();
+            if (job == "time")
+            {
+                view.OnMessageReceived("uniwebview://lesson?method=openLesson&parame=7,12:30", "uniwebview", "lesson",
+                    new Dictionary<string, string> { { "method", "openLesson" }, { "parame", "7,12:30" } });
+                return new[] { string.Join(";", calls) };
+            }
             view.OnMessageReceived("uniwebview://lesson?method=openLesson&parame=7", "uniwebview", "lesson",
                 new Dictionary<string, string> { { "method", "openLesson" }, { "parame", "7" } });
             view.OnMessageReceived("uniwebview://close?method=CloseWindow", "uniwebview", "close",

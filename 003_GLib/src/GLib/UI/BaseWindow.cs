@@ -288,7 +288,15 @@ public class UniWebViewWidget : MonoBehaviour
                         }
                         string tmpFunciton = string.Format("CTo_WebView_{0}({1})", Args["method"], tmpParme);
                         TRACE.TraceLn(string.Format("WebView_{0}", tmpFunciton));
-                        GHelp.HtmlItemClick(tmpFunciton); //向Lua发送数组消息
+                        CLuaParam tmpParam = new CLuaParam();
+                        if (!string.IsNullOrEmpty(tmpParme))
+                        {
+                            foreach (string value in tmpParme.Split(','))
+                            {
+                                tmpParam.Push(value.Trim());
+                            }
+                        }
+                        GHelp.GetLuaManager().ClientRunFunction("CTo_WebView_" + Args["method"], ref tmpParam); //向Lua发送数组消息
                         TRACE.TraceLn(string.Format("WebView_执行lua脚本_{0}", tmpFunciton));
                     }
                 }
