@@ -103,6 +103,15 @@ namespace GLib.Tests.P003
             Assert.DoesNotContain("  Container/Stop(Clone)/Item/Icon", screens[0]);
             Assert.Contains("  Container/Stop(Clone)/Item/Icon: image TipTrue", screens[1]);
         }
+
+        /// <summary>
+        /// A box opened with a close action runs that action when its close button closes it.
+        /// </summary>
+        [Fact]
+        public void ABoxsCloseButtonRunsItsCloseAction()
+        {
+            Assert.Equal(new[] { "closed 5" }, Run(m_Dir, "close"));
+        }
     }
 
     /// <summary>
@@ -166,6 +175,14 @@ namespace GLib.Tests.P003
                 def.OverBack = tips.TipOverBack;
                 tips.NotificationQueue.Peek().Init(tips, def);
                 LogScreen();
+            }
+            else if (job == "close")
+            {
+                GHelp.ExitModuleToMainWindow();
+                MessageBoxContainerWindow box = Until<MessageBoxContainerWindow>(WindowModel.MessageBoxWindow);
+                GHelp.RegisterLuaCmd("OnBoxClosed", (key, p) => m_Screens.Add("closed " + p.GetString(0)), "");
+                box.OpenMessageCloseCallBack("要离开吗", "OnBoxClosed(5)", 9);
+                box.GetComponentsInChildren<MessageBoxContainerWidget>()[1].OnClick_Close();
             }
             else
             {

@@ -199,6 +199,10 @@ namespace GLib.UI
 
         void Close()
         {
+            if (!string.IsNullOrEmpty(closeInfo))
+            {
+                GHelp.ItemClick(closeInfo);
+            }
             m_parent.CloseMessage(m_id);
         }
 
