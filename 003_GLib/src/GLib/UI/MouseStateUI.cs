@@ -11,8 +11,8 @@ namespace GLib.UI
     public class MouseStateUI : MonoBehaviour, IEventExecuteSink
     {
         /// <summary>
-        /// The same tool and colour event IDs carry a ToolInfo for MakingWindow, but this class
-        /// casts pContext to string.
+        /// The tool and colour events carry a ToolInfo, as for MakingWindow; the labels show its
+        /// name.
         /// </summary>
         public TMP_Text m_ToolText;
         public TMP_Text m_ColorText;
@@ -39,14 +39,13 @@ namespace GLib.UI
             {
                 case GLib.ActionID.WID_UPDATETOOL:
                     {
-                        // A context that is not a string throws InvalidCastException here. A null
-                        // context clears the text.
-                        m_ToolText.text = (string)pContext;
+                        // A null context clears the text.
+                        m_ToolText.text = (pContext as ToolInfo)?.ToolName;
                         break;
                     }
                 case GLib.ActionID.WID_UPDATECOLOR:
                     {
-                        m_ColorText.text = (string)pContext;
+                        m_ColorText.text = (pContext as ToolInfo)?.ToolName;
                         break;
                     }
             }
