@@ -47,6 +47,15 @@ namespace GLib.Tests.P002
         }
 
         /// <summary>
+        /// A scene change that leaves asks the render side to load the current scene again.
+        /// </summary>
+        [Fact]
+        public void LeavingTheSceneLoadsTheCurrentSceneAgain()
+        {
+            Assert.Equal(new[] { "load finish 1" }, BootDomain.RunShipped<SceneRun>(m_Dir, "leave"));
+        }
+
+        /// <summary>
         /// GHelp.SetCamera takes the DefaultTransform row: the rig turns and moves to its stop,
         /// then the caller's action runs.
         /// </summary>
@@ -100,6 +109,16 @@ namespace GLib.Tests.P002
                 Frames.RunUntil(() => GameObject.Find("Book") != null);
                 Hit("Book");
                 Log.Add("book window " + (Until<BookWindow>(WindowModel.BookWindow) != null));
+                return;
+            }
+            if (job == "leave")
+            {
+                Frames.RunUntil(() => m_Events.Contains("load finish 1"));
+                Wait(0.5);
+                m_Events = "";
+                GlobalGame.Instance.EventEngine.FireExecute((ushort)eEventLogic.eEvent_SceneChange, (byte)eEventSrcType.eEST_GameLogicModule, 0, new gamelogic_SceneChange { nState = 3 });
+                Wait(1);
+                Log.Add(m_Events);
                 return;
             }
             // The blink opens again within its quarter second; the loading window closes once the

@@ -153,7 +153,7 @@ namespace GLib.Render {
             sceneInfo.strSceneName = SceneManager.Instance.CurSceneName;
             sceneInfo.nMapID = (UInt32) pMapInfo.Id;
             sceneInfo.reloadIfAlreadyLoad = false;
-            GlobalGame.Instance.RenderViewProxy.sendControllerCommand((ushort)eEventRender.eEvent_Render_ROLEACTION, 0, "", sceneInfo);
+            GlobalGame.Instance.RenderViewProxy.sendControllerCommand((int)RenderProxyOperations.RPOT_LoadScene, 0, "", sceneInfo);
         }
 
         /// <summary>
