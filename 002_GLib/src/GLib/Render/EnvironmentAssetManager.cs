@@ -46,11 +46,11 @@ namespace GLib.Render
         
         private System.Collections.IEnumerator LoadEnvironmentIDAsync(UnityAction unityAction)
         {
-            // Cleared before loading so the Add calls below cannot meet an id already present from
-            // an earlier load.
-            m_EnvironmentAssetMap.Clear();
             var req = GResources.LoadAsync<UnityEngine.Object>(RecordFilePath, RunnablePriority.Low, true);
             yield return req;
+            // Cleared after the load so the Add calls below cannot meet an id already present from
+            // an earlier or overlapping load.
+            m_EnvironmentAssetMap.Clear();
             var data = req.asset as AssetRecordsData;
             req.Recycle();
 
