@@ -81,7 +81,6 @@ public class ChatGridEffect : MonoBehaviour
             {
                 cell.m_parent = this;
                 cell.mFunc = szFunc;
-                cell.mTime = nTime;
                 cell.mText = szText;
                 cell.gameObject.SetActive(true);
 
@@ -103,6 +102,9 @@ public class ChatGridEffect : MonoBehaviour
                         m_lstChatCells[i].Recycle();
                     }
                 }
+                // Set last: a time of zero or less (other than -1) recycles the cell, which must
+                // by then be in the list.
+                cell.mTime = nTime;
             }
         }
 
