@@ -87,6 +87,10 @@ namespace GLib.Render
             {
                 GResources.LoadAsync<LightingData>(m_CurrentEnvironmentConfig.bakedDataPath, OnLightingDatatLoaded, RunnablePriority.Default, true);
             }
+            else
+            {
+                ApplyEnvironmentGlobalSeeting(m_CurrentEnvironmentConfig);
+            }
         }
 
         public virtual void OnDestroy()
