@@ -59,7 +59,7 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
         RegHandler<cmd_creature_rigidbody_sync>((ushort)EntityLogicDef.ENTITY_TOVIEW_SYNC_POS, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_PositionSync), 2);
         RegHandler<cmd_creature_MoveTo>((ushort)EntityLogicDef.ENTITY_TOVIEW_MOVETO, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_MoveTo), 2);
         RegHandler<cmd_creature_Visible>((ushort)EntityLogicDef.ENTITY_TOVIEW_VISABLE, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_Visible), 2);
-        RegHandler<cmd_creature_Visible>((ushort)EntityLogicDef.ENEITY_GAME, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_GetGameObject), 2);
+        RegHandler<cmd_creature_game>((ushort)EntityLogicDef.ENEITY_GAME, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_GetGameObject), 2);
         RegHandler<cmd_EntityView>((ushort)EntityLogicDef.ENTITY_TOVIEW_SHOWNPCSYMBOL, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_ShowNPCSymbol), 0, entityviewExtraInfo);
         RegHandler<cmd_EntityView>((ushort)EntityLogicDef.ENTITY_TOVIEW_HIDENPCSYMBOL, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_HideNPCSymbol), 0, entityviewExtraInfo);
         RegHandler((ushort)EntityLogicDef.ENTITY_TOVIEW_TITLEPART_FORMAT, (byte)(SrcType.SRC_FRONTEND), new CommandHandler(this.onCommand_SetTitleFormat), 0, entityviewExtraInfo);
@@ -888,8 +888,11 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
             return true;
         }
         // The rest runs later in the load callback, so entity and camera state are read at that
-        // time, not when the command arrived.
-        GResources.LoadAsync<GameObject>(camera.Paths, (string path, GameObject asset) => 
+        // time, not when the command arrived. The payload goes back to its cache when this
+        // handler returns, so the callback keeps copies of its fields.
+        string paths = camera.Paths;
+        uint entityId = camera.EntityId;
+        GResources.LoadAsync<GameObject>(paths, (string path, GameObject asset) => 
         {
                 GameObject rock = UnityEngine.Object.Instantiate(asset);
                 rock.transform.SetParent(MainCamera.MainInstance.transform.parent);
@@ -913,7 +916,7 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
                     }
                     if (mixingCamera != null)
                     {
-                        mixingCamera.Init(LookCamera, camera.Paths, camera.EntityId);
+                        mixingCamera.Init(LookCamera, paths, entityId);
                     }
                 }
                 else
@@ -921,7 +924,7 @@ public class EntityViewCommandHandler : CommandHandlerBase<EntityViewCommandHand
                     entity.Properties["SetCamera"] = true;
                     if (mixingCamera != null)
                     {
-                        mixingCamera.Init(null, camera.Paths, camera.EntityId);
+                        mixingCamera.Init(null, paths, entityId);
                     }
                 }
         });
