@@ -213,7 +213,7 @@ namespace GLib
 			// Category slots are cleared only after firing, so the event just sent counts once and
 			// does not carry into later calls.
 			FireConbinationRay(sink, sink.m_eventRayTypes);
-			if (triggerKeyMapp == EventType.EventHover || triggerKeyMapp == EventType.UI_INPUTFIELD)
+			if (triggerKeyMapp == EventType.EventHover || triggerKeyMapp == EventType.UI_INPUTFIELD || triggerKeyMapp == EventType.UI_ONTOGGLE)
 			{
 				sink.m_RayEnterType.triggerKey = EventType.None;
 			}
@@ -402,12 +402,12 @@ namespace GLib
             foreach (var key in m_RegPressDownEventTypeDic)
             {
                 // A repeat registration is a list with the same keys, in any order, for the same
-                // object. It is logged and dropped.
+                // object while it is not unregistered. It is logged and dropped.
                 if (CompareListEquals(key.Key, eventTypeList))
                 {
                     for (int i = 0; i < key.Value.Count; i++)
                     {
-                        if (key.Value[i].m_obj == obj)
+                        if (key.Value[i].m_obj == obj && !key.Value[i].m_bPressDownRemoveFlag)
                         {
                             isNewRegistration = false;
 
@@ -501,7 +501,7 @@ namespace GLib
                 {
                     for (int i = 0; i < key.Value.Count; i++)
                     {
-                        if (key.Value[i].m_obj == obj)
+                        if (key.Value[i].m_obj == obj && !key.Value[i].m_bPressUpRemoveFlag)
                         {
                             isNewRegistration = false;
 
