@@ -88,10 +88,7 @@ namespace GLib{
                             parms.isLeftHand=false;
                             parms.Detaly = Vector3.zero;
                             parms.triggerModule=EventType.EventPress;
-                            foreach(var item in _currentLICombinactionExecuteSink)
-                            {
-                                SendRayEvent(EventType.EventPress, parms);    
-                            }
+                            SendRayEvent(EventType.EventPress, parms);    
                         } 
                     }
                 }
@@ -118,10 +115,7 @@ namespace GLib{
                     parms.isLeftHand=false;
                     parms.Detaly = Vector3.zero;
                     parms.triggerModule=EventType.EventRelease;
-                    foreach(var item in _lastLICombinactionExecuteSink)
-                    {
-                        SendRayEvent(EventType.EventRelease, parms);    
-                    }
+                    SendRayEvent(EventType.EventRelease, parms);    
                 }
                 // Clearing the current sink here means a drag needs a new press on a hit object.
                 _currentLICombinactionExecuteSink=null;
@@ -142,10 +136,7 @@ namespace GLib{
                     parms.isLeftHand=false;
                     parms.Detaly = CalculationDetaly(_lastLHitPoint,_currentLHitPoint);
                     parms.triggerModule=EventType.EventDrag;
-                    foreach(var item in _currentLICombinactionExecuteSink)
-                    {
-                        SendRayEvent(EventType.EventDrag, parms);    
-                    }
+                    SendRayEvent(EventType.EventDrag, parms);    
                     
                 }
             }
