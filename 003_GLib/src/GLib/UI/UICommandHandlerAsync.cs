@@ -46,7 +46,7 @@ namespace GLib.UI
             RegHandlerUI<gamelogic_Waiting>((ushort)OpCodeClient.Gamelogic_z_ReConnectHide, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_WaitingHide));
             RegHandlerUI<mainscene>((ushort)OpCodeClient.Gamelogic_loadingScene, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_LoadingSceneIn));
             RegHandlerUI<gamelogic_MessageBox>((ushort)OpCodeClient.Gamelogic_z_MessageBox_Open, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_MessageBox_Open));
-            RegHandlerUI<cmd_CreateVideoWindow>((ushort)OpCodeClient.Gamelogic_CreateTakePhotoWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_CreateTakePhotoWindow));
+            RegHandlerUI<cmd_CreateTakePhotoWindow>((ushort)OpCodeClient.Gamelogic_CreateTakePhotoWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(onCommond_CreateTakePhotoWindow));
             RegHandlerUI<portraitGetPhonePhoto_Create>((ushort)OpCodeClient.Gamelogic_PortraitGetPhonePhotoWindow, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_PortraitGetPhonePhotoWindow));
             RegHandlerUI<cmd_CreateShareWindow>((ushort)OpCodeClient.CREATE_Share_WINDOW, (byte)ProtoTypeID.PROTOCOL_CLIENT, new CommandHandler(OnCommond_openShareWindow));
             RegHandlerUI<cmd_CreateWebViewData>(CS_COMMAND.CMD_WEBVIEW_SHOW_WEBBROWSER_WINDOW, (byte)ENUM_EVENT_SINK_SRC_TYPE.ENUM_EVENT_SINK_SRC_TYPE_DEFAULT, new CommandHandler(OnCommond_ShowWebBrowser));
