@@ -1268,12 +1268,13 @@ namespace GLib
 
         public static int YearOfWeek(DateTime InTime)
         {
-            // ceil(DayOfYear/7), plus one when Jan 1 is not a Monday. For 2023-01-01, a Sunday,
-            // this gives 0 + 1 + 1 = 2.
+            // Weeks run Monday to Sunday, and week 1 is the one that holds Jan 1, as in GetWeekDateRange:
+            // ceil((DayOfYear + days from that week's Monday to Jan 1)/7). For 2023-01-01, a Sunday,
+            // this gives 1, and 2023-01-02 to 2023-01-08 give 2.
             int iWeek = 0;
-            iWeek += InTime.DayOfYear / 7;
-            iWeek += (InTime.DayOfYear % 7) > 0 ? 1 : 0;
-            iWeek += (InTime.AddDays(1 - InTime.DayOfYear).DayOfWeek != System.DayOfWeek.Monday) ? 1 : 0;
+            int iJan1 = ((int)InTime.AddDays(1 - InTime.DayOfYear).DayOfWeek + 6) % 7;
+            iWeek += (InTime.DayOfYear + iJan1) / 7;
+            iWeek += ((InTime.DayOfYear + iJan1) % 7) > 0 ? 1 : 0;
             return iWeek;
         }
 
